@@ -1,0 +1,108 @@
+using AjaxControlToolkit;
+using System;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using synoro.Class;
+using synoro.Pages.UserControls;
+using synoro.Pages.UserControls.SzuroControl;
+
+namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
+{
+    public class AdoskezelIdoElottiMegszunOka_Insert : Page
+    {
+        protected InsertFormControl AdoskezelIdoElottiMegszunOkaIFC;
+        protected Panel AdoskezelIdoElottiMegszunOkaReszletesAdatokPanel;
+        protected Panel AdatokPanel;
+        protected Panel AlapadatokVezPanel;
+        protected Label AlapadatokLabel;
+        protected System.Web.UI.WebControls.Image AlapadatokImage;
+        protected CollapsiblePanelExtender AlapadatokColPanExt;
+        protected Panel AlapadatokPanel;
+        protected TextBoxLabel TBLblNev;
+        protected CheckBoxDB ChkBxAktiv;
+        protected SzukitoButtonsControl AdoskezelIdoElottiMegszunOkaSzBC;
+
+        private string POPUP
+        {
+            get { return Request.QueryString["POPUP"]; }
+        }
+
+        private string MODUL
+        {
+            get { return Request.QueryString["MODUL"]; }
+        }
+
+        protected void Page_PreInit(Object sender, EventArgs e)
+        {
+            if (POPUP == "1")
+            {
+                this.MasterPageFile = "~/EmptyMasterPage.master";
+                return;
+            }
+            Session.Timeout = 20;
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (POPUP != "1")
+            {
+                HtmlGenericControl MenuNevLabel = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
+                switch (MODUL)
+                {
+                    case "3":
+                        MenuNevLabel.InnerText =
+                            "Család-és gyermekjólét szolgálat/Család-és Gyermekjólét törzsadatok/Adósságkezelési tanácsadás idő előtti megszüntetésének oka";
+                        break;
+                    case "4":
+                        MenuNevLabel.InnerText =
+                            "Család-és gyermekjólét központ/Család-és Gyermekjólét törzsadatok/Adósságkezelési tanácsadás idő előtti megszüntetésének oka";
+                        break;
+                }
+            }
+            AdoskezelIdoElottiMegszunOkaIFC.reszletesPanel = AdoskezelIdoElottiMegszunOkaReszletesAdatokPanel;
+            if (!IsPostBack)
+            {
+                String DataVarName = Request.QueryString["LOAD"];
+                AdoskezelIdoElottiMegszunOkaIFC.myAdatok = (InsData_AdoskezelIdoElottiMegszunOka)Session[DataVarName];
+                AdoskezelIdoElottiMegszunOkaIFC.myAdatok.Init();
+                AdoskezelIdoElottiMegszunOkaIFC.Init();
+            }
+            AdoskezelIdoElottiMegszunOkaSzBC.BtnSave_Click += SaveButton_Click;
+            AdoskezelIdoElottiMegszunOkaSzBC.BtnCancel_Click += CancelButton_Click;
+        }
+
+        private void CancelButton_Click(object sender, EventArgs e)
+        {
+            if (POPUP != "1")
+            {
+                Session.RemoveAll();
+                Response.Redirect(AdoskezelIdoElottiMegszunOkaIFC.myAdatok.ReturnURL);
+            }
+            else
+            {
+                AdoskezelIdoElottiMegszunOkaReszletesAdatokPanel.Visible = false;
+            }
+        }
+
+        private void SaveButton_Click(object sender, EventArgs e)
+        {
+            TBLblNev.Set_Show_Errors(true);
+            this.Page.Validate("UgyfelAlapAdatok");
+            if (!this.Page.IsValid)
+            {
+                return;
+            }
+            AdoskezelIdoElottiMegszunOkaIFC.Save_Main();
+            if (POPUP != "1")
+            {
+                Session.RemoveAll();
+                Response.Redirect(AdoskezelIdoElottiMegszunOkaIFC.myAdatok.ReturnURL);
+            }
+            else
+            {
+                AdoskezelIdoElottiMegszunOkaReszletesAdatokPanel.Visible = false;
+            }
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using System.Linq;
+using System.Web;
+using System.Data;
+using System.Data.SqlClient;
+using System.Text;
+
+namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
+{
+    public class Problemak
+    {
+        public DataTable DataTable;
+        public SqlDataAdapter DataAdapter;
+
+        public Problemak(Int32 id, SqlConnection con)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("SELECT ProblemaDataID,EsetnaploID,P.ProblemaID,ElsodlegesProblema,ProblemaKezdete,ProblemaVege,P.Espedig,ISNULL(PT.Megnevezes + ': '+ P.Espedig ,PT.Megnevezes) AS ProblemaNev,'' AS UjID");
+            sb.Append(" FROM CsGyJEsetnaploProblemaData P ");
+            sb.Append(" LEFT OUTER JOIN CsGyTCssProblemaTipus PT ON PT.ID = P.ProblemaID");
+            sb.Append(" WHERE P.EsetnaploID = " + id.ToString());
+            SqlCommand sqlComm = con.CreateCommand();
+            sqlComm.CommandText = sb.ToString();
+
+            DataAdapter = new SqlDataAdapter(sqlComm);
+
+            StringBuilder sb2 = new StringBuilder();
+            sb2.Append("INSERT INTO CsGyJEsetnaploProblemaData (EsetnaploID,ProblemaID,ElsodlegesProblema,ProblemaKezdete,ProblemaVege,Espedig)");
+            sb2.Append("VALUES (@myEsetnaploID,@myProblemaID,@myElsodlegesProblema,@myProblemaKezdete,@myProblemaVege,@myEspedig)");
+            sb2.Append(" SELECT @myProblemaDataID = SCOPE_IDENTITY();");
+            SqlCommand sqlComm2 = con.CreateCommand();
+            sqlComm2.CommandText = sb2.ToString();
+            sqlComm2.Parameters.Add("@myEsetnaploID", SqlDbType.Int, 0, "EsetnaploID");
+            sqlComm2.Parameters.Add("@myProblemaID", SqlDbType.Int, 0, "ProblemaID");
+            sqlComm2.Parameters.Add("@myElsodlegesProblema", SqlDbType.Bit, 0, "ElsodlegesProblema");
+            sqlComm2.Parameters.Add("@myProblemaKezdete", SqlDbType.DateTime, 0, "ProblemaKezdete");
+            sqlComm2.Parameters.Add("@myProblemaVege", SqlDbType.DateTime, 0, "ProblemaVege");
+            sqlComm2.Parameters.Add("@myEspedig", SqlDbType.VarChar, 100, "Espedig");
+            sqlComm2.Parameters.Add("@myProblemaDataID", SqlDbType.Int, 0, "ProblemaDataID");
+            sqlComm2.Parameters["@myProblemaDataID"].Direction = ParameterDirection.Output;
+            DataAdapter.InsertCommand = sqlComm2;
+
+            StringBuilder sb3 = new StringBuilder();
+            sb3.Append("UPDATE CsGyJEsetnaploProblemaData SET EsetnaploID = @myEsetnaploID,ProblemaID=@myProblemaID,ElsodlegesProblema=@myElsodlegesProblema");
+            sb3.Append(",ProblemaKezdete=@myProblemaKezdete,ProblemaVege=@myProblemaVege,Espedig = @myEspedig WHERE ProblemaDataID = @myProblemaDataID");
+            SqlCommand sqlComm3 = con.CreateCommand();
+            sqlComm3.CommandText = sb3.ToString();
+            sqlComm3.Parameters.Add("@myEsetnaploID", SqlDbType.Int, 0, "EsetnaploID");
+            sqlComm3.Parameters.Add("@myProblemaID", SqlDbType.Int, 0, "ProblemaID");
+            sqlComm3.Parameters.Add("@myElsodlegesProblema", SqlDbType.Bit, 0, "ElsodlegesProblema");
+            sqlComm3.Parameters.Add("@myProblemaKezdete", SqlDbType.DateTime, 0, "ProblemaKezdete");
+            sqlComm3.Parameters.Add("@myProblemaVege", SqlDbType.DateTime, 0, "ProblemaVege");
+            sqlComm3.Parameters.Add("@myEspedig", SqlDbType.VarChar, 50, "Espedig");
+            sqlComm3.Parameters.Add("@myProblemaDataID", SqlDbType.Int, 0, "ProblemaDataID");
+            sqlComm3.Parameters["@myProblemaDataID"].SourceVersion = DataRowVersion.Original;
+            DataAdapter.UpdateCommand = sqlComm3;
+
+            SqlCommand sqlComm4 = con.CreateCommand();
+            sqlComm4.CommandText = "DELETE FROM CsGyJEsetnaploProblemaData WHERE ProblemaDataID = @myProblemaDataID";
+            sqlComm4.Parameters.Add("@myProblemaDataID", SqlDbType.Int, 0, "ProblemaDataID");
+            sqlComm4.Parameters["@myProblemaDataID"].SourceVersion = DataRowVersion.Original;
+            DataAdapter.DeleteCommand = sqlComm4;
+
+            DataTable = new DataTable();
+            if (con.State != ConnectionState.Open)
+            {
+                con.Open();
+            }
+            DataAdapter.Fill(DataTable);
+            con.Close();
+            DataTable.PrimaryKey = new System.Data.DataColumn[] { DataTable.Columns["ProblemaDataID"] };
+        }
+    }
+}

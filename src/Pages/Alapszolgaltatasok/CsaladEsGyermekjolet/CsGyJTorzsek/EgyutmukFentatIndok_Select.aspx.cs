@@ -1,0 +1,104 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+
+namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
+{
+    public class SelData_EgyutmukFentatIndok : Class.OsSzukitoTablaAdatok
+    {
+        public override void Set_TablaOszlopok()
+        {
+            TOK = new Class.TablaOszlopok();
+
+            TOK.Add("Megnevezes", "Kapcsolattartás rendszerességének típusai", 800, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
+            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, Class.SzuroType.LogikaiNemSzur, true);
+        }
+
+        public override void Set_SzukitoSelectString()
+        {
+            SSS = new Class.SzukitoSelectString();
+
+            SSS.select_string = "SELECT IndokID,Megnevezes,Aktiv";
+            SSS.from_string = "FROM CsGsJEgyutmFentartIndok";
+            SSS.where_string = "WHERE Aktiv = 1";
+            SSS.orderby_string = "ORDER BY Megnevezes";
+        }
+
+        public override void Init()
+        {
+            MainIndex = "IndokID";
+            orderNev = "";
+            RowPerPage = 10;
+            PagerPage = 1;
+
+            InsertURL = "~/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/EgyutmukFentatIndok_Insert.aspx";
+        }
+
+        public SelData_EgyutmukFentatIndok()
+        {
+            Set_TablaOszlopok();
+            Set_SzukitoSelectString();
+        }
+    }
+
+    public partial class EgyutmukFentatIndok_Select : System.Web.UI.Page
+    {
+        Class.IErrorMasterP MyMasterPage;
+
+        string MODUL { get { return Request.QueryString["MODUL"]; } }
+
+        string UniqCode;
+        int MenuNumber;
+        private int szolgVKp;
+
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            if (!IsPostBack) Session.Clear();
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            MyMasterPage = (Class.IErrorMasterP)Page.Master;
+
+            HtmlGenericControl lblNev = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
+            switch (MODUL)
+            {
+                case "3": lblNev.InnerText = "Család-és gyermekjólét szolgálat/Család-és Gyermekjólét törzsadatok/Együttműködés fenntartási indokok"; break;
+                case "4": lblNev.InnerText = "Család-és gyermekjólét központ/Család-és Gyermekjólét törzsadatok/Együttműködés fenntartási indokok"; break;
+            }
+
+            if (!IsPostBack)
+            {
+                EgyutmukFentatIndokSzTC.myAdatok = new SelData_EgyutmukFentatIndok();
+
+                EgyutmukFentatIndokSzTC.myAdatok.SSS.where_string = "WHERE 1=1";
+                EgyutmukFentatIndokSzTC.myAdatok.Init();
+                EgyutmukFentatIndokSzTC.Init();
+            }
+
+            EgyutmukFentatIndokSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            EgyutmukFentatIndokSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+        }
+
+        protected void Edit_Event(int indi, string hova)
+        {
+            InsData_EgyutmukFentatIndok ID = new InsData_EgyutmukFentatIndok();
+
+            ID.ReturnURL = "~/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/EgyutmukFentatIndok_Select.aspx"
+                + "?MODUL=" + MODUL + "&Iframe=" + Request.QueryString["Iframe"];
+            ID.EditID = indi;
+            ID.Init();
+
+            Session["jg839f8hww89gh5874"] = ID;
+            Response.Redirect(hova + "?LOAD=jg839f8hww89gh5874&MODUL="
+                + MODUL + "&Iframe=I" + Request.QueryString["Iframe"]);
+        }
+
+        protected void New_Event(string hova)
+        {
+            Edit_Event(0, hova);
+        }
+    }
+}

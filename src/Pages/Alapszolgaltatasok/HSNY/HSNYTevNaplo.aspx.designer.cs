@@ -1,0 +1,10 @@
+namespace synoro.Pages.Alapszolgaltatasok.HSNY
+{
+    public partial class HSNYTevNaplo
+    {
+        protected global::synoro.Pages.Alapszolgaltatasok.SzocEtk.UserControls.EtkezToltsdKi HsnyKEtkezToltsdKi;
+        protected global::System.Web.UI.WebControls.Panel PanelMain;
+        protected global::synoro.Pages.UserControls.SelMonth TargyHoSelMonth;
+        protected global::System.Web.UI.WebControls.Button ListButton;
+    }
+}

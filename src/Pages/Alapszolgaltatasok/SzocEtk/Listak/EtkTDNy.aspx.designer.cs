@@ -1,0 +1,13 @@
+namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.Listak
+{
+    public partial class EtkTDNy
+    {
+        protected global::synoro.Pages.Alapszolgaltatasok.SzocEtk.UserControls.EtkezToltsdKi HsnyKEtkezToltsdKi;
+
+        protected global::System.Web.UI.WebControls.Panel PanelMain;
+
+        protected global::synoro.Pages.UserControls.SelMonth TargyHoSelMonth;
+
+        protected global::System.Web.UI.WebControls.Button ListButton;
+    }
+}

@@ -1,0 +1,47 @@
+namespace synoro.Admin {
+    public partial class aspnet_Users {
+        protected global::System.Web.UI.WebControls.Panel UsersPanel;
+        protected global::System.Web.UI.WebControls.Panel GridPanel;
+        protected global::System.Web.UI.UpdatePanel GridUpdatePanel;
+        protected global::System.Web.UI.WebControls.GridView UsersGridView;
+        protected global::synoro.Pages.UserControls.PopupWindow DataBaseIDPopupWindow;
+        protected global::synoro.Pages.UserControls.ButtonPanelControl GridButtonsControl;
+        protected global::System.Web.UI.WebControls.Panel UsersReszletesPanel;
+        protected global::System.Web.UI.UpdatePanel AdatokUpdatePanel;
+        protected global::System.Web.UI.WebControls.Literal Literal1;
+        protected global::System.Web.UI.WebControls.Panel UsersVezPanel;
+        protected global::System.Web.UI.WebControls.Label UsersLabel;
+        protected global::System.Web.UI.WebControls.Image UsersImage;
+        protected global::AjaxControlToolkit.CollapsiblePanelExtender UsersColPanExt;
+        protected global::System.Web.UI.WebControls.Panel AdatokPanel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel UserNameTextBoxLabel;
+        protected global::synoro.Pages.UserControls.CheckBoxDB IsLockedOutCheckBoxDB;
+        protected global::System.Web.UI.WebControls.Button ChangePassButton;
+        protected global::synoro.Pages.UserControls.TextBoxLabel OldPasswordTextBoxLabel;
+        protected global::System.Web.UI.WebControls.Button ResetPasswdButton;
+        protected global::synoro.Pages.UserControls.TextBoxLabel PasswordTextBoxLabel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel Password2TextBoxLabel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel EmailTextBoxLabel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel ApplicationIdTextBoxLabel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel UserIdTextBoxLabel;
+        protected global::System.Web.UI.WebControls.GridView DataBasesGridView;
+        protected global::System.Web.UI.WebControls.Button NewDataBaseButton;
+        protected global::System.Web.UI.WebControls.GridView RolesGridView;
+        protected global::System.Web.UI.WebControls.Button NewRoleButton;
+        protected global::synoro.Pages.UserControls.SzukitoButtonsControl UsersSzukButCont;
+        protected global::System.Web.UI.WebControls.Panel DatabasesReszlPanel;
+        protected global::System.Web.UI.UpdatePanel DatbasesReszlUpdatePanel;
+        protected global::System.Web.UI.WebControls.Label Label1;
+        protected global::synoro.Pages.UserControls.PopupWindow DatabasesPopupWindow;
+        protected global::synoro.Pages.UserControls.ButtonPanelControl DatabasesReszlBPC;
+        protected global::System.Web.UI.WebControls.Button Kamu1Button;
+        protected global::AjaxControlToolkit.ModalPopupExtender DatabasesPopup;
+        protected global::System.Web.UI.WebControls.Panel RolesReszlPanel;
+        protected global::System.Web.UI.UpdatePanel RolesReszlUpdatePanel;
+        protected global::System.Web.UI.WebControls.Label Label2;
+        protected global::System.Web.UI.WebControls.GridView RolesReszlGridView;
+        protected global::synoro.Pages.UserControls.ButtonPanelControl RolesBPC;
+        protected global::System.Web.UI.WebControls.Button Kamu2Button;
+        protected global::AjaxControlToolkit.ModalPopupExtender RolesPopup;
+    }
+}

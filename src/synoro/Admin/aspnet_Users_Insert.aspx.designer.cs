@@ -1,0 +1,41 @@
+namespace synoro.Admin {
+    public partial class aspnet_Users_Insert {
+        protected global::synoro.Pages.UserControls.SzuroControl.InsertFormControl aspnet_UsersIFC;
+        protected global::System.Web.UI.WebControls.Panel aspnet_UsersReszletesAdatokPanel;
+        protected global::System.Web.UI.WebControls.Panel AdatokPanel;
+        protected global::System.Web.UI.WebControls.Panel AlapadatokVezPanel;
+        protected global::System.Web.UI.WebControls.Label AlapadatokLabel;
+        protected global::System.Web.UI.WebControls.Image AlapadatokImage;
+        protected global::AjaxControlToolkit.CollapsiblePanelExtender AlapadatokColPanExt;
+        protected global::System.Web.UI.WebControls.Panel AlapadatokPanel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel UserNameTextBoxLabel;
+        protected global::synoro.Pages.UserControls.CheckBoxDB IsLockedOutCheckBoxDB;
+        protected global::System.Web.UI.WebControls.Button ChangePassButton;
+        protected global::synoro.Pages.UserControls.TextBoxLabel OldPasswordTextBoxLabel;
+        protected global::System.Web.UI.WebControls.Button ResetPasswdButton;
+        protected global::synoro.Pages.UserControls.TextBoxLabel PasswordTextBoxLabel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel Password2TextBoxLabel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel EmailTextBoxLabel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel ApplicationIdTextBoxLabel;
+        protected global::synoro.Pages.UserControls.TextBoxLabel UserIdTextBoxLabel;
+        protected global::System.Web.UI.WebControls.GridView DataBasesGridView;
+        protected global::System.Web.UI.WebControls.Button NewDataBaseButton;
+        protected global::System.Web.UI.WebControls.GridView RolesGridView;
+        protected global::System.Web.UI.WebControls.Button NewRoleButton;
+        protected global::synoro.Pages.UserControls.SzukitoButtonsControl aspnet_UsersSzBC;
+        protected global::System.Web.UI.WebControls.Panel DatabasesReszlPanel;
+        protected global::System.Web.UI.UpdatePanel DatbasesReszlUpdatePanel;
+        protected global::System.Web.UI.WebControls.Label Label1;
+        protected global::synoro.Pages.UserControls.PopupWindow DatabasesPopupWindow;
+        protected global::synoro.Pages.UserControls.ButtonPanelControl DatabasesReszlBPC;
+        protected global::System.Web.UI.WebControls.Button Kamu1Button;
+        protected global::AjaxControlToolkit.ModalPopupExtender DatabasesPopup;
+        protected global::System.Web.UI.WebControls.Panel RolesReszlPanel;
+        protected global::System.Web.UI.UpdatePanel RolesReszlUpdatePanel;
+        protected global::System.Web.UI.WebControls.Label Label2;
+        protected global::System.Web.UI.WebControls.GridView RolesReszlGridView;
+        protected global::synoro.Pages.UserControls.ButtonPanelControl RolesBPC;
+        protected global::System.Web.UI.WebControls.Button Kamu2Button;
+        protected global::AjaxControlToolkit.ModalPopupExtender RolesPopup;
+    }
+}

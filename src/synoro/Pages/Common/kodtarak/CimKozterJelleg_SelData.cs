@@ -1,0 +1,43 @@
+using System.Web;
+using System.Web.UI.WebControls;
+using synoro.Class;
+
+namespace synoro.Pages.Common.kodtarak
+{
+    /// <summary>
+    /// Select/Filter table for Közterület jellege
+    /// </summary>
+    public class CimKozterJelleg_SelData : OsSzukitoTablaAdatok
+    {
+        #region Metódusok
+        public override void Set_TablaOszlopok()
+        {
+            TOK = new TablaOszlopok();
+            TOK.Add("Megnevezes", "Közterület jellege", 350, HorizontalAlign.Left, SzuroType.Szoveg, true);
+            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, SzuroType.Logikai, true);
+        }
+
+        public override void Set_SzukitoSelectString()
+        {
+            SSS = new SzukitoSelectString();
+
+            SSS.select_string = "SELECT KozJellegID,Megnevezes,Aktiv";
+            SSS.from_string = "FROM CimKozterJellege";
+            if (POPUP == "1") SSS.where_string = "WHERE Aktiv=1";
+            else SSS.where_string = "WHERE 1=1";
+            SSS.orderby_string = "ORDER BY Megnevezes";
+        }
+
+        public override void Init()
+        {
+            MainIndex   = "KozJellegID";
+            orderNev    = "";
+            RowPerPage  = 10;
+            PagerPage   = 1;
+            Set_TablaOszlopok();
+            Set_SzukitoSelectString();
+            InsertURL = "~/Pages/Common/kodtarak/CimKozterJelleg_Insert.aspx";
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,43 @@
+using System.Web;
+using System.Web.UI.WebControls;
+using synoro.Class;
+
+namespace synoro.Pages.Common.kodtarak
+{
+    /// <summary>
+    /// Select/Filter table for Közterület (Street)
+    /// </summary>
+    public class CimKozter_SelData : OsSzukitoTablaAdatok
+    {
+        #region Metódusok
+        public override void Set_TablaOszlopok()
+        {
+            TOK = new TablaOszlopok();
+            TOK.Add("KozteruletNev", "Közterületnév", 400, HorizontalAlign.Left, SzuroType.Szoveg, true);
+            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, SzuroType.Logikai, true);
+        }
+
+        public override void Set_SzukitoSelectString()
+        {
+            SSS = new SzukitoSelectString();
+
+            SSS.select_string = "SELECT KozteruletID,KozteruletNev,Aktiv";
+            SSS.from_string = "FROM CimKozterulet";
+            if (POPUP == "1") SSS.where_string = "WHERE Aktiv=1";
+            else SSS.where_string = "WHERE 1=1";
+            SSS.orderby_string = "ORDER BY KozteruletNev";
+        }
+
+        public override void Init()
+        {
+            MainIndex   = "KozteruletID";
+            orderNev    = "";
+            RowPerPage  = 10;
+            PagerPage   = 1;
+            Set_TablaOszlopok();
+            Set_SzukitoSelectString();
+            InsertURL = "~/Pages/Common/kodtarak/CimKozter_Insert.aspx";
+        }
+        #endregion
+    }
+}

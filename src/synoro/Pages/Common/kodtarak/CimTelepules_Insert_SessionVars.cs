@@ -1,0 +1,38 @@
+using System.Data;
+using System.Web;
+using synoro.Class;
+using System.Web.UI.WebControls;
+
+namespace synoro.Pages.Common.kodtarak
+{
+    public class InsData_CimTelepules : OsInsFormDatas
+    {
+        public override void Set_InsertString()
+        {
+            SIS = new SzukitoInsertString();
+            SIS.select_string = @"SELECT TelepulesID,TelepulesNev,IrSzam,Kerulet,OrszagID,Aktiv";
+            SIS.from_string = @" FROM CimTelepules";
+            SIS.where_string = " WHERE 1=1";
+            SIS.orderby_string = @"";
+            SIS.Insert_string = @"TelepulesNev,IrSzam,Kerulet,OrszagID,Aktiv";
+            SIS.table_string = @"CimTelepules";
+            SIS.ID_string = @"TelepulesID";
+        }
+
+        public override void Get_New_Row(ref DataRow ujsor)
+        {
+            ujsor["TelepulesID"] = 0;
+            ujsor["TelepulesNev"] = "";
+            ujsor["IrSzam"] = "";
+            ujsor["Kerulet"] = "";
+            ujsor["OrszagID"] =1;
+            ujsor["Aktiv"] = true;
+        }
+
+        public override void Init()
+        {
+            Set_InsertString();
+        }
+
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.HtmlControls;
+using System.Web.UI.WebControls;
+using synoro.Class;
+using synoro.Pages.Common.session;
+using synoro.Pages.Controller;
+
+
+namespace synoro.Pages.Common.kodtarak
+{
+    public partial class CimTelepules_select : Page
+    {
+        private IErrorMasterP MyMasterPage;
+        private string UniqCode;
+        private int MenuNumber;
+        
+        protected void Page_Init(object sender, EventArgs e)
+
+        {
+
+            if (!IsPostBack)
+            {
+                // ha nem postbackkal jovunk, ki kell urinteni a sessiont
+                Session.Clear();
+
+            }
+
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            MyMasterPage = ((IErrorMasterP)Page.Master);
+            HtmlGenericControl menunameholder = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
+            menunameholder.InnerText = "Törzsadatok/Cím/Település";
+            if (!IsPostBack)
+            {
+
+                CimTelepulesSzTC.myAdatok = new SelData_CimTelepules();
+                CimTelepulesSzTC.myAdatok.SSS.where_string = "WHERE 1=1";
+                CimTelepulesSzTC.myAdatok.Init();
+                CimTelepulesSzTC.Init();
+            }
+            CimTelepulesSzTC.Edited_Index_Changed +=new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            CimTelepulesSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            this.CsakAktivCheckBox.CheckedChanged += new EventHandler(this.CsakAktivCheckBox_CheckedChanged);            
+            this.CsakAktivCheckBox_CheckedChanged(null, null);
+        }
+
+        private void CsakAktivCheckBox_CheckedChanged(object sender, EventArgs e)
+        {            
+            CimTelepulesSzTC.extFilter = String.Format(" AND Aktiv= {0}", CsakAktivCheckBox.Checked ? 1 : 0); 
+        }
+
+        protected void Edit_Event(int indi, string hova)
+        {
+            InsData_CimTelepules adatok = new InsData_CimTelepules();
+            adatok.ReturnURL = "~/Pages/Common/kodtarak/CimTelepules_Select.aspx?MODUL=2&Iframe=M101011";
+            adatok.EditID = indi;
+            adatok.Init();
+            string kod = "d0rhr943h8wi";
+            Session[kod] = adatok;
+            Response.Redirect(hova + "?LOAD=" + kod + "&MODUL=2");
+        }
+
+        protected void New_Event(string hova)
+        {
+            Edit_Event(0, hova);
+
+        }
+    }
+}

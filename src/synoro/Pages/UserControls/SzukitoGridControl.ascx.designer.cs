@@ -1,0 +1,30 @@
+namespace synoro.Pages.UserControls {
+    public partial class SzukitoGridControl
+    {
+        protected global::System.Web.UI.WebControls.Panel SzukitoGridControlPanel;
+
+        protected global::System.Web.UI.WebControls.Panel PanelSzukitesAndGrid;
+
+        protected global::System.Web.UI.WebControls.Panel PanelSzukitoLabel;
+
+        protected global::System.Web.UI.WebControls.Panel PanelSzukitoMezok;
+
+        protected global::System.Web.UI.WebControls.Panel GridPanel;
+
+        protected global::System.Web.UI.WebControls.HiddenField State;
+
+        protected LineBreak Breakline3;
+
+        protected ButtonPanelControl SzukButtonPC;
+
+        protected global::System.Web.UI.WebControls.Panel SzukitoGombok;
+
+        protected global::System.Web.UI.WebControls.DropDownList DropDownListSzukitItemNumber;
+
+        protected global::System.Web.UI.WebControls.Button SzCButtonFind;
+
+        protected global::System.Web.UI.WebControls.Button SzCButtonFindDelete;
+
+        protected LineBreak Breakline4;
+    }
+}
