@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using SyviZa.Pages;
 using synoro.Pages.UserControls;
 using synoro.Class;
 

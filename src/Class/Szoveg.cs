@@ -5,7 +5,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using System.Net;
 using System.Text.RegularExpressions;
-using System.Data.Entity.Validation;
 
 namespace synoro.Class
 {

@@ -47,6 +47,24 @@ namespace synoro
             ErrorPopup.Show();
         }
 
+        public void HideErrorMessage()
+        {
+            ErrorOKButton_Click(this, EventArgs.Empty);
+        }
+
+        public int GetMenuNumber()
+        {
+            int menuNumber = 0;
+            if (Request.QueryString["Iframe"] != null)
+                Int32.TryParse(Request.QueryString["Iframe"].Replace("M", ""), out menuNumber);
+            return menuNumber;
+        }
+
+        public string GetUniqCode()
+        {
+            return "U" + Request.QueryString["Iframe"];
+        }
+
         protected void ErrorOKButton_Click(object sender, EventArgs e)
         {
             ErrorPopup.Hide();
@@ -109,7 +127,7 @@ namespace synoro
                     || (string)ViewState[AntiXsrfUserNameKey] != (Context.User.Identity.Name ?? String.Empty))
                 {
                     FormsAuthentication.SignOut();
-                    Response.Redirect("login.aspx");
+                    Response.Redirect("~/Login.aspx");
                 }
             }
         }

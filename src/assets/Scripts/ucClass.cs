@@ -14,6 +14,9 @@ namespace synoro.Class
     {
         void SetErrorMessage(string _error);
         void SetPopupErrorMessage(string _error);
+        void HideErrorMessage();
+        int GetMenuNumber();
+        string GetUniqCode();
     }
 
     public static class Kepek

@@ -7,7 +7,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
         
         public override void Set_InsertString()
         {
-            SIS = new Class.SzukitoInsertString();
+            SIS = new synoro.Class.SzukitoInsertString();
             SIS.select_string = "SELECT *";
             SIS.from_string = "FROM EtkeztetesekView";
             SIS.where_string = "WHERE 1=1";

@@ -11,6 +11,7 @@ using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.UserControls;
 using synoro.Pages.Alapszolgaltatasok.SzocEtk.UserControls;
 using System.Text;
 using synoro.Pages.Alapszolgaltatasok.HSNY.UserControls;
+using RendHavJov = synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.UserControls.RendHavJov;
 
 namespace synoro.Pages.UserControls.SzuroControl
 {

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Drawing;
 using System.Web;
+using synoro.Class;
 // ReSharper disable CheckNamespace
 namespace synoro.Pages.UserControls
 {

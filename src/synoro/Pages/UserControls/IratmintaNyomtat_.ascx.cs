@@ -319,7 +319,6 @@ namespace synoro.Pages.UserControls
         {
             if (IratVariables != null)
             {
-                OfficeOpenXml.ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
                 OfficeOpenXml.ExcelPackage pck = new OfficeOpenXml.ExcelPackage();
                 OfficeOpenXml.ExcelWorksheet ws = pck.Workbook.Worksheets.Add("Felhasználható változók");
                 ws.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" Felhasználható változók";
@@ -352,7 +351,6 @@ namespace synoro.Pages.UserControls
         {
             IratDBF = (DataTable)Session[UniqCode + "IratDBF"];
 
-            OfficeOpenXml.ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage pck = new OfficeOpenXml.ExcelPackage();
             OfficeOpenXml.ExcelWorksheet ws = pck.Workbook.Worksheets.Add("Felhasználható változók");
             ws.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" Felhasználható változók";

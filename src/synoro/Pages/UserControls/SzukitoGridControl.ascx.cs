@@ -19,7 +19,6 @@ using System.Configuration;
 using System.ServiceModel.Configuration;
 using System.Dynamic;
 using System.Web.Hosting;
-using synoro.Class.MasterClass;
 
 namespace synoro.Pages.UserControls {
     public partial class SzukitoGridControl : System.Web.UI.UserControl

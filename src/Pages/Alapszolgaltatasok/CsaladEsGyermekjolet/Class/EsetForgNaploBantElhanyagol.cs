@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data;
 using synoro.Class;
-using synoro.Pages.DAO;
 using System.Text;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class

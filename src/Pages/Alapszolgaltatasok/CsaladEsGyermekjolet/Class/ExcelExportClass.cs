@@ -405,7 +405,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         /// <returns></returns>
         public static OfficeOpenXml.ExcelPackage CselTerv(DataTable dt, string azonositoText, string strTartalom)
         {
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add("Cselekvési terv");
 
@@ -455,7 +454,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         {
             id = NumericId(id);
             int oldal = 16;
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add("Esetnapló nyomtatás");
 
@@ -818,7 +816,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             //page setting
 
 
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add("Intézkedések");
 
@@ -1027,7 +1024,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         public static OfficeOpenXml.ExcelPackage ForgNaplokIntezkedesek(string id, int szolgvKP, SqlConnection con)
         {
             id = NumericId(id);
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add("Intézkedések");
             workSheet.Cells[11, 1].Style.WrapText = true;
@@ -1159,7 +1155,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         public static OfficeOpenXml.ExcelPackage EgyszeriForgalmakListázása(string id, int szolgvKP, SqlConnection con)
         {
             id = NumericId(id);
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add("Egyszeri forgalmak");
             workSheet.PrinterSettings.BottomMargin = 1.2M;
@@ -1253,7 +1248,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         /// <returns></returns>
         public static OfficeOpenXml.ExcelPackage EsetnaploLst(DataTable dt, DataRow intezmeny, int SzolgalatVagyKozpont, string ListTypeStr, string SzVK, List<string> SzukitoFeltetelek, bool elsodleges)
         {
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add(ListTypeStr);
 
@@ -1277,10 +1271,10 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             using (ExcelRange cella = workSheet.Cells[2, 1])
             {
                 ExcelRichTextCollection rich = cella.RichText;
-                ExcelRichText star = rich.Add("Család - és gyermekjóléti " + SzVK + "\n", false);
+                ExcelRichText star = rich.Add("Család - és gyermekjóléti " + SzVK + "\n");
                 star.Bold = false;
                 star.Size = 14;
-                star = rich.Add(ListTypeStr, false);
+                star = rich.Add(ListTypeStr);
                 star.Bold = true;
                 star.Size = 16;
                 workSheet.Cells[2, 1].Style.HorizontalAlignment = OfficeOpenXml.Style.ExcelHorizontalAlignment.Center;
@@ -1397,7 +1391,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
 
         public static OfficeOpenXml.ExcelPackage PrevenciosLst(string idosz, string tipus, DataTable dt, DataRow intezmeny, string ListTypeStr, List<string> SzukitoFeltetelek, SqlConnection con)
         {
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add(ListTypeStr);
 
@@ -1420,10 +1413,10 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             using (ExcelRange cella = workSheet.Cells[2, 1])
             {
                 ExcelRichTextCollection rich = cella.RichText;
-                ExcelRichText star = rich.Add("Család - és gyermekjóléti szolgálat\n" + ListTypeStr + "\n", false);
+                ExcelRichText star = rich.Add("Család - és gyermekjóléti szolgálat\n" + ListTypeStr + "\n");
                 star.Bold = false;
                 star.Size = 14;
-                star = rich.Add(idosz + "\n" + tipus, false);
+                star = rich.Add(idosz + "\n" + tipus);
                 star.Bold = true;
                 star.Size = 16;
                 workSheet.Cells[2, 1].Style.HorizontalAlignment = OfficeOpenXml.Style.ExcelHorizontalAlignment.Center;
@@ -1510,7 +1503,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
 
         public static OfficeOpenXml.ExcelPackage PrevenciosResztvevokLst(string idosz, string tipus, DataTable dt, DataRow intezmeny, string ListTypeStr, List<string> SzukitoFeltetelek, SqlConnection con)
         {
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add(ListTypeStr);
 
@@ -1533,10 +1525,10 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             using (ExcelRange cella = workSheet.Cells[2, 1])
             {
                 ExcelRichTextCollection rich = cella.RichText;
-                ExcelRichText star = rich.Add("Család - és gyermekjóléti szolgálat\n" + ListTypeStr + "\n", false);
+                ExcelRichText star = rich.Add("Család - és gyermekjóléti szolgálat\n" + ListTypeStr + "\n");
                 star.Bold = false;
                 star.Size = 14;
-                star = rich.Add(idosz + "\n" + tipus, false);
+                star = rich.Add(idosz + "\n" + tipus);
                 star.Bold = true;
                 star.Size = 16;
                 workSheet.Cells[2, 1].Style.HorizontalAlignment = OfficeOpenXml.Style.ExcelHorizontalAlignment.Center;
@@ -1594,7 +1586,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
 
         public static OfficeOpenXml.ExcelPackage SzunideiLst(string idosz, string tipus, DataTable dt, DataRow intezmeny, string ListTypeStr, List<string> SzukitoFeltetelek, SqlConnection con)
         {
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add(ListTypeStr);
 
@@ -1617,10 +1608,10 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             using (ExcelRange cella = workSheet.Cells[2, 1])
             {
                 ExcelRichTextCollection rich = cella.RichText;
-                ExcelRichText star = rich.Add("Család - és gyermekjóléti szolgálat\n" + ListTypeStr + "\n", false);
+                ExcelRichText star = rich.Add("Család - és gyermekjóléti szolgálat\n" + ListTypeStr + "\n");
                 star.Bold = false;
                 star.Size = 14;
-                star = rich.Add(idosz + "\n" + tipus, false);
+                star = rich.Add(idosz + "\n" + tipus);
                 star.Bold = true;
                 star.Size = 16;
                 workSheet.Cells[2, 1].Style.HorizontalAlignment = OfficeOpenXml.Style.ExcelHorizontalAlignment.Center;
@@ -1680,7 +1671,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         public static OfficeOpenXml.ExcelPackage JelzesOsszesites(string id, int SzolgalatVagyKozpont, SqlConnection con)
         {
             id = NumericId(id);
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
 
             StringBuilder query = new StringBuilder();
@@ -1744,7 +1734,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
 
         public static OfficeOpenXml.ExcelPackage AtadasAtvetel(DataRow atadasAdatok, DataTable cimTable, SqlConnection con)
         {
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
 
 

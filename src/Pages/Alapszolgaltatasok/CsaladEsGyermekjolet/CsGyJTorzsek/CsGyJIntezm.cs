@@ -2,16 +2,18 @@ using System.Text;
 using System.Data;
 using System.Data.SqlClient;
 
-namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
+namespace synoro.Class
 {
-    public class CsGyJIntezm
+    public class IntezmenyClass
     {
         private SqlDataAdapter DataAdapter;
 
         public DataTable IntezDataTable;
 
-        public CsGyJIntezm(string modulka, SqlConnection con)
+        public IntezmenyClass(string modulka, SqlConnection con)
         {
+            string modulAzon = modulka == "3" ? "Szolgalat" : modulka == "4" ? "Kozpont" :
+                new Pages.Alapszolgaltatasok.HSNY.Class.ClsGetDBParam(modulka == "5" ? "HSNyIntkod" : "SzocEtkeztetesIntkod").Ertek;
             StringBuilder strSQL = new StringBuilder();
 
             strSQL.Append("SELECT IntezmenyID,IntezmenyNeve,Torzsszam,StatFotev,MegyeKod,Telefon,Email,HonlapCim,ModulAzon,IntTelepAzon,IntTelephelyAzon,");
@@ -21,7 +23,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             strSQL.Append(" LEFT OUTER JOIN CimTelepules as ct ON ct.TelepulesID =  I.TelepulesID");
             strSQL.Append(" LEFT OUTER JOIN CimKozterulet as cu ON cu.KozteruletID = I.KozterID");
             strSQL.Append(" LEFT OUTER JOIN CimKozterJellege as ckj ON ckj.KozJellegID = I.KoztJellegeID");
-            strSQL.Append(" WHERE ModulAzon = '" + (modulka == "3" ? "Szolgalat" : "Kozpont") + "' ORDER BY IntezmenyNeve");
+            strSQL.Append(" WHERE ModulAzon = '" + modulAzon + "' ORDER BY IntezmenyNeve");
 
             SqlCommand SelectCommand = con.CreateCommand();
             SelectCommand.CommandText = strSQL.ToString();
@@ -48,7 +50,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             InsertCommand.Parameters.Add("@myIntTelephelyAzon", SqlDbType.VarChar, 20, "IntTelephelyAzon");
             InsertCommand.Parameters.Add("@myEmail", SqlDbType.VarChar, 50, "Email");
             InsertCommand.Parameters.Add("@myHonlapCim", SqlDbType.VarChar, 100, "HonlapCim");
-            InsertCommand.Parameters.Add("@myModulAzon", SqlDbType.VarChar, 10).Value = (modulka == "3" ? "Szolgalat" : "Kozpont");
+            InsertCommand.Parameters.Add("@myModulAzon", SqlDbType.VarChar, 10).Value = modulAzon;
             InsertCommand.Parameters.Add("@myTelepulesID", SqlDbType.Int, 0, "TelepulesID");
             InsertCommand.Parameters.Add("@myKozterID", SqlDbType.Int, 0, "KozterID");
             InsertCommand.Parameters.Add("@myKoztJellegeID", SqlDbType.Int, 0, "KoztJellegeID");
@@ -112,7 +114,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 UjSor["KozterID"] = 0;
                 UjSor["KoztJellegeID"] = 0;
                 UjSor["HSZvHRSZ"] = 0;
-                UjSor["ModulAzon"] = (modulka == "3" ? "Szolgalat" : "Kozpont");
+                UjSor["ModulAzon"] = modulAzon;
                 IntezDataTable.Rows.Add(UjSor);
                 DataAdapter.Update(IntezDataTable);
             }

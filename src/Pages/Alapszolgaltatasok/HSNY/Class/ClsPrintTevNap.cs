@@ -181,7 +181,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
 
         public ClsPrintTevNap(DataTable DTadatok, string strUneve, HttpResponse Response)
         {
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excel = new ExcelPackage();
             Create_TevNap_Excel(excel, strUneve);
 

@@ -30,7 +30,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.UserControls
         {
             set
             {
-                IncomeOtherTextBoxLabel.exclude = IncomeTextBoxLabel.exclude = IncomeAutonomyTextBoxLabel .exclude = IncomeRetiredTextBoxLabel .exclude = IncomeSickTextBoxLabel .exclude = IncomeBusinessTextBoxLabel .exclude = IncomeWageTextBoxLabel .exclude=value;
+                IncomeOtherTextBoxLabel.Exclude = IncomeTextBoxLabel.Exclude = IncomeAutonomyTextBoxLabel .Exclude = IncomeRetiredTextBoxLabel .Exclude = IncomeSickTextBoxLabel .Exclude = IncomeBusinessTextBoxLabel .Exclude = IncomeWageTextBoxLabel .Exclude=value;
             }
         }
 

@@ -1,11 +1,9 @@
-using ExtensionMethods;
 using System.Data;
 using System.Linq;
 using System.Text;
 using System.Web;
 using System.Web.UI.WebControls;
 using synoro.Class;
-using static synoro.comm;
 
 namespace synoro.Pages.Alapszolgaltatasok.HSNY
 {

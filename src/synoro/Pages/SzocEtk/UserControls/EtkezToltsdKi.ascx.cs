@@ -23,22 +23,22 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.UserControls
             switch (modulbol)
             {
                 case "5":
-                    if (DataBaseFuncClass.NumOfOccurence(tablename: "HSNYTerDijSzamMod",
-                        condition: "SzamolasModja>0 AND Rontott=0",
-                        connection: _SQLConnection) == 0)
+                    if (DataBaseFuncClass.NumOfOccurence(TableNev: "HSNYTerDijSzamMod",
+                        kulcs: "SzamolasModja>0 AND Rontott=0",
+                        con: _SQLConnection) == 0)
                     { KellAdat = KellAdat + 2; }
                     break;
                 case "6":
                     ClsGetDBParammy = new ClsGetDBParam("SzocEtkeztetesIntkod");
-                    if (DataBaseFuncClass.NumOfOccurence(tablename: "EtkezTerDijSzamMod",
-                        condition: "TerDijSzamMod>0",
-                        connection: _SQLConnection) != 1)
+                    if (DataBaseFuncClass.NumOfOccurence(TableNev: "EtkezTerDijSzamMod",
+                        kulcs: "TerDijSzamMod>0",
+                        con: _SQLConnection) != 1)
                     { KellAdat = KellAdat + 2; }
                     break;
             }
-            if (DataBaseFuncClass.NumOfOccurence(tablename: "Intezmeny",
-                condition: "TelepulesID>0 AND ModulAzon='" + ("" + ClsGetDBParammy.Ertek).Replace("'", "''") + "'",
-                connection: _SQLConnection) != 1) { KellAdat = KellAdat + 1; }
+            if (DataBaseFuncClass.NumOfOccurence(TableNev: "Intezmeny",
+                kulcs: "TelepulesID>0 AND ModulAzon='" + ("" + ClsGetDBParammy.Ertek).Replace("'", "''") + "'",
+                con: _SQLConnection) != 1) { KellAdat = KellAdat + 1; }
 
             if (KellAdat > 0)
             {

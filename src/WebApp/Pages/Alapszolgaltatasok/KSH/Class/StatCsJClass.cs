@@ -1,7 +1,6 @@
 using System.Data;
 using System.Data.SqlClient;
 using System.Text;
-using synoro.Funkciok;
 using synoro.Models;
 
 namespace synoro.Pages.Alapszolgaltatasok.KSH.Class

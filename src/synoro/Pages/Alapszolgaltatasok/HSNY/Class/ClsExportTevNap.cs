@@ -130,7 +130,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
         }
         public ClsExportTevNap(DataTable DTadatok, HttpResponse Response)
         {
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             var exFile = new ExcelPackage();
             Create_TevNap_Excel(exFile);
             Fill_Excel(DTadatok, exFile);

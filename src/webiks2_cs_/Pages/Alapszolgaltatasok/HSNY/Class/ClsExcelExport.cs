@@ -2,7 +2,6 @@ using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using System;
 using System.Data;
-using System.Data.Entity.Validation;
 using System.IO;
 using System.Web;
 
@@ -126,7 +125,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
 
         public ClsExcelExport()
         {
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             excel = new ExcelPackage();
         }
     }

@@ -11,7 +11,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Utils
     {
         public ExportExcelbeSzumma(DataTable Adatok, string cime, string[] ONev, HttpResponse pResponse)
         {
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             var excel = new ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add(cime);
             workSheet.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" " + cime;
@@ -118,7 +117,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Utils
         }
         public ExportExcelbeSzumma(DataTable Adatok, string cime, string[] szurok, string[] ONev, HttpResponse pResponse)
         {
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             var excel = new ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add(cime);
             workSheet.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" " + cime;

@@ -2,11 +2,11 @@ using System.Data;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class InsData_AdomanyTipusok : Class.OsInsFormDatas
+    public class InsData_AdomanyTipusok : synoro.Class.OsInsFormDatas
     {
         public override void Set_InsertString()
         {
-            SIS = new Class.SzukitoInsertString();
+            SIS = new synoro.Class.SzukitoInsertString();
             SIS.select_string = "SELECT AdomanyID,Megnevezes,Aktiv";
             SIS.from_string = "FROM AdomanyTipusok";
             SIS.where_string = "WHERE 1=1";

@@ -3,11 +3,11 @@ using System.Text;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class InsData_Csalad : Class.OsInsFormDatas
+    public class InsData_Csalad : synoro.Class.OsInsFormDatas
     {
         public override void Set_InsertString()
         {
-            SIS = new Class.SzukitoInsertString();
+            SIS = new synoro.Class.SzukitoInsertString();
             StringBuilder bs = new StringBuilder();
             bs.Append("SELECT CsaladID,FakeID,CsaladiOsszID,SzobakSzama,Alapterulet,LakasJellegeID,EgyebLakasJellege,");
             bs.Append("LakHasznJogcimeID,EgyebLakHasznJogcime,LakKomfortID");

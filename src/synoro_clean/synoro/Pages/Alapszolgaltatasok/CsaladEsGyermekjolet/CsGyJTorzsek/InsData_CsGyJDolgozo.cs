@@ -4,11 +4,11 @@ using System.Data;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class InsData_CsGyJDolgozo : Class.OsInsFormDatas
+    public class InsData_CsGyJDolgozo : synoro.Class.OsInsFormDatas
     {
         public override void Set_InsertString()
         {
-            SIS = new Class.SzukitoInsertString();
+            SIS = new synoro.Class.SzukitoInsertString();
             System.Text.StringBuilder s = new System.Text.StringBuilder();
             s.Append("SELECT DolgozoID,MunkaKezdete,Telefon,EMail,D.Aktiv,VegzettsegID,DolgozoNev,DolgozoSzulNev");
             s.Append(",TitulusID,Vez_Nev,Uto_Nev,LeanyKoriVezNev,LeanykoriUtoNev,Neme");

@@ -1,0 +1,7 @@
+namespace synoro.Pages.UserControls
+{
+    public partial class BtnNyitZar
+    {
+        protected global::System.Web.UI.WebControls.Button NyitZarButton;
+    }
+}

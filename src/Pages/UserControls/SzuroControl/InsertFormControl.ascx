@@ -1,0 +1,1 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.SzuroControl.InsertFormControl" %>

@@ -1,0 +1,7 @@
+namespace synoro.Pages.UserControls
+{
+    public partial class UCCsaladTagok
+    {
+        protected global::System.Web.UI.WebControls.GridView CsaladTagokGridView;
+    }
+}
