@@ -1,4 +1,4 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.CheckBoxDB" %>
-<div id="CheckBoxDBDiv" runat="server" style="display:normal;">
+<div id="CheckBoxDBDiv" runat="server">
     <asp:CheckBox ID="myCheckBox" runat="server" />
 </div>

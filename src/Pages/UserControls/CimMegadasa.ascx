@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.CimMegadasa" %>
-<div id="CimMegadasaDiv" runat="server" style="display:normal;">
+<div id="CimMegadasaDiv" runat="server">
     <asp:Label ID="CMLabelCaption" runat="server" /><br />
     <asp:DropDownList ID="megadDropDownList" runat="server">
         <asp:ListItem Value="0" Text="" />

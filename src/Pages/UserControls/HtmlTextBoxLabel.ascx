@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.HtmlTextBoxLabel" %>
-<div id="htmlTBdiv" runat="server" style="display:normal;">
+<div id="htmlTBdiv" runat="server">
     <asp:Label ID="TBLLabel" runat="server" AssociatedControlID="TBLTextBox" /><br />
     <asp:TextBox ID="TBLTextBox" runat="server" />
     <asp:RequiredFieldValidator ID="RFVTextBox" runat="server" ControlToValidate="TBLTextBox" Display="None" Enabled="false" ErrorMessage="Kötelező mező!" />

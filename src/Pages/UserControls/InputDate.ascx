@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.InputDate" %>
-<div id="InputDatediv" runat="server" style="display:normal;">
+<div id="InputDatediv" runat="server">
     <asp:Label ID="InputDateLabel" runat="server" AssociatedControlID="InputDateTextBox" /><br />
     <asp:TextBox ID="InputDateTextBox" runat="server" MaxLength="10" />
     <asp:TextBox ID="HiddenTodayDate" runat="server" style="display:none;" />

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.InputDateRange" %>
-<div id="InputDateRangediv" runat="server" style="display:normal;">
+<div id="InputDateRangediv" runat="server">
     <asp:Label ID="ControlLable" runat="server" /><br />
     <asp:TextBox ID="InputDateTol" runat="server" MaxLength="10" /> -
     <asp:TextBox ID="InputDateIg" runat="server" MaxLength="10" />

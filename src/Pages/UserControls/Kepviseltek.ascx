@@ -5,18 +5,17 @@
         <asp:Label ID="KepviseltekPanelLabel" runat="server" Text="Képviseltek" />
     </asp:Panel>
     <asp:Panel ID="KepviseltekPanelCsuki" runat="server">
+        <asp:GridView ID="KepviseltekGridView" runat="server" AutoGenerateColumns="false" DataKeyNames="UgyfelID" CssClass="MindGrid">
+            <Columns>
+                <asp:BoundField DataField="UgyfelNev" HeaderText="Név" />
+                <asp:BoundField DataField="SzulHelyNev" HeaderText="Születési hely" />
+                <asp:BoundField DataField="SzulIdo" HeaderText="Születési idő" DataFormatString="{0:yyyy.MM.dd}" />
+                <asp:BoundField DataField="AnyjaNeve" HeaderText="Anyja neve" />
+                <asp:BoundField DataField="TAJSzam" HeaderText="TAJ szám" />
+            </Columns>
+        </asp:GridView>
         <asp:UpdatePanel ID="KepviseltekUpdatePanel" runat="server">
-            <ContentTemplate>
-                <asp:GridView ID="KepviseltekGridView" runat="server" AutoGenerateColumns="false" DataKeyNames="UgyfelID" CssClass="MindGrid">
-                    <Columns>
-                        <asp:BoundField DataField="UgyfelNev" HeaderText="Név" />
-                        <asp:BoundField DataField="SzulHelyNev" HeaderText="Születési hely" />
-                        <asp:BoundField DataField="SzulIdo" HeaderText="Születési idő" DataFormatString="{0:yyyy.MM.dd}" />
-                        <asp:BoundField DataField="AnyjaNeve" HeaderText="Anyja neve" />
-                        <asp:BoundField DataField="TAJSzam" HeaderText="TAJ szám" />
-                    </Columns>
-                </asp:GridView>
-            </ContentTemplate>
+            <ContentTemplate></ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
     <ajaxToolkit:CollapsiblePanelExtender ID="KepviseltekPanelColPanExt" runat="server" TargetControlID="KepviseltekPanelCsuki" ExpandControlID="KepviseltekVezPanel" CollapseControlID="KepviseltekVezPanel" ImageControlID="KepviseltekImg" TextLabelID="KepviseltekPanelLabel" />

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.MaskTextBoxLabel" %>
-<div id="MTBLdiv" runat="server" style="display:normal;">
+<div id="MTBLdiv" runat="server">
     <asp:Label ID="MTBLLabel" runat="server" AssociatedControlID="MTBLTextBox" /><br />
     <asp:TextBox ID="MTBLTextBox" runat="server" />
     <asp:RequiredFieldValidator ID="RFVMTextBox" runat="server" ControlToValidate="MTBLTextBox" Display="None" Enabled="false" ErrorMessage="Kötelező mező!" />

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.NumberRange" %>
-<div id="NumberRangediv" runat="server" style="display:normal;">
+<div id="NumberRangediv" runat="server">
     <asp:Label ID="ControlLable" runat="server" /><br />
     <asp:TextBox ID="InputNumTol" runat="server" /> -
     <ajaxToolkit:FilteredTextBoxExtender ID="FiltTBExtInputNumTol" runat="server" TargetControlID="InputNumTol" FilterType="Numbers" />

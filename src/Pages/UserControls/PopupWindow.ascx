@@ -1,20 +1,20 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.PopupWindow" %>
 <%@ Register Src="~/Pages/UserControls/TextBoxLabel.ascx" TagPrefix="uc" TagName="TextBoxLabel" %>
-<asp:UpdatePanel ID="popMainUpdatePanel" runat="server">
-    <ContentTemplate>
-        <asp:Panel ID="PopLatPanel" runat="server">
-            <uc:TextBoxLabel ID="TargetIDTextBoxLabel" runat="server" Visible="false" />
-            <uc:TextBoxLabel ID="TargetNameTextBoxLabel" runat="server" ReadOnly="true" />
-            <asp:Button ID="PopupButton" runat="server" Text="..." CssClass="myButton" CausesValidation="false" OnClick="PopupButton_Click" />
-            <asp:Button ID="PopupDeleteButton" runat="server" Text="X" CssClass="myButton" CausesValidation="false" OnClick="PopupDeleteButton_Click" />
-        </asp:Panel>
-        <asp:Button ID="KamuGomb" runat="server" style="display:none;" />
-        <asp:Panel ID="PopupPanel" runat="server" CssClass="modalPopup">
-            <asp:Label ID="PopUpUzenetLabel" runat="server" />
+<asp:Panel ID="PopLatPanel" runat="server">
+    <uc:TextBoxLabel ID="TargetIDTextBoxLabel" runat="server" Visible="false" />
+    <uc:TextBoxLabel ID="TargetNameTextBoxLabel" runat="server" ReadOnly="true" />
+    <asp:Button ID="PopupButton" runat="server" Text="..." CssClass="myButton" CausesValidation="false" OnClick="PopupButton_Click" />
+    <asp:Button ID="PopupDeleteButton" runat="server" Text="X" CssClass="myButton" CausesValidation="false" OnClick="PopupDeleteButton_Click" />
+</asp:Panel>
+<asp:Button ID="KamuGomb" runat="server" style="display:none;" />
+<asp:Panel ID="PopupPanel" runat="server" CssClass="modalPopup">
+    <asp:Label ID="PopUpUzenetLabel" runat="server" />
+    <asp:UpdatePanel ID="popMainUpdatePanel" runat="server">
+        <ContentTemplate>
             <asp:Literal ID="PopupLiteral" runat="server" />
-            <asp:Button ID="OKButton" runat="server" Text="OK" CssClass="myButton" CausesValidation="false" OnClick="OKButton_Click" />
-            <asp:Button ID="CancelButton" runat="server" Text="Mégse" CssClass="myButton" CausesValidation="false" OnClick="CancelButton_Click" />
-        </asp:Panel>
-        <ajaxToolkit:ModalPopupExtender ID="MainModalPopupExtender" runat="server" TargetControlID="KamuGomb" PopupControlID="PopupPanel" />
-    </ContentTemplate>
-</asp:UpdatePanel>
+        </ContentTemplate>
+    </asp:UpdatePanel>
+    <asp:Button ID="OKButton" runat="server" Text="OK" CssClass="myButton" CausesValidation="false" OnClick="OKButton_Click" />
+    <asp:Button ID="CancelButton" runat="server" Text="Mégse" CssClass="myButton" CausesValidation="false" OnClick="CancelButton_Click" />
+</asp:Panel>
+<ajaxToolkit:ModalPopupExtender ID="MainModalPopupExtender" runat="server" TargetControlID="KamuGomb" PopupControlID="PopupPanel" />

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.RadioButtonListDb" %>
-<div id="myRadiodiv" runat="server" style="display:normal;">
+<div id="myRadiodiv" runat="server">
     <asp:Label ID="myLabel" runat="server" /><br />
     <asp:RadioButtonList ID="myRadioButtonList" runat="server" />
     <asp:RequiredFieldValidator ID="RFVTextBox" runat="server" ControlToValidate="myRadioButtonList" Display="None" Enabled="false" ErrorMessage="Kötelező mező!" />

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.SelMonth" %>
-<div id="SelMonthdiv" runat="server" style="display:normal;">
+<div id="SelMonthdiv" runat="server">
     <asp:Label ID="SelMonthLabel" runat="server" AssociatedControlID="SelMonthTextBox" /><br />
     <asp:TextBox ID="SelMonthTextBox" runat="server" MaxLength="7" />
     <asp:RequiredFieldValidator ID="RFVSelMonth" runat="server" ControlToValidate="SelMonthTextBox" Display="None" Enabled="false" ErrorMessage="Kötelező mező!" />

@@ -1,5 +1,5 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.Alapszolgaltatasok.HSNY.UserControls.ExtendedCheckBoxDB" %>
-<div id="ExtCheckBoxDBDiv" runat="server" style="display:normal;">
+<div id="ExtCheckBoxDBDiv" runat="server">
     <asp:CheckBox ID="myCheckBox" runat="server" />
     <asp:Label ID="LabelCheckBox" runat="server" />
     <asp:TextBox ID="TBExtNapi" runat="server" />

@@ -1,7 +1,6 @@
 using System.Data;
 using System.Web.UI.HtmlControls;
 using synoro.Class;
-using synoro.Pages.KozosList;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 {
