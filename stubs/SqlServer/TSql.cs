@@ -249,6 +249,7 @@ static class TSql
             else if (n is CaseNode c) o.Add(new CaseNode(Rewrite(c.Items, tableVars)));
         }
         Top(o);
+        Offset(o);
         return Plus(o);
     }
 
@@ -302,6 +303,16 @@ static class TSql
                 return;
             }
         }
+    }
+
+    /// <summary>ORDER BY ... OFFSET n ROWS FETCH NEXT m ROWS ONLY (SzukitoTablaControl's pager) becomes LIMIT m OFFSET n.</summary>
+    static void Offset(List<Node> o)
+    {
+        int i = o.FindIndex(x => IsWord(x, "OFFSET"));
+        if (i < 0 || i + 7 >= o.Count || !IsWord(o[i + 3], "FETCH")) return;
+        var n = o[i + 1]; var m = o[i + 5];
+        o.RemoveRange(i, 8);
+        o.InsertRange(i, new[] { W("LIMIT"), m, W("OFFSET"), n });
     }
 
     /// <summary>a + b becomes tsql_add(a, b), which adds numbers and joins strings as SQL Server's + does.</summary>
