@@ -79,7 +79,7 @@ GO
 -- ============================================================ first rows: the application, the roles of the menu,
 -- the admin user (password Admin123!, passwordFormat Hashed: base64 SHA1 of the salt's bytes and the UTF-16 password)
 -- and one client database without activation data (BinData NULL)
-INSERT INTO aspnet_Applications (ApplicationName, LoweredApplicationName, ApplicationId) VALUES ('/', '/', '5e1f0c2a-7d3b-4c11-9a6e-000000000001')
+INSERT INTO aspnet_Applications (ApplicationName, LoweredApplicationName, ApplicationId) VALUES ('synoro', 'synoro', '5e1f0c2a-7d3b-4c11-9a6e-000000000001')
 INSERT INTO aspnet_Roles (ApplicationId, RoleId, RoleName, LoweredRoleName) VALUES
     ('5e1f0c2a-7d3b-4c11-9a6e-000000000001', '5e1f0c2a-7d3b-4c11-9a6e-000000000101', 'Admin', 'admin'),
     ('5e1f0c2a-7d3b-4c11-9a6e-000000000001', '5e1f0c2a-7d3b-4c11-9a6e-000000000102', 'Naplo', 'naplo'),
