@@ -476,6 +476,9 @@ namespace synoro.Class
                                                         { "Illetékességből átadva", "4" },
                                                         { "Visszautasítva", "5" }
         };
+        public static string[,] HSNYKerelemAllapotaIndulo = { { " ", "0" }, { "Folyamatban", "3" }, { "Illetékességből átadva", "4" }, { "Visszautasítva", "5" } };
+        public static string[,] HSNYKerelemAllapotaBefogadott = { { " ", "0" }, { "Ellátásra jogosult", "1" }, { "Elutasítva", "2" }, { "Folyamatban", "3" } };
+        public static string[,] HSNYKerelemIndokoltsag = { { "Indokolt", "1" }, { "Nem indokolt", "2" } };
         public static string[][] HSNYCselekvokepes = {new string[] { "Cselekvőképes (18 év felett)", "1" },
                                                       new string[] { "Cselekvőképtelen kiskorú (0-14 év)", "2" },
                                                       new string[] { "Korlátozottan cselekvőképes kiskorú (14-18 év)", "3" },

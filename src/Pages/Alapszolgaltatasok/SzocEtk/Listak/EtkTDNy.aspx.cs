@@ -57,7 +57,6 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.Listak
             adap.Fill(dt);
             _con.Close();
 
-            OfficeOpenXml.ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             OfficeOpenXml.ExcelPackage excel = new OfficeOpenXml.ExcelPackage();
 
             OfficeOpenXml.ExcelWorksheet workSheet = excel.Workbook.Worksheets.Add("Szociális Étkeztetés - Térítési díj nyilvántartás");

@@ -40,8 +40,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
                 EtkMunkakorSzTC.Init();
             }
 
-            EtkMunkakorSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
-            EtkMunkakorSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            EtkMunkakorSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            EtkMunkakorSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
 
         }
 

@@ -60,7 +60,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             this.EtkezDijSavokReszDS.ConnectionString = MyConnection1.ConnectionString;
 
             this.EtkezDijSavokSzGC.InitSzukitoControl(EtkezDijSavokPanel, EtkezDijSavokReszletesPanel, "EtkezTerDijSavokID", "EtkezTerDijSavokID", EtkezDijSavokDS, EtkezDijSavokReszDS, MenuNumber, IsPostBack, null, false);
-            this.EtkezDijSavokSzGC.New_Item_Event += new synoro.Pages.UserControls.SzukitoGridControl.New_Item_Delegate(EtkezDijSavokSzGC_New_Item_Event);
+            this.EtkezDijSavokSzGC.New_Item_Event += new synoro.Pages.UserControls.SzukitoGridControl.Sajat_Delegate(EtkezDijSavokSzGC_New_Item_Event);
 
             EtkezDijSavokSzukButCont.GetSaveButton.Click += new EventHandler(OnSave);
             EtkezDijSavokSzukButCont.GetCancelButton.Click += new EventHandler(OnCancel);
@@ -110,7 +110,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
                 {
                     System.Text.StringBuilder strLogText = new System.Text.StringBuilder();
                     strLogText.AppendLine("<LogText>");
-                    NLog.Write_MainTable_Log(ref strLogText, ref EtkezDijSavokSzGC.EditDataRowSzGC, "Main");
+                    NLog.Write_MainTable_Log(ref strLogText, EtkezDijSavokSzGC.EditDataRowSzGC, "Main");
                     if (strLogText.Length > 15)
                     {
                         strLogText.AppendLine("</LogText>");

@@ -124,7 +124,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             {
                 System.Text.StringBuilder strLogText = new System.Text.StringBuilder();
                 strLogText.AppendLine("<LogText>");
-                NLog.Write_MainTable_Log(ref strLogText, ref EtkezSzunOkokSzGC.EditDataRowSzGC, "Main");
+                NLog.Write_MainTable_Log(ref strLogText, EtkezSzunOkokSzGC.EditDataRowSzGC, "Main");
                 if (strLogText.Length > 15)
                 {
                     strLogText.AppendLine("</LogText>");

@@ -48,8 +48,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
                 EtkezElutindokSzTC.Init();
             }
 
-            EtkezElutindokSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
-            EtkezElutindokSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            EtkezElutindokSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            EtkezElutindokSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
 
         }
 

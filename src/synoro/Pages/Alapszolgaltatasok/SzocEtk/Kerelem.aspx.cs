@@ -899,8 +899,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                         mentes.DDL_naplo += Kerelem_DDL_naplo;
                         StringBuilder logStr = new StringBuilder();
                         logStr.AppendLine("<LogText>");
-                        mentes.Write_MainTable_Log(ref logStr, ref KerelemSzGC.EditDataRowSzGC, "Main");
-                        mentes.Write_TempTable_Log(ref logStr, ref Indokoltsag.EtkIndokDataTable, "Indok");
+                        mentes.Write_MainTable_Log(ref logStr, KerelemSzGC.EditDataRowSzGC, "Main");
+                        mentes.Write_TempTable_Log(ref logStr, Indokoltsag.EtkIndokDataTable, "Indok");
                         if (logStr.Length > 15)
                         {
                             logStr.AppendLine("</LogText>");

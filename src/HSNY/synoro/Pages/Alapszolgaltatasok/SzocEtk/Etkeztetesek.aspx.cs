@@ -14,6 +14,7 @@ using synoro.Class;
 using synoro.Pages.UserControls;
 using synoro.Class.SzocEtk;
 using synoro.Pages.Alapszolgaltatasok.SzocEtk.UserControls;
+using InputDateRange = synoro.Pages.UserControls.InputDateRange;
 
 namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
 {

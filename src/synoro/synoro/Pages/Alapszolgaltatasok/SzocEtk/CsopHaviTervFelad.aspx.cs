@@ -11,18 +11,18 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
 {
     public partial class CsopHaviTervFelad : System.Web.UI.Page
     {
-        Class.IErrorMasterP MyMasterPage;
+        synoro.Class.IErrorMasterP MyMasterPage;
         SqlConnection con;
         int MenuNumber;
         protected void Page_Load(object sender, EventArgs e)
         {
-            con = Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
+            con = synoro.Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
             MenuNumber = Convert.ToInt32(Request.QueryString["Iframe"].Substring(1));
-            MyMasterPage = (Class.IErrorMasterP)this.Page.Master;
+            MyMasterPage = (synoro.Class.IErrorMasterP)this.Page.Master;
             ((HtmlGenericControl)Master.FindControl("MenuNameHolder")).InnerText = "Szociális Étkeztetés/Csoportos feladás";
             if (!IsPostBack)            
             { 
-                EtkezModjaDDDB.FillFromArray(Class.Szoveg.EtkezModja, true);
+                EtkezModjaDDDB.FillFromArray(synoro.Class.Szoveg.EtkezModja, true);
             }
         }
         protected void FeladButton_Click(object sender, EventArgs e)
@@ -38,10 +38,10 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             StringBuilder sb = new StringBuilder();
             sb.Append("SELECT * FROM EtkezHavi");
             sb.Append(string.Format(" WHERE ev={0} AND honap={1}", ev, honap));
-            DataTable KiszUgyTable = Class.DataBaseFuncClass.RetriveWholeTable(sb.ToString(), con);
+            DataTable KiszUgyTable = synoro.Class.DataBaseFuncClass.RetriveWholeTable(sb.ToString(), con);
             foreach (DataRow KiszRow in KiszUgyTable.Rows)
             {
-                Class.SzocEtk.TerDijParams KedvTerDijParam = new Class.SzocEtk.TerDijParams(Convert.ToInt32(KiszRow["EtkezFelvetelID"]), con);
+                synoro.Class.SzocEtk.TerDijParams KedvTerDijParam = new synoro.Class.SzocEtk.TerDijParams(Convert.ToInt32(KiszRow["EtkezFelvetelID"]), con);
                 if (!KedvTerDijParam.sikeres) { continue; }
                 decimal HaviTerDij = 0;
                 decimal SzalltatasDij = 0;
@@ -82,10 +82,10 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                         PSSB.Append(",FizetoID=UgyfelID");
                     }
                 }
-                Class.DataBaseFuncClass.UpdateMoreCell("EtkezHavi", PSSB.ToString(), string.Format("EtkezHaviID={0}", KiszRow["EtkezHaviID"]), con);
+                synoro.Class.DataBaseFuncClass.UpdateMoreCell("EtkezHavi", PSSB.ToString(), string.Format("EtkezHaviID={0}", KiszRow["EtkezHaviID"]), con);
                 KiszRow["FizetoID"] = KedvTerDijParam.MasFizetDijat ? KedvTerDijParam.MasFizetDijatID : KiszRow["UgyfelID"];
                 int ter_dij_kezd_id = -1;
-                Class.DataBaseFuncClass.RetriveOneCellTypedS<int>(string.Format("SELECT TerDijHaviID FROM TerDijHavi WHERE MasFizetDijatID={0} AND UgyfelID={1} AND ev={2} AND honap={3}", KiszRow["FizetoID"], KiszRow["UgyfelID"], KiszRow["ev"], KiszRow["honap"]), "TerDijHaviID", ref ter_dij_kezd_id, con);
+                synoro.Class.DataBaseFuncClass.RetriveOneCellTypedS<int>(string.Format("SELECT TerDijHaviID FROM TerDijHavi WHERE MasFizetDijatID={0} AND UgyfelID={1} AND ev={2} AND honap={3}", KiszRow["FizetoID"], KiszRow["UgyfelID"], KiszRow["ev"], KiszRow["honap"]), "TerDijHaviID", ref ter_dij_kezd_id, con);
                 if (ter_dij_kezd_id == -1)
                 {
                     if (KedvTerDijParam.Income > 0 && HaviTerDij > 100 * KedvTerDijParam.Income / 30)
@@ -115,7 +115,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                 {
                     decimal regiHaviDij = 0;
                     decimal akt_jovedelem = 0;
-                    Class.DataBaseFuncClass.RetriveOneCellTypedS<decimal>(string.Format("SELECT HSNYDij FROM TerDijHavi WHERE TerDijHaviID={0}", ter_dij_kezd_id), "HSNYDij", ref regiHaviDij, con);
+                    synoro.Class.DataBaseFuncClass.RetriveOneCellTypedS<decimal>(string.Format("SELECT HSNYDij FROM TerDijHavi WHERE TerDijHaviID={0}", ter_dij_kezd_id), "HSNYDij", ref regiHaviDij, con);
                     OsszFizetendo = regiHaviDij + HaviTerDij;
                     if (KedvTerDijParam.Income > 0 && akt_jovedelem > 100 * KedvTerDijParam.Income / 30)
                     {
@@ -136,7 +136,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                     con.Close();
                     db++;
                 }
-                Class.DataBaseFuncClass.UpdateMoreCell("EtkezHavi", "Feladva=1", string.Format("EtkezHaviID={0}", KiszRow["EtkezHaviID"]), con);
+                synoro.Class.DataBaseFuncClass.UpdateMoreCell("EtkezHavi", "Feladva=1", string.Format("EtkezHaviID={0}", KiszRow["EtkezHaviID"]), con);
             }
             UzenetLabel.Text = string.Format("{0} db ellátás feladva!",db);
             UzenetLabel.Visible = true;

@@ -85,7 +85,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             bool alap = (IsPostBack);
 
             EtkMunkakorSzGC.InitSzukitoControl(EtkMunkakorPanel, EtkMunkakorReszletesPanel, "EtkMunkakorID", "EtkMunkakorNev", EtkMunkakorDS, EtkMunkakorReszDS, MenuNumber, alap, null, false);
-            EtkMunkakorSzGC.New_Item_Event += new UserControls.SzukitoGridControl.Sajat_Delegate(EtkMunkakorSzGC_New_Item_Event);
+            EtkMunkakorSzGC.New_Item_Event += new synoro.Pages.UserControls.SzukitoGridControl.Sajat_Delegate(EtkMunkakorSzGC_New_Item_Event);
             EtkMunkakorSzukButCont.BtnSave_Click += new System.EventHandler(OnSave);
             EtkMunkakorSzukButCont.BtnCancel_Click += new System.EventHandler(OnCancel);
         }

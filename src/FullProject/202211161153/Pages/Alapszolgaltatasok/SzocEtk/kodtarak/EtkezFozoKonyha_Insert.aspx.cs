@@ -84,9 +84,9 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             {                
                 SelectMindenMaradButton.Click += new System.EventHandler(MindPopUpMaradButton_Click);
                 SelectMindenCancelButton.Click += new System.EventHandler(MindPopUpCancelButton_Click);
-                SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-                SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-                SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+                SelectMindenSzTC.Selected_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+                SelectMindenSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+                SelectMindenSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
                 SelMinPopUp.Show();
             }
         }
@@ -201,9 +201,9 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             SelectMindenLabel.Text = "";
             SelectMindenMaradButton.Click += new System.EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new System.EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 1;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp; // SelectMindenTabla PopUp melyik? // SelectMindenPopup állapota
             SelMinPopUp.Show();
@@ -248,9 +248,9 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             SelectMindenLabel.Text = "";
             SelectMindenMaradButton.Click += new System.EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new System.EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 2;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp; // SelectMindenTabla PopUp melyik? // SelectMindenPopup állapota
             SelMinPopUp.Show();
@@ -295,9 +295,9 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             SelectMindenLabel.Text = "";
             SelectMindenMaradButton.Click += new System.EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new System.EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 3;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp; // SelectMindenTabla PopUp melyik? // SelectMindenPopup állapota
             SelMinPopUp.Show();
@@ -349,7 +349,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
                     System.Text.StringBuilder sb = new System.Text.StringBuilder();
                     sb.AppendLine("<LogText>");
 
-                    NLog.Write_MainTable_Log<DataRow>(ref sb, EtkezFozoKonyhaIFC.EditDataRowSzGC, "Main");
+                    NLog.Write_MainTable_Log(ref sb, EtkezFozoKonyhaIFC.EditDataRowSzGC, "Main");
 
                     if (sb.Length > 15)
                     {

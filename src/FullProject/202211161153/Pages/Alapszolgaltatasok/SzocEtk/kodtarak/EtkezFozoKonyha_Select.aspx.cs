@@ -74,8 +74,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
                 EtkezFozoKonyhaSzTC.myAdatok.Init();
                 EtkezFozoKonyhaSzTC.Init();
             }
-            EtkezFozoKonyhaSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
-            EtkezFozoKonyhaSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            EtkezFozoKonyhaSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            EtkezFozoKonyhaSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
         }
 
         protected void Edit_Event(int indi, string hova) // elég az indexet tárolni, de amit biztosan visszakapunk az a gomb CommandParam-je amit útközben a UC-ok sehogy se változhattak meg. 

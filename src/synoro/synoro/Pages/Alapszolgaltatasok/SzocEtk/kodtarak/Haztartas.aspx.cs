@@ -8,6 +8,7 @@ using System.Data.SqlClient;
 using System.Text;
 using AjaxControlToolkit;
 using synoro.Class;
+using synoro.Class.SzocEtk;
 
 namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
 {
@@ -87,8 +88,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             HaztartasReszDS.ConnectionString = con.ConnectionString;
             HaztartasSzGC.InitSzukitoControl(HaztartasPanel, HaztartasReszlPanel, "SzeTagID", "HaztartasID", HaztartasDS, HaztartasReszDS, MenuNumber, IsPostBack, SzurokPanel, false);
 
-            HaztartasSzGC.Edit_Mode_Event += new synoro.Pages.UserControls.SzukitoGridControl.Edit_Mode_Delegate(this.HaztartasSzGC_Edit_Mode_Event);
-            HaztartasSzGC.New_Item_Event += new synoro.Pages.UserControls.SzukitoGridControl.New_Item_Delegate(this.HaztartasSzGC_New_Item_Event);
+            HaztartasSzGC.Edit_Mode_Event += new synoro.Pages.UserControls.SzukitoGridControl.Sajat_Delegate(this.HaztartasSzGC_Edit_Mode_Event);
+            HaztartasSzGC.New_Item_Event += new synoro.Pages.UserControls.SzukitoGridControl.Sajat_Delegate(this.HaztartasSzGC_New_Item_Event);
             RontSzurCheckBoxDB.GetCheckBox.CheckedChanged += new EventHandler(this.SzuroValtozas);
             HaztartasSzukButCont.GetSaveButton.Click += new EventHandler(this.HaztartSaveButton_Click);
             HaztartasSzukButCont.GetCancelButton.Click += new EventHandler(this.HaztartCancelButton_Click);
@@ -222,17 +223,17 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
                     if (rw.RowState == DataRowState.Deleted)
                     {
                         DataRow rowka = rw;
-                        Nl.Write_MainTable_Log(ref rowstring, ref rowka, "Main");
+                        Nl.Write_MainTable_Log(ref rowstring, rowka, "Main");
                     }
                     if (rw.RowState == DataRowState.Modified)
                     {
                         DataRow rowka = rw;
-                        Nl.Write_MainTable_Log(ref rowstring, ref rowka, "Main");
+                        Nl.Write_MainTable_Log(ref rowstring, rowka, "Main");
                     }
                     if (rw.RowState == DataRowState.Added)
                     {
                         DataRow rowka = rw;
-                        Nl.Write_MainTable_Log(ref rowstring, ref rowka, "Main");
+                        Nl.Write_MainTable_Log(ref rowstring, rowka, "Main");
                     }
 
                 }
