@@ -164,6 +164,10 @@ CREATE TABLE EtkezFozoKonyha (
     dietokolts decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
+CREATE VIEW EtkFozoKonyhaView AS
+SELECT EtkFozoKonyhaID, KonyhaNeve, Aktiv, ISNULL(Hazszam, '') AS KCim
+FROM EtkezFozoKonyha
+GO
 -- requests (EtkKerelem, EtkKerelem_Insert, EtkKerelem_Select, InsData_EtkKerelem, ListEtkKerelem)
 CREATE TABLE EtkezKerelem (
     EtkKerelemID int IDENTITY(1,1) NOT NULL PRIMARY KEY,

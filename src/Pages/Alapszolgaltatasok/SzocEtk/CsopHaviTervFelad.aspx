@@ -1,0 +1,17 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.SzocEtk.CsopHaviTervFelad" Title="synoro" %>
+<asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
+    <uc:ErrorMsgController ID="ErrorMsgController" runat="server" />
+    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
+    <asp:Panel ID="PanelMain" runat="server">
+        <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="TargyHoSelMonth" />
+        <uc:InputDate ID="FizHatIdoInputDate" runat="server" Label="FizHatIdoInputDate" />
+        <uc:DropDownDataBase ID="EtkezModjaDDDB" runat="server" Label="EtkezModjaDDDB" />
+        <asp:UpdatePanel ID="UpdatePanel1" runat="server">
+            <ContentTemplate>
+            <asp:Button ID="FeladButton" runat="server" Text="Felad" CausesValidation="false" OnClick="FeladButton_Click" />
+            </ContentTemplate>
+        </asp:UpdatePanel>
+    </asp:Panel>
+    <asp:Label ID="UzenetLabel" runat="server" Text="UzenetLabel" />
+    <asp:UpdateProgress ID="UpdateProgress1" runat="server" />
+</asp:Content>

@@ -1,0 +1,7 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.SzocEtk.Listak.EtkTDNy" Title="synoro" %>
+<asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
+    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
+    <asp:Panel ID="PanelMain" runat="server" />
+    <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="TargyHoSelMonth" />
+    <asp:Button ID="ListButton" runat="server" Text="List" CausesValidation="false" />
+</asp:Content>

@@ -1,0 +1,9 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.SzocEtk.ListHaviTerv" Title="synoro" %>
+<asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
+    <uc:ErrorMsgController ID="ErrorMsgController" runat="server" />
+    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
+    <asp:Panel ID="PanelMain" runat="server" />
+    <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="TargyHoSelMonth" />
+    <uc:DropDownDataBase ID="EtkezModjaDDDB" runat="server" Label="EtkezModjaDDDB" />
+    <asp:Button ID="ListButton" runat="server" Text="List" CausesValidation="false" />
+</asp:Content>
