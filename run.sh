@@ -75,11 +75,12 @@ dotnet "$SQLDLL" "$SQLPORT" "$DATA/db" "$ROOT/db" >"$LOGS/sqlserver.log" 2>&1 &
 PIDS+=($!)
 wait_port "$SQLPORT" 60 "$!" || fail "the SQL Server stand-in" "$LOGS/sqlserver.log"
 
-# --- the application root of this run: src/ linked in, with its own App_Data (connection strings) ---
+# --- the application root of this run: src/ linked in, with its own App_Data (connection strings); App_Code stays
+#     out, its classes are built into bin/synoro.dll (Mono would compile them a second time) ---
 rm -rf "$SITE"
 mkdir -p "$SITE/App_Data"
 for f in "$SRC"/*; do
-  [ "$(basename "$f")" = App_Data ] || ln -s "$f" "$SITE/"
+  case "$(basename "$f")" in App_Data|App_Code) ;; *) ln -s "$f" "$SITE/" ;; esac
 done
 cat >"$SITE/App_Data/connectionStrings.config" <<EOF
 <connectionStrings>

@@ -109,8 +109,12 @@ CREATE TABLE SzeTag (
 )
 GO
 CREATE VIEW ViewHaztartas AS
-SELECT T.SzeTagID, T.TagID, T.HaztartasID, U.UgyfelNev, U.SzulIdoS, U.AnyjaNeve, U.UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
-FROM SzeTag T LEFT OUTER JOIN UgyfelAdatokAll U ON U.UgyfelID = T.TagID LEFT OUTER JOIN SzeHaztartas H ON H.HaztartasID = T.HaztartasID
+SELECT T.SzeTagID, T.TagID, T.HaztartasID, U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS,
+    U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
+FROM SzeTag T LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID = T.TagID LEFT OUTER JOIN SzeHaztartas H ON H.HaztartasID = T.HaztartasID
+GO
+-- the household number counter (DataBaseFuncClass.newid("SzeHaztartas"))
+INSERT INTO AUTO_IDS (tablanev, id) VALUES ('SzeHaztartas', 1)
 GO
 -- code tables
 CREATE TABLE EtkezElutindok (
@@ -473,5 +477,18 @@ CREATE TABLE TerDijHavi (
     FizetDij decimal(18,2) NOT NULL DEFAULT 0,
     Hatralek decimal(18,2) NOT NULL DEFAULT 0,
     HSNYDij decimal(18,2) NOT NULL DEFAULT 0
+)
+GO
+-- home-assistance fee settings, read by the catering pages' EtkezToltsdKi and EtkUgyfel_Select (the same table as issue 12/13's)
+CREATE TABLE HSNYTerDijSzamMod (
+    TerDijSzamModID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzamolasModja int NULL,
+    IntezmenyiTerDij decimal(18,2) NULL,
+    SzemélyiTerDij decimal(18,2) NULL,
+    OregsegiNyugMin decimal(18,2) NULL,
+    FixDij decimal(18,2) NULL,
+    Mikortol datetime NULL,
+    Meddig datetime NULL,
+    rontott bit NOT NULL DEFAULT 0
 )
 GO

@@ -10,7 +10,7 @@
         <ajaxToolkit:CollapsiblePanelExtender ID="AlapadatokColPanExt" runat="server" TargetControlID="AlapadatokPanel" ExpandControlID="AlapadatokVezPanel" CollapseControlID="AlapadatokVezPanel" />
         <asp:Panel ID="AlapadatokPanel" runat="server" />
         <asp:GridView ID="HaztartasTagokGridView" runat="server" AutoGenerateColumns="false" DataKeyNames="SzeTagID"><Columns><asp:CommandField ShowSelectButton="true" SelectText="Töröl" /><asp:BoundField DataField="UgyfelNev" HeaderText="Név" /><asp:BoundField DataField="SzulIdoS" HeaderText="Születési idő" /><asp:BoundField DataField="AnyjaNeve" HeaderText="Anyja neve" /><asp:BoundField DataField="rontott" HeaderText="Rontott" /></Columns></asp:GridView>
-        <uc:PopupButtons ID="UjHaztartTagPopupButtons" runat="server" Label="UjHaztartTagPopupButtons" />
+        <uc:PopupButtons ID="UjHaztartTagPopupButtons" runat="server" Label="Új tag" Exclude="true" />
         <asp:Button ID="UjHaztartTagButton" runat="server" Text="Hozzáad" CausesValidation="false" />
         <uc:SzukitoButtonsControl ID="HaztartasSzBC" runat="server" />
     </asp:Panel>
