@@ -85,7 +85,12 @@ SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelN
 FROM SzeUgyfel
 GO
 CREATE VIEW EtkUgyfelAdatok AS
-SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim
+SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
+    '' AS UgyfelCim, '' AS SzulHelyNev, TitulusID, CselekvokepesID, KepviseloID, Telefon, EMail
+FROM SzeUgyfel
+GO
+CREATE VIEW EtkUgyfelCimMind AS
+SELECT UgyfelID, '' AS UgyfelCim
 FROM SzeUgyfel
 GO
 CREATE VIEW UgyfelAdatokAll AS
@@ -216,7 +221,7 @@ CREATE TABLE EtkezKerelem (
     Egyeb nvarchar(max) NULL,
     Allapot int NULL,
     AllapotDatum datetime NULL,
-    UgyintezoID int NULL,
+    UgyintezoID nvarchar(50) NULL,
     ElutIktatoSzam nvarchar(50) NULL,
     PotlasHatIdo datetime NULL,
     VarEllat bit NOT NULL DEFAULT 0,
@@ -281,7 +286,7 @@ CREATE TABLE EtkezFelvetel (
     FellebezettDatum datetime NULL,
     FellebezettEredmeny nvarchar(200) NULL,
     Megjegyzes nvarchar(max) NULL,
-    UgyintezoID int NULL,
+    UgyintezoID nvarchar(50) NULL,
     Income decimal(18,2) NOT NULL DEFAULT 0,
     IngyenKaja bit NOT NULL DEFAULT 0,
     SzemTerDij decimal(18,2) NOT NULL DEFAULT 0,

@@ -104,6 +104,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                 EtkezModjaDDDB.FillFromArray(Szoveg.EtkezModja, true);
                 KerelmezesModjaDDDB.FillFromArray(Szoveg.KerelmezesModja, true);
                 EtkezJogcimIDDDB.FillFromArray(Szoveg.EtkezJogcim, true);
+                IndokoltsagDDDB.FillFromArray(Szoveg.HSNYKerelemIndokoltsag, true);
 
                 SelectString littleSelect = new SelectString("SELECT Megnevezes,ID FROM SzeTitulus WHERE 1=1 ORDER BY Megnevezes", "ID");
                 DDDBTitulus.FillFromDataBase(littleSelect, true, false);
@@ -379,7 +380,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             myquery.Append("SELECT EUA.UgyfelID,UgyfelNev,AnyjaNeve,SzulIdo,SzulHelyNev,UCM.UgyfelCim,Telefon,EMail");
             myquery.Append(" FROM EtkUgyfelAdatok EUA");
             myquery.Append(" LEFT OUTER JOIN EtkUgyfelCimMind AS UCM ON UCM.UgyfelID = EUA.UgyfelID");
-            myquery.Append(" WHERE UgyfelNev={0} ORDER BY UgyfelID");
+            myquery.Append(" WHERE EUA.UgyfelID={0} ORDER BY UgyfelID");
 
             SelectString littleSelect = new SelectString(string.Format(myquery.ToString(), indike), "EUA.UgyfelID");
             littleSelect.AddIDFilter = indike.ToString();
