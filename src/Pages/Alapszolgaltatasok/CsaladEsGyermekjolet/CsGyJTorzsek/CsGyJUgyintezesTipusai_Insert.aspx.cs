@@ -11,11 +11,11 @@ using Microsoft.AspNet.FriendlyUrls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class InsData_CsGyJUgyintezesTipusai : Class.OsInsFormDatas
+    public class InsData_CsGyJUgyintezesTipusai : synoro.Class.OsInsFormDatas
     {
         public override void Set_InsertString()
         {
-            SIS = new Class.SzukitoInsertString();
+            SIS = new synoro.Class.SzukitoInsertString();
 
             SIS.select_string = "SELECT UgyintezesId,Megnevezes,RovidNev,Aktiv";
             SIS.from_string = "FROM CsGyJUgyintezesTipusai";

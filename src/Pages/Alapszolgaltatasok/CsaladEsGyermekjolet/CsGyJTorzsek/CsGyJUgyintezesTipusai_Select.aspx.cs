@@ -6,20 +6,20 @@ using System.Web.UI.WebControls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class SelData_CsGyJUgyintezesTipusai : Class.OsSzukitoTablaAdatok
+    public class SelData_CsGyJUgyintezesTipusai : synoro.Class.OsSzukitoTablaAdatok
     {
         public override void Set_TablaOszlopok()
         {
-            TOK = new Class.TablaOszlopok();
+            TOK = new synoro.Class.TablaOszlopok();
 
-            TOK.Add("Megnevezes", "Ügyintézés típusai", 800, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("RovidNev", "Rövid név", 200, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, Class.SzuroType.LogikaiNemSzur, true);
+            TOK.Add("Megnevezes", "Ügyintézés típusai", 800, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("RovidNev", "Rövid név", 200, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, synoro.Class.SzuroType.LogikaiNemSzur, true);
         }
 
         public override void Set_SzukitoSelectString()
         {
-            SSS = new Class.SzukitoSelectString();
+            SSS = new synoro.Class.SzukitoSelectString();
 
             SSS.select_string = "SELECT UgyintezesId,Megnevezes,RovidNev,Aktiv";
             SSS.from_string = "FROM CsGyJUgyintezesTipusai";
@@ -46,7 +46,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
     public partial class CsGyJUgyintezesTipusai_Select : System.Web.UI.Page
     {
-        Class.IErrorMasterP MyMasterPage;
+        synoro.Class.IErrorMasterP MyMasterPage;
 
         string MODUL { get { return Request.QueryString["MODUL"]; } }
 
@@ -61,7 +61,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            MyMasterPage = (Class.IErrorMasterP)Page.Master;
+            MyMasterPage = (synoro.Class.IErrorMasterP)Page.Master;
 
             HtmlGenericControl lblNev = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
             switch (MODUL)
@@ -79,8 +79,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 CsGyJUgyintezesTipusaiSzTC.Init();
             }
 
-            CsGyJUgyintezesTipusaiSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
-            CsGyJUgyintezesTipusaiSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            CsGyJUgyintezesTipusaiSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            CsGyJUgyintezesTipusaiSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
         }
 
         protected void Edit_Event(int indi, string hova)

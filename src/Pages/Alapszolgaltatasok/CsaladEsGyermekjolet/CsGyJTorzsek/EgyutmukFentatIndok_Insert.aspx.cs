@@ -10,11 +10,11 @@ using System.Data.SqlClient;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class InsData_EgyutmukFentatIndok : Class.OsInsFormDatas
+    public class InsData_EgyutmukFentatIndok : synoro.Class.OsInsFormDatas
     {
         public override void Set_InsertString()
         {
-            SIS = new Class.SzukitoInsertString();
+            SIS = new synoro.Class.SzukitoInsertString();
 
             SIS.select_string = "SELECT IndokID,Megnevezes,Aktiv";
             SIS.from_string = "FROM CsGsJEgyutmFentartIndok";
@@ -41,7 +41,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
     public partial class EgyutmukFentatIndok_Insert : System.Web.UI.Page
     {
-        Class.IErrorMasterP MyMasterPage;
+        synoro.Class.IErrorMasterP MyMasterPage;
 
         string POPUP { get { return Request.QueryString["POPUP"]; } }
         string MODUL { get { return Request.QueryString["MODUL"]; } }
@@ -53,7 +53,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            MyMasterPage = (Class.IErrorMasterP)Page.Master;
+            MyMasterPage = (synoro.Class.IErrorMasterP)Page.Master;
 
             if (POPUP != "1")
             {

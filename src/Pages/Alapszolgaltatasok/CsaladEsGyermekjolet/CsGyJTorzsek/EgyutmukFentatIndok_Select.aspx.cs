@@ -6,19 +6,19 @@ using System.Web.UI.WebControls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class SelData_EgyutmukFentatIndok : Class.OsSzukitoTablaAdatok
+    public class SelData_EgyutmukFentatIndok : synoro.Class.OsSzukitoTablaAdatok
     {
         public override void Set_TablaOszlopok()
         {
-            TOK = new Class.TablaOszlopok();
+            TOK = new synoro.Class.TablaOszlopok();
 
-            TOK.Add("Megnevezes", "Kapcsolattartás rendszerességének típusai", 800, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, Class.SzuroType.LogikaiNemSzur, true);
+            TOK.Add("Megnevezes", "Kapcsolattartás rendszerességének típusai", 800, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, synoro.Class.SzuroType.LogikaiNemSzur, true);
         }
 
         public override void Set_SzukitoSelectString()
         {
-            SSS = new Class.SzukitoSelectString();
+            SSS = new synoro.Class.SzukitoSelectString();
 
             SSS.select_string = "SELECT IndokID,Megnevezes,Aktiv";
             SSS.from_string = "FROM CsGsJEgyutmFentartIndok";
@@ -45,7 +45,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
     public partial class EgyutmukFentatIndok_Select : System.Web.UI.Page
     {
-        Class.IErrorMasterP MyMasterPage;
+        synoro.Class.IErrorMasterP MyMasterPage;
 
         string MODUL { get { return Request.QueryString["MODUL"]; } }
 
@@ -60,7 +60,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            MyMasterPage = (Class.IErrorMasterP)Page.Master;
+            MyMasterPage = (synoro.Class.IErrorMasterP)Page.Master;
 
             HtmlGenericControl lblNev = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
             switch (MODUL)
@@ -78,8 +78,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 EgyutmukFentatIndokSzTC.Init();
             }
 
-            EgyutmukFentatIndokSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
-            EgyutmukFentatIndokSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            EgyutmukFentatIndokSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            EgyutmukFentatIndokSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
         }
 
         protected void Edit_Event(int indi, string hova)

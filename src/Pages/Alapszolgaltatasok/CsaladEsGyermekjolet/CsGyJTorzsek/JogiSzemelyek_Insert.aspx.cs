@@ -31,7 +31,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         private string UniqCode = "JSz";
 
         //ezek ezek ok akik átkerülnek a session-be
-        Class.CimTelephely TelephelyCimData;
+        synoro.Class.CimTelephely TelephelyCimData;
         DataRow TelephelyEditRow;
         IErrorMasterP MyMasterPage;
         bool ujJogiSzem = false;
@@ -67,7 +67,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             }
             if (Session[UniqCode + "TelephelyCimData"] != null)
             {
-                TelephelyCimData = (Class.CimTelephely)Session[UniqCode + "TelephelyCimData"];
+                TelephelyCimData = (synoro.Class.CimTelephely)Session[UniqCode + "TelephelyCimData"];
             }
             if (Session[UniqCode + "TelephelyEditRow"] != null)
             {
@@ -148,8 +148,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
                 JogiSzemelyekIFC.myAdatok = (InsData_JogiSzemelyek)Session[LdStr];
                 JogiSzemelyekIFC.myAdatok.Init();
-                JogiSzemelyekIFC.New_Item_Event += new UserControls.SzuroControl.InsertFormControl.NewEdit_Item_Delegate(JogiSzemelyekIFC_New_Item_Event);
-                JogiSzemelyekIFC.Edit_Item_Event += new UserControls.SzuroControl.InsertFormControl.NewEdit_Item_Delegate(JogiSzemelyekIFC_Edit_Mode_Event);
+                JogiSzemelyekIFC.New_Item_Event += new Pages.UserControls.SzuroControl.InsertFormControl.NewEdit_Item_Delegate(JogiSzemelyekIFC_New_Item_Event);
+                JogiSzemelyekIFC.Edit_Item_Event += new Pages.UserControls.SzuroControl.InsertFormControl.NewEdit_Item_Delegate(JogiSzemelyekIFC_Edit_Mode_Event);
 
                 SelectString sqlstr = new SelectString(@"SELECT Megnevezes,ID FROM CsGyTJelzorendszer WHERE Megnevezes NOT IN ('magánszemély','más személy','önkéntes'
                     ,'önkéntes (szülővel közösen)','saját család és gyermekjóléti szolgálat','saját család és gyermekjóléti központ','más család és gyermekjóléti szolgálat'
@@ -167,7 +167,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                     DDDBTipusId.Required = true;
                 }
                 DDDBTipusId.FillFromDataBase(sqlstr, true, false);
-                DDDBHSzVHRSz.FillFromArray(Class.Szoveg.HSZvHRSZ, false);
+                DDDBHSzVHRSz.FillFromArray(synoro.Class.Szoveg.HSZvHRSZ, false);
                 sqlstr = new SelectString("SELECT Megnevezes,ID FROM SzeTitulus WHERE 1=1 ORDER BY Megnevezes", "ID");
                 DDDBTitulus.FillFromDataBase(sqlstr, true, false);
 
@@ -199,9 +199,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
                 SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
                 SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-                SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-                SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-                SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+                SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+                SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+                SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
                 SelMinPopUp.Show();
             }
             DDDBHSzVHRSz.SelectedIndexChanged += new EventHandler(DDDBHSzVHRSz_SelectedIndexChanged);
@@ -444,7 +444,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         private void load_cimek(int muti)
         {
-            TelephelyCimData = new Class.CimTelephely(muti, con);
+            TelephelyCimData = new synoro.Class.CimTelephely(muti, con);
             if (TelephelyCimData.TelephelyDataTable.Rows.Count > 0)
             {
                 load_cim(TelephelyCimData.TelephelyDataTable.Rows[0]);
@@ -608,9 +608,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
 
             SelMindPopUp = 1;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
@@ -642,9 +642,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
 
             SelMindPopUp = 2;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
@@ -674,9 +674,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
 
             SelMindPopUp = 3;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;

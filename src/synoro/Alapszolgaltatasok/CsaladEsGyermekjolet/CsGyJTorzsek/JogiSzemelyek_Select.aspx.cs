@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class SelData_JogiSzemelyek : Class.OsSzukitoTablaAdatok
+    public class SelData_JogiSzemelyek : synoro.Class.OsSzukitoTablaAdatok
     {
         public SelData_JogiSzemelyek()
         {
@@ -25,23 +25,23 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         }
         public override void Set_TablaOszlopok()
         {
-            TOK = new Class.TablaOszlopok();
-            TOK.Add("Titulus", "Titulus", 60, HorizontalAlign.Center, Class.SzuroType.Nincs, true);
-            TOK.Add("Nev", "Jogi személy neve", 300, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("Adoszam", "Adószám", 160, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("KontaktSzemelyTelSzam", "Telefon", 160, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("Mobil", "Mobil", 160, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("KontaktSzemelyEmail", "E-mail", 300, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("Cim", "Cím", 400, HorizontalAlign.Left, Class.SzuroType.Nincs, true);
-            TOK.Add("JelzorendszerNeve", "Jelzőrendszer típusa", 200, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("Aktiv", "Aktív", 50, HorizontalAlign.Center, Class.SzuroType.Logikai, true);
+            TOK = new synoro.Class.TablaOszlopok();
+            TOK.Add("Titulus", "Titulus", 60, HorizontalAlign.Center, synoro.Class.SzuroType.Nincs, true);
+            TOK.Add("Nev", "Jogi személy neve", 300, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("Adoszam", "Adószám", 160, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("KontaktSzemelyTelSzam", "Telefon", 160, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("Mobil", "Mobil", 160, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("KontaktSzemelyEmail", "E-mail", 300, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("Cim", "Cím", 400, HorizontalAlign.Left, synoro.Class.SzuroType.Nincs, true);
+            TOK.Add("JelzorendszerNeve", "Jelzőrendszer típusa", 200, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("Aktiv", "Aktív", 50, HorizontalAlign.Center, synoro.Class.SzuroType.Logikai, true);
 
             if (paramok["MASSZOLGALAT"] == "1")
                 TOK.Tarolo[0].Visible = false;
         }
         public override void Set_SzukitoSelectString()
         {
-            SSS = new Class.SzukitoSelectString();
+            SSS = new synoro.Class.SzukitoSelectString();
             System.Text.StringBuilder Resulting_string = new System.Text.StringBuilder();
             Resulting_string.Append("SELECT JogiSzemelyID,Nev,Adoszam,Aktiv,KontaktSzemelyTelSzam,KontaktSzemelyEmail,Titulus,");
             Resulting_string.Append("TipusNev,Mobil,Fajta,MasIntezmeny,Email,SzMobil,");
@@ -89,7 +89,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
     }
     public partial class JogiSzemelyek_Select : System.Web.UI.Page
     {
-        private Class.IErrorMasterP MyMasterPage;
+        private synoro.Class.IErrorMasterP MyMasterPage;
 
         private string UniqCode = "CsU";
         private string MODUL
@@ -105,12 +105,12 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            System.Data.SqlClient.SqlConnection myCatalog = Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
-            MyMasterPage = (Class.IErrorMasterP)Page.Master;
+            System.Data.SqlClient.SqlConnection myCatalog = synoro.Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
+            MyMasterPage = (synoro.Class.IErrorMasterP)Page.Master;
 
             if (!IsPostBack)
             {
-                if (Class.DataBaseFuncClass.NumOfOccurence("Intezmeny", "TelepulesID>0 AND ModulAzon='" + (MODUL=="3"?"szolgalat":"kozpont")+"'", myCatalog) != 1)
+                if (synoro.Class.DataBaseFuncClass.NumOfOccurence("Intezmeny", "TelepulesID>0 AND ModulAzon='" + (MODUL=="3"?"szolgalat":"kozpont")+"'", myCatalog) != 1)
                     Response.Redirect("~/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJToltsdKi.aspx");  
 
                 HtmlGenericControl menuname = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
@@ -141,8 +141,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 JogiSzemelyekSzTC.Init();
 
             }
-            JogiSzemelyekSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
-            JogiSzemelyekSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            JogiSzemelyekSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            JogiSzemelyekSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
         }
         protected void Edit_Event(int indi, string hova)
         {

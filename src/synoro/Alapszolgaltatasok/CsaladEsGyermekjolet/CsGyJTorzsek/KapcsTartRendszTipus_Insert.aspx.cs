@@ -7,11 +7,11 @@ using System.Web.UI.WebControls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class InsData_KapcsTartRendszTipus : Class.OsInsFormDatas
+    public class InsData_KapcsTartRendszTipus : synoro.Class.OsInsFormDatas
     {
         public override void Set_InsertString()
         {
-            SIS = new Class.SzukitoInsertString();
+            SIS = new synoro.Class.SzukitoInsertString();
             SIS.select_string = "SELECT KapcsolatID,Megnevezes,Aktiv";
             SIS.from_string = "FROM CsGsJKapcsTartRendszTipus";
             SIS.where_string = "WHERE 1=1";

@@ -6,17 +6,17 @@ using System.Web.UI.WebControls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class SelData_KapcsTartRendszTipus : Class.OsSzukitoTablaAdatok
+    public class SelData_KapcsTartRendszTipus : synoro.Class.OsSzukitoTablaAdatok
     {
         public override void Set_TablaOszlopok()
         {
-            TOK = new Class.TablaOszlopok();
-            TOK.Add("Megnevezes", "Kapcsolattartás rendszerességének típusai", 800, HorizontalAlign.Left, Class.SzuroType.Szoveg, true);
-            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, Class.SzuroType.LogikaiNemSzur, true);
+            TOK = new synoro.Class.TablaOszlopok();
+            TOK.Add("Megnevezes", "Kapcsolattartás rendszerességének típusai", 800, HorizontalAlign.Left, synoro.Class.SzuroType.Szoveg, true);
+            TOK.Add("Aktiv", "Aktív", 80, HorizontalAlign.Center, synoro.Class.SzuroType.LogikaiNemSzur, true);
         }
         public override void Set_SzukitoSelectString()
         {
-            SSS = new Class.SzukitoSelectString();
+            SSS = new synoro.Class.SzukitoSelectString();
             SSS.select_string = "SELECT KapcsolatID,Megnevezes,Aktiv";
             SSS.from_string = "FROM CsGsJKapcsTartRendszTipus";
             SSS.where_string = "WHERE Aktiv = 1";
@@ -38,7 +38,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
     }
     public partial class KapcsTartRendszTipus_Select : System.Web.UI.Page
     {
-        private Class.IErrorMasterP MyMasterPage;
+        private synoro.Class.IErrorMasterP MyMasterPage;
 
         private string UniqCode;
         private string MODUL
@@ -56,7 +56,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            MyMasterPage = (Class.IErrorMasterP)Page.Master;
+            MyMasterPage = (synoro.Class.IErrorMasterP)Page.Master;
 
             HtmlGenericControl menuname = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
             switch (MODUL)
@@ -75,8 +75,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 KapcsTartRendszTipusSzTC.myAdatok.Init();
                 KapcsTartRendszTipusSzTC.Init();
             }
-            KapcsTartRendszTipusSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
-            KapcsTartRendszTipusSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            KapcsTartRendszTipusSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            KapcsTartRendszTipusSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
         }
 
 

@@ -9,11 +9,11 @@ using Microsoft.Owin.Security;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
-    public class InsData_SzemelyiPanasztetel : Class.OsInsFormDatas
+    public class InsData_SzemelyiPanasztetel : synoro.Class.OsInsFormDatas
     {
         public override void Set_InsertString()
         {
-            SIS = new Class.SzukitoInsertString();
+            SIS = new synoro.Class.SzukitoInsertString();
             SIS.select_string = "SELECT P.PanaszID,P.UgyfelId,P.Datum,P.Targy,P.Szoveg,Eredmeny,U.UgyfelNev,P.SzolgVKp,P.RogzitoUser,P.RogzitesDatum,P.Rontott";
             SIS.from_string = "FROM CsGyJPanasztetel P LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = P.UgyfelId";
             SIS.where_string = "WHERE 1=1";

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 
 using synoro.Class;
 using synoro.Pages.UserControls;
-using synoro.Pages.UserControls.HelpPages;
 
 using System.Data.SqlClient;
 using synoro.Pages.UserControls.SzuroControl;
