@@ -1,0 +1,21 @@
+<%@ Page Title="Adósságkezelési tanácsadás idő előtti megszüntetésének oka" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" Inherits="synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek.AdoskezelIdoElottiMegszunOka_Insert" %>
+
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <uc:InsertFormControl ID="AdoskezelIdoElottiMegszunOkaIFC" runat="server" />
+    <asp:Panel ID="AdoskezelIdoElottiMegszunOkaReszletesAdatokPanel" runat="server">
+        <asp:Panel ID="AdatokPanel" runat="server">
+            <asp:Panel ID="AlapadatokVezPanel" runat="server">
+                <asp:Image ID="AlapadatokImage" runat="server" />
+                <asp:Label ID="AlapadatokLabel" runat="server" Text="Alapadatok" />
+            </asp:Panel>
+            <asp:Panel ID="AlapadatokPanel" runat="server">
+                <uc:TextBoxLabel ID="TBLblNev" runat="server" Field="Megnevezes" Label="Megszüntetés oka:" Width="600px" Required="true"
+                    ValidationGroup="UgyfelAlapAdatok" ErrorMessage="A megnevezés kötelező" />
+                <uc:CheckBoxDB ID="ChkBxAktiv" runat="server" Field="Aktiv" Text="Aktív" />
+            </asp:Panel>
+            <ajaxToolkit:CollapsiblePanelExtender ID="AlapadatokColPanExt" runat="server" TargetControlID="AlapadatokPanel"
+                CollapseControlID="AlapadatokVezPanel" ExpandControlID="AlapadatokVezPanel" ImageControlID="AlapadatokImage" Collapsed="false" />
+        </asp:Panel>
+        <uc:SzukitoButtonsControl ID="AdoskezelIdoElottiMegszunOkaSzBC" runat="server" />
+    </asp:Panel>
+</asp:Content>

@@ -1,0 +1,21 @@
+<%@ Page Title="Együttműködés fenntartási indokok" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" Inherits="synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek.EgyutmukFentatIndok_Insert" %>
+
+<asp:Content ContentPlaceHolderID="MainContent" runat="server">
+    <uc:InsertFormControl ID="EgyutmukFentatIFC" runat="server" />
+    <asp:Panel ID="EgyutmukFentatReszletesAdatokPanel" runat="server">
+        <asp:Panel ID="AdatokPanel" runat="server">
+            <asp:Panel ID="AlapadatokVezPanel" runat="server">
+                <asp:Image ID="AlapadatokImage" runat="server" />
+                <asp:Label ID="AlapadatokLabel" runat="server" Text="Alapadatok" />
+            </asp:Panel>
+            <asp:Panel ID="AlapadatokPanel" runat="server">
+                <uc:TextBoxLabel ID="TBLblNev" runat="server" Field="Megnevezes" Label="Indok:" Width="600px" Required="true"
+                    ValidationGroup="UgyfelAlapAdatok" ErrorMessage="A megnevezés kötelező" />
+                <uc:CheckBoxDB ID="ChkBxAktiv" runat="server" Field="Aktiv" Text="Aktív" />
+            </asp:Panel>
+            <ajaxToolkit:CollapsiblePanelExtender ID="AlapadatokColPanExt" runat="server" TargetControlID="AlapadatokPanel"
+                CollapseControlID="AlapadatokVezPanel" ExpandControlID="AlapadatokVezPanel" ImageControlID="AlapadatokImage" Collapsed="false" />
+        </asp:Panel>
+        <uc:SzukitoButtonsControl ID="EgyutmukFentatSzBC" runat="server" />
+    </asp:Panel>
+</asp:Content>
