@@ -54,7 +54,7 @@ namespace synoro.Class
             InsertCommand.Parameters.Add("@myTelepulesID", SqlDbType.Int, 0, "TelepulesID");
             InsertCommand.Parameters.Add("@myKozterID", SqlDbType.Int, 0, "KozterID");
             InsertCommand.Parameters.Add("@myKoztJellegeID", SqlDbType.Int, 0, "KoztJellegeID");
-            InsertCommand.Parameters.Add("@myHSZvHRSZ", SqlDbType.Bit, 1, "HSZvHRSZ");
+            InsertCommand.Parameters.Add("@myHSZvHRSZ", SqlDbType.Bit, 1, "HSzVHRSz");
             InsertCommand.Parameters.Add("@myHazszam", SqlDbType.VarChar, 20, "Hazszam");
             InsertCommand.Parameters.Add("@myHelyrajziszam", SqlDbType.VarChar, 30, "Helyrajziszam");
             InsertCommand.Parameters.Add("@myEpulet", SqlDbType.VarChar, 10, "Epulet");
@@ -90,7 +90,7 @@ namespace synoro.Class
             UpdateCommand.Parameters.Add("@myTelepulesID", SqlDbType.Int, 0, "TelepulesID");
             UpdateCommand.Parameters.Add("@myKozterID", SqlDbType.Int, 0, "KozterID");
             UpdateCommand.Parameters.Add("@myKoztJellegeID", SqlDbType.Int, 0, "KoztJellegeID");
-            UpdateCommand.Parameters.Add("@myHSZvHRSZ", SqlDbType.Bit, 1, "HSZvHRSZ");
+            UpdateCommand.Parameters.Add("@myHSZvHRSZ", SqlDbType.Bit, 1, "HSzVHRSz");
             UpdateCommand.Parameters.Add("@myHazszam", SqlDbType.VarChar, 20, "Hazszam");
             UpdateCommand.Parameters.Add("@myHelyrajziszam", SqlDbType.VarChar, 30, "Helyrajziszam");
             UpdateCommand.Parameters.Add("@myEpulet", SqlDbType.VarChar, 10, "Epulet");
@@ -113,7 +113,7 @@ namespace synoro.Class
                 UjSor["TelepulesID"] = 0;
                 UjSor["KozterID"] = 0;
                 UjSor["KoztJellegeID"] = 0;
-                UjSor["HSZvHRSZ"] = 0;
+                UjSor["HSzVHRSz"] = 0;
                 UjSor["ModulAzon"] = modulAzon;
                 IntezDataTable.Rows.Add(UjSor);
                 DataAdapter.Update(IntezDataTable);
