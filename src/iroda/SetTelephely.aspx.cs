@@ -11,7 +11,6 @@ using System.Data.SqlClient;      // Hozzáadva az SQL hozzáférésekhez,
 using synoro.Class;
 using synoro.Pages.UserControls;
 using synoro.Pages.Alapszolgaltatasok.HSNY.Class;
-using synoro.Pages.UserControls.Alap;
 
 namespace synoro.Pages.Alapszolgaltatasok.HSNY
 {

@@ -1,6 +1,5 @@
 using System;
 using AjaxControlToolkit;
-using System.Data.Entity;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Web;

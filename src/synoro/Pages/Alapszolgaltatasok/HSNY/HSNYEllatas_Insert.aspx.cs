@@ -18,6 +18,7 @@ using synoro.Pages.UserControls.SzuroControl;
 using synoro.Pages.UserControls;
 using synoro.Pages.Alapszolgaltatasok.HSNY.UserControls;
 using synoro.Pages.Alapszolgaltatasok.SzocEtk.UserControls;
+using InputDateRange = synoro.Pages.UserControls.InputDateRange;
 
 namespace synoro.Pages.Alapszolgaltatasok.HSNY
 {

@@ -444,7 +444,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             Ad.Fill(DTadatok);
             con.Close();
 
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excel = new ExcelPackage();
             //Fejléc
             Create_TotzsLap_Excel(excel, strSzuro);

@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using synoro.Class;
 using synoro.Pages.Alapszolgaltatasok.HSNY.Class;
-using synoro.Pages.Alapszolgaltatasok.Intezmeny.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.HSNY
 {

@@ -209,9 +209,9 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             SelectMindenLabel.Text = "Családtag";
             SelectMindenMaradButton.Click += new System.EventHandler(this.MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new System.EventHandler(this.MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(this.MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(this.MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 1;
             Session[UniqCode + "SelMindPopUp"] = (int)SelMindPopUp;
             SelMinPopUp.Show();

@@ -65,7 +65,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             Load_data();
 
             //Excelbe kiírjuk az adatokat
-            OfficeOpenXml.ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage Ep = new ExcelPackage();
             ExcelWorksheet Sheet = Ep.Workbook.Worksheets.Add("Ellátásra várók lista");
             Sheet.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" Ellátottak lista";
