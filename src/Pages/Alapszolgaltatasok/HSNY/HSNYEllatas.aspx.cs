@@ -247,8 +247,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             EllatasokSzGC.InitSzukitoControl(EllatasPanel, EllatasokReszletesAdatokPanel, "HSNYFelvetelID", "FelvUgyiratszam",
                 EllatasokDS, EllatasokReszlDS, MenuNumber, IsPostBack, SzurokPanel, false);
 
-            EllatasokSzGC.New_Item_Event += new synoro.Pages.UserControls.SzukitoGridControl.Sajat_Delegate(EllatasokSzGC_New_Item_Event);
-            EllatasokSzGC.Edit_Mode_Event += new synoro.Pages.UserControls.SzukitoGridControl.Sajat_Delegate(EllatasokSzGC_Edit_Mode_Event);
+            EllatasokSzGC.New_Item_Event += new synoro.Pages.UserControls.SzukitoGridControl.New_Item_Delegate(EllatasokSzGC_New_Item_Event);
+            EllatasokSzGC.Edit_Mode_Event += new synoro.Pages.UserControls.SzukitoGridControl.Edit_Mode_Delegate(EllatasokSzGC_Edit_Mode_Event);
 
             SajatCheckBoxDB.GetCheckBox.CheckedChanged += new EventHandler(SzuroValtozas);
             RontSzurCheckBoxDB.GetCheckBox.CheckedChanged += new EventHandler(SzuroValtozas);
@@ -716,8 +716,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
                     StringBuilder LogText = new StringBuilder();
 
                     LogText.AppendLine("<LogText>");
-                    log_param.Write_MainTable_Log(ref LogText, EllatasokSzGC.EditDataRowSzGC, "Main");
-                    log_param.Write_TempTable_Log(ref LogText, Panaszka.HSNYPanaszDataTable, "Panasz");
+                    log_param.Write_MainTable_Log(ref LogText, ref EllatasokSzGC.EditDataRowSzGC, "Main");
+                    log_param.Write_TempTable_Log(ref LogText, ref Panaszka.HSNYPanaszDataTable, "Panasz");
                     if (LogText.Length > 15)
                     {
                         LogText.AppendLine("</LogText>");

@@ -13,6 +13,7 @@ using synoro.Class;
 using System.Text;
 using System.Globalization;
 using synoro.Class.HSNY;
+using System.Data.Entity.Core.Objects;
 using System.ComponentModel;
 
 namespace synoro.Pages.Alapszolgaltatasok.HSNY
@@ -219,8 +220,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             //Szűrés vezérlés beállítása
             HSNYKerelemSzGC.InitSzukitoControl(HSNYKerelemPanel, HSNYKerelemReszletesAdatokPanel, "HSNYKerelemID",
                 "Iktatoszam", HSNYKerelemDS, HSNYKerelemReszlDS, MenuNumber, IsPostBack, SzurokPanel, false);
-            HSNYKerelemSzGC.Edit_Mode_Event += new SzukitoGridControl.Sajat_Delegate(HSNYKerelemSzGC_Edit_Mode_Event);
-            HSNYKerelemSzGC.New_Item_Event += new SzukitoGridControl.Sajat_Delegate(HSNYKerelemSzGC_New_Item_Event);
+            HSNYKerelemSzGC.Edit_Mode_Event += new SzukitoGridControl.Edit_Mode_Delegate(HSNYKerelemSzGC_Edit_Mode_Event);
+            HSNYKerelemSzGC.New_Item_Event += new SzukitoGridControl.New_Item_Delegate(HSNYKerelemSzGC_New_Item_Event);
             KerelemSzukButCont.GetSaveButton.Click += new EventHandler(OnSave);
             KerelemSzukButCont.GetCancelButton.Click += new EventHandler(OnCancel);
             KerelemSzukButCont.GetDeletButton.Click += new EventHandler(OnDelete);
@@ -950,8 +951,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
 
                     StringBuilder event_str = new StringBuilder();
                     event_str.AppendLine("<LogText>");
-                    kerelem_log.Write_MainTable_Log(ref event_str, HSNYKerelemSzGC.EditDataRowSzGC, "Main");
-                    kerelem_log.Write_TempTable_Log(ref event_str, Indokoltsag.HSNYIndokDataTable, "Indok");
+                    kerelem_log.Write_MainTable_Log(ref event_str, ref HSNYKerelemSzGC.EditDataRowSzGC, "Main");
+                    kerelem_log.Write_TempTable_Log(ref event_str, ref Indokoltsag.HSNYIndokDataTable, "Indok");
 
 
                     if (event_str.Length > 15)
