@@ -53,14 +53,14 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.UserControls
             {
                 if (value)
                 {
-                    this.ExtCheckBoxDBDiv.Style.Value = this.ExtCheckBoxDBDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    this.ExtCheckBoxDBDiv.Style.Value = this.ExtCheckBoxDBDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    this.ExtCheckBoxDBDiv.Style.Value = this.ExtCheckBoxDBDiv.Style.Value.Replace("display:none;", "").Trim();
+                    this.ExtCheckBoxDBDiv.Style.Value = this.ExtCheckBoxDBDiv.Style.Value.Replace("display:normal;", "").Trim();
                     this.ExtCheckBoxDBDiv.Style.Value += " display:normal;";
                 }
                 else
                 {
-                    this.ExtCheckBoxDBDiv.Style.Value = this.ExtCheckBoxDBDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    this.ExtCheckBoxDBDiv.Style.Value = this.ExtCheckBoxDBDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    this.ExtCheckBoxDBDiv.Style.Value = this.ExtCheckBoxDBDiv.Style.Value.Replace("display:none;", "").Trim();
+                    this.ExtCheckBoxDBDiv.Style.Value = this.ExtCheckBoxDBDiv.Style.Value.Replace("display:normal;", "").Trim();
                     this.ExtCheckBoxDBDiv.Style.Value += " display:none;";
                 }
             }

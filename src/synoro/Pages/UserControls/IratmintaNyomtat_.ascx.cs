@@ -37,14 +37,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value == true)
                 {
-                    IratmintaPanel.Style.Value = IratmintaPanel.Style.Value.Replace(" display:none;", "").Trim();
-                    IratmintaPanel.Style.Value = IratmintaPanel.Style.Value.Replace(" display:normal;", "").Trim();
+                    IratmintaPanel.Style.Value = IratmintaPanel.Style.Value.Replace("display:none;", "").Trim();
+                    IratmintaPanel.Style.Value = IratmintaPanel.Style.Value.Replace("display:normal;", "").Trim();
                     IratmintaPanel.Style.Value = IratmintaPanel.Style.Value + " display:normal;";
                 }
                 else
                 {
-                    IratmintaPanel.Style.Value = IratmintaPanel.Style.Value.Replace(" display:none;", "").Trim();
-                    IratmintaPanel.Style.Value = IratmintaPanel.Style.Value.Replace(" display:normal;", "").Trim();
+                    IratmintaPanel.Style.Value = IratmintaPanel.Style.Value.Replace("display:none;", "").Trim();
+                    IratmintaPanel.Style.Value = IratmintaPanel.Style.Value.Replace("display:normal;", "").Trim();
                     IratmintaPanel.Style.Value = IratmintaPanel.Style.Value + " display:none;";
                 }
             }

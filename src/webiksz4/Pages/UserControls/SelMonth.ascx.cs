@@ -21,15 +21,15 @@ namespace synoro.Pages.UserControls
                 if (value)
                 {
                     // Megejelenítése
-                    SelMonthdiv.Style.Value = SelMonthdiv.Style.Value.Replace(" display:none;", "").Trim();
-                    SelMonthdiv.Style.Value = SelMonthdiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    SelMonthdiv.Style.Value = SelMonthdiv.Style.Value.Replace("display:none;", "").Trim();
+                    SelMonthdiv.Style.Value = SelMonthdiv.Style.Value.Replace("display:normal;", "").Trim();
                     SelMonthdiv.Style.Value = SelMonthdiv.Style.Value + " display:normal;";
                 }
                 else
                 {
                     // Elrejtése
-                    SelMonthdiv.Style.Value = SelMonthdiv.Style.Value.Replace(" display:none;", "").Trim();
-                    SelMonthdiv.Style.Value = SelMonthdiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    SelMonthdiv.Style.Value = SelMonthdiv.Style.Value.Replace("display:none;", "").Trim();
+                    SelMonthdiv.Style.Value = SelMonthdiv.Style.Value.Replace("display:normal;", "").Trim();
                     SelMonthdiv.Style.Value = SelMonthdiv.Style.Value + " display:none;";
                     Required = false;
                 }
