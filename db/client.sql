@@ -562,7 +562,8 @@ CREATE TABLE HSNYKerelem (
 )
 GO
 CREATE VIEW HSNYKerelemView AS
-SELECT HK.*, UA.TitulusNev, UA.UgyfelNev, UA.SzulIdo, UA.SzulIdoS, UA.AnyjaNeve,
+SELECT HK.HSNYKerelemID, HK.BeerkezesDatuma, HK.Iktatoszam, HK.Kerbrivemex_Nev, HK.UgyfelID, HK.Allapot, HK.AllapotDatum, HK.VarEllat,
+    HK.VarEllatVege, HK.VarEllatVegeMikor, HK.PotlasHatIdo, HK.Befogadva, HK.UgyintezoID, HK.TelephelyID, HK.RogzitesDatuma, HK.rontott, UA.TitulusNev, UA.UgyfelNev, UA.SzulIdo, UA.SzulIdoS, UA.AnyjaNeve,
     CONVERT(nvarchar(10), HK.BeerkezesDatuma, 102) AS BeerkezesDatumaS, CONVERT(nvarchar(10), HK.PotlasHatIdo, 102) AS PotlasHatIdoS,
     CAST(CASE WHEN HK.VarEllat = 1 AND HK.VarEllatVege = 0 THEN 1 ELSE 0 END AS bit) AS VarakozikE
 FROM HSNYKerelem HK LEFT OUTER JOIN EtkUgyfelAdatokCimmel UA ON UA.UgyfelID = HK.UgyfelID
@@ -727,7 +728,9 @@ CREATE TABLE HSNYFelvetel (
 )
 GO
 CREATE VIEW HSNYEllatasView AS
-SELECT HF.*, UA.TitulusNev, UA.UgyfelNev, UA.SzulIdo, UA.SzulIdoS, UA.AnyjaNeve, UA.TAJSzam, FU.UgyfelNev AS FUgyfelNev,
+SELECT HF.HSNYFelvetelID, HF.HSNYKerelemID, HF.UgyfelID, HF.FelvUgyiratszam, HF.MegkotesDatuma, HF.HSNYJogcimID, HF.JogosultsagKezd,
+    HF.JogosultsagVege, HF.MasFizetDijatID, HF.Megszunt, HF.Megsz_HatKelte, HF.AktMegszunt, HF.AktIngyenHSNY, HF.AktGondozasiSzuks, HF.AktVarBentlak,
+    HF.UgyintezoID, HF.TelephelyID, HF.RogzitesDatuma, HF.rontott, UA.TitulusNev, UA.UgyfelNev, UA.SzulIdo, UA.SzulIdoS, UA.AnyjaNeve, UA.TAJSzam, FU.UgyfelNev AS FUgyfelNev,
     CONVERT(nvarchar(10), HF.JogosultsagKezd, 102) AS JogosultsagKezdS, CONVERT(nvarchar(10), HF.JogosultsagVege, 102) AS JogosultsagVegeS,
     CONVERT(nvarchar(10), HF.Megsz_HatKelte, 102) AS Megsz_HatKelteS
 FROM HSNYFelvetel HF

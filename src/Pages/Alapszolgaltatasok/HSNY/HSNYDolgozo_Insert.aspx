@@ -104,7 +104,7 @@
                 <uc:TextBoxLabel ID="TBLblMunkaora" runat="server" Label="Óra:" />
                 <uc:CheckBoxListDataBase ID="TelephelyIDCBLDB" runat="server" Label="Telephely" />
                 <uc:TextBoxLabel ID="MunkakorokIDTextBoxLabel" runat="server" Visible="false" />
-                <uc:ButtonPanelControl ID="MunkakorBPC" runat="server" />
+                <uc:ButtonPanelControl ID="MunkakorBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>

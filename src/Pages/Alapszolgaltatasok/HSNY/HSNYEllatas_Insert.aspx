@@ -109,18 +109,18 @@
                             <ContentTemplate>
                                 <asp:Panel ID="PanelTab2" runat="server">
                                             <asp:Label ID="Label01" runat="server" Text="Szociális segítés" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB1" runat="server" FieldCB="BoolEllat1" FieldTBNapi="DecNapi1" FieldTBHavi="DecHavi1" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB2" runat="server" FieldCB="BoolEllat2" FieldTBNapi="DecNapi2" FieldTBHavi="DecHavi2" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB3" runat="server" FieldCB="BoolEllat3" FieldTBNapi="DecNapi3" FieldTBHavi="DecHavi3" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB1" runat="server" Update="true" FieldCB="BoolEllat1" FieldTBNapi="DecNapi1" FieldTBHavi="DecHavi1" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB2" runat="server" Update="true" FieldCB="BoolEllat2" FieldTBNapi="DecNapi2" FieldTBHavi="DecHavi2" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB3" runat="server" Update="true" FieldCB="BoolEllat3" FieldTBNapi="DecNapi3" FieldTBHavi="DecHavi3" LabelTBNapi="napi" LabelTBHavi="havi" />
                                             <asp:Label ID="Label02" runat="server" Text="Egyéb segítés" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB4" runat="server" FieldCB="BoolEllat4" FieldTBNapi="DecNapi4" FieldTBHavi="DecHavi4" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB5" runat="server" FieldCB="BoolEllat5" FieldTBNapi="DecNapi5" FieldTBHavi="DecHavi5" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB6" runat="server" FieldCB="BoolEllat6" FieldTBNapi="DecNapi6" FieldTBHavi="DecHavi6" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB7" runat="server" FieldCB="BoolEllat7" FieldTBNapi="DecNapi7" FieldTBHavi="DecHavi7" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB8" runat="server" FieldCB="BoolEllat8" FieldTBNapi="DecNapi8" FieldTBHavi="DecHavi8" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB9" runat="server" FieldCB="BoolEllat9" FieldTBNapi="DecNapi9" FieldTBHavi="DecHavi9" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB10" runat="server" FieldCB="BoolEllat10" FieldTBNapi="DecNapi10" FieldTBHavi="DecHavi10" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB11" runat="server" FieldCB="BoolEllat11" FieldTBNapi="DecNapi11" FieldTBHavi="DecHavi11" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB4" runat="server" Update="true" FieldCB="BoolEllat4" FieldTBNapi="DecNapi4" FieldTBHavi="DecHavi4" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB5" runat="server" Update="true" FieldCB="BoolEllat5" FieldTBNapi="DecNapi5" FieldTBHavi="DecHavi5" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB6" runat="server" Update="true" FieldCB="BoolEllat6" FieldTBNapi="DecNapi6" FieldTBHavi="DecHavi6" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB7" runat="server" Update="true" FieldCB="BoolEllat7" FieldTBNapi="DecNapi7" FieldTBHavi="DecHavi7" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB8" runat="server" Update="true" FieldCB="BoolEllat8" FieldTBNapi="DecNapi8" FieldTBHavi="DecHavi8" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB9" runat="server" Update="true" FieldCB="BoolEllat9" FieldTBNapi="DecNapi9" FieldTBHavi="DecHavi9" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB10" runat="server" Update="true" FieldCB="BoolEllat10" FieldTBNapi="DecNapi10" FieldTBHavi="DecHavi10" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB11" runat="server" Update="true" FieldCB="BoolEllat11" FieldTBNapi="DecNapi11" FieldTBHavi="DecHavi11" LabelTBNapi="napi" LabelTBHavi="havi" />
                                             <uc:CheckBoxDB ID="CheckBoxDBH1" runat="server" Field="H1" Text="H1" />
                                             <uc:CheckBoxDB ID="CheckBoxDBH2" runat="server" Field="H2" Text="H2" />
                                 </asp:Panel>
@@ -134,31 +134,31 @@
                             <ContentTemplate>
                                 <asp:Panel ID="PanelTab3" runat="server">
                                             <asp:Label ID="Label03" runat="server" Text="Személyi gondozás" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB12" runat="server" FieldCB="BoolEllat12" FieldTBNapi="DecNapi12" FieldTBHavi="DecHavi12" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB13" runat="server" FieldCB="BoolEllat13" FieldTBNapi="DecNapi13" FieldTBHavi="DecHavi13" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB14" runat="server" FieldCB="BoolEllat14" FieldTBNapi="DecNapi14" FieldTBHavi="DecHavi14" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB15" runat="server" FieldCB="BoolEllat15" FieldTBNapi="DecNapi15" FieldTBHavi="DecHavi15" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB12" runat="server" Update="true" FieldCB="BoolEllat12" FieldTBNapi="DecNapi12" FieldTBHavi="DecHavi12" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB13" runat="server" Update="true" FieldCB="BoolEllat13" FieldTBNapi="DecNapi13" FieldTBHavi="DecHavi13" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB14" runat="server" Update="true" FieldCB="BoolEllat14" FieldTBNapi="DecNapi14" FieldTBHavi="DecHavi14" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB15" runat="server" Update="true" FieldCB="BoolEllat15" FieldTBNapi="DecNapi15" FieldTBHavi="DecHavi15" LabelTBNapi="napi" LabelTBHavi="havi" />
                                             <asp:Label ID="Label4" runat="server" Text="Gondozási tevékenységek" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB16" runat="server" FieldCB="BoolEllat16" FieldTBNapi="DecNapi16" FieldTBHavi="DecHavi16" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB17" runat="server" FieldCB="BoolEllat17" FieldTBNapi="DecNapi17" FieldTBHavi="DecHavi17" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB18" runat="server" FieldCB="BoolEllat18" FieldTBNapi="DecNapi18" FieldTBHavi="DecHavi18" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB19" runat="server" FieldCB="BoolEllat19" FieldTBNapi="DecNapi19" FieldTBHavi="DecHavi19" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB20" runat="server" FieldCB="BoolEllat20" FieldTBNapi="DecNapi20" FieldTBHavi="DecHavi20" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB21" runat="server" FieldCB="BoolEllat21" FieldTBNapi="DecNapi21" FieldTBHavi="DecHavi21" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB22" runat="server" FieldCB="BoolEllat22" FieldTBNapi="DecNapi22" FieldTBHavi="DecHavi22" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB23" runat="server" FieldCB="BoolEllat23" FieldTBNapi="DecNapi23" FieldTBHavi="DecHavi23" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB24" runat="server" FieldCB="BoolEllat24" FieldTBNapi="DecNapi24" FieldTBHavi="DecHavi24" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB25" runat="server" FieldCB="BoolEllat25" FieldTBNapi="DecNapi25" FieldTBHavi="DecHavi25" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB26" runat="server" FieldCB="BoolEllat26" FieldTBNapi="DecNapi26" FieldTBHavi="DecHavi26" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB27" runat="server" FieldCB="BoolEllat27" FieldTBNapi="DecNapi27" FieldTBHavi="DecHavi27" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB28" runat="server" FieldCB="BoolEllat28" FieldTBNapi="DecNapi28" FieldTBHavi="DecHavi28" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB29" runat="server" FieldCB="BoolEllat29" FieldTBNapi="DecNapi29" FieldTBHavi="DecHavi29" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB30" runat="server" FieldCB="BoolEllat30" FieldTBNapi="DecNapi30" FieldTBHavi="DecHavi30" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB31" runat="server" FieldCB="BoolEllat31" FieldTBNapi="DecNapi31" FieldTBHavi="DecHavi31" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB32" runat="server" FieldCB="BoolEllat32" FieldTBNapi="DecNapi32" FieldTBHavi="DecHavi32" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB33" runat="server" FieldCB="BoolEllat33" FieldTBNapi="DecNapi33" FieldTBHavi="DecHavi33" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB34" runat="server" FieldCB="BoolEllat34" FieldTBNapi="DecNapi34" FieldTBHavi="DecHavi34" LabelTBNapi="napi" LabelTBHavi="havi" />
-                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB35" runat="server" FieldCB="BoolEllat35" FieldTBNapi="DecNapi35" FieldTBHavi="DecHavi35" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB16" runat="server" Update="true" FieldCB="BoolEllat16" FieldTBNapi="DecNapi16" FieldTBHavi="DecHavi16" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB17" runat="server" Update="true" FieldCB="BoolEllat17" FieldTBNapi="DecNapi17" FieldTBHavi="DecHavi17" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB18" runat="server" Update="true" FieldCB="BoolEllat18" FieldTBNapi="DecNapi18" FieldTBHavi="DecHavi18" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB19" runat="server" Update="true" FieldCB="BoolEllat19" FieldTBNapi="DecNapi19" FieldTBHavi="DecHavi19" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB20" runat="server" Update="true" FieldCB="BoolEllat20" FieldTBNapi="DecNapi20" FieldTBHavi="DecHavi20" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB21" runat="server" Update="true" FieldCB="BoolEllat21" FieldTBNapi="DecNapi21" FieldTBHavi="DecHavi21" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB22" runat="server" Update="true" FieldCB="BoolEllat22" FieldTBNapi="DecNapi22" FieldTBHavi="DecHavi22" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB23" runat="server" Update="true" FieldCB="BoolEllat23" FieldTBNapi="DecNapi23" FieldTBHavi="DecHavi23" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB24" runat="server" Update="true" FieldCB="BoolEllat24" FieldTBNapi="DecNapi24" FieldTBHavi="DecHavi24" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB25" runat="server" Update="true" FieldCB="BoolEllat25" FieldTBNapi="DecNapi25" FieldTBHavi="DecHavi25" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB26" runat="server" Update="true" FieldCB="BoolEllat26" FieldTBNapi="DecNapi26" FieldTBHavi="DecHavi26" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB27" runat="server" Update="true" FieldCB="BoolEllat27" FieldTBNapi="DecNapi27" FieldTBHavi="DecHavi27" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB28" runat="server" Update="true" FieldCB="BoolEllat28" FieldTBNapi="DecNapi28" FieldTBHavi="DecHavi28" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB29" runat="server" Update="true" FieldCB="BoolEllat29" FieldTBNapi="DecNapi29" FieldTBHavi="DecHavi29" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB30" runat="server" Update="true" FieldCB="BoolEllat30" FieldTBNapi="DecNapi30" FieldTBHavi="DecHavi30" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB31" runat="server" Update="true" FieldCB="BoolEllat31" FieldTBNapi="DecNapi31" FieldTBHavi="DecHavi31" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB32" runat="server" Update="true" FieldCB="BoolEllat32" FieldTBNapi="DecNapi32" FieldTBHavi="DecHavi32" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB33" runat="server" Update="true" FieldCB="BoolEllat33" FieldTBNapi="DecNapi33" FieldTBHavi="DecHavi33" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB34" runat="server" Update="true" FieldCB="BoolEllat34" FieldTBNapi="DecNapi34" FieldTBHavi="DecHavi34" LabelTBNapi="napi" LabelTBHavi="havi" />
+                                            <ucHSNY:ExtendedCheckBoxDB ID="ExCBDB35" runat="server" Update="true" FieldCB="BoolEllat35" FieldTBNapi="DecNapi35" FieldTBHavi="DecHavi35" LabelTBNapi="napi" LabelTBHavi="havi" />
                                             <uc:CheckBoxDB ID="CheckBoxDBH3" runat="server" Field="H3" Text="H3" />
                                 </asp:Panel>
                             </ContentTemplate>
@@ -284,7 +284,7 @@
                 <uc:InputDate ID="IDMegallModKelte" runat="server" Label="A megállapodás módosításának kelte" />
                 <uc:TextBoxLabel ID="EredmenyTextBoxLabel" runat="server" Label="Eredmény" />
                 <uc:CheckBoxDB ID="FvRontottCheckBoxDB" runat="server" Text="Rontott" />
-                <uc:ButtonPanelControl ID="ReszletesFelulvizsgBPC" runat="server" />
+                <uc:ButtonPanelControl ID="ReszletesFelulvizsgBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -305,7 +305,7 @@
                 <uc:TextBoxLabel ID="JogKepvEmailTextBoxLabel" runat="server" Label="E-mail" />
                 <uc:TextBoxLabel ID="JogKepvCimeTextBoxLabel" runat="server" Label="Cím" />
                 <uc:CheckBoxDB ID="CBDBPanaszRont" runat="server" Text="Rontott" />
-                <uc:ButtonPanelControl ID="HSNYPanaszReszlBPC" runat="server" />
+                <uc:ButtonPanelControl ID="HSNYPanaszReszlBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -327,7 +327,7 @@
                 <asp:Panel ID="ErrorPanel" runat="server" CssClass="HideControl">
                     <asp:Label ID="ErrorMessageLabel" runat="server" ForeColor="Red" />
                 </asp:Panel>
-                <uc:ButtonPanelControl ID="BPCTevNaplo" runat="server" />
+                <uc:ButtonPanelControl ID="BPCTevNaplo" runat="server" SaveEnable="true" CancelEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -337,7 +337,7 @@
                 <asp:Label ID="EllatModLabel" runat="server" Text="Ellátási mód változása" Font-Bold="true" />
                 <uc:InputDate ID="IDEllatMod" runat="server" Label="Dátum" Required="true" ValidationGroup="VGEllatMod" />
                 <uc:TextBoxLabel ID="TBLvaltoz" runat="server" Label="Változás" />
-                <uc:ButtonPanelControl ID="BPCEllatMod" runat="server" />
+                <uc:ButtonPanelControl ID="BPCEllatMod" runat="server" SaveEnable="true" CancelEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
