@@ -180,7 +180,7 @@ namespace synoro.Pages.Common
             tabla = DataBaseFuncClass.RetriveWholeTable("Select IratmintaID as HozzatartozoID, IratmintaMegnevezes as Neve, Filename as Filename from dbo.iratminta", con);
             tabla.PrimaryKey = new DataColumn[] { tabla.Columns["HozzatartozoID"] };
             DataRow sor = tabla.Rows.Find(selectedrow);
-            string filepath = Server.MapPath("~/files/") + con.Database + "\\" + sor["Filename"].ToString();
+            string filepath = Server.MapPath("~/files/") + con.Database + "/" + sor["Filename"].ToString();
             string sql = "delete from dbo.iratminta where IratmintaID = " + sor["HozzatartozoID"].ToString();
             if (System.IO.File.Exists(filepath))
             {
@@ -197,7 +197,7 @@ namespace synoro.Pages.Common
             tabla = DataBaseFuncClass.RetriveWholeTable("Select IratmintaID as HozzatartozoID, IratmintaMegnevezes as Neve, Filename as Filename from dbo.iratminta", con);
             tabla.PrimaryKey = new DataColumn[] { tabla.Columns["HozzatartozoID"] };
             DataRow sor = tabla.Rows.Find(selectedrow);
-            string filepath = Server.MapPath("~/files/") + con.Database + "\\" + sor["Filename"].ToString();
+            string filepath = Server.MapPath("~/files/") + con.Database + "/" + sor["Filename"].ToString();
             string tmpFilename = "temp" + sor["Filename"].ToString();
             System.IO.FileInfo fileInfo = new System.IO.FileInfo(filepath);
 

@@ -105,7 +105,7 @@ namespace synoro.Pages.UserControls
             IratmintaGridView.SelectedIndex = e.RowIndex;
 
             string filename = IratmintaGridView.SelectedRow.Cells[4].Text;
-            string pathT = @Server.MapPath("~/files/") + conT.Database + @"\" + filename;
+            string pathT = @Server.MapPath("~/files/") + conT.Database + "/" + filename;
 
             string deleteSQLQry = string.Format("DELETE FROM Iratminta WHERE IratmintaID = {0}", IratmintaGridView.SelectedDataKey.Value);
             
@@ -224,7 +224,7 @@ namespace synoro.Pages.UserControls
         protected void IratmintaMegnyit()
         {
             string filename = IratmintaGridView.SelectedRow.Cells[4].Text;
-            string pathT = @Server.MapPath("~/files/") + conT.Database + @"\" + filename;
+            string pathT = @Server.MapPath("~/files/") + conT.Database + "/" + filename;
             string resultfilename = "temp" + filename;
             System.IO.FileInfo fi = new System.IO.FileInfo(pathT);
 
@@ -242,8 +242,8 @@ namespace synoro.Pages.UserControls
             int id = Convert.ToInt32(IratmintaGridView.SelectedDataKey.Value.ToString());
             string filename = IratmintaGridView.SelectedRow.Cells[4].Text;
             SqlConnection conT = Log.Get_Connection(Request.Cookies["Catalog"].Value);
-            string pathT = @Server.MapPath("~/files/") + conT.Database + @"\" + filename;
-            string pathTT = @Server.MapPath("~/temp/") + conT.Database + @"\temp" + filename;
+            string pathT = @Server.MapPath("~/files/") + conT.Database + "/" + filename;
+            string pathTT = @Server.MapPath("~/temp/") + conT.Database + "/temp" + filename;
             
             try
             {

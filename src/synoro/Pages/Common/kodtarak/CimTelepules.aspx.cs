@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using synoro.Class;
 using System.Data.SqlClient;
-using synoro.Pages.Common.session;
 using System.Text;
 
 namespace synoro.Pages.Common.kodtarak

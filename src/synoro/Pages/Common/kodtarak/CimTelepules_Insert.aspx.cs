@@ -7,7 +7,6 @@ using System.Data.SqlClient;
 using synoro.Class;
 using synoro.Pages.UserControls.SzuroControl;
 using synoro.Pages.UserControls;
-using synoro.Pages.Controller;
 
 namespace synoro.Pages.Common.kodtarak
 {

@@ -7,8 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using synoro.Class;
-using synoro.Pages.Common.session;
-using synoro.Pages.Controller;
 
 namespace synoro.Pages.Common.kodtarak
 {

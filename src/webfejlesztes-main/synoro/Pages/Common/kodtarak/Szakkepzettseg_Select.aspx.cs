@@ -1,7 +1,6 @@
 using System;
 using synoro.Class;
 using synoro.Pages.UserControls;
-using WebIKSZ.Module.Nomenclature;
 using System.Web.UI.HtmlControls;
 
 namespace synoro.Pages.Common.kodtarak

@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using synoro.Class;
 using synoro.Pages.UserControls;
-using WebIKSZ.Module.CTG_EllenorzoConcatJS;
 
 namespace synoro.Pages.Common.kodtarak
 {

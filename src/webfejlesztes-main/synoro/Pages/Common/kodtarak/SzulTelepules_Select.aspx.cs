@@ -1,7 +1,6 @@
 using System;
 using System.Web.UI.HtmlControls;
 using synoro.Class;
-using WebIKSZ.Module.Nomenclature;
 
 namespace synoro.Pages.Common.kodtarak
 {

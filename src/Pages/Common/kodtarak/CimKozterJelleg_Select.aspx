@@ -1,0 +1,9 @@
+<%@ Page Title="Közterület jellege" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" Inherits="synoro.Pages.Common.kodtarak.CimKozterJelleg_Select" %>
+<asp:Content ID="MainContent" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:Panel ID="SzurokPanel" runat="server">
+        <asp:CheckBox ID="CsakAktivCheckBox" runat="server" Text="Csak aktívak" Checked="true" AutoPostBack="true" />
+    </asp:Panel>
+    <asp:Panel ID="CimKozterJellegPanel" runat="server">
+        <uc:SzukitoTablaControl ID="CimKozterJellegSzTC" runat="server" />
+    </asp:Panel>
+</asp:Content>
