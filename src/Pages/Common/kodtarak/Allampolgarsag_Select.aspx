@@ -4,6 +4,6 @@
         <asp:CheckBox ID="CsakAktivCheckBox" runat="server" Text="Csak aktívak" Checked="true" AutoPostBack="true" />
     </asp:Panel>
     <asp:Panel ID="AllampolgarsagPanel" runat="server">
-        <uc:SzukitoTablaControl ID="AllampolgarsagSzTC" runat="server" />
+        <uc:SzukitoTablaControl ID="AllampolgarsagSzTC" runat="server" VanUjGomb="true" />
     </asp:Panel>
 </asp:Content>

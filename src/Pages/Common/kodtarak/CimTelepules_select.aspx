@@ -4,6 +4,6 @@
         <asp:CheckBox ID="CsakAktivCheckBox" runat="server" Text="Csak aktívak" Checked="true" AutoPostBack="true" />
     </asp:Panel>
     <asp:Panel ID="CimTelepulesPanel" runat="server">
-        <uc:SzukitoTablaControl ID="CimTelepulesSzTC" runat="server" />
+        <uc:SzukitoTablaControl ID="CimTelepulesSzTC" runat="server" VanUjGomb="true" />
     </asp:Panel>
 </asp:Content>

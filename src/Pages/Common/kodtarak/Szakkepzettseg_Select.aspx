@@ -4,6 +4,6 @@
         <asp:CheckBox ID="CsakAktivCheckBox" runat="server" Text="Csak aktívak" Checked="true" AutoPostBack="true" />
     </asp:Panel>
     <asp:Panel ID="SzakkepzettsegPanel" runat="server">
-        <uc:SzukitoTablaControl ID="SzakkepzettsegSzTC" runat="server" />
+        <uc:SzukitoTablaControl ID="SzakkepzettsegSzTC" runat="server" VanUjGomb="true" />
     </asp:Panel>
 </asp:Content>

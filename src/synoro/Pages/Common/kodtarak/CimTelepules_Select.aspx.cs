@@ -54,7 +54,7 @@ namespace synoro.Pages.Common.kodtarak
         protected void Edit_Event(int indi, string hova)
         {
             InsData_CimTelepules adatok = new InsData_CimTelepules();
-            adatok.ReturnURL = "~/Pages/Common/kodtarak/CimTelepules_Select.aspx?MODUL=2&Iframe=M101011";
+            adatok.ReturnURL = "~/Pages/Common/kodtarak/CimTelepules_select.aspx?MODUL=2&Iframe=M101011";
             adatok.EditID = indi;
             adatok.Init();
             string kod = "d0rhr943h8wi";
