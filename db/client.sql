@@ -1096,6 +1096,8 @@ GO
 CREATE VIEW HSNYJelzoRendView AS
 SELECT JogiSzemelyID, Nev, Adoszam, KontaktSzemelyNeve, KontaktSzemelyTelSzam, KontaktSzemelyEmail, Mobil, '' AS Cim, Aktiv
 FROM HSNYJelzoRend
+GO
+
 -- ============================================================ issue 04: Common (address and person code tables, institution data, document templates)
 CREATE TABLE CimOrszag (
     OrszagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
