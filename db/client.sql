@@ -749,7 +749,6 @@ CREATE TABLE TerDijHavi (
     HSNYDij decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
--- home-assistance fee settings, read by the catering pages' EtkezToltsdKi and EtkUgyfel_Select (the same table as issue 12/13's)
 
 -- ============================================================ issue 12: HSNY home assistance, care
 -- requests (HSNYKerelem_Select, HSNYKerelem_Insert, InsData_HSNYKerelem, HSNYElletVar)

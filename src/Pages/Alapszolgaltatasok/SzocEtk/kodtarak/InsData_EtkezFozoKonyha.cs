@@ -31,9 +31,9 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             SIS.orderby_string = "ORDER BY KonyhaNeve";
 
             sb_select = new StringBuilder();
-            sb_select.AppendLine("KonyhaNeve,TelepulesID,KozterID,KoztJellegeID,");
-            sb_select.AppendLine("Hazszam,HSzVHRSz,Epulet,LepcsoHaz,Emelet,Ajto,Helyrajziszam,");
-            sb_select.AppendLine("KontaktSzemelyNeve,KontaktSzemelyTelSzam,KontaktSzemelyEmail,Aktiv,okolts,dietokolts");
+            sb_select.Append("KonyhaNeve,TelepulesID,KozterID,KoztJellegeID,");
+            sb_select.Append("Hazszam,HSzVHRSz,Epulet,LepcsoHaz,Emelet,Ajto,Helyrajziszam,");
+            sb_select.Append("KontaktSzemelyNeve,KontaktSzemelyTelSzam,KontaktSzemelyEmail,Aktiv,okolts,dietokolts");
             SIS.Insert_string = sb_select.ToString();
 
             SIS.table_string = "EtkezFozoKonyha";
