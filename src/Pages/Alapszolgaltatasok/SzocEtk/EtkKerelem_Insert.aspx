@@ -18,7 +18,7 @@
                     <uc:TextBoxLabel ID="UgyintezoIDTextBoxLabel" runat="server" Field="UgyintezoID" Visible="false" />
                     <uc:InputDate ID="BeerkezesDatumaInputDate" runat="server" Field="BeerkezesDatuma" Label="Beérkezés dátuma" Required="true" ValidationGroup="alapAdatok" />
                     <uc:TextBoxLabel ID="IktatoszamTextBoxLabel" runat="server" Field="Iktatoszam" Label="Iktatószám" Required="true" ValidationGroup="alapAdatok" />
-                    <asp:CustomValidator ID="IktatoszamCustomValidator" runat="server" ValidationGroup="IktatoszamVG" OnServerValidate="MarVanIlyenIktatoszam" ErrorMessage="Már van ilyen iktatószámú kérelem!" ForeColor="Red" />
+                    <asp:CustomValidator ID="IktatoszamCustomValidator" runat="server" ValidationGroup="IktatoszamVG" OnServerValidate="MarVanIlyenIktatoszam" ErrorMessage="Már van ilyen iktatószámú kérelem!" ForeColor="Red" Display="Dynamic" />
                     <uc:TextBoxLabel ID="Kerbrivemex_NevTextBoxLabel" runat="server" Field="Kerbrivemex_Nev" Label="Kérelmező neve" />
                     <uc:DropDownDataBase ID="AllapotDDDB" runat="server" Field="Allapot" Label="Kérelem állapota" AutoPostBack="true" Required="true" ValidationGroup="alapAdatok" />
                     <uc:InputDate ID="AllapotDatumInputDate" runat="server" Field="AllapotDatum" Label="Állapot dátuma" />

@@ -789,7 +789,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                 EtkezJogcimIDDDB.Required = KonyhaIDPopupButtons.Required = EtkezModjaDDDB.Required = false;
             }
 
-            if (AllapotDDDB.SelectedValue == "3")
+            if (AllapotDDDB.SelectedValue == "3" || AllapotDDDB.SelectedValue == "2")
                 EtkezJogcimIDDDB.Required = KonyhaIDPopupButtons.Required = EtkezModjaDDDB.Required = false;
             else
                 EtkezJogcimIDDDB.Required = KonyhaIDPopupButtons.Required = EtkezModjaDDDB.Required = true;
