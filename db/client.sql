@@ -340,13 +340,15 @@ CREATE TABLE SzeUgyfel (
     SzocTipusID int NOT NULL DEFAULT 1,
     CselekvokepesID int NULL,
     KepviseloID int NULL,
+    NyugSzam nvarchar(20) NULL,
     rontott bit NOT NULL DEFAULT 0
 )
 GO
 CREATE VIEW EtkUgyfelAdatokCimmel AS
 SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNevTitu,
     Neme, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, SzulHely, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
-    Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID
+    Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID,
+    NyugSzam
 FROM SzeUgyfel
 GO
 CREATE VIEW EtkUgyfelAdatok AS
@@ -358,8 +360,13 @@ CREATE VIEW EtkUgyfelCimMind AS
 SELECT UgyfelID, '' AS UgyfelCim
 FROM SzeUgyfel
 GO
+CREATE VIEW EtkUgyHoztartView AS
+SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, EMail, Telefon, '' AS UgyfelCim
+FROM SzeUgyfel
+GO
 CREATE VIEW UgyfelAdatokAll AS
-SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim
+SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim,
+    EMail, Telefon
 FROM SzeUgyfel
 GO
 -- households (Haztartas_Insert, Haztartas_Select, EgyHaztartasClass)
@@ -579,11 +586,88 @@ CREATE TABLE EtkezFelvetel (
     RogzitesDatuma datetime NULL
 )
 GO
+-- reviews (with termination), complaints and suspensions of a catering (EtkFelulvizsgalatClass, EtkezPanaszClass, EtkezSzunetelClass)
+CREATE TABLE EtkezFelulvizsg (
+    EtkezFelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EtkezFelvetelID int NULL,
+    Datum datetime NULL,
+    VegezteDolgozoID int NULL,
+    EllenorDolgozoID int NULL,
+    IncomeWage decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeBusiness decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeSick decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeRetired decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeAutonomy decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeOther decimal(18,2) NOT NULL DEFAULT 0,
+    Income decimal(18,2) NOT NULL DEFAULT 0,
+    IngyenKaja bit NOT NULL DEFAULT 0,
+    SzemTerDij decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDij decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDijSzab decimal(18,2) NOT NULL DEFAULT 0,
+    IngyenSzall bit NOT NULL DEFAULT 0,
+    FelvizsgTip int NULL,
+    Eredmeny nvarchar(max) NULL,
+    MasFizetDijat bit NOT NULL DEFAULT 0,
+    MasFizetDijatID int NULL,
+    FizetoKezd datetime NULL,
+    FizetoVege datetime NULL,
+    Megszunt bit NOT NULL DEFAULT 0,
+    MegszUgyiratszam nvarchar(30) NULL,
+    Megsz_HatKelte datetime NULL,
+    MegszOkaID int NULL,
+    Terti2megjegy nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0,
+    Egyeni bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE EtkezPanasz (
+    EtkezPanaszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EtkFelvetelID int NULL,
+    PanaszkodoID int NULL,
+    Datum datetime NULL,
+    PanaszTargya nvarchar(200) NULL,
+    PanaszSzovege nvarchar(max) NULL,
+    Eredmenye nvarchar(200) NULL,
+    lezarva bit NOT NULL DEFAULT 0,
+    JogKepvNeve nvarchar(100) NULL,
+    JogKepvTel nvarchar(20) NULL,
+    JogKepvEmail nvarchar(50) NULL,
+    JogKepvCime nvarchar(100) NULL
+)
+GO
+CREATE TABLE EtkezSzunetel (
+    EtkezSzunetelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EtkezFelvetelID int NULL,
+    EtkezSzunOkID int NULL,
+    Datum datetime NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    megtart bit NOT NULL DEFAULT 0
+)
+GO
 CREATE VIEW EtkeztetesekView AS
-SELECT EF.*, U.TitulusNev, U.UgyfelNev, U.SzulIdoS, U.AnyjaNeve, U.TAJSzam, F.UgyfelNev AS FUgyfelNev,
+SELECT
+    EF.EtkFelvetelID, EF.KerelemID, EF.UgyfelID, EF.FelvUgyiratszam, EF.FelvetelDatuma, EF.VarBentlak, EF.IdotartamID,
+    EF.Elfogadta, EF.EtkezModja, EF.rontott, EF.KonyhaID, EF.Dietas, EF.TelephelyID, EF.JogosultsagKezd, EF.JogosultsagVege,
+    EF.Fellebezett, EF.FellebezettDatum, EF.FellebezettEredmeny, EF.Megjegyzes, EF.UgyintezoID, EF.Income, EF.IngyenKaja,
+    EF.SzemTerDij, EF.SzallDij, EF.SzallDijSzab, EF.IngyenSzall, EF.MasFizetDijat, EF.MasFizetDijatID, EF.FizetoKezd,
+    EF.FizetoVege, EF.AktIncome, EF.AktIngyenKaja, EF.AktSzemTerDij, EF.AktSzallDij, EF.AktSzallDijSzab, EF.AktIngyenSzall,
+    EF.AktMasFizetDijat, EF.AktMasFizetDijatID, EF.AktMegszunt, EF.Megszunt, EF.MegszOkaID, EF.MegszUgyiratszam,
+    EF.Megsz_HatKelte, EF.Rogzito, EF.RogzitesDatuma,
+    U.TitulusID, U.TitulusNev AS TitulusNev, U.UgyfelNev AS UgyfelNev, U.SzulIdo, U.SzulIdoS AS SzulIdoS, U.AnyjaNeve AS AnyjaNeve,
+    U.TAJSzam, U.NyugSzam,
+    F.UgyfelNev AS FUgyfelNev, F.Telefon AS FizetoTel, F.EMail AS FizetoEMail, F.UgyfelCim AS FizetoCime,
+    EK.Iktatoszam, EK.BeerkezesDatuma, EK.Kerbrivemex_Nev, K.KonyhaNeve,
+    (CASE EF.EtkezModja WHEN 1 THEN 'Helybenfogyasztás' WHEN 2 THEN 'Elvitel' WHEN 3 THEN 'Kiszállítás' END) AS EtkezModjaNeve,
     CONVERT(nvarchar(10), EF.JogosultsagKezd, 102) AS JogosultsagKezdS, CONVERT(nvarchar(10), EF.JogosultsagVege, 102) AS JogosultsagVegeS,
-    CONVERT(nvarchar(10), EF.Megsz_HatKelte, 102) AS Megsz_HatKelteS, NULL AS SzunetKezdS, NULL AS SzunetVegeS, '' AS URL
-FROM EtkezFelvetel EF LEFT OUTER JOIN EtkUgyfelAdatokCimmel U ON U.UgyfelID = EF.UgyfelID LEFT OUTER JOIN EtkUgyfelAdatokCimmel F ON F.UgyfelID = EF.MasFizetDijatID
+    CONVERT(nvarchar(10), EF.Megsz_HatKelte, 102) AS Megsz_HatKelteS,
+    CONVERT(nvarchar(10), (SELECT MAX(S.Kezdete) FROM EtkezSzunetel S WHERE S.EtkezFelvetelID = EF.EtkFelvetelID), 102) AS SzunetKezdS,
+    CONVERT(nvarchar(10), (SELECT MAX(S.Vege) FROM EtkezSzunetel S WHERE S.EtkezFelvetelID = EF.EtkFelvetelID), 102) AS SzunetVegeS, '' AS URL
+FROM EtkezFelvetel EF
+LEFT OUTER JOIN EtkUgyfelAdatokCimmel U ON U.UgyfelID = EF.UgyfelID
+LEFT OUTER JOIN EtkUgyfelAdatokCimmel F ON F.UgyfelID = EF.MasFizetDijatID
+LEFT OUTER JOIN EtkezKerelem EK ON EK.EtkKerelemID = EF.KerelemID
+LEFT OUTER JOIN EtkezFozoKonyha K ON K.EtkFozoKonyhaID = EF.KonyhaID
 GO
 CREATE VIEW EtkezesekView AS
 SELECT * FROM EtkeztetesekView

@@ -6,7 +6,7 @@ using System.Text;
 namespace synoro.Class.SzocEtk
 {
     /// <summary>
-    /// Egy étkeztetés (EtkezFelvetel) egy havi terve és igénybevétele (EtkezHavi): terv1..31, d1..31, szall1..31, szabszall1..31.
+    /// Egy ügyfél étkeztetésének (EtkezFelvetel) egy havi terve és igénybevétele (EtkezHavi): terv1..31, d1..31, szall1..31, szabszall1..31.
     /// </summary>
     public class EtkezHaviClass
     {
@@ -21,14 +21,14 @@ namespace synoro.Class.SzocEtk
             this.ev = ev;
             this.honap = honap;
             ConnectionString = con.ConnectionString;
-            EtkezHaviDataTable = DataBaseFuncClass.RetriveWholeTable(string.Format("SELECT * FROM EtkezHavi WHERE EtkezFelvetelID={0} AND ev={1} AND honap={2}", id, ev, honap), con);
+            EtkezHaviDataTable = DataBaseFuncClass.RetriveWholeTable(string.Format("SELECT * FROM EtkezHavi WHERE UgyfelID={0} AND ev={1} AND honap={2}", id, ev, honap), con);
             if (EtkezHaviDataTable.Rows.Count == 0)
             {
                 DataRow ujsor = EtkezHaviDataTable.NewRow();
                 foreach (DataColumn oszlop in EtkezHaviDataTable.Columns)
                     if (oszlop.DataType == typeof(bool))
                         ujsor[oszlop] = false;
-                ujsor["EtkezFelvetelID"] = id;
+                ujsor["UgyfelID"] = id;
                 ujsor["ev"] = ev;
                 ujsor["honap"] = honap;
                 EtkezHaviDataTable.Rows.Add(ujsor);
@@ -42,8 +42,6 @@ namespace synoro.Class.SzocEtk
         public void Update_New()
         {
             SqlConnection con = new SqlConnection(ConnectionString);
-            if (EtkezHaviEditRow["UgyfelID"] == DBNull.Value)
-                EtkezHaviEditRow["UgyfelID"] = DataBaseFuncClass.RetriveOneCell(string.Format("SELECT UgyfelID FROM EtkezFelvetel WHERE EtkFelvetelID={0}", EtkezHaviEditRow["EtkezFelvetelID"]), "UgyfelID", con);
             SqlCommand cmd = con.CreateCommand();
             StringBuilder mezok = new StringBuilder();
             StringBuilder ertekek = new StringBuilder();

@@ -1027,6 +1027,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             DataTable EtkTabla = new DataTable();
             Adapcsi.Fill(EtkTabla);
             con.Close();
+            if (EtkTabla.Rows.Count > 0)
+            {
             DataRow AktRow = EtkTabla.Rows[0];
             int UtolsoNap = 1;
             for (int x = 31; x > 0; x--)
@@ -1038,6 +1040,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                 }
             }
             TargyHoInputDate.Text = AktRow["ev"].ToString() + "." + AktRow["honap"].ToString() + "." + UtolsoNap.ToString();
+            }
             PopupButtonsEtkKerelem.Enabled = false;
         }
 
