@@ -3,15 +3,15 @@
     <uc:ErrorMsgController ID="ErrorMsgController" runat="server" />
     <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
     <asp:Panel ID="PanelMain" runat="server">
-        <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="TargyHoSelMonth" />
-        <uc:InputDate ID="FizHatIdoInputDate" runat="server" Label="FizHatIdoInputDate" />
-        <uc:DropDownDataBase ID="EtkezModjaDDDB" runat="server" Label="EtkezModjaDDDB" />
+        <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="Tárgyhó (éééé.hh)" Required="true" ValidationGroup="AlapAdatok" />
+        <uc:InputDate ID="FizHatIdoInputDate" runat="server" Label="Fizetési határidő" Required="true" ValidationGroup="AlapAdatok" />
+        <uc:DropDownDataBase ID="EtkezModjaDDDB" runat="server" Label="Az étkezés módja" />
         <asp:UpdatePanel ID="UpdatePanel1" runat="server">
             <ContentTemplate>
-            <asp:Button ID="FeladButton" runat="server" Text="Felad" CausesValidation="false" OnClick="FeladButton_Click" />
+                <asp:Button ID="FeladButton" runat="server" Text="Feladás a pénzügyi modulba" CssClass="myButton" CausesValidation="false" OnClick="FeladButton_Click" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
-    <asp:Label ID="UzenetLabel" runat="server" Text="UzenetLabel" />
-    <asp:UpdateProgress ID="UpdateProgress1" runat="server" />
+    <asp:Label ID="UzenetLabel" runat="server" Visible="false" />
+    <asp:UpdateProgress ID="UpdateProgress1" runat="server"><ProgressTemplate>Feldolgozás...</ProgressTemplate></asp:UpdateProgress>
 </asp:Content>

@@ -6,16 +6,17 @@ namespace synoro.Class.SzocEtk
 {
     /// <summary>
     /// Egy étkeztetés (EtkezFelvetel) aktuális térítési díj adatai a havi feladáshoz (Akt* mezők).
+    /// A díjak egész forintok: a havi feladás SQL szövegébe írja őket.
     /// </summary>
     public class TerDijParams
     {
         public bool sikeres;
         public decimal Income;
         public bool IngyenKaja;
-        public decimal SzemTerDij;
+        public int SzemTerDij;
         public bool IngyenSzall;
-        public decimal SzallDij;
-        public decimal SzallDijSzab;
+        public int SzallDij;
+        public int SzallDijSzab;
         public bool MasFizetDijat;
         public int MasFizetDijatID;
         public DateTime FizetoKezd;
@@ -27,10 +28,10 @@ namespace synoro.Class.SzocEtk
                 return;
             Income = sor["AktIncome"] == DBNull.Value ? 0 : Convert.ToDecimal(sor["AktIncome"]);
             IngyenKaja = sor["AktIngyenKaja"] != DBNull.Value && Convert.ToBoolean(sor["AktIngyenKaja"]);
-            SzemTerDij = sor["AktSzemTerDij"] == DBNull.Value ? 0 : Convert.ToDecimal(sor["AktSzemTerDij"]);
+            SzemTerDij = sor["AktSzemTerDij"] == DBNull.Value ? 0 : Convert.ToInt32(sor["AktSzemTerDij"]);
             IngyenSzall = sor["AktIngyenSzall"] != DBNull.Value && Convert.ToBoolean(sor["AktIngyenSzall"]);
-            SzallDij = sor["AktSzallDij"] == DBNull.Value ? 0 : Convert.ToDecimal(sor["AktSzallDij"]);
-            SzallDijSzab = sor["AktSzallDijSzab"] == DBNull.Value ? 0 : Convert.ToDecimal(sor["AktSzallDijSzab"]);
+            SzallDij = sor["AktSzallDij"] == DBNull.Value ? 0 : Convert.ToInt32(sor["AktSzallDij"]);
+            SzallDijSzab = sor["AktSzallDijSzab"] == DBNull.Value ? 0 : Convert.ToInt32(sor["AktSzallDijSzab"]);
             MasFizetDijat = sor["AktMasFizetDijat"] != DBNull.Value && Convert.ToBoolean(sor["AktMasFizetDijat"]);
             MasFizetDijatID = sor["AktMasFizetDijatID"] == DBNull.Value ? 0 : Convert.ToInt32(sor["AktMasFizetDijatID"]);
             FizetoKezd = sor["FizetoKezd"] == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(sor["FizetoKezd"]);
