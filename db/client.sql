@@ -341,6 +341,7 @@ CREATE TABLE SzeUgyfel (
     CselekvokepesID int NULL,
     KepviseloID int NULL,
     NyugSzam nvarchar(20) NULL,
+    TipusID int NOT NULL DEFAULT 0,
     rontott bit NOT NULL DEFAULT 0
 )
 GO
@@ -348,7 +349,7 @@ CREATE VIEW EtkUgyfelAdatokCimmel AS
 SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNevTitu,
     Neme, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, SzulHely, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
     Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID,
-    NyugSzam
+    NyugSzam, TipusID
 FROM SzeUgyfel
 GO
 CREATE VIEW EtkUgyfelAdatok AS

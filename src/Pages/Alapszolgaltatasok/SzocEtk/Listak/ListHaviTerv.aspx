@@ -2,8 +2,9 @@
 <asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
     <uc:ErrorMsgController ID="ErrorMsgController" runat="server" />
     <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
-    <asp:Panel ID="PanelMain" runat="server" />
-    <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="TargyHoSelMonth" />
-    <uc:DropDownDataBase ID="EtkezModjaDDDB" runat="server" Label="EtkezModjaDDDB" />
-    <asp:Button ID="ListButton" runat="server" Text="List" CausesValidation="false" />
+    <asp:Panel ID="PanelMain" runat="server">
+        <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="Tárgyhó (éééé.hh)" Required="true" ValidationGroup="AlapAdatok" />
+        <uc:DropDownDataBase ID="EtkezModjaDDDB" runat="server" Label="Az étkezés módja" />
+        <asp:Button ID="ListButton" runat="server" Text="Lista (Excel)" CssClass="myButton" CausesValidation="false" OnClick="ListButton_Click" />
+    </asp:Panel>
 </asp:Content>
