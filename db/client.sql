@@ -402,7 +402,7 @@ CREATE TABLE EtkezElutindok (
 )
 GO
 CREATE TABLE EtkMunkakor (
-    EtkMunkakorID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EtkMunkakorID int IDENTITY(100,1) NOT NULL PRIMARY KEY,
     EtkMunkakorNev nvarchar(200) NULL
 )
 GO

@@ -132,6 +132,10 @@ sealed class Engine : IDisposable
                     var head = TSql.Rewrite(tree.Take(g).ToList(), tableVars);
                     head.Add(new Group(TSql.ColumnDefs(((Group)tree[g]).Items, tableVars)));
                     Exec(TSql.Emit(head));
+                    var defs = ((Group)tree[g]).Items;             // IDENTITY(seed, step): the first key is the seed
+                    int ida = defs.FindIndex(n => TSql.IsWord(n, "IDENTITY"));
+                    if (ida >= 0 && ida + 1 < defs.Count && defs[ida + 1] is Group sg && long.TryParse(TSql.Emit(sg.Items).Split(',')[0].Trim(), out long seed) && seed > 1)
+                        Exec($"INSERT INTO sqlite_sequence (name, seq) VALUES ('{s[2].S.Replace("'", "''")}', {seed - 1})");
                 }
                 else Exec(Sql(tree.Where(n => !TSql.IsWord(n, "CLUSTERED") && !TSql.IsWord(n, "NONCLUSTERED")).ToList()));
                 columns.Clear();
