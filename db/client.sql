@@ -379,7 +379,6 @@ CREATE TABLE SzeHaztartas (
 GO
 CREATE TABLE SzeTag (
     SzeTagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    UgyfelID int NULL,
     TagID int NULL,
     HaztartasID int NULL,
     RogzitesDatuma datetime NULL,
