@@ -7,8 +7,8 @@
     <uc:CheckBoxDB ID="RontSzurCheckBoxDB" runat="server" Text="RontSzurCheckBoxDB" />
     <uc:LineBreak ID="SzurokLB" runat="server" />
     <asp:Panel ID="EtkKerelemPanel" runat="server" />
-    <uc:SzukitoGridControl ID="KerelemSzGC" runat="server" />
-    <asp:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
+    <uc:SzukitoGridControl ID="KerelemSzGC" runat="server" Szerkesztheto="true" VanUjGomb="true"><ContentTemplate><asp:GridView ID="KerelemSzGCGridView" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="10" CssClass="MindGrid"><Columns><asp:BoundField DataField="BeerkezesDatumaS" HeaderText="Beérkezés" SortExpression="BeerkezesDatumaS" /><asp:BoundField DataField="Iktatoszam" HeaderText="Iktatószám" SortExpression="Iktatoszam" /><asp:BoundField DataField="UgyfelNev" HeaderText="Ellátásban részesülő" SortExpression="UgyfelNev" /><asp:BoundField DataField="SzulIdoS" HeaderText="Szül.idő" SortExpression="SzulIdoS" /></Columns></asp:GridView></ContentTemplate></uc:SzukitoGridControl>
+    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
     <asp:Panel ID="EtkKerelemReszletesAdatokPanel" runat="server">
         <asp:Label ID="LblRontott" runat="server" Text="LblRontott" />
         <uc:BtnNyitZar ID="EtkKerelemBtnNyitZar" runat="server" />
@@ -56,7 +56,7 @@
             <uc:TextBoxLabel ID="KTelefonTextBoxLabel" runat="server" Field="KTelefon" Label="KTelefon" />
             <uc:TextBoxLabel ID="KEMailTextBoxLabel" runat="server" Field="KEMail" Label="KEMail" />
             <uc:TextBoxLabel ID="KCimeTextBoxLabel" runat="server" Label="KCimeTextBoxLabel" />
-            <asp:RendHavJov ID="KerelemRendHavJov" runat="server" />
+            <ucSzocEtk:RendHavJov ID="KerelemRendHavJov" runat="server" />
             <uc:CheckBoxDB ID="IngyenKajaCheckBoxDB" runat="server" Field="IngyenKaja" Text="IngyenKaja" />
             <uc:CheckBoxDB ID="MasFizetDijatCheckBoxDB" runat="server" Field="MasFizetDijat" Text="MasFizetDijat" />
             <uc:LineBreak ID="LineBreak28" runat="server" />

@@ -6,7 +6,7 @@
     <uc:CheckBoxDB ID="RontSzurCheckBoxDB" runat="server" Text="RontSzurCheckBoxDB" />
     <uc:LineBreak ID="SzurokLB" runat="server" />
     <asp:Panel ID="EtkeztetesekPanel" runat="server" />
-    <uc:SzukitoGridControl ID="EtkeztetesekSzGC" runat="server" />
+    <uc:SzukitoGridControl ID="EtkeztetesekSzGC" runat="server" Szerkesztheto="true" VanUjGomb="true"><ContentTemplate><asp:GridView ID="EtkeztetesekSzGCGridView" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="10" CssClass="MindGrid"><Columns><asp:BoundField DataField="UgyfelNev" HeaderText="Ellátásban részesülő" SortExpression="UgyfelNev" /><asp:BoundField DataField="SzulIdoS" HeaderText="Születési idő" SortExpression="SzulIdoS" /><asp:BoundField DataField="FelvUgyiratszam" HeaderText="Megállapodás iktatószáma" SortExpression="FelvUgyiratszam" /><asp:BoundField DataField="JogosultsagKezdS" HeaderText="Ellátás kezdete" SortExpression="JogosultsagKezdS" /></Columns></asp:GridView></ContentTemplate></uc:SzukitoGridControl>
     <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
     <asp:Panel ID="EtkeztetesekReszletesAdatokPanel" runat="server">
         <asp:Label ID="LblRontott" runat="server" Text="LblRontott" />
@@ -234,7 +234,7 @@
     <asp:UpdatePanel ID="EtkezHaviUpdatePanel" runat="server">
         <ContentTemplate>
         <asp:Label ID="HaviLabel" runat="server" Text="HaviLabel" />
-        <asp:HtmlTable ID="FoTabla" runat="server" />
+        <table id="FoTabla" runat="server"><tr><td></td></tr></table>
         <asp:Label ID="informLabel" runat="server" Text="informLabel" />
         <asp:Label ID="inform2Label" runat="server" Text="inform2Label" />
         <asp:Button ID="MindJel1Button" runat="server" Text="MindJel1" CausesValidation="false" />
