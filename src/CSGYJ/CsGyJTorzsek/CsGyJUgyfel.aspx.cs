@@ -5,6 +5,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using synoro.Class;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
+using synoro.Class.SzocEtk;
 using synoro.Pages.UserControls;
 using System.Windows;
 

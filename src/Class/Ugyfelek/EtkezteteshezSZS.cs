@@ -11,12 +11,12 @@ using System.Security.Cryptography;
 
 namespace synoro.Class.SzocEtk
 {
-    public class EtkSzuloGyamClass
+    public class SzuloGyamClass
     {
         public DataTable SzuloGyamDataTable;
         public DataTable rontottDataTable;
         public SqlDataAdapter SzuloGyamSqlDataAdapter;
-        public EtkSzuloGyamClass(int id, SqlConnection con, string type)
+        public SzuloGyamClass(int id, SqlConnection con, string type)
         {
             StringBuilder cmdTxt = new StringBuilder();
 

@@ -85,6 +85,10 @@ namespace synoro.Pages.UserControls
         {
             get { return DDDBLabelCaption; }
         }
+        public DropDownList GetDropDownList
+        {
+            get { return mainDropDownList; }
+        }
         public Unit Width
         {
             set { mainDropDownList.Width = value; }

@@ -1,12 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Data.SqlClient;
+using System.Drawing;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using synoro.Class;
+using synoro.Class.SzocEtk;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
@@ -478,5 +482,267 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             CheckBoxDBAlkMunkVeg.Checked = CheckBoxDBRegMunkanelk.Checked = ChkBxMunkahelyRontott.Checked = ChkBxMunkahelyRontott.Visible = false;
             PnlAlkalmiMunka.Visible = CheckBoxDBRegMunkanelk.Visible = PnlMunkahelyiAdatok.Visible = SzakkepzettsegPopupButtons.Required = IDRMunkavegzes.RequiredFrom = true;
         }
+        #region Oldal életciklus: az állapot a Session-ben marad két postback között (a CsGyJUgyfel.aspx save_session kulcsaival)
+        T SessionErtek<T>(string kulcs, T alap)
+        {
+            object o = Session[UniqCode + kulcs];
+            return o == null ? alap : (T)o;
+        }
+
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
+            UniqCode = "CsU" + Request.QueryString["Iframe"];
+            if (!IsPostBack) return;
+            ujUgyfel = SessionErtek("ujUgyfel", false);
+            POPUPTYPE = SessionErtek("POPUPTYPE", POPUPTYPE);
+            SelMindPopUp = SessionErtek("SelMindPopUp", 0);
+            IratmintaNyomtatas = SessionErtek("IratmintaNyomtatas", false);
+            ujCim = SessionErtek("ujCim", false);
+            cimMutato = SessionErtek("cimMutato", -1);
+            UgyfelCimData = SessionErtek<UgyfelCimClass>("UgyfelCimData", null);
+            cimEditRow = SessionErtek<DataRow>("cimEditRow", null);
+            uj2H3H = SessionErtek("uj2H3H", false);
+            u2H3HMutato = SessionErtek("u2H3HMutato", -1);
+            Ugyfel2H3HData = SessionErtek<Ugyfel2H3H>("Ugyfel2H3HData", null);
+            u2H3HEditRow = SessionErtek<DataRow>("u2H3HEditRow", null);
+            ujEgAll = SessionErtek("ujEgAll", false);
+            egAllMutato = SessionErtek("egAllMutato", -1);
+            UgyfelEgAllData = SessionErtek<UgyfelEgAllapot>("UgyfelEgAllData", null);
+            egAllEditRow = SessionErtek<DataRow>("egAllEditRow", null);
+            ujSzuloGyam = SessionErtek("ujSzuloGyam", false);
+            szuloGyamMutato = SessionErtek("szuloGyamMutato", -1);
+            SzuloData = SessionErtek<SzuloGyamClass>("SzuloData", null);
+            GyamData = SessionErtek<SzuloGyamClass>("GyamData", null);
+            VagyonkezeloData = SessionErtek<SzuloGyamClass>("VagyonkezeloData", null);
+            GondnokData = SessionErtek<SzuloGyamClass>("GondnokData", null);
+            szuloGyamEditRow = SessionErtek<DataRow>("szuloGyamEditRow", null);
+            szuloGyamState = SessionErtek("szuloGyamState", 0);
+            ujMunkahely = SessionErtek("ujMunkahely", false);
+            munkahelyMutato = SessionErtek("munkahelyMutato", -1);
+            munkahelyData = SessionErtek<MunkahelyData>("munkahelyData", null);
+            MunkahelyiAdatokEditRow = SessionErtek<DataRow>("MunkahelyiAdatokEditRow", null);
+            mySzeugyfelLog = SessionErtek<SzeugyfelLog>("mySzeugyfelLog", null);
+            logMutato = SessionErtek("logMutato", -1);
+        }
+
+        protected void save_session()
+        {
+            Session[UniqCode + "ujUgyfel"] = ujUgyfel;
+            Session[UniqCode + "POPUPTYPE"] = POPUPTYPE;
+            Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
+            Session[UniqCode + "IratmintaNyomtatas"] = IratmintaNyomtatas;
+            Session[UniqCode + "ujCim"] = ujCim;
+            Session[UniqCode + "cimMutato"] = cimMutato;
+            Session[UniqCode + "UgyfelCimData"] = UgyfelCimData;
+            Session[UniqCode + "cimEditRow"] = cimEditRow;
+            Session[UniqCode + "uj2H3H"] = uj2H3H;
+            Session[UniqCode + "u2H3HMutato"] = u2H3HMutato;
+            Session[UniqCode + "Ugyfel2H3HData"] = Ugyfel2H3HData;
+            Session[UniqCode + "u2H3HEditRow"] = u2H3HEditRow;
+            Session[UniqCode + "ujEgAll"] = ujEgAll;
+            Session[UniqCode + "egAllMutato"] = egAllMutato;
+            Session[UniqCode + "UgyfelEgAllData"] = UgyfelEgAllData;
+            Session[UniqCode + "egAllEditRow"] = egAllEditRow;
+            Session[UniqCode + "ujSzuloGyam"] = ujSzuloGyam;
+            Session[UniqCode + "szuloGyamMutato"] = szuloGyamMutato;
+            Session[UniqCode + "SzuloData"] = SzuloData;
+            Session[UniqCode + "GyamData"] = GyamData;
+            Session[UniqCode + "VagyonkezeloData"] = VagyonkezeloData;
+            Session[UniqCode + "GondnokData"] = GondnokData;
+            Session[UniqCode + "szuloGyamEditRow"] = szuloGyamEditRow;
+            Session[UniqCode + "szuloGyamState"] = szuloGyamState;
+            Session[UniqCode + "ujMunkahely"] = ujMunkahely;
+            Session[UniqCode + "munkahelyMutato"] = munkahelyMutato;
+            Session[UniqCode + "munkahelyData"] = munkahelyData;
+            Session[UniqCode + "MunkahelyiAdatokEditRow"] = MunkahelyiAdatokEditRow;
+            Session[UniqCode + "mySzeugyfelLog"] = mySzeugyfelLog;
+            Session[UniqCode + "logMutato"] = logMutato;
+        }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            save_session();
+        }
+
+        private void Set_Panel_Display(Panel mit, bool late)
+        {
+            mit.CssClass = late ? "ShowControl" : "HideControl";
+        }
+
+        private void Set_Panel_Display(Panel[] mitTomb, bool late)
+        {
+            foreach (Panel mit in mitTomb) Set_Panel_Display(mit, late);
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            MyMasterPage = (IErrorMasterP)Page.Master;
+            SetSzolgKP();
+            CsGyJUgyfelIFC.reszletesPanel = UgyfelReszletesAdatokPanel;
+
+            if (!IsPostBack)
+            {
+                VegzettsegDDDB.FillFromArray(Szoveg.Vegzettseg, true);
+                DDDBTitulus.FillFromDataBase(new SelectString("SELECT Megnevezes,ID FROM SzeTitulus WHERE 1=1 ORDER BY Megnevezes", "ID"), true);
+                NemeDDDB.FillFromArray(Szoveg.Neme, true);
+                CimTipusIDDropDownDataBase.FillFromArray(Szoveg.CimTipus, true);
+                OttartMinDropDownDataBase.FillFromArray(Szoveg.ottTartMinosege, true);
+                MoTartozkodasJogcimIDDDDB.FillFromArray(Szoveg.MoTartozkodasJogcime, true);
+                GazdAktBesorolasDDDB.FillFromArray(Szoveg.GazdAktBesorol, true);
+                DDDBCselekvokepes.FillFromArray(Szoveg.Cselekvokepes, true);
+                DropDownDataBase2H3H.FillFromArray(Szoveg.HH_3H, false);
+                DDDB2H3HOka.FillFromArray(Szoveg.HHok, true);
+                DDDB2H3HOka1.FillFromArray(Szoveg.HHHok, true);
+                DDDB2H3HOka2.FillFromArray(Szoveg.HHHok, true);
+                DDDB2H3HAllapot.FillFromArray(Szoveg.HHH_Allapot, true);
+                DDDB2H3HEljarasiCsel.FillFromArray(Szoveg.HHH_EgyebEljaras, true);
+                HSZvHRSZDropDownDataBase.FillFromArray(Szoveg.HSZvHRSZ, false);
+                DDDBJogcimRokoniFok.FillFromArray(Szoveg.JogcimRokoniFok, true);
+                CsaladiAllapotDDDB.FillFromArray(Szoveg.CsaladiAllapot, true);
+                CsaladiAllapotDDDBMod.FillFromArray(Szoveg.CsaladiAllapot, true);
+                DDDBGondnokTipus.FillFromArray(Szoveg.GondnokTipus, true);
+                DDDBGyamTipus.FillFromArray(Szoveg.GyamTipus, true);
+                TipusIDDDDB.FillFromArray(Szoveg.Tipus, true);
+
+                CsGyJUgyfelIFC.myAdatok = (InsData_CsGyJUgyfel)Session[Request.QueryString["LOAD"]];
+                CsGyJUgyfelIFC.myAdatok.Init();
+                if (!string.IsNullOrEmpty(CsGyJUgyfelIFC.myAdatok.POPUPTYPE)) POPUPTYPE = CsGyJUgyfelIFC.myAdatok.POPUPTYPE;
+                CsGyJUgyfelIFC.New_Item_Event += UgyfelSzukitoGC_New_Item_Event;
+                CsGyJUgyfelIFC.Edit_Item_Event += UgyfelSzukitoGC_Edit_Mode_Event;
+                CsGyJUgyfelIFC.Init();
+            }
+
+            ElsodlegesCheckBoxDB.Text = POPUPTYPE == "1" ? "Életvitelszerű cím" : "Elsődleges cím";
+            UgyfelINy.MenuHely = MenuNumber;
+            UgyfelINy.Close_Nyomtato_Event += UgyfelINy_Close_Nyomtato_Event;
+            if (IratmintaNyomtatas)
+            {
+                if (UgyfelINy.feltolt) UgyfelINy.Show_Feltoltes(con);
+                else UgyfelINy.Show_Iratmintak(con);
+            }
+
+            CsGyJUgyfelSzBC.BtnSave_Click += onSave;
+            CsGyJUgyfelSzBC.BtnCancel_Click += onCancel;
+            PrintUgyfelButton.Click += PrintUgyfelButton_Click;
+            IratFeltoltButton.Click += IratFeltoltButton_Click;
+
+            SzulIdoInputDate.TextChanged += SzulIdoInputDate_TextChanged;
+            NemeDDDB.SelectedIndexChanged += NemeDDDB_SelectedIndexChanged;
+            TipusIDDDDB.SelectedIndexChanged += TipusIDDDDB_SelectedIndexChanged;
+            DDDBCselekvokepes.SelectedIndexChanged += DDDBCselekvokepes_SelectedIndexChanged;
+            GazdAktBesorolasDDDB.SelectedIndexChanged += GazdAktBesorolasDDDB_SelectedIndexChanged;
+            CsaladiAllapotDDDB.SelectedIndexChanged += CsaladiAllapotDDDBMod_SelectedIndexChanged1;
+            ChkBxMagyar.CheckedChanged += MagyarCheckBox_CheckedChanged;
+            ChkBxNincsTAJ.CheckedChanged += NincsTAJCheckBox_CheckedChanged;
+            NincsEgyuttMCheckBoxDB.CheckedChanged += NincsEgyuttMCheckBox_CheckedChanged;
+            ChkBxAktiv.CheckedChanged += ActivCheckBox_CheckedChanged;
+
+            SzulHelyPopupButtons.BtnSearch_Click += SzulHelyPBSearchButton_Click;
+            SzulHelyPopupButtons.BtnDelete_Click += SzulHelyPBDeleteButton_Click;
+            AllampolgarsagPopupButtons.BtnSearch_Click += AllampolgarsagPBSearchButton_Click;
+            AllampolgarsagPopupButtons.BtnDelete_Click += AllampolgarsagPBDeleteButton_Click;
+            HozzatartPopupButtons.BtnSearch_Click += HozzatartPBSearchButton_Click;
+            HozzatartPopupButtons.BtnDelete_Click += HozzatartPBDeleteButton_Click;
+
+            NewCimButton.Click += ButtonNewCim_Click;
+            CimGridView.SelectedIndexChanged += CimGridView_SelectedIndexChanged;
+            CheckBoxShCimRontott.CheckedChanged += CheckBoxShCimRontott_CheckedChanged;
+            CimTipusIDDropDownDataBase.SelectedIndexChanged += CimTipusIDDropDownDataBase_SelectedIndexChanged;
+            HSZvHRSZDropDownDataBase.SelectedIndexChanged += HSZvHRSZDropDown_SelectedIndexChanged;
+            CimTelPopupButtons.BtnSearch_Click += CimTelPBSearchButton_Click;
+            CimTelPopupButtons.BtnDelete_Click += CimTelPBDeleteButton_Click;
+            CimKozterPopupButtons.BtnSearch_Click += CimKozterPBSearchButton_Click;
+            CimKozterPopupButtons.BtnDelete_Click += CimKozterPBDeleteButton_Click;
+            CimKozterJellegPopupButtons.BtnSearch_Click += CimKozterJellegPBSearchButton_Click;
+            CimKozterJellegPopupButtons.BtnDelete_Click += CimKozterJellegPBDeleteButton_Click;
+            ReszletesCimBPC.BtnSave_Click += UjCim_Click_SaveButton_Click;
+            ReszletesCimBPC.BtnCancel_Click += UjCim_Click_CancelButton_Click;
+            ReszletesCimBPC.BtnDelete_Click += UjCim_Click_DeletButton_Click;
+
+            BtnNew2H3H.Click += BtnNew2H3H_Click;
+            GridView2H3H.SelectedIndexChanged += GridView2H3H_SelectedIndexChanged;
+            CheckBox2h3hRontottak.CheckedChanged += CheckBox2h3hRontottak_CheckedChanged;
+            DropDownDataBase2H3H.SelectedIndexChanged += DropDownDataBase2H3H_SelectedIndexChanged;
+            DDDB2H3HAllapot.SelectedIndexChanged += DDDB2H3HAllapot_SelectedIndexChanged;
+            HHRange.GetTolBox.AutoPostBack = true;
+            HHRange.GetTolBox.TextChanged += HHHervKezd_TextChanged;
+            JogiSzemelyekPopupButtons.BtnSearch_Click += JogiSzemelyekPBSearchButton_Click;
+            JogiSzemelyekPopupButtons.BtnDelete_Click += JogiSzemelyekPBDeleteButton_Click;
+            Reszletes2H3HBPC.BtnSave_Click += HHHSaveButton_Click;
+            Reszletes2H3HBPC.BtnCancel_Click += Reszletes2H3HBPCCancelButton_Click;
+            Reszletes2H3HBPC.BtnDelete_Click += HHHDeletButton_Click;
+
+            BtnNewEgAll.Click += BtnNewEgAll_Click;
+            GridViewEgAll.SelectedIndexChanged += GridViewEgAll_SelectedIndexChanged;
+            CheckBoxEgAllRontMegj.CheckedChanged += CheckBoxEgAllRontMegj_CheckedChanged;
+            TBLMunkKepCsokk.GetTextBox.TextChanged += TBLMunkKepCsokk_TextBox_TextChanged;
+            ReszletesEgAllBPC.BtnSave_Click += EgAllSave_Click;
+            ReszletesEgAllBPC.BtnCancel_Click += ReszletesEgAllBPCCancelButton_Click;
+            ReszletesEgAllBPC.BtnDelete_Click += EgAllDeletButton_Click;
+
+            BtnNewMunkAdat.Click += BtnNewMunkAdat_Click;
+            GridViewMunkahelyiAdat.SelectedIndexChanged += MunkahelyiAdatGridView_SelectedIndexChanged;
+            GridViewMunkahelyiAdat.RowEditing += MunkahelyiAdatGridView_RowEditing;
+            CBMunkahelyiAdatRontott.CheckedChanged += CBMunkahelyiAdatRontott_CheckedChanged;
+            CheckBoxDBRegMunkanelk.CheckedChanged += CheckBoxDBRegMunkanelk_CheckedChanged;
+            CheckBoxDBAlkMunkVeg.CheckedChanged += CheckBoxDBAlkMunkVeg_CheckedChanged;
+            SzakkepzettsegPopupButtons.BtnSearch_Click += SzakkepzettsegPBSearchButton_Click;
+            SzakkepzettsegPopupButtons.BtnDelete_Click += SzakkepzettsegPBDeleteButton_Click;
+            BPCMunkahelyiAdatok.BtnSave_Click += BPCMunkahelyiAdatokSaveButton_Click;
+            BPCMunkahelyiAdatok.BtnCancel_Click += MunkahelyiAdatGridViewCancelButton_Click;
+            BPCMunkahelyiAdatok.BtnDelete_Click += BPCMunkahelyiAdatokDeletButton_Click;
+
+            BtnNewSzulo.Click += BtnNewSzulo_Click;
+            GridViewSzulo.SelectedIndexChanged += GridViewSzulo_SelectedIndexChanged;
+            ChkBxSzuloRontott.CheckedChanged += ChkBxSzuloRontott_CheckedChanged;
+            BtnNewGyam.Click += BtnNewGyam_Click;
+            GridViewGyam.SelectedIndexChanged += GridViewGyam_SelectedIndexChanged;
+            ChkBxGyamRontott.CheckedChanged += ChkBxGyamRontott_CheckedChanged;
+            BtnNewVagyonkezelo.Click += BtnNewVagyonkezelo_Click;
+            GridViewVagyonkezelo.SelectedIndexChanged += GridViewVagyonkezelo_SelectedIndexChanged;
+            ChkBxVagyonkezeloRontott.CheckedChanged += ChkBxVagyonkezeloRontott_CheckedChanged;
+            BtnNewGondnok.Click += BtnNewGondnok_Click;
+            GridViewGondnok.SelectedIndexChanged += GridViewGondnok_SelectedIndexChanged;
+            ChkBxGondnokRontott.CheckedChanged += ChkBxGondnokRontott_CheckedChanged;
+            DDDBRecordTipusa.SelectedIndexChanged += DDDBRecordTipusa_SelectedIndexChanged;
+            DDDBGyamTipus.SelectedIndexChanged += GetDropDownList_SelectedIndexChanged;
+            ChkBxSzuloiJogok.CheckedChanged += ChkBxSzuloiJogok_CheckedChanged;
+            SzemelyPopupButtons.BtnSearch_Click += SzemelyPBSearchButton_Click;
+            SzemelyPopupButtons.BtnDelete_Click += SzemelyPBDeleteButton_Click;
+            ReszletesSzGyVkPC.BtnSave_Click += SzuloGyamVkSaveButton_Click;
+            ReszletesSzGyVkPC.BtnCancel_Click += ReszletesSzGyVkPCCancelButton_Click;
+            ReszletesSzGyVkPC.BtnDelete_Click += SzuloGyamVkDeletButton_Click;
+
+            LogViewerGridView.SelectedIndexChanged += LogViewerGridView_SelectedIndexChanged;
+            LogViewerGridView.PageIndexChanging += LogViewerGridView_PageIndexChanging;
+            VegeButton.Click += delegate (object s, EventArgs a) { logMutato = -1; LogViewerPopUp.Hide(); };
+
+            Dictionary<string, string> szinek = new Dictionary<string, string>();
+            szinek.Add(ColorTranslator.ToHtml(Color.LightBlue), "Szülői felügyeleti jogokat gyakorolja");
+            szinek.Add(ColorTranslator.ToHtml(Color.Turquoise), "Szülői felügyeleti jogokat nem gyakorolja");
+            SzinSzulo.Init(szinek);
+            ChkBxAktiv.GetCheckBox.ToolTip = "Az ellátás szempontjából aktív";
+
+            if (SelMindPopUp > 0)
+            {
+                SelectMindenMaradButton.Click += MindPopUpMaradButton_Click;
+                SelectMindenCancelButton.Click += MindPopUpCancelButton_Click;
+                SelectMindenSzTC.Selected_Index_Changed += MindPopUp_Selected_Index_Changed;
+                SelectMindenSzTC.Edited_Index_Changed += MindPopUp_Edit_Event;
+                SelectMindenSzTC.Button_New_Click += MindPopUp_New_Event;
+                SelMinPopUp.Show();
+            }
+            else
+            {
+                if (cimMutato > -1) CimPopup.Show();
+                if (u2H3HMutato > -1) u2H3Hpopup.Show();
+                if (egAllMutato > -1) Egallpopup.Show();
+                if (szuloGyamMutato > -1) SzuloGyampopup.Show();
+                if (munkahelyMutato > -1) MunkAdatpopup.Show();
+                if (logMutato > -1) LogViewerPopUp.Show();
+            }
+        }
+        #endregion
     }
 }

@@ -11,7 +11,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
     public partial class CsGyJUgyfel_Select : System.Web.UI.Page
     {
-        Class.IErrorMasterP MyMasterPage;
+        synoro.Class.IErrorMasterP MyMasterPage;
 
         string MODUL { get { return Request.QueryString["MODUL"]; } }
         string UniqCode = "CsU";
@@ -27,7 +27,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            MyMasterPage = (Class.IErrorMasterP)Page.Master;
+            MyMasterPage = (synoro.Class.IErrorMasterP)Page.Master;
 
             HtmlGenericControl lblNev = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
             switch (MODUL)
@@ -42,8 +42,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 //SzolgVK
                 szolgVKp = Request.QueryString["MODUL"].ToString() == "3" ? 1 : 2; //1 - SZOLGALAT, 2 - KOZPONT
 
-                SqlConnection Akt_Kapcs = Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
-                if (Class.DataBaseFuncClass.NumOfOccurence("Intezmeny", string.Format("TelepulesID>0 AND ModulAzon='{0}'", szolgVKp == 1 ? "Szolgalat" : "Kozpont"), Akt_Kapcs) != 1)
+                SqlConnection Akt_Kapcs = synoro.Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
+                if (synoro.Class.DataBaseFuncClass.NumOfOccurence("Intezmeny", string.Format("TelepulesID>0 AND ModulAzon='{0}'", szolgVKp == 1 ? "Szolgalat" : "Kozpont"), Akt_Kapcs) != 1)
                     Response.Redirect("~/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJToltsdKi.aspx");
 
                 List<string[]> TipusStrings = new List<string[]>();
@@ -73,8 +73,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 CsGyJUgyfelSzTC.Init();
             }
 
-            CsGyJUgyfelSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
-            CsGyJUgyfelSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
+            CsGyJUgyfelSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(Edit_Event);
+            CsGyJUgyfelSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(New_Event);
 
             TipusaDDB.SelectedIndexChanged += new EventHandler(TipusaDDB_SelectedIndexChanged);
 
@@ -99,68 +99,68 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
             CsGyJUgyfelSzTC.extFilter = Filter;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[3].Szuro = Class.SzuroType.Szoveg;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[3].Szuro = synoro.Class.SzuroType.Szoveg;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[3].Visible = true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[5].Szuro = Class.SzuroType.Szoveg;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[5].Szuro = synoro.Class.SzuroType.Szoveg;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[5].Visible = true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[6].Szuro = Class.SzuroType.Szoveg;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[6].Szuro = synoro.Class.SzuroType.Szoveg;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[6].Visible = true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[11].Szuro = Class.SzuroType.Szoveg;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[11].Szuro = synoro.Class.SzuroType.Szoveg;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[11].Visible = true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[12].Szuro = Class.SzuroType.Szoveg;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[12].Szuro = synoro.Class.SzuroType.Szoveg;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[12].Visible =true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[13].Szuro = Class.SzuroType.Logikai;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[13].Szuro = synoro.Class.SzuroType.Logikai;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[13].Visible = true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[14].Szuro = Class.SzuroType.Nincs;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[14].Szuro = synoro.Class.SzuroType.Nincs;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[14].Visible = true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[15].Szuro = Class.SzuroType.Nincs;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[15].Szuro = synoro.Class.SzuroType.Nincs;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[15].Visible = true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[16].Szuro = Class.SzuroType.Nincs;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[16].Szuro = synoro.Class.SzuroType.Nincs;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[16].Visible = true;
 
-            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[17].Szuro = Class.SzuroType.Nincs;
+            CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[17].Szuro = synoro.Class.SzuroType.Nincs;
             CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[17].Visible = true;
 
             if (!TipusaDDB.SelectedValue.Equals("1"))
             {
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[3].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[3].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[3].Visible = false;
 
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[5].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[5].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[5].Visible = false;
 
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[6].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[6].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[6].Visible = false;
 
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[11].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[11].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[11].Visible = false;
 
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[12].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[12].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[12].Visible = false;
 
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[13].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[13].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[13].Visible = false;
             }
             else
             {
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[14].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[14].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[14].Visible = false;
 
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[15].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[15].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[15].Visible = false;
 
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[16].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[16].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[16].Visible = false;
 
-                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[17].Szuro = Class.SzuroType.Nincs;
+                CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[17].Szuro = synoro.Class.SzuroType.Nincs;
                 CsGyJUgyfelSzTC.myAdatok.TOK.Tarolo[17].Visible = false;
             }
 
@@ -171,8 +171,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         {
             try
             {
-                SqlConnection Akt_Kapcs = Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
-                return Class.DataBaseFuncClass.RetriveOneCell(string.Format("SELECT TipusID FROM SzeUgyfel WHERE UgyfelID = {0}", kiaz), "TipusID", Akt_Kapcs);
+                SqlConnection Akt_Kapcs = synoro.Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
+                return synoro.Class.DataBaseFuncClass.RetriveOneCell(string.Format("SELECT TipusID FROM SzeUgyfel WHERE UgyfelID = {0}", kiaz), "TipusID", Akt_Kapcs);
             }
             catch
             {

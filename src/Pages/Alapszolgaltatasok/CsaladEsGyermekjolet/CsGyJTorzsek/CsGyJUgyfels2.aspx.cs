@@ -8,6 +8,8 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 using synoro.Pages.UserControls;
 using synoro.Class;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
+using synoro.Class.SzocEtk;
 using synoro;
 using System.Data.OleDb;
 using System.Web.UI.WebControls.WebParts;
@@ -222,15 +224,15 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         private void LoadMunkahelyiAdatok(int id)
         {
             munkahelyData = new MunkahelyData(id, con);
-            Fuggvenyek.ReloadGrid(MunkahelyiAdatGridView, munkahelyData.dataTable);
+            Fuggvenyek.ReloadGrid(MunkahelyiAdatGridView, munkahelyData.DTdataTable);
         }
 
         private void BPCMunkahelyiAdatokDeletButton_Click(object sender, EventArgs e)
         {
             if (!ujMunkahely)
             {
-                munkahelyData.dataTable.Rows.Find(munkahelyMutato).Delete();
-                Fuggvenyek.ReloadGrid(MunkahelyiAdatGridView, munkahelyData.dataTable);
+                munkahelyData.DTdataTable.Rows.Find(munkahelyMutato).Delete();
+                Fuggvenyek.ReloadGrid(MunkahelyiAdatGridView, munkahelyData.DTdataTable);
             }
             MunkahelyiAdatGridViewCancelButton_Click(null, null);
         }
@@ -275,15 +277,15 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
             if (!ujMunkahely)
             {
-                SaveMunkahelyiAdatok(munkahelyData.dataTable.Rows.Find(munkahelyMutato));
+                SaveMunkahelyiAdatok(munkahelyData.DTdataTable.Rows.Find(munkahelyMutato));
             }
             else
             {
                 SaveMunkahelyiAdatok(MunkahelyiAdatokEditRow);
-                munkahelyData.dataTable.Rows.Add(MunkahelyiAdatokEditRow);
+                munkahelyData.DTdataTable.Rows.Add(MunkahelyiAdatokEditRow);
             }
 
-            Fuggvenyek.ReloadGrid(MunkahelyiAdatGridView, munkahelyData.dataTable);
+            Fuggvenyek.ReloadGrid(MunkahelyiAdatGridView, munkahelyData.DTdataTable);
 
             ujMunkahely = false;
             munkahelyMutato = -1;
@@ -293,7 +295,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         private void MunkahelyiAdatGridView_SelectedIndexChanged(object sender, EventArgs e)
         {
             munkahelyMutato = Convert.ToInt32(MunkahelyiAdatGridView.SelectedDataKey.Value.ToString());
-            MunkahelyiAdatokEditRow = munkahelyData.dataTable.Rows.Find(munkahelyMutato);
+            MunkahelyiAdatokEditRow = munkahelyData.DTdataTable.Rows.Find(munkahelyMutato);
             BPCMunkahelyiAdatok.GetDeletButton.Visible = MunkahelyiAdatokEditRow.RowState == DataRowState.Added;
             ChkBxMunkahelyRontott.Visible = !(MunkahelyiAdatokEditRow.RowState == DataRowState.Added);
 
@@ -309,7 +311,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             BPCMunkahelyiAdatok.GetDeletButton.Visible = false;
             ujMunkahely = true;
             int maxTagID = 0;
-            foreach (DataRow row in munkahelyData.dataTable.Rows)
+            foreach (DataRow row in munkahelyData.DTdataTable.Rows)
             {
                 int tmp = Convert.ToInt32(row["MunkahelyID"]);
                 if (tmp > maxTagID)
@@ -319,7 +321,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             }
             maxTagID++;
 
-            MunkahelyiAdatokEditRow = munkahelyData.dataTable.NewRow();
+            MunkahelyiAdatokEditRow = munkahelyData.DTdataTable.NewRow();
 
             MunkahelyiAdatokEditRow["MunkahelyID"] = maxTagID;
 

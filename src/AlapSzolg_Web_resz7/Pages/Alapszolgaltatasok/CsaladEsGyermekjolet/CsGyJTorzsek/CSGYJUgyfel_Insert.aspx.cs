@@ -45,7 +45,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         }
         private void HHHSaveButton_Click(object sender, EventArgs e)
         {
-            CsGyJUErrorMsgController.Set_Show_Errors(ReszletesAdatok2H3HPanel);
+            CsGyJUErrorMsgController.Set_Show_Errors(ReszletesAdatok2H3HPanel, true);
 
             Page.Validate("2H3HValiDate");
             if (!Page.IsValid && !CheckBoxDB2h3hRontott.Checked)
@@ -505,7 +505,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         private void UjCim_Click_SaveButton_Click(object sender, EventArgs e)
         {
-            CsGyJUErrorMsgController.Set_Show_Errors(CimReszletesAdatokPanel);
+            CsGyJUErrorMsgController.Set_Show_Errors(CimReszletesAdatokPanel, true);
 
             Page.Validate("UgyfelCimAdatok");
             if (!Page.IsValid && !CheckBoxDBCimRontott.Checked)

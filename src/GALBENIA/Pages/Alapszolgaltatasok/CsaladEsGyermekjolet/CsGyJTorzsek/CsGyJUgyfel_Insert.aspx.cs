@@ -36,7 +36,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             int hozzatartId;
             if (!int.TryParse(HozzatartPopupButtons.IDErtek.Text, out hozzatartId))
                 return;
-            DataRow SzuloGyamRow = DataBaseFuncClass.RetriveOneRow(new Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class.SelectString("SELECT CT.TelepulesNev, U.Mobil, U.SzulIdo, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve" +
+            DataRow SzuloGyamRow = DataBaseFuncClass.RetriveOneRow(new synoro.Class.SelectString("SELECT CT.TelepulesNev, U.Mobil, U.SzulIdo, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve" +
                 @"
                 ,ISNULL(T.Megnevezes+' '+U.Vez_Nev+' '+U.Uto_Nev,U.Vez_Nev+' '+U.Uto_Nev) AS UgyfelNev,U.Telefon ,U.EMail ,U.Skype 
                 FROM SzeUgyfel U 
@@ -64,7 +64,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             int ugyfelId;
             if (!int.TryParse(id, out ugyfelId))
                 return;
-            DataTable hozzatartCimekTable = DataBaseFuncClass.RetriveWholeTable(new synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class.SelectString("SELECT * FROM UgyfelCimView WHERE UgyfelID = " + ugyfelId + " ORDER BY CimID", "CimID"), con);
+            DataTable hozzatartCimekTable = DataBaseFuncClass.RetriveWholeTable(new synoro.Class.SelectString("SELECT * FROM UgyfelCimView WHERE UgyfelID = " + ugyfelId + " ORDER BY CimID", "CimID"), con);
             foreach (DataRow row1 in hozzatartCimekTable.Rows)
             {
                 foreach (string[] c in Szoveg.CimTipus1)

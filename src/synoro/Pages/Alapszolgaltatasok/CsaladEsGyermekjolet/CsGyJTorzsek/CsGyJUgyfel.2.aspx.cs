@@ -238,15 +238,15 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                     StringBuilder kapottEll = new StringBuilder();
                     log.DDL_naplo += new NewLog.DDL_Delegate(MainTLog_DDL_naplo);
                     kapottEll.AppendLine("<LogText>");
-                    if (UgyfelSzGC != null) log.Write_MainTable_Log(ref kapottEll, ref UgyfelSzGC.EditDataRowSzGC, "U");
-                    if (UgyfelCimData != null) log.Write_TempTable_Log(ref kapottEll, ref UgyfelCimData.UgyfelCimDataTable, "U_C");
-                    if (Ugyfel2H3HData != null) log.Write_TempTable_Log(ref kapottEll, ref Ugyfel2H3HData.Ugyfel2H3HDataTable, "U_H");
-                    if (UgyfelEgAllData != null) log.Write_TempTable_Log(ref kapottEll, ref UgyfelEgAllData.UgyfelEgAllapotDataTable, "U_E");
-                    if (SzuloData != null) log.Write_TempTable_Log(ref kapottEll, ref SzuloData.SzuloGyamDataTable, "U_S");
-                    if (GyamData != null) log.Write_TempTable_Log(ref kapottEll, ref GyamData.SzuloGyamDataTable, "U_Y");
-                    if (VagyonkezeloData != null) log.Write_TempTable_Log(ref kapottEll, ref VagyonkezeloData.SzuloGyamDataTable, "U_V");
-                    if (GondnokData != null) log.Write_TempTable_Log(ref kapottEll, ref GondnokData.SzuloGyamDataTable, "U_G");
-                    if (munkahelyData != null) log.Write_TempTable_Log(ref kapottEll, ref munkahelyData.dataTable, "U_M");
+                    if (UgyfelSzGC != null) log.Write_MainTable_Log(ref kapottEll, UgyfelSzGC.EditDataRowSzGC, "U");
+                    if (UgyfelCimData != null) log.Write_TempTable_Log(ref kapottEll, UgyfelCimData.UgyfelCimDataTable, "U_C");
+                    if (Ugyfel2H3HData != null) log.Write_TempTable_Log(ref kapottEll, Ugyfel2H3HData.Ugyfel2H3HDataTable, "U_H");
+                    if (UgyfelEgAllData != null) log.Write_TempTable_Log(ref kapottEll, UgyfelEgAllData.UgyfelEgAllapotDataTable, "U_E");
+                    if (SzuloData != null) log.Write_TempTable_Log(ref kapottEll, SzuloData.SzuloGyamDataTable, "U_S");
+                    if (GyamData != null) log.Write_TempTable_Log(ref kapottEll, GyamData.SzuloGyamDataTable, "U_Y");
+                    if (VagyonkezeloData != null) log.Write_TempTable_Log(ref kapottEll, VagyonkezeloData.SzuloGyamDataTable, "U_V");
+                    if (GondnokData != null) log.Write_TempTable_Log(ref kapottEll, GondnokData.SzuloGyamDataTable, "U_G");
+                    if (munkahelyData != null) log.Write_TempTable_Log(ref kapottEll, munkahelyData.DTdataTable, "U_M");
                     if (kapottEll.Length > 15)
                     {
                         kapottEll.AppendLine("</LogText>");
@@ -270,7 +270,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 MyMasterPage.SetErrorMessage("A 'Születési idő' nem lehet nagyobb mint a 'Nagykorúvá/önjogúvá válás'!");
                 return;
             }
-            Fuggvenyek.SaveTempTable(munkahelyData.dataAdapter, munkahelyData.dataTable, "UgyfelID", ugyfelID, con, MenuNumber, Request.Cookies["Catalog"].Value);
+            Fuggvenyek.SaveTempTable(munkahelyData.dataAdapter, munkahelyData.DTdataTable, "UgyfelID", ugyfelID, con, MenuNumber, Request.Cookies["Catalog"].Value);
             SaveRendJov(ugyfelID);
             ujUgyfel = false;
             ResetJogallas();

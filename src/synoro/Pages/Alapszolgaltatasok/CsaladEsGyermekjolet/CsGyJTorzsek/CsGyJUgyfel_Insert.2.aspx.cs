@@ -365,6 +365,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
     public class SelData_CsGyJUgyfel : OsSzukitoTablaAdatok
     {
+        public enum POPUPTIPUS { HOZZATARTPB = 9 }
+
         public SelData_CsGyJUgyfel()
             : base()
         {

@@ -8,6 +8,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using synoro.Class;
+using synoro.Class.SzocEtk;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 using synoro.Pages.UserControls;
 using synoro.Pages.UserControls.SzuroControl;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Drawing;
 using synoro.Class;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 using synoro.Pages.UserControls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
@@ -174,8 +175,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 			this.CsaladReszDS.ConnectionString = con.ConnectionString;
 
 				CsaladSzGC.InitSzukitoControl(CsaladPanel, CsaladReszlPanel, "TagID", "FakeID", this.CsaladDS, this.CsaladReszDS, POPUPServicePageCode, this.IsPostBack, null, false);
-			this.CsaladSzGC.Edit_Mode_Event += new SzukitoGridControl.Edit_Mode_Delegate(this.CsaladSzGC_Edit_Mode_Event);
-			this.CsaladSzGC.New_Item_Event += new SzukitoGridControl.New_Item_Delegate(this.CsaladSzGC_New_Item_Event);
+			this.CsaladSzGC.Edit_Mode_Event += new SzukitoGridControl.Sajat_Delegate(this.CsaladSzGC_Edit_Mode_Event);
+			this.CsaladSzGC.New_Item_Event += new SzukitoGridControl.Sajat_Delegate(this.CsaladSzGC_New_Item_Event);
 			this.CsaladSzukButCont.GetCancelButton.Click += new EventHandler(this.OnCancel);
 			this.CsaladSzukButCont.GetSaveButton.Click += new EventHandler(this.OnSave);
 			this.ReszletesCsaladtagBPC.GetSaveButton.Click += new EventHandler(this.ReszletesCsaladtagBPCSaveButton_Click);

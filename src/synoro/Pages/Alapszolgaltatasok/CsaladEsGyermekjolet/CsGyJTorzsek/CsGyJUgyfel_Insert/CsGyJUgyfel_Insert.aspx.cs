@@ -7,9 +7,9 @@ using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlClient;
 using synoro.Class;
+using synoro.Class.SzocEtk;
 using synoro.Pages.UserControls;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
-using synoro.Pages.Alanszolgaltatasok.CsaladEsGyermekjolet.Controls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {

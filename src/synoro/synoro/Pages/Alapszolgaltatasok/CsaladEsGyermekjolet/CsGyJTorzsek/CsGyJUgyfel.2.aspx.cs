@@ -502,9 +502,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             LogViewerGridView.PageIndexChanging += new GridViewPageEventHandler(LogViewerGridView_PageIndexChanging);
             VegeButton.Click += delegate(object asender, EventArgs args) { logMutato = -1; Session[UniqCode + "logMutato"] = logMutato; LogViewerPopUp.Hide(); };
             
-            SzulIdoInputDate.GetTextBox.TextChanged += new EventHandler(SzulIdoInputDate_TextChanged);
-            UgyfelSzGC.Edit_Mode_Event += new UserControls.SzukitoGridControl.Edit_Mode_Delegate(UgyfelSzukitoGC_Edit_Mode_Event);
-            UgyfelSzGC.New_Item_Event += new UserControls.SzukitoGridControl.New_Item_Delegate(UgyfelSzukitoGC_New_Item_Event);
+            SzulIdoInputDate.TextChanged += new EventHandler(SzulIdoInputDate_TextChanged);
+            UgyfelSzGC.Edit_Mode_Event += new synoro.Pages.UserControls.SzukitoGridControl.Sajat_Delegate(UgyfelSzukitoGC_Edit_Mode_Event);
+            UgyfelSzGC.New_Item_Event += new synoro.Pages.UserControls.SzukitoGridControl.Sajat_Delegate(UgyfelSzukitoGC_New_Item_Event);
             SzukitoButtonsControl1.GetDeletButton.Click += new EventHandler(UgyfelDeletButton_Click);
             ChkBxMagyar.GetCheckBox.CheckedChanged += new EventHandler(MagyarCheckBox_CheckedChanged);
             ChkBxNincsTAJ.GetCheckBox.CheckedChanged += new EventHandler(NincsTAJCheckBox_CheckedChanged);

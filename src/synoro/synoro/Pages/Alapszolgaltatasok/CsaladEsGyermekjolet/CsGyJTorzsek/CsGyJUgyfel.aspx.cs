@@ -1,9 +1,12 @@
+using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using synoro.Class;
+using synoro.Class.SzocEtk;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 using synoro.Pages.UserControls;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
@@ -386,6 +389,48 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         protected Button KamuButton5;
         protected AjaxControlToolkit.ModalPopupExtender LogViewerPopUp;
         protected IratmintaNyomtato UgyfelINy;
+
+        protected void Page_Init(object sender, EventArgs e)
+        {
+            con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
+            UniqCode = "CsU" + Request.Params["Iframe"];
+            if (!IsPostBack) return;
+            ujUgyfel = Session[UniqCode + "ujUgyfel"] is bool && (bool)Session[UniqCode + "ujUgyfel"];
+            POPUPTYPE = (string)Session[UniqCode + "POPUPTYPE"];
+            IratmintaNyomtatas = Session[UniqCode + "IratmintaNyomtatas"] is bool && (bool)Session[UniqCode + "IratmintaNyomtatas"];
+            ujCim = Session[UniqCode + "ujCim"] is bool && (bool)Session[UniqCode + "ujCim"];
+            cimMutato = Session[UniqCode + "cimMutato"] is int ? (int)Session[UniqCode + "cimMutato"] : -1;
+            UgyfelCimData = (UgyfelCimClass)Session[UniqCode + "UgyfelCimData"];
+            cimEditRow = (DataRow)Session[UniqCode + "cimEditRow"];
+            uj2H3H = Session[UniqCode + "uj2H3H"] is bool && (bool)Session[UniqCode + "uj2H3H"];
+            u2H3HMutato = Session[UniqCode + "u2H3HMutato"] is int ? (int)Session[UniqCode + "u2H3HMutato"] : -1;
+            Ugyfel2H3HData = (Ugyfel2H3H)Session[UniqCode + "Ugyfel2H3HData"];
+            u2H3HEditRow = (DataRow)Session[UniqCode + "u2H3HEditRow"];
+            ujEgAll = Session[UniqCode + "ujEgAll"] is bool && (bool)Session[UniqCode + "ujEgAll"];
+            egAllMutato = Session[UniqCode + "egAllMutato"] is int ? (int)Session[UniqCode + "egAllMutato"] : -1;
+            UgyfelEgAllData = (UgyfelEgAllapot)Session[UniqCode + "UgyfelEgAllData"];
+            egAllEditRow = (DataRow)Session[UniqCode + "egAllEditRow"];
+            ujSzuloGyam = Session[UniqCode + "ujSzuloGyam"] is bool && (bool)Session[UniqCode + "ujSzuloGyam"];
+            szuloGyamMutato = Session[UniqCode + "szuloGyamMutato"] is int ? (int)Session[UniqCode + "szuloGyamMutato"] : -1;
+            SzuloData = (SzuloGyamClass)Session[UniqCode + "SzuloData"];
+            GyamData = (SzuloGyamClass)Session[UniqCode + "GyamData"];
+            VagyonkezeloData = (SzuloGyamClass)Session[UniqCode + "VagyonkezeloData"];
+            GondnokData = (SzuloGyamClass)Session[UniqCode + "GondnokData"];
+            szuloGyamEditRow = (DataRow)Session[UniqCode + "szuloGyamEditRow"];
+            szuloGyamState = Session[UniqCode + "szuloGyamState"] is int ? (int)Session[UniqCode + "szuloGyamState"] : 0;
+            ujMunkahely = Session[UniqCode + "ujMunkahely"] is bool && (bool)Session[UniqCode + "ujMunkahely"];
+            munkahelyMutato = Session[UniqCode + "munkahelyMutato"] is int ? (int)Session[UniqCode + "munkahelyMutato"] : -1;
+            munkahelyData = (MunkahelyData)Session[UniqCode + "munkahelyData"];
+            MunkahelyiAdatokEditRow = (DataRow)Session[UniqCode + "MunkahelyiAdatokEditRow"];
+            mySzeugyfelLog = (SzeugyfelLog)Session[UniqCode + "mySzeugyfelLog"];
+            logMutato = Session[UniqCode + "logMutato"] is int ? (int)Session[UniqCode + "logMutato"] : -1;
+        }
+
+        protected void Page_Unload(object sender, EventArgs e)
+        {
+            Session[UniqCode + "ujUgyfel"] = ujUgyfel;
+            save_session();
+        }
 
         protected void save_session()
         {

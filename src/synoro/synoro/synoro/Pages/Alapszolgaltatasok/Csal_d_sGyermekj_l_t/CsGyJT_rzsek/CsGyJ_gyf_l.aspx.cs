@@ -6,6 +6,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using synoro.Pages.UserControls;
 using synoro.Class;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
