@@ -449,7 +449,7 @@ static class TSql
         public SqlType Item(List<Node> it)
         {
             var e = StripAlias(it);
-            if (IsColumnRef(e)) return null;
+            if (IsColumnRef(e)) return Column(e);   // SQLite gives no decltype through an alias or a view of a view
             return Expr(e);
         }
 

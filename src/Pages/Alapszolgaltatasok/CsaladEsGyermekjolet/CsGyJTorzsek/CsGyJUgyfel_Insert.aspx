@@ -502,7 +502,7 @@
                 <uc:CheckBoxDB ID="CheckBoxDBCimRontott" runat="server" Field="Rontott" Text="Rontott" />
                 <uc:LineBreak ID="LineBreak9" runat="server" />
                 <asp:Label ID="LblCimError" runat="server" ForeColor="#aa0000" Visible="false" />
-                <uc:ButtonPanelControl ID="ReszletesCimBPC" runat="server" NewEnable="false" PrintEnable="false" />
+                <uc:ButtonPanelControl ID="ReszletesCimBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -537,7 +537,7 @@
                 <uc:CheckBoxDB ID="ChkBx2H3HGyamhivElrendelt" runat="server" Field="GyamhivatalAltalElrendelt" Text="Gyámhivatal által elrendelt" />
                 <uc:CheckBoxDB ID="CheckBoxDB2h3hRontott" runat="server" Field="Rontott" Text="Rontott" />
                 <asp:Label ID="LblError" runat="server" ForeColor="#aa0000" Visible="false" />
-                <uc:ButtonPanelControl ID="Reszletes2H3HBPC" runat="server" NewEnable="false" PrintEnable="false" />
+                <uc:ButtonPanelControl ID="Reszletes2H3HBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -556,7 +556,7 @@
                 <uc:TextBoxLabel ID="TBLMunkKepCsokk" runat="server" Field="MunkaKCsokk" Label="Munkaképesség-csökkenés (%)" />
                 <uc:InputDate ID="FelulvInputDate" runat="server" Field="KovFelVizsg" Label="Következő felülvizsgálat" />
                 <uc:CheckBoxDB ID="CheckBoxDBEgAllRontott" runat="server" Field="Rontott" Text="Rontott" />
-                <uc:ButtonPanelControl ID="ReszletesEgAllBPC" runat="server" NewEnable="false" PrintEnable="false" />
+                <uc:ButtonPanelControl ID="ReszletesEgAllBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -587,7 +587,7 @@
                     <uc:TextBoxLabel ID="TBLAlkMunka" runat="server" Field="AlkMunkLeiras" Label="Alkalmi munka leírása" />
                 </asp:Panel>
                 <uc:CheckBoxDB ID="ChkBxMunkahelyRontott" runat="server" Field="Rontott" Text="Rontott" />
-                <uc:ButtonPanelControl ID="BPCMunkahelyiAdatok" runat="server" NewEnable="false" PrintEnable="false" />
+                <uc:ButtonPanelControl ID="BPCMunkahelyiAdatok" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -634,7 +634,7 @@
                 </asp:Panel>
                 <uc:CheckBoxDB ID="CheckBoxDBAktivKapcsolat" runat="server" Field="Aktiv" Text="Aktív kapcsolat" />
                 <uc:CheckBoxDB ID="CheckBoxDBRontott" runat="server" Field="Rontott" Text="Rontott" />
-                <uc:ButtonPanelControl ID="ReszletesSzGyVkPC" runat="server" NewEnable="false" PrintEnable="false" />
+                <uc:ButtonPanelControl ID="ReszletesSzGyVkPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>

@@ -75,7 +75,7 @@
                     <asp:Label ID="ErrorMessage" runat="server" ForeColor="#aa0000" />
                 </asp:Panel>
                 <uc:LineBreak ID="Linebreak4" runat="server" />
-                <uc:ButtonPanelControl ID="ReszletesCsaladtagBPC" runat="server" />
+                <uc:ButtonPanelControl ID="ReszletesCsaladtagBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
                 <uc:LineBreak ID="Linebreak5" runat="server" />
             </ContentTemplate>
         </asp:UpdatePanel>

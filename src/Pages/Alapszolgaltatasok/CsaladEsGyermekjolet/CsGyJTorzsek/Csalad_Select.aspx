@@ -2,6 +2,6 @@
 
 <asp:Content ContentPlaceHolderID="MainContent" runat="server">
     <asp:Panel ID="CsaladPanel" runat="server">
-        <uc:SzukitoTablaControl ID="CsaladSzTC" runat="server" />
+        <uc:SzukitoTablaControl ID="CsaladSzTC" runat="server" VanUjGomb="true" />
     </asp:Panel>
 </asp:Content>

@@ -193,6 +193,33 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
             CsGyJUgyfelIFC.Save_Main();
             int RecordID = CsGyJUgyfelIFC.myAdatok.EditID;
+            if (!ujUgyfel)
+            {
+                NewLog log = new NewLog(MenuNumber == 161010 ? 3 : 4, MenuNumber, con);
+                if (log.ErrorCode == 0)
+                {
+                    System.Text.StringBuilder kapottEll = new System.Text.StringBuilder();
+                    log.DDL_naplo += new NewLog.DDL_Delegate(MainTLog_DDL_naplo);
+                    kapottEll.AppendLine("<LogText>");
+                    log.Write_MainTable_Log(ref kapottEll, CsGyJUgyfelIFC.EditDataRowSzGC, "U");
+                    log.Write_TempTable_Log(ref kapottEll, UgyfelCimData.DTdataTable, "U_C");
+                    log.Write_TempTable_Log(ref kapottEll, Ugyfel2H3HData.Ugyfel2H3HDataTable, "U_H");
+                    log.Write_TempTable_Log(ref kapottEll, UgyfelEgAllData.UgyfelEgAllapotDataTable, "U_E");
+                    log.Write_TempTable_Log(ref kapottEll, SzuloData.SzuloGyamDataTable, "U_S");
+                    log.Write_TempTable_Log(ref kapottEll, GyamData.SzuloGyamDataTable, "U_Y");
+                    log.Write_TempTable_Log(ref kapottEll, VagyonkezeloData.SzuloGyamDataTable, "U_V");
+                    log.Write_TempTable_Log(ref kapottEll, GondnokData.SzuloGyamDataTable, "U_G");
+                    log.Write_TempTable_Log(ref kapottEll, munkahelyData.DTdataTable, "U_M");
+                    if (kapottEll.Length > 15)
+                    {
+                        kapottEll.AppendLine("</LogText>");
+                        log.Event = kapottEll.ToString();
+                        log.EventType = 0;
+                        log.Write_Log();
+                        log.Write_SzeugyfelLog(RecordID.ToString());
+                    }
+                }
+            }
             
             Fuggvenyek.SaveTempTable(UgyfelCimData.SDAdataAdapter, UgyfelCimData.DTdataTable, "UgyfelID", RecordID, con, MenuNumber, Request.Cookies["Catalog"].Value);
             Fuggvenyek.SaveTempTable(Ugyfel2H3HData.Ugyfel2H3HSqlDataAdapter, Ugyfel2H3HData.Ugyfel2H3HDataTable, "UgyfelID", RecordID, con, MenuNumber, Request.Cookies["Catalog"].Value);
