@@ -3,7 +3,6 @@ using System.Configuration;
 using System.Data.SqlClient;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using SyviZa.Pages;
 using synoro.Pages.UserControls;
 using synoro.Class;
 

@@ -54,7 +54,7 @@ namespace synoro.Admin
             {
                 System.ServiceModel.BasicHttpBinding ADAT = new System.ServiceModel.BasicHttpBinding();
                 ADAT.Name = "user_permissionSoap";
-                System.ServiceModel.EndpointAddress cim = new System.ServiceModel.EndpointAddress("http://203.0.113.10:5678/user_permission.asmx");
+                System.ServiceModel.EndpointAddress cim = new System.ServiceModel.EndpointAddress(ConfigurationManager.AppSettings["user_permissionSoap"]);
                 synoro.myServiceReference.user_permissionSoapClient client = new synoro.myServiceReference.user_permissionSoapClient(ADAT, cim);
                 String Aktive = client.SynoRoAktive(catalog);
                 AktivPtelTextBoxLabel.Text = Aktive;
@@ -72,7 +72,8 @@ namespace synoro.Admin
             {
                 con.Open();
             }
-            AktivLocalTextBoxLabel.Text = crypt.dekodol((byte[])cmd.ExecuteScalar());
+            object binData = cmd.ExecuteScalar();
+            AktivLocalTextBoxLabel.Text = binData is byte[] ? crypt.dekodol((byte[])binData) : "";
             con.Close();
             //***************************************************
         }
