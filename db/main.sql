@@ -101,3 +101,14 @@ INSERT INTO aspnet_UsersInRoles (UserId, RoleId)
 INSERT INTO aspnet_DataBases (DataBaseName, Catalog, Lejar, ChangePasswd, BinData) VALUES ('Synoro ügyfél', 'synoro_ugyfel', '2099.12.31', 0, NULL)
 INSERT INTO aspnet_UsersInDataBases (UserId, DataBaseID) VALUES ('5e1f0c2a-7d3b-4c11-9a6e-000000000201', 1)
 GO
+
+-- ============================================================ issue 05: Admin (Admin/aspnet_Users_Select: SelData_aspnet_Users)
+CREATE VIEW Users_View AS
+SELECT AU.UserId, AU.UserName, AU.LastActivityDate,
+    (SELECT STRING_AGG(AR.RoleName, ',') FROM aspnet_Roles AS AR
+        WHERE AR.RoleId IN (SELECT UI.RoleId FROM aspnet_UsersInRoles AS UI WHERE UI.UserId = AU.UserId)) AS RolesL,
+    (SELECT STRING_AGG(AD.Catalog, ',') FROM aspnet_DataBases AS AD
+        WHERE AD.DataBasesID IN (SELECT UD.DataBaseID FROM aspnet_UsersInDataBases AS UD WHERE UD.UserId = AU.UserId)) AS DatabaseL,
+    (SELECT AP.IsLockedOut FROM aspnet_Membership AS AP WHERE AP.UserId = AU.UserId) AS IsLockedOut
+FROM aspnet_Users AS AU
+GO
