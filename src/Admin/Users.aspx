@@ -27,7 +27,7 @@
             ValidationExpression="^.{6,}$" ErrorMessage="At least 6 characters" />
         <asp:CompareValidator ID="CompareValidator1" runat="server" ControlToValidate="confirmInputPassword" ControlToCompare="passwordInputPassword"
             ErrorMessage="The passwords differ" />
-        <input id="emailInputEmail" runat="server" type="email" placeholder="E-mail" />
+        <input id="emailInputEmail" runat="server" type="text" placeholder="E-mail" />
         <asp:RegularExpressionValidator ID="RegularExpressionValidator2" runat="server" ControlToValidate="emailInputEmail"
             ValidationExpression="^[^@\s]+@[^@\s]+$" ErrorMessage="Wrong e-mail address" />
         <div id="emailCheckAlert" runat="server" class="hidden">This e-mail address is already taken.</div>

@@ -1,7 +1,7 @@
 <%@ Control Language="C#" AutoEventWireup="true" Inherits="synoro.Pages.UserControls.PopupWindow" %>
 <%@ Register Src="~/Pages/UserControls/TextBoxLabel.ascx" TagPrefix="uc" TagName="TextBoxLabel" %>
 <asp:Panel ID="PopLatPanel" runat="server">
-    <uc:TextBoxLabel ID="TargetIDTextBoxLabel" runat="server" Visible="false" />
+    <div style="display:none;"><uc:TextBoxLabel ID="TargetIDTextBoxLabel" runat="server" /></div>
     <uc:TextBoxLabel ID="TargetNameTextBoxLabel" runat="server" ReadOnly="true" />
     <asp:Button ID="PopupButton" runat="server" Text="..." CssClass="myButton" CausesValidation="false" OnClick="PopupButton_Click" />
     <asp:Button ID="PopupDeleteButton" runat="server" Text="X" CssClass="myButton" CausesValidation="false" OnClick="PopupDeleteButton_Click" />

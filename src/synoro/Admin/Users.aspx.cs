@@ -21,7 +21,7 @@ namespace synoro.Admin
         protected RequiredFieldValidator RequiredFieldValidator2;
         protected RegularExpressionValidator RegularExpressionValidator1;
         protected CompareValidator CompareValidator1;
-        protected System.Web.UI.HtmlControls.HtmlInputGenericControl emailInputEmail;
+        protected System.Web.UI.HtmlControls.HtmlInputText emailInputEmail; // HtmlInputGenericControl (.NET 4.5) is missing from Mono's System.Web
         protected RegularExpressionValidator RegularExpressionValidator2;
         protected System.Web.UI.HtmlControls.HtmlGenericControl emailCheckAlert;
         protected GridView NewUserRoles;
