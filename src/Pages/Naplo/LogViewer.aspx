@@ -20,7 +20,7 @@
         <uc:TextBoxLabel ID="LogDateTextBoxLabel" runat="server" Label="Esemény dátuma:" Field="LogDate" ReadOnly="true" />
         <uc:TextBoxLabel ID="UserNameTextBoxLabel" runat="server" Label="Felhasználó neve:" Field="UserName" ReadOnly="true" />
         <uc:TextBoxLabel ID="MuvNevTextBoxLabel" runat="server" Label="Művelet:" Field="MuvNev" ReadOnly="true" />
-        <uc:TextBoxLabel ID="EventTextBoxLabel" runat="server" Label="Kulcs értékek:" Field="RekordAzonosito" ReadOnly="true" Width="400px" />
+        <uc:TextBoxLabel ID="EventTextBoxLabel" runat="server" Field="Event" Visible="false" />
         <uc:STreeView ID="EventSTreeView" runat="server" Field="Event" />
         <asp:Button ID="VegeButton" runat="server" Text="Vége" CausesValidation="false" OnClick="VegeButton_Click" />
     </asp:Panel>
