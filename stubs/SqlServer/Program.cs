@@ -25,6 +25,7 @@ static class Program
         while (true)
         {
             var client = listener.AcceptTcpClient();
+            client.NoDelay = true;
             var t = new Thread(() => new Session(client, data, db).Run()) { IsBackground = true };
             t.Start();
         }
