@@ -1,0 +1,256 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
+using Xunit;
+
+namespace synoro.Tests;
+
+/// <summary>Admin (client databases, roles, users, log settings, informs), the log viewer and the Account pages.</summary>
+[Collection("Site")]
+public class AdminTests(SiteFixture site)
+{
+    const string DataBases = "Admin/aspnet_DataBases.aspx?MODUL=0&Iframe=M9010";
+    const string RolesPage = "Admin/aspnet_Roles.aspx?MODUL=0&Iframe=M9011";
+    const string UsersPage = "Admin/aspnet_Users.aspx?MODUL=0&Iframe=M9012";
+    const string LogFields = "Admin/LogFieldsData.aspx?MODUL=0&Iframe=M9013";
+    const string LogForms = "Admin/LogFormsData.aspx?MODUL=0&Iframe=M9014";
+
+    WebForms B => site.Client;
+    string Catalog => site.LoginCookies["Catalog"];
+
+    static Dictionary<string, string> F(params string[] kv) =>
+        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
+
+    /// <summary>Clicks a grid row's command (Edit, Select) as the browser does: the row is the one showing the text.</summary>
+    Task<WebPage> Row(WebPage page, string grid, string command, string text)
+    {
+        foreach (Match tr in Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline))
+        {
+            var m = Regex.Match(tr.Value, "__doPostBack\\(&#39;([^&]*\\$" + grid + ")&#39;,&#39;(" + command + "\\$\\d+)&#39;\\)");
+            if (m.Success && WebUtility.HtmlDecode(tr.Value).Contains(text))
+                return B.Post(page, eventTarget: m.Groups[1].Value, eventArgument: m.Groups[2].Value);
+        }
+        throw new Exception($"no {command} row with {text} in {grid}: {page.Text}");
+    }
+
+    static string Error(WebPage page) => Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value;
+
+    async Task<WebPage> NewDataBase(string name, string catalog, string lejar)
+    {
+        var page = await B.Post(await B.Get(DataBases), button: "BPButtonNew");
+        return await B.Post(page, F("DataBaseNameTextBoxLabel$TBLTextBox", name, "CatalogTextBoxLabel$TBLTextBox", catalog,
+            "LejarInputDate$InputDateTextBox", lejar, "ChangePasswdTextBoxLabel$TBLTextBox", "False"), "SzBCButtonSave");
+    }
+
+    [Fact]
+    public async Task Client_databases_are_created_edited_and_listed()
+    {
+        await NewDataBase("Iroda A", "iroda_a", "2030.06.30");
+        var page = await NewDataBase("Iroda B", "iroda_b", "2030.06.30");
+        page = await Row(page, "DataBasesGridView", "Edit", "iroda_b");
+        Assert.Equal("Iroda B", page["DataBaseNameTextBoxLabel$TBLTextBox"]);
+        await B.Post(page, F("LejarInputDate$InputDateTextBox", "2031.01.31"), "SzBCButtonSave");
+
+        page = await B.Get(DataBases);
+        Assert.Contains("Iroda A iroda_a 2030.06.30", page.Text);
+        Assert.Contains("Iroda B iroda_b 2031.01.31", page.Text);
+        page = await B.Post(page, F("SzuroControlCatalog", "iroda_b"), eventTarget: page.Name("SzuroControlCatalog"));
+        Assert.DoesNotContain("iroda_a", page.Text);
+    }
+
+    [Fact]
+    public async Task A_database_needs_a_catalog_and_is_deleted_only_without_users()
+    {
+        var page = await NewDataBase("Katalogus nelkul", "", "");
+        Assert.Contains(page.Name("SzBCButtonSave"), page.Buttons.Keys);   // still the form: nothing saved
+        page = await B.Post(page, button: "SzBCButtonCancel");
+        Assert.DoesNotContain("Katalogus nelkul", page.Text);
+
+        page = await Row(page, "DataBasesGridView", "Edit", Catalog);      // the admin's database
+        page = await B.Post(page, button: "SzBCButtonDelete");
+        Assert.Equal("First delete all users from this database!", Error(page));
+
+        page = await Row(await NewDataBase("Torlendo", "torlendo", ""), "DataBasesGridView", "Edit", "torlendo");
+        page = await B.Post(page, button: "SzBCButtonDelete");
+        Assert.DoesNotContain("torlendo", page.Text);
+    }
+
+    [Fact]
+    public async Task Roles_are_created_edited_and_deleted_when_no_user_has_them()
+    {
+        var page = await B.Post(await B.Get(RolesPage), button: "BPButtonNew");
+        Assert.Equal("5e1f0c2a-7d3b-4c11-9a6e-000000000001", page["ApplicationIdTextBoxLabel$TBLTextBox"]);
+        var empty = await B.Post(page, button: "SzBCButtonSave");
+        Assert.Contains(empty.Name("SzBCButtonSave"), empty.Buttons.Keys);   // a role needs its name
+        page = await B.Post(page, F("RoleNameTextBoxLabel$TBLTextBox", "Ellenor", "DescriptionTextBoxLabel$TBLTextBox", "Olvas"), "SzBCButtonSave");
+        page = await Row(page, "RolesGridView", "Select", "Ellenor");
+        await B.Post(page, F("DescriptionTextBoxLabel$TBLTextBox", "Csak olvas"), "SzBCButtonSave");
+        page = await B.Get(RolesPage);
+        Assert.Contains("Csak olvas", page.Text);
+
+        page = await B.Post(await Row(page, "RolesGridView", "Select", "Admin"), button: "SzBCButtonDelete");
+        Assert.Equal("First delete all users from this Role!", Error(page));
+        page = await B.Post(page, button: "SzBCButtonCancel");
+        page = await B.Post(await Row(page, "RolesGridView", "Select", "Ellenor"), button: "SzBCButtonDelete");
+        Assert.DoesNotContain("Ellenor", page.Text);
+    }
+
+    async Task<WebPage> NewUser(string name, string password, string password2, string role)
+    {
+        var page = await B.Post(await B.Get(UsersPage), button: "BPButtonNew");
+        if (role != null)
+            page = await Row(await B.Post(page, button: "NewRoleButton"), "RolesReszlGridView", "Select", role);
+        return await B.Post(page, F("UserNameTextBoxLabel$TBLTextBox", name, "PasswordTextBoxLabel$TBLTextBox", password,
+            "Password2TextBoxLabel$TBLTextBox", password2, "EmailTextBoxLabel$TBLTextBox", name + "@example.hu"), "SzBCButtonSave");
+    }
+
+    [Fact]
+    public async Task A_user_is_created_with_a_role_and_a_client_database_and_logs_in()
+    {
+        var page = await B.Post(await B.Get(UsersPage), button: "BPButtonNew");
+        page = await Row(await B.Post(page, button: "NewRoleButton"), "RolesReszlGridView", "Select", "HSNY");
+        page = await B.Post(await B.Post(page, button: "NewDataBaseButton"), button: "DatabasesPopupWindow$PopupButton");
+        // the popup's frame lists the client databases; one is chosen there, then OK
+        var frame = await B.Get("Admin/" + WebUtility.HtmlDecode(Regex.Match(page.Html, "<iframe[^>]*src=\"([^\"]*)\"").Groups[1].Value));
+        await Row(frame, "DataBasesGridView", "Select", Catalog);
+        page = await B.Post(page, button: "DatabasesPopupWindow$OKButton");
+        Assert.Equal(Catalog, page["DatabasesPopupWindow$TargetNameTextBoxLabel$TBLTextBox"]);
+        page = await B.Post(page, button: "DatabasesReszlBPC$BPButtonSave");
+        await B.Post(page, F("UserNameTextBoxLabel$TBLTextBox", "kovacs", "PasswordTextBoxLabel$TBLTextBox", "Jelszo1!",
+            "Password2TextBoxLabel$TBLTextBox", "Jelszo1!", "EmailTextBoxLabel$TBLTextBox", "kovacs@example.hu"), "SzBCButtonSave");
+
+        page = await B.Get(UsersPage);
+        Assert.Contains($"kovacs HSNY {Catalog}", page.Text);
+        var home = await new WebForms(site.BaseUri).Login("kovacs", "Jelszo1!");
+        Assert.EndsWith("/Default.aspx", home.Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task A_user_needs_matching_passwords_is_locked_out_and_deleted_only_without_roles()
+    {
+        var page = await NewUser("szabo", "Jelszo1!", "Jelszo2!", null);
+        Assert.Equal("Password error!", Error(page));
+        await B.Post(page, button: "SzBCButtonCancel");
+        await NewUser("nagy", "Jelszo1!", "Jelszo1!", "Naplo");
+
+        page = await Row(await B.Get(UsersPage), "UsersGridView", "Select", ">nagy<");
+        Assert.Equal("First delete user from all Role!", Error(await B.Post(page, button: "SzBCButtonDelete")));
+        await B.Post(page, F("ctl00$MainContent$IsLockedOutCheckBoxDB$myCheckBox", "on"), "SzBCButtonSave");
+        var browser = new WebForms(site.BaseUri);
+        Assert.Contains("Hibás felhasználónév vagy jelszó!", (await browser.Login("nagy", "Jelszo1!")).Text);
+
+        page = await Row(await B.Get(UsersPage), "UsersGridView", "Select", ">nagy<");
+        page = await Row(page, "RolesGridView", "Select", "Naplo");           // the role taken away
+        await B.Post(page, button: "SzBCButtonSave");
+        page = await Row(await B.Get(UsersPage), "UsersGridView", "Select", ">nagy<");
+        page = await B.Post(page, button: "SzBCButtonDelete");
+        Assert.DoesNotContain(">nagy<", page.Html);
+        Assert.DoesNotContain("szabo", page.Text);
+    }
+
+    [Fact]
+    public async Task The_membership_users_page_creates_a_user_in_roles_and_refuses_a_taken_name()
+    {
+        var page = await B.Get("Admin/Users.aspx");
+        string Box(WebPage p, string role) => Regex.Match(p.Html, "<td>" + role + "</td><td><input[^>]*name=\"([^\"]*chkRow)\"").Groups[1].Value;
+        var user = F("userNameInput", "toth", "passwordInputPassword", "Jelszo1!", "confirmInputPassword", "Jelszo1!",
+            "emailInputEmail", "toth@example.hu", Box(page, "SzocEtk"), "on");
+        page = await B.Post(await B.Post(page, user, "SaveButton"), button: "UpdateUseresButton");
+        Assert.Contains("toth toth@example.hu SzocEtk", page.Text);
+
+        page = await B.Post(await B.Get("Admin/Users.aspx"), user, "SaveButton");
+        Assert.Matches("id=\"[^\"]*userCheckAlert\" class=\"alert alert-danger\"", page.Html);
+    }
+
+    [Fact]
+    public async Task The_users_list_filters_by_name()
+    {
+        var page = await B.Get("Admin/aspnet_Users_Select.aspx?MODUL=0&Iframe=M9016");
+        Assert.Contains("admin Admin,Naplo,User,Szolgalat,Kozpont,HSNY,SzocEtk,Penzugy " + Catalog, page.Text);
+        page = await B.Post(page, F("TBUserName", "senki"), "SzukitButtonFind");
+        Assert.DoesNotContain("admin Admin", page.Text);
+    }
+
+    [Fact]
+    public async Task Log_settings_name_the_forms_and_fields_that_are_logged()
+    {
+        var page = await B.Get(LogForms);
+        foreach (var (menu, caption) in new[] { ("131013", "Elutasitas oka"), ("1313", "Haztartas") })
+            page = await B.Post(await B.Post(page, button: "BPButtonNew"), F("MenuIDTextBoxLabel$TBLTextBox", menu,
+                "FormCaptionTextBoxLabel$TBLTextBox", caption, "RekordAzonositoTextBoxLabel$TBLTextBox", "Nev",
+                "ctl00$MainContent$ToLogCheckBoxDB$myCheckBox", "on"), "SzBCButtonSave");
+        page = await Row(page, "LogFormsGridView", "Edit", "Haztartas");
+        page.Fields.Remove("ctl00$MainContent$ToLogCheckBoxDB$myCheckBox");   // not logged any more
+        await B.Post(page, F("FormCaptionTextBoxLabel$TBLTextBox", "Haztartasok"), "SzBCButtonSave");
+        page = await B.Get(LogForms);
+        Assert.Contains("131013 Elutasitas oka Nev", page.Text);
+        Assert.Contains("1313 Haztartasok Nev", page.Text);
+        Assert.Matches("<td[^>]*>Haztartasok</td><td[^>]*>Nev</td><td[^>]*><span[^>]*><input(?![^>]*checked)", page.Html);
+
+        page = await B.Get(LogFields);
+        foreach (var (field, type) in new[] { ("EtkElutindok", "S"), ("Aktiv", "B") })
+            page = await B.Post(await B.Post(page, button: "BPButtonNew"), F("MenuIDTextBoxLabel$TBLTextBox", "131013",
+                "TableNameTextBoxLabel$TBLTextBox", "Main", "FieldNameTextBoxLabel$TBLTextBox", field, "FieldCaptionTextBoxLabel$TBLTextBox", field,
+                "FieldTypeTextBoxLabel$TBLTextBox", type, "ctl00$MainContent$ToLogCheckBoxDB$myCheckBox", "on"), "SzBCButtonSave");
+        page = await B.Get(LogFields);
+        Assert.Contains("131013 Main Aktiv Aktiv B 131013 Main EtkElutindok EtkElutindok S", page.Text);
+    }
+
+    /// <summary>A log entry as NewLog.Write_Log of a module's page writes it.</summary>
+    void WriteLog(int modul, string user, string caption, int eventType, string field, string oldValue, string newValue)
+    {
+        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", Catalog + ".db")}");
+        con.Open();
+        var cmd = con.CreateCommand();
+        cmd.CommandText = "INSERT INTO Log (ModulID,MenuID,UserName,LogDate,FormCaption,EventType,Event,RekordAzonosito)" +
+            " VALUES ($m,1,$u,'2099-01-01 10:00:00.000',$c,$t,$e,$r)";
+        cmd.Parameters.AddWithValue("$m", modul);
+        cmd.Parameters.AddWithValue("$u", user);
+        cmd.Parameters.AddWithValue("$c", caption);
+        cmd.Parameters.AddWithValue("$t", eventType);
+        cmd.Parameters.AddWithValue("$e", $"<LogText>\n<{field}>\n<caption>{field}</caption>\n<oldValue>{oldValue}</oldValue>\n<newValue>{newValue}</newValue>\n</{field}>\n</LogText>\n");
+        cmd.Parameters.AddWithValue("$r", field + ": " + newValue);
+        cmd.ExecuteNonQuery();
+    }
+
+    [Fact]
+    public async Task The_log_viewer_lists_a_modules_entries_and_shows_what_changed()
+    {
+        WriteLog(6, "admin", "Szocialis etkeztetes", 0, "Megnevezes", "Regi ok", "Uj ok");
+        WriteLog(5, "admin", "Hazi segitsegnyujtas", 1, "Nev", "Kiss Anna", "");
+        var page = await B.Get("Pages/Naplo/LogViewer.aspx?Iframe=M1319&MODUL=6");
+        Assert.Contains("admin Javítás Megnevezes: Uj ok Szocialis etkeztetes", page.Text);
+        Assert.DoesNotContain("Hazi segitsegnyujtas", page.Text);
+        page = await Row(page, "LogViewerGridView", "Edit", "Megnevezes: Uj ok");
+        Assert.Contains("Megnevezes Régi érték: Regi ok Új érték: Uj ok", page.Text);
+
+        WriteLog(4, "admin", "Kozpont", 1, "Ugyfel", "Teszt Elek", "Torolve");
+        page = await B.Get("Pages/Naplo/LogViewer_Select.aspx?Iframe=M1120&MODUL=4");
+        Assert.Contains("admin Törlés Ugyfel: Torolve Kozpont", page.Text);
+        page = await B.Post(page, button: "LogViewerSzTC$E0");
+        Assert.Contains("Ugyfel Régi érték: Teszt Elek Új érték: Torolve", page.Text);
+        page = await B.Post(page, button: "VegeButton");
+        Assert.Contains("LogViewer_Select.aspx", page.Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task Informs_shows_the_catalog_and_the_active_modules_but_no_activation_without_a_key()
+    {
+        var page = await B.Get("Admin/InformsData.aspx?MODUL=0&Iframe=M9015");
+        Assert.Equal(Catalog, page["CatalogTextBoxLabel$TBLTextBox"]);
+        Assert.Equal("1,1,1,1,1,1,1,", page["AktivNodeTextBoxLabel$TBLTextBox"]);
+        Assert.Equal("", page["AktivPtelTextBoxLabel$TBLTextBox"]);    // the licence service does not answer
+        Assert.Equal("", page["AktivLocalTextBoxLabel$TBLTextBox"]);   // no BinData
+    }
+
+    [Fact]
+    public async Task Account_pages_and_the_employee_link_page_open()
+    {
+        var page = await B.Get("Account/ForgotPassword.aspx");
+        page = await B.Post(page, F("Email", "senki@example.hu"), page.Buttons.Keys.First(k => k.StartsWith("ctl00$MainContent$")));
+        Assert.Contains("The user either does not exist or is not confirmed.", page.Text);
+        Assert.Contains("Hiba történt.", (await B.Get("Account/Confirm.aspx?code=x&userId=y")).Text);
+        Assert.Contains("Ez a fiók zárolva van", (await B.Get("Account/Lockout.aspx")).Text);
+        Assert.Contains("Admin/CsGyJFoglalkoztatottak", (await B.Get("Admin/SetCsGyJDolgozo.aspx?MODUL=0")).Text);
+    }
+}
