@@ -11,7 +11,6 @@ using С= synoro.Class.Szoveg;
 using synoro.Class;
 using synoro.Account;
 using synoro.Pages.Alapszolgaltatasok.KSH.Class;
-using System.Data.Entity.Infrastructure;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 using System.Drawing;
 

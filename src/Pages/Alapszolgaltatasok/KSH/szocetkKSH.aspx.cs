@@ -12,7 +12,6 @@ using OfficeOpenXml.FormulaParsing.Excel.Functions.Text;
 using synoro.Class;
 using synoro.Pages.Alapszolgaltatasok.KSH.Class;
 using synoro.Pages.Alapszolgaltatasok.HSNY.Class;
-using synoro.UserControls.Alapszolgaltatasok.HSNY;
 
 namespace synoro.Pages.Alapszolgaltatasok.KSH
 {
@@ -391,7 +390,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
 
             con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
             // Initialize a new Excel Package
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
 
             var excelPackage = new ExcelPackage();
             Create_excel(excelPackage);

@@ -27,29 +27,29 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             {
                 excelWorksheet.Cells[startRow, startCol, endRow, endCol].Merge = true;
             }
-            void fullborder(ExcelWorksheet excelWorksheet, int num_rows, int num_cols)
+            void fullborder(ExcelWorksheet excelWorksheet, int sorok, int num_cols)
             {
-                for (int i = 1; i < num_rows + 1; i++)
+                for (int si = 1; si < sorok + 1; si++)
                 {
-                    for (int j = 1; j < num_cols + 1; j++)
+                    for (int oj = 1; oj < num_cols + 1; oj++)
                     {
-                        excelWorksheet.Cells[i, j].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
-                        excelWorksheet.Cells[i, j].Style.Border.Top.Style = ExcelBorderStyle.Thin;
-                        excelWorksheet.Cells[i, j].Style.Border.Left.Style = ExcelBorderStyle.Thin;
-                        excelWorksheet.Cells[i, j].Style.Border.Right.Style = ExcelBorderStyle.Thin;
+                        excelWorksheet.Cells[si, oj].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
+                        excelWorksheet.Cells[si, oj].Style.Border.Top.Style = ExcelBorderStyle.Thin;
+                        excelWorksheet.Cells[si, oj].Style.Border.Left.Style = ExcelBorderStyle.Thin;
+                        excelWorksheet.Cells[si, oj].Style.Border.Right.Style = ExcelBorderStyle.Thin;
                     }
                 }
             }
             void fullbordernew(ExcelWorksheet excelWorksheet, int st_row, int end_row, int st_col, int end_col)
             {
-                for (int i = st_row; i < end_row + 1; i++)
+                for (int si = st_row; si < end_row + 1; si++)
                 {
-                    for (int j = st_col; j < end_col + 1; j++)
+                    for (int oj = st_col; oj < end_col + 1; oj++)
                     {
-                        excelWorksheet.Cells[i, j].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
-                        excelWorksheet.Cells[i, j].Style.Border.Top.Style = ExcelBorderStyle.Thin;
-                        excelWorksheet.Cells[i, j].Style.Border.Left.Style = ExcelBorderStyle.Thin;
-                        excelWorksheet.Cells[i, j].Style.Border.Right.Style = ExcelBorderStyle.Thin;
+                        excelWorksheet.Cells[si, oj].Style.Border.Bottom.Style = ExcelBorderStyle.Thin;
+                        excelWorksheet.Cells[si, oj].Style.Border.Top.Style = ExcelBorderStyle.Thin;
+                        excelWorksheet.Cells[si, oj].Style.Border.Left.Style = ExcelBorderStyle.Thin;
+                        excelWorksheet.Cells[si, oj].Style.Border.Right.Style = ExcelBorderStyle.Thin;
                     }
                 }
             }

@@ -45,6 +45,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
         protected Button ListButton;
         protected Button ErrorsButton;
 
+        const string PARAM_TIPUS = "TIPUS";
         string TIPUS { get { return Request.QueryString[PARAM_TIPUS]; } }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -245,7 +246,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             if (!Page.IsValid) return;
 
             con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excelPackage = new ExcelPackage();
             if (TIPUS == "1")
             {
@@ -292,7 +292,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             StatCsJErrorClass myTE = new StatCsJErrorClass(SzolgalatVagyKozpont, datumtol, datumig, telepulesNev, con);
             string[] fejlec1 = { "Név", "Anyja neve", "Születési idő", "Neme", "Gazd. akt.", "Végzettség", "Család", "Családi összetétel" };
 
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excelPackage = new ExcelPackage();
             ExcelWorksheet workSheet1 = excelPackage.Workbook.Worksheets.Add("KSH javítandó problémák");
             workSheet1.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" KSH javítandó problémák";
@@ -454,6 +453,16 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
         {
             Int32 oszlopindex = IExcelTechnologyConsts.getIndex(oszlop);
             ws.Cells[sor, oszlopindex].Value = mit;
+        }
+
+        // The first commit has no calculation of the service's (1.x) and centre's (2.x) tables into CSGYJOsap:
+        // only the F tables are computed (ClsCsGyJCalcFtables); these leave the selected table's rows empty.
+        private void calculateSzolg(string tablaNev, SqlConnection con)
+        {
+        }
+
+        private void calculateKozp(string tablaNev, SqlConnection con)
+        {
         }
 
     }

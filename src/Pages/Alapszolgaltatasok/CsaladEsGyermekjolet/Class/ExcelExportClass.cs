@@ -18,7 +18,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     {
         #region WorkSheet functions
 
-        public static void CellTextCenter(ExcelWorksheet workSheet, int x, int y, string text, bool teli = false, int size = 8)
+        public static void CellTextCenter(this ExcelWorksheet workSheet, int x, int y, string text, bool teli = false, int size = 8)
         {
             workSheet.Cells[x, y].Value = text;
             workSheet.Cells[x, y].Style.Font.Size = size;
@@ -28,7 +28,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             workSheet.Cells[x, y].Style.Font.Bold = teli;
 
         }
-        public static void CellTextLeft(ExcelWorksheet workSheet, int x, int y, string text, bool teli = false, int size = 8, bool sortor = false)
+        public static void CellTextLeft(this ExcelWorksheet workSheet, int x, int y, string text, bool teli = false, int size = 8, bool sortor = false)
         {
             workSheet.Cells[x, y].Value = text;
             workSheet.Cells[x, y].Style.Font.Size = size;
@@ -57,7 +57,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             workSheet.Cells[x, y].Style.Font.Bold = teli;
         }
 
-        public static void CellTextRight(ExcelWorksheet workSheet, int x, int y, string text, bool teli = false, int size = 8)
+        public static void CellTextRight(this ExcelWorksheet workSheet, int x, int y, string text, bool teli = false, int size = 8)
         {
             workSheet.Cells[x, y].Value = text;
             workSheet.Cells[x, y].Style.Font.Size = size;
@@ -67,7 +67,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             workSheet.Cells[x, y].Style.Font.Bold = teli;
         }
 
-        public static void cellmerge(ExcelWorksheet workSheet, int sorkezdo, int oszlopkezdo, int sorvege, int oszlopvege)
+        public static void cellmerge(this ExcelWorksheet workSheet, int sorkezdo, int oszlopkezdo, int sorvege, int oszlopvege)
         {
             using (ExcelRange cella = workSheet.Cells[sorkezdo, oszlopkezdo, sorvege, oszlopvege])
             {
@@ -81,7 +81,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         /// <param name="workSheet">Ahol megtörténik a változás</param>
         /// <param name="sor">Sor helye</param>
         /// <param name="oszlop">Oszlop helye</param>
-        public static void fullborder(ExcelWorksheet workSheet, int sor, int oszlop)
+        public static void fullborder(this ExcelWorksheet workSheet, int sor, int oszlop)
         {
             for (int i = 1; i <= sor; i++)
             {
@@ -100,7 +100,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         /// <param name="sor">Sor helye</param>
         /// <param name="oszlopkezdo">Oszlop kerdoziha</param>
         /// <param name="oszlop">Oszlop helye</param>
-        public static void fullborder(ExcelWorksheet workSheet, int sorkezdo, int sor, int oszlopkezdo, int oszlop)
+        public static void fullborder(this ExcelWorksheet workSheet, int sorkezdo, int sor, int oszlopkezdo, int oszlop)
         {
             for (int i = sorkezdo; i <= sor; i++)
             {
@@ -112,7 +112,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             }
         }
 
-        public static void greycells(ExcelWorksheet workSheet, int sorkezdo, int oszlopkezdo, int sorvege, int oszlopvege)
+        public static void greycells(this ExcelWorksheet workSheet, int sorkezdo, int oszlopkezdo, int sorvege, int oszlopvege)
         {
             using (ExcelRange cella = workSheet.Cells[sorkezdo, oszlopkezdo, sorvege, oszlopvege])
             {
@@ -130,7 +130,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
                 cella.Style.Fill.BackgroundColor.SetColor(colFromHex);
             }
         }
-        public static void yellowcells(ExcelWorksheet workSheet, int sorkezdo, int oszlopkezdo, int sorvege, int oszlopvege)
+        public static void yellowcells(this ExcelWorksheet workSheet, int sorkezdo, int oszlopkezdo, int sorvege, int oszlopvege)
         {
             using (ExcelRange cella = workSheet.Cells[sorkezdo, oszlopkezdo, sorvege, oszlopvege])
             {

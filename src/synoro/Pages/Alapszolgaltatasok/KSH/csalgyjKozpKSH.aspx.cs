@@ -122,7 +122,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             int oszlopcounter;
             char karakter;
 
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excel = new ExcelPackage();
 
             //1.tábla start

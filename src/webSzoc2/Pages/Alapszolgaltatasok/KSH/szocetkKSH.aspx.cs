@@ -7,16 +7,9 @@ using System.Data;
 using System.Data.SqlClient;
 using synoro.Class;
 using synoro.Pages.Alapszolgaltatasok.KSH.Class;
-using Uzenet;
-using synoro.Pages.Tablak;
 using AjaxControlToolkit;
 using static synoro.Class.Szoveg;
 using synoro.Pages.UserControls;
-using EllATKirat;
-using synoro.Pages.OsztottMappa;
-using EllatasTerv;
-using OSAP.Pages.Ellapotfelmeres.Class;
-using synoro.Pages.Egyeb.RogzitesDijakNeRaEllKat;
 
 namespace synoro.Pages.Alapszolgaltatasok.KSH
 {

@@ -7,8 +7,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 using synoro.Pages.UserControls;
-using synoro.Class.Kompetencia;
-using synoro.Pages.Adatvaltozas.KSHIntAdatKapcsolatEllenSubmit.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.KSH
 {
