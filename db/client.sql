@@ -1426,3 +1426,54 @@ CREATE TABLE Iratminta (
     Tipusa int NULL
 )
 GO
+-- issue 14: Penzugy and KSH
+-- TerDijHavi (social catering) holds the payment date and the arrears flags the finance pages read and write
+ALTER TABLE TerDijHavi ADD FizetMikor datetime NULL
+GO
+ALTER TABLE TerDijHavi ADD Kiegyenlitett bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE TerDijHavi ADD Elevult bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE TerDijHavi ADD Elengedett bit NOT NULL DEFAULT 0
+GO
+CREATE TABLE PuKesFiz (
+    PuKesFizID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PuKesedelmek int NULL,
+    FizetDij decimal(18,2) NULL,
+    FizetMikor datetime NULL
+)
+GO
+CREATE TABLE PuKesFelsz (
+    PuKesFelszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PuKesedelmek int NULL,
+    Iktatoszam nvarchar(30) NULL,
+    Hatralek decimal(18,2) NULL,
+    FelszMikor datetime NULL
+)
+GO
+CREATE TABLE CSGYJOsap (
+    CSGYJOsapID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Ev int NULL,
+    TelepulesNev nvarchar(200) NULL,
+    Neve nvarchar(50) NULL,
+    Ertek nvarchar(400) NULL,
+    XLSMunkalap int NULL,
+    XLSOszlop varchar(5) NULL,
+    XLSSor int NULL,
+    Formatum char(1) NULL,
+    SzolgalatVagyKozpont int NULL
+)
+GO
+CREATE TABLE Osap1207 (
+    Osap1207ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Ev int NULL,
+    TelepulesNev nvarchar(200) NULL,
+    TelephelyID int NULL,
+    Neve nvarchar(50) NULL,
+    Ertek nvarchar(400) NULL,
+    XLSMunkalap int NULL,
+    XLSOszlop varchar(5) NULL,
+    XLSSor int NULL,
+    Formatum char(1) NULL
+)
+GO
