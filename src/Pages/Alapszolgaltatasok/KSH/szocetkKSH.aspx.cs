@@ -392,6 +392,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             // Initialize a new Excel Package
 
             var excelPackage = new ExcelPackage();
+            excelPackage.Compatibility.IsWorksheets1Based = false; // the code counts worksheets from 0 (EPPlus 5)
             Create_excel(excelPackage);
             Fill_excel(excelPackage);
 

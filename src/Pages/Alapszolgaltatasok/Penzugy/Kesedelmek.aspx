@@ -6,7 +6,18 @@
         <uc:CheckBoxDB ID="ElengedCheckBoxDB" runat="server" Label="Elengedettek nélkül" AutoPostBack="true" />
     </asp:Panel>
     <asp:Panel ID="KesedelmekPanel" runat="server" />
-    <uc:SzukitoGridControl ID="KesedelmekSGC" runat="server" />
+    <uc:SzukitoGridControl ID="KesedelmekSGC" runat="server">
+        <ContentTemplate>
+            <asp:GridView ID="KesedelmekGridView" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="10">
+                <Columns>
+                    <asp:BoundField DataField="UgyfelNev" HeaderText="Név" SortExpression="UgyfelNev" />
+                    <asp:BoundField DataField="AnyjaNeve" HeaderText="Anyja neve" />
+                    <asp:BoundField DataField="SzulIdoS" HeaderText="Születési idő" />
+                    <asp:BoundField DataField="SHatralek" HeaderText="Hátralék" SortExpression="SHatralek" />
+                </Columns>
+            </asp:GridView>
+        </ContentTemplate>
+    </uc:SzukitoGridControl>
     <uc:BtnNyitZar ID="KesedelmekBtnNyitZar" runat="server" />
     <asp:Panel ID="KesedelmekReszletesAdatokPanel" runat="server">
         <ajaxToolkit:CollapsiblePanelExtender ID="KesAdatokColPanExt" runat="server" TargetControlID="KesedelmekReszletesAdatokPanel" />

@@ -247,6 +247,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
 
             con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
             ExcelPackage excelPackage = new ExcelPackage();
+            excelPackage.Compatibility.IsWorksheets1Based = false; // the code counts worksheets from 0 (EPPlus 5)
             if (TIPUS == "1")
             {
                 Create_Szolg_Excel(excelPackage);
