@@ -350,7 +350,12 @@ SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelN
 FROM SzeUgyfel
 GO
 CREATE VIEW EtkUgyfelAdatok AS
-SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim
+SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
+    '' AS UgyfelCim, '' AS SzulHelyNev, TitulusID, CselekvokepesID, KepviseloID, Telefon, EMail
+FROM SzeUgyfel
+GO
+CREATE VIEW EtkUgyfelCimMind AS
+SELECT UgyfelID, '' AS UgyfelCim
 FROM SzeUgyfel
 GO
 CREATE VIEW UgyfelAdatokAll AS
@@ -374,8 +379,12 @@ CREATE TABLE SzeTag (
 )
 GO
 CREATE VIEW ViewHaztartas AS
-SELECT T.SzeTagID, T.TagID, T.HaztartasID, U.UgyfelNev, U.SzulIdoS, U.AnyjaNeve, U.UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
-FROM SzeTag T LEFT OUTER JOIN UgyfelAdatokAll U ON U.UgyfelID = T.TagID LEFT OUTER JOIN SzeHaztartas H ON H.HaztartasID = T.HaztartasID
+SELECT T.SzeTagID, T.TagID, T.HaztartasID, U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS,
+    U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
+FROM SzeTag T LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID = T.TagID LEFT OUTER JOIN SzeHaztartas H ON H.HaztartasID = T.HaztartasID
+GO
+-- the household number counter (DataBaseFuncClass.newid("SzeHaztartas"))
+INSERT INTO AUTO_IDS (tablanev, id) VALUES ('SzeHaztartas', 1)
 GO
 -- code tables
 CREATE TABLE EtkezElutindok (
@@ -477,7 +486,7 @@ CREATE TABLE EtkezKerelem (
     Egyeb nvarchar(max) NULL,
     Allapot int NULL,
     AllapotDatum datetime NULL,
-    UgyintezoID int NULL,
+    UgyintezoID nvarchar(50) NULL,
     ElutIktatoSzam nvarchar(50) NULL,
     PotlasHatIdo datetime NULL,
     VarEllat bit NOT NULL DEFAULT 0,
@@ -542,7 +551,7 @@ CREATE TABLE EtkezFelvetel (
     FellebezettDatum datetime NULL,
     FellebezettEredmeny nvarchar(200) NULL,
     Megjegyzes nvarchar(max) NULL,
-    UgyintezoID int NULL,
+    UgyintezoID nvarchar(50) NULL,
     Income decimal(18,2) NOT NULL DEFAULT 0,
     IngyenKaja bit NOT NULL DEFAULT 0,
     SzemTerDij decimal(18,2) NOT NULL DEFAULT 0,
