@@ -15,7 +15,6 @@ using synoro.Pages.Alapszolgaltatasok.HSNY.Class;
 using synoro.Pages.Alapszolgaltatasok.SzocEtk;
 using synoro.Pages.UserControls;
 using static synoro.Pages.UserControls.SzukitoTablaControl;
-using static synoro.Pages.UserControls.SzuroControl;
 
 namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
 {
@@ -274,7 +273,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
 			else
 				fizetesekek = new ClsHSNYFizetes(con);
 
-			ExcelPackage.LicenseContext = LicenseContext.Commercial;
 			ExcelPackage excel = new ExcelPackage();
 
 			Create_TotzsLap_Excel(excel, Szuro);

@@ -67,7 +67,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
 
             if (Utidok.Rows.Count > 0)
             {
-                ExcelPackage.LicenseContext = LicenseContext.Commercial;
                 var pck = new ExcelPackage();
                 var ws = pck.Workbook.Worksheets.Add("Házi segítségnyújtás havi útidők");
                 ws.HeaderFooter.OddHeader.CenteredText =

@@ -61,7 +61,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
             myda.Fill(aktDataTable);
             act_con.Close();
 
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excPack = new ExcelPackage();
             ExcelWorksheet workSheet = excPack.Workbook.Worksheets.Add("Házi segítségnyújtás - Térítési díj nyilvántartás");
             workSheet.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" " + "Házi segítségnyújtás - Térítési díj nyilvántartás";

@@ -269,7 +269,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
 
 
             /*********** Excel output *************/
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage ep = new ExcelPackage();
             ExcelWorksheet Sheet = ep.Workbook.Worksheets.Add("Lista számlázáshoz");
             Sheet.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" Lista számlázáshoz";

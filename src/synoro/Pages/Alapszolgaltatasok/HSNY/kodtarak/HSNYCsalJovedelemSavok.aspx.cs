@@ -104,7 +104,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
                 HSNYJovedelemSavokDS, HSNYJovedelemSavokReszDS, 131817, IsPostBack , null , false);
 
             HSNYJovSavokSzGC.New_Item_Event +=
-                new SzukitoGridControl.New_Item_Delegate(HSNYJovSavokSzGC_New_Item_Event);
+                new SzukitoGridControl.Sajat_Delegate(HSNYJovSavokSzGC_New_Item_Event);
             HSNYJovSavokSzukButCont.GetSaveButton.Click += new EventHandler(OnSave);
             HSNYJovSavokSzukButCont.GetCancelButton.Click += new EventHandler(OnCancel);
             HSNYJovSavokSzukButCont.GetDeletButton.Click += new EventHandler(HSNYJovSavokSzGC.DeleteButton_Click);
@@ -158,7 +158,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
                 {
                     StringBuilder _LogText = new StringBuilder();
                     _LogText.AppendLine("<LogText>");
-                    _newlog.Write_MainTable_Log(ref _LogText, ref HSNYJovSavokSzGC.EditDataRowSzGC, "Main");
+                    _newlog.Write_MainTable_Log(ref _LogText, HSNYJovSavokSzGC.EditDataRowSzGC, "Main");
                     if (_LogText.Length > 15)
                     {
                         _LogText.AppendLine("</LogText>");

@@ -8,7 +8,6 @@ using synoro.Pages.UserControls;
 using System.Data.SqlClient;
 using System.Text;
 using System.Data;
-using synoro.DataBase;
 
 namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
 {
@@ -202,13 +201,13 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
 
             TelephelySzBC.GetSaveButton.Click += new EventHandler(onSave);
             TelephelySzBC.GetCancelButton.Click += new EventHandler(onCancel);
-            TelephelySzGC.Edit_Mode_Event += new SzukitoGridControl.Edit_Mode_Delegate(TelephelySzGC_Edit_Mode_Event);
-            TelephelySzGC.New_Item_Event += new SzukitoGridControl.New_Item_Delegate(TelephelySzGC_New_Item_Event);
+            TelephelySzGC.Edit_Mode_Event += new SzukitoGridControl.Sajat_Delegate(TelephelySzGC_Edit_Mode_Event);
+            TelephelySzGC.New_Item_Event += new SzukitoGridControl.Sajat_Delegate(TelephelySzGC_New_Item_Event);
            
             AktivSzurCheckBoxDB.GetCheckBox.CheckedChanged += new EventHandler(SzuroValtozas);
 
-            HSZvHRSZCimMegadasa.SelectedIndexChanged(HSZvHRSZCimMegadasa_SelectedIndexChanged);
-            IHSZvHRSZCimMegadasa.SelectedIndexChanged(IHSZvHRSZCimMegadasa_SelectedIndexChanged);
+            HSZvHRSZCimMegadasa.SelectedIndexChanged += HSZvHRSZCimMegadasa_SelectedIndexChanged;
+            IHSZvHRSZCimMegadasa.SelectedIndexChanged += IHSZvHRSZCimMegadasa_SelectedIndexChanged;
             ITelepulesIDPopupWindow.GetOKButton.Click += new EventHandler(ITelepulesIDGetOKButton_Click);
             ITelepulesIDPopupWindow.GetPopupDeleteButton.Click += new EventHandler(ITelepulesIDGetPopupDeleteButton_Click);
             TelepulesIDPopupWindow.GetOKButton.Click += new EventHandler(TelepulesIDGetOKButton_Click);

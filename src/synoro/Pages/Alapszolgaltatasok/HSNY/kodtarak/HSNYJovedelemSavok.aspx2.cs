@@ -59,7 +59,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
             HSNYJovSavokSzGC.InitSzukitoControl(HSNYJovSavokPanel, HSNYJovSavokReszletesPanel, "HSNYJovSavokID", "TerDij",
                                                   HSNYJovedelemSavokDS, HSNYJovedelemSavokReszDS, 131817, IsPostBack,null,false);
 
-            HSNYJovSavokSzGC.New_Item_Event += new SzukitoGridControl.New_Item_Delegate(HSNYJovSavokSzGC_New_Item_Event);
+            HSNYJovSavokSzGC.New_Item_Event += new SzukitoGridControl.Sajat_Delegate(HSNYJovSavokSzGC_New_Item_Event);
             HSNYJovSavokSzukButCont.GetSaveButton.Click += new EventHandler(OnSave);
             HSNYJovSavokSzukButCont.GetCancelButton.Click += new EventHandler(OnCancel);
 
@@ -111,7 +111,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
                 {
                     StringBuilder LogSB = new StringBuilder();
                     LogSB.AppendLine("<LogText>");
-                    log.Write_MainTable_Log(ref LogSB, ref HSNYJovSavokSzGC.EditDataRowSzGC, "Main");
+                    log.Write_MainTable_Log(ref LogSB, HSNYJovSavokSzGC.EditDataRowSzGC, "Main");
                     if (LogSB.Length > 15)
                     {
                         LogSB.AppendLine("</LogText>");

@@ -53,7 +53,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
             sbSql.AppendLine(string.Format(" WHERE TN.ev={0} AND TN.honap={1}", vanEv, vanHonap));
             sbSql.AppendLine(" ORDER BY UgyfelNev");
             DataTable DTdolgozok = DataBaseFuncClass.RetriveWholeTable(sbSql.ToString(), con);
-            ExcelPackage.LicenseContext = OfficeOpenXml.LicenseContext.Commercial;
             ExcelPackage xlPackage = new ExcelPackage();
             ExcelWorksheet workSheet = xlPackage.Workbook.Worksheets.Add("Házi segítségnyújtás gondozási napló");
             workSheet.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" Házi segítségnyújtás gondozási napló";

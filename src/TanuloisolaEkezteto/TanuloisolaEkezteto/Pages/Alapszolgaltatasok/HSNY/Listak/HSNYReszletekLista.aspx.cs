@@ -5,8 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using synoro.Class;
-using synoro.Dolgozo;
-using synoro.Pages.Class;
 using System.Data;
 using System.Text;
 using synoro.Pages.Alapszolgaltatasok.HSNY.Class;
@@ -45,9 +43,9 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
             {
                 SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
                 SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-                SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-                SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-                SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+                SelectMindenSzTC.Selected_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+                SelectMindenSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+                SelectMindenSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
                 SelMinPopUp.Show();
             }
         }
@@ -174,9 +172,9 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
 
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new synoro.Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new synoro.Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             intSelMindPopUp = 1;
             Session[UniqCode+"intSelMindPopUp"] = intSelMindPopUp;
             SelMinPopUp.Show();
