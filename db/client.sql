@@ -1426,3 +1426,67 @@ CREATE TABLE Iratminta (
     Tipusa int NULL
 )
 GO
+-- issue 13: HSNY fees, arrears, code tables, lists
+-- payments of a fee (ClsHSNYFizetes: HSNYDijFizetes, HSNYDijFizLek)
+CREATE TABLE HSNYFizetes (
+    HSNYFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    FeladTevNapID int NULL,
+    UgyfelID int NULL,
+    Datum datetime NULL,
+    Osszeg decimal(18,2) NULL
+)
+GO
+-- instalments (ClsHSNYReszletFizetes: HSNYReszletekLista, HSNYDijhatralek)
+CREATE TABLE HSNYReszletFizetes (
+    HSNYReszFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    Mikor datetime NULL,
+    EsedekesDatum datetime NULL,
+    ReszDij decimal(18,2) NULL,
+    Hatralek decimal(18,2) NULL,
+    FizetDatum datetime NULL,
+    FulltFizetve bit NULL
+)
+GO
+-- reasons of a write-off (ClsHSNYLeirOk: HSNYleirva, HSNYleirtakLista)
+CREATE TABLE HSNYLeirOk (
+    HSNYLeirOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFeladTevNapID int NULL,
+    Ok nvarchar(1000) NULL
+)
+GO
+-- reasons for ending care (HSNYMegszunOkok)
+CREATE TABLE HSNYMegszunOkok (
+    HSNYMegszunOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYMegszunOk nvarchar(200) NULL,
+    Aktiv bit NULL
+)
+GO
+-- income bands before a change in law (ClsHSNYOldJovSavok: HSNYJovedelemSavok_Select, HSNYSzemTerDijRecalc)
+CREATE TABLE HSNYOldJovSavok (
+    HSNYOldJovSavokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MinLoveSzazalek decimal(18,2) NULL,
+    MinLove decimal(18,2) NULL,
+    MaxLoveSzazalek decimal(18,2) NULL,
+    MaxLove decimal(18,2) NULL,
+    TerDijSzazalek decimal(18,2) NULL,
+    TerDij decimal(18,2) NULL,
+    csalados bit NULL,
+    Mikortol datetime NULL,
+    Meddig datetime NULL,
+    Rontott bit NULL
+)
+GO
+-- staff travel time (HSNYHaviUtido, HSNYMunkaugyiMunkakorClass)
+CREATE TABLE HSNYDolgUtaz (
+    HSNYDolgUtazID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UtazasDatuma datetime NULL,
+    DolgozoID int NULL,
+    UtazPerc int NULL
+)
+GO
+-- a client's addresses (HSNYleirva, HSNYReszletekLista)
+CREATE VIEW EtkUgyfelCimMind AS
+SELECT UgyfelID, '' AS UgyfelCim, 1 AS CimTipusID
+FROM SzeUgyfel
+GO

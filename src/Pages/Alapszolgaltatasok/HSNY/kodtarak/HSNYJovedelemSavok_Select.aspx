@@ -1,0 +1,32 @@
+<%@ Page Title="Jövedelem sávok" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" Inherits="synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak.HSNYJovedelemSavok_Select" %>
+<asp:Content ID="MainContent" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:Panel ID="HSNYJovedelemSavokPanel" runat="server" />
+    <asp:UpdatePanel ID="UPHSNYJovedelemSavok" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <asp:GridView ID="GVhSNYJovedelemSavok" runat="server" />
+    <uc:CheckBoxDB ID="rontottCheckBoxDB" runat="server" />
+    <asp:Button ID="BtnNewJovSavok" runat="server" Text="BtnNewJovSavok" />
+    <asp:Button ID="BtnNewJovSav" runat="server" Text="BtnNewJovSav" />
+    <asp:Button ID="BtnSaveSavok" runat="server" Text="BtnSaveSavok" />
+    <asp:Button ID="BtnExcelExport" runat="server" Text="BtnExcelExport" />
+    <asp:Button ID="BtnOldExcelExport" runat="server" Text="BtnOldExcelExport" />
+    <asp:Panel ID="PnlStripeDetails" runat="server">
+    <asp:UpdatePanel ID="UPStripeDetails" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
+    <asp:Label ID="AlapadatokLabel" runat="server" Text="" />
+    <uc:TextBoxLabel ID="TBLMinLove" runat="server" />
+    <uc:TextBoxLabel ID="TBLMinLoveSzaz" runat="server" />
+    <uc:TextBoxLabel ID="TBLMaxLove" runat="server" />
+    <uc:TextBoxLabel ID="TBLMaxLoveSzaz" runat="server" />
+    <uc:TextBoxLabel ID="TBLTerDijSzazalek" runat="server" />
+    <uc:TextBoxLabel ID="TBLTerDij" runat="server" />
+    <uc:ButtonPanelControl ID="BPCStripeDetails" runat="server" />
+    </asp:Panel>
+    <asp:Button ID="BTNKamuStripeDetails" runat="server" Text="BTNKamuStripeDetails" />
+    <ajaxToolkit:ModalPopupExtender ID="MPEStripeDetails" runat="server" TargetControlID="BTNKamuStripeDetails" PopupControlID="PnlStripeDetails" />
+    <asp:Panel ID="PnlDeleteConfirm" runat="server">
+    <asp:Label ID="LblDelete" runat="server" Text="" />
+    <asp:Button ID="BtnYes" runat="server" Text="BtnYes" />
+    <asp:Button ID="BtnNo" runat="server" Text="BtnNo" />
+    </asp:Panel>
+    <asp:Button ID="BtnDeleteKamu" runat="server" Text="BtnDeleteKamu" />
+    <ajaxToolkit:ModalPopupExtender ID="MPEDeleteModal" runat="server" TargetControlID="BtnDeleteKamu" PopupControlID="PnlDeleteConfirm" />
+</asp:Content>
