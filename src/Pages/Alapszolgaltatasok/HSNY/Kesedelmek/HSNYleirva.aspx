@@ -12,7 +12,7 @@
     <asp:Panel ID="PnlOk" runat="server">
     <asp:UpdatePanel ID="UPOk" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <uc:TextBoxLabel ID="TBLok" runat="server" />
-    <uc:ButtonPanelControl ID="ReszletesFelulvizsgBPC" runat="server" />
+    <uc:ButtonPanelControl ID="ReszletesFelulvizsgBPC" runat="server" SaveEnable="true" CancelEnable="true" />
     </asp:Panel>
     <asp:Button ID="Kamu1Button" runat="server" Text="Kamu1Button" />
     <ajaxToolkit:ModalPopupExtender ID="MPEok" runat="server" TargetControlID="Kamu1Button" PopupControlID="PnlOk" />

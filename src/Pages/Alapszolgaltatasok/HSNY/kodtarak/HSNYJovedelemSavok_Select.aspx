@@ -2,12 +2,12 @@
 <asp:Content ID="MainContent" ContentPlaceHolderID="MainContent" runat="server">
     <asp:Panel ID="HSNYJovedelemSavokPanel" runat="server" />
     <asp:UpdatePanel ID="UPHSNYJovedelemSavok" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
-    <asp:GridView ID="GVhSNYJovedelemSavok" runat="server" />
+    <asp:GridView ID="GVhSNYJovedelemSavok" runat="server" AutoGenerateColumns="false" DataKeyNames="HSNYJovSavokID"><Columns><asp:BoundField DataField="Mikortol" HeaderText="Mikortól" DataFormatString="{0:d}" /><asp:CommandField ShowSelectButton="true" SelectText="Módosít" /><asp:BoundField DataField="MinLoveSzazalek" HeaderText="Min. %" /><asp:BoundField DataField="MinLove" HeaderText="Min. jövedelem" /><asp:BoundField DataField="MaxLoveSzazalek" HeaderText="Max. %" /><asp:BoundField DataField="MaxLove" HeaderText="Max. jövedelem" /><asp:BoundField DataField="TerDijSzazalek" HeaderText="Térítési díj %" /><asp:BoundField DataField="TerDij" HeaderText="Térítési díj" /></Columns></asp:GridView>
     <uc:CheckBoxDB ID="rontottCheckBoxDB" runat="server" />
-    <asp:Button ID="BtnNewJovSavok" runat="server" Text="BtnNewJovSavok" />
-    <asp:Button ID="BtnNewJovSav" runat="server" Text="BtnNewJovSav" />
-    <asp:Button ID="BtnSaveSavok" runat="server" Text="BtnSaveSavok" />
-    <asp:Button ID="BtnExcelExport" runat="server" Text="BtnExcelExport" />
+    <asp:Button ID="BtnNewJovSavok" runat="server" Text="Új sávok" />
+    <asp:Button ID="BtnNewJovSav" runat="server" Text="Új sáv" />
+    <asp:Button ID="BtnSaveSavok" runat="server" Text="Sávok mentése" />
+    <asp:Button ID="BtnExcelExport" runat="server" Text="Excel" />
     <asp:Button ID="BtnOldExcelExport" runat="server" Text="BtnOldExcelExport" />
     <asp:Panel ID="PnlStripeDetails" runat="server">
     <asp:UpdatePanel ID="UPStripeDetails" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
@@ -18,7 +18,7 @@
     <uc:TextBoxLabel ID="TBLMaxLoveSzaz" runat="server" />
     <uc:TextBoxLabel ID="TBLTerDijSzazalek" runat="server" />
     <uc:TextBoxLabel ID="TBLTerDij" runat="server" />
-    <uc:ButtonPanelControl ID="BPCStripeDetails" runat="server" />
+    <uc:ButtonPanelControl ID="BPCStripeDetails" runat="server" SaveEnable="true" CancelEnable="true" />
     </asp:Panel>
     <asp:Button ID="BTNKamuStripeDetails" runat="server" Text="BTNKamuStripeDetails" />
     <ajaxToolkit:ModalPopupExtender ID="MPEStripeDetails" runat="server" TargetControlID="BTNKamuStripeDetails" PopupControlID="PnlStripeDetails" />
