@@ -391,7 +391,8 @@ SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelN
 FROM SzeUgyfel
 GO
 CREATE VIEW EtkUgyfelAdatok AS
-SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim
+SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
+    '' AS UgyfelCim, '' AS SzulHelyNev, TitulusID, CselekvokepesID, KepviseloID, Telefon, EMail
 FROM SzeUgyfel
 GO
 CREATE VIEW UgyfelAdatokAll AS
@@ -415,8 +416,12 @@ CREATE TABLE SzeTag (
 )
 GO
 CREATE VIEW ViewHaztartas AS
-SELECT T.SzeTagID, T.TagID, T.HaztartasID, U.UgyfelNev, U.SzulIdoS, U.AnyjaNeve, U.UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
-FROM SzeTag T LEFT OUTER JOIN UgyfelAdatokAll U ON U.UgyfelID = T.TagID LEFT OUTER JOIN SzeHaztartas H ON H.HaztartasID = T.HaztartasID
+SELECT T.SzeTagID, T.TagID, T.HaztartasID, U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS,
+    U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
+FROM SzeTag T LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID = T.TagID LEFT OUTER JOIN SzeHaztartas H ON H.HaztartasID = T.HaztartasID
+GO
+-- the household number counter (DataBaseFuncClass.newid("SzeHaztartas"))
+INSERT INTO AUTO_IDS (tablanev, id) VALUES ('SzeHaztartas', 1)
 GO
 -- code tables
 CREATE TABLE EtkezElutindok (
@@ -518,7 +523,7 @@ CREATE TABLE EtkezKerelem (
     Egyeb nvarchar(max) NULL,
     Allapot int NULL,
     AllapotDatum datetime NULL,
-    UgyintezoID int NULL,
+    UgyintezoID nvarchar(50) NULL,
     ElutIktatoSzam nvarchar(50) NULL,
     PotlasHatIdo datetime NULL,
     VarEllat bit NOT NULL DEFAULT 0,
@@ -583,7 +588,7 @@ CREATE TABLE EtkezFelvetel (
     FellebezettDatum datetime NULL,
     FellebezettEredmeny nvarchar(200) NULL,
     Megjegyzes nvarchar(max) NULL,
-    UgyintezoID int NULL,
+    UgyintezoID nvarchar(50) NULL,
     Income decimal(18,2) NOT NULL DEFAULT 0,
     IngyenKaja bit NOT NULL DEFAULT 0,
     SzemTerDij decimal(18,2) NOT NULL DEFAULT 0,
@@ -1673,4 +1678,118 @@ SELECT CsT.TagID, CsT.UgyfelID, CsT.CsaladID, U.TitulusNelkuliNev, U.Titulus, U.
 FROM SzeCsaladTag CsT
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = CsT.UgyfelID
 LEFT OUTER JOIN SzeRokoniAg RA ON RA.RokoniAgID = CsT.RokoniAgID
+-- issue 14: Penzugy and KSH
+-- TerDijHavi (social catering) holds the payment date and the arrears flags the finance pages read and write
+ALTER TABLE TerDijHavi ADD FizetMikor datetime NULL
+GO
+ALTER TABLE TerDijHavi ADD Kiegyenlitett bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE TerDijHavi ADD Elevult bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE TerDijHavi ADD Elengedett bit NOT NULL DEFAULT 0
+GO
+CREATE TABLE PuKesFiz (
+    PuKesFizID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PuKesedelmek int NULL,
+    FizetDij decimal(18,2) NULL,
+    FizetMikor datetime NULL
+)
+GO
+CREATE TABLE PuKesFelsz (
+    PuKesFelszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PuKesedelmek int NULL,
+    Iktatoszam nvarchar(30) NULL,
+    Hatralek decimal(18,2) NULL,
+    FelszMikor datetime NULL
+)
+GO
+CREATE TABLE CSGYJOsap (
+    CSGYJOsapID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Ev int NULL,
+    TelepulesNev nvarchar(200) NULL,
+    Neve nvarchar(50) NULL,
+    Ertek nvarchar(400) NULL,
+    XLSMunkalap int NULL,
+    XLSOszlop varchar(5) NULL,
+    XLSSor int NULL,
+    Formatum char(1) NULL,
+    SzolgalatVagyKozpont int NULL
+)
+GO
+CREATE TABLE Osap1207 (
+    Osap1207ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Ev int NULL,
+    TelepulesNev nvarchar(200) NULL,
+    TelephelyID int NULL,
+    Neve nvarchar(50) NULL,
+    Ertek nvarchar(400) NULL,
+    XLSMunkalap int NULL,
+    XLSOszlop varchar(5) NULL,
+    XLSSor int NULL,
+    Formatum char(1) NULL
+)
+GO
+-- issue 13: HSNY fees, arrears, code tables, lists
+-- payments of a fee (ClsHSNYFizetes: HSNYDijFizetes, HSNYDijFizLek)
+CREATE TABLE HSNYFizetes (
+    HSNYFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    FeladTevNapID int NULL,
+    UgyfelID int NULL,
+    Datum datetime NULL,
+    Osszeg decimal(18,2) NULL
+)
+GO
+-- instalments (ClsHSNYReszletFizetes: HSNYReszletekLista, HSNYDijhatralek)
+CREATE TABLE HSNYReszletFizetes (
+    HSNYReszFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    Mikor datetime NULL,
+    EsedekesDatum datetime NULL,
+    ReszDij decimal(18,2) NULL,
+    Hatralek decimal(18,2) NULL,
+    FizetDatum datetime NULL,
+    FulltFizetve bit NULL
+)
+GO
+-- reasons of a write-off (ClsHSNYLeirOk: HSNYleirva, HSNYleirtakLista)
+CREATE TABLE HSNYLeirOk (
+    HSNYLeirOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFeladTevNapID int NULL,
+    Ok nvarchar(1000) NULL
+)
+GO
+-- reasons for ending care (HSNYMegszunOkok)
+CREATE TABLE HSNYMegszunOkok (
+    HSNYMegszunOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYMegszunOk nvarchar(200) NULL,
+    Aktiv bit NULL
+)
+GO
+-- income bands before a change in law (ClsHSNYOldJovSavok: HSNYJovedelemSavok_Select, HSNYSzemTerDijRecalc)
+CREATE TABLE HSNYOldJovSavok (
+    HSNYOldJovSavokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MinLoveSzazalek decimal(18,2) NULL,
+    MinLove decimal(18,2) NULL,
+    MaxLoveSzazalek decimal(18,2) NULL,
+    MaxLove decimal(18,2) NULL,
+    TerDijSzazalek decimal(18,2) NULL,
+    TerDij decimal(18,2) NULL,
+    csalados bit NULL,
+    Mikortol datetime NULL,
+    Meddig datetime NULL,
+    Rontott bit NULL
+)
+GO
+-- staff travel time (HSNYHaviUtido, HSNYMunkaugyiMunkakorClass)
+CREATE TABLE HSNYDolgUtaz (
+    HSNYDolgUtazID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UtazasDatuma datetime NULL,
+    DolgozoID int NULL,
+    UtazPerc int NULL
+)
+GO
+-- a client's addresses (HSNYleirva, HSNYReszletekLista)
+CREATE VIEW EtkUgyfelCimMind AS
+SELECT UgyfelID, '' AS UgyfelCim, 1 AS CimTipusID
+FROM SzeUgyfel
 GO
