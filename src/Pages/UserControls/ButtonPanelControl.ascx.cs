@@ -165,7 +165,7 @@ namespace synoro.Pages.UserControls
                     string strModul = Request.QueryString["MODUL"].ToString();
                     if (strModul != "0")
                     {
-                        string szerkesztes = ac.Values["Node" + strModul].ToString();
+                        string szerkesztes = ac.Values["Node" + strModul];
                         if (szerkesztes != "1")
                         {
                             BPButtonNew.Visible = false;
