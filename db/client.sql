@@ -55,6 +55,1314 @@ CREATE TABLE SzeugyfelLog (
 )
 GO
 
+-- ============================================================ issue 06: CsGyJTorzsek (CsGyJ registers and code tables)
+CREATE TABLE AdomanyTipusok (
+    AdomanyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJAdossagTipusok (
+    AdossagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJAdosKezelIdoElottMegszunOka (
+    MegszunOkId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJUgyintezesTipusai (
+    UgyintezesId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    RovidNev nvarchar(50) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGsJEgyutmFentartIndok (
+    IndokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJJavElutOka (
+    JavElutOkaID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJJavMegszuntOka (
+    JavMegszuntOkaID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGsJKapcsTartRendszTipus (
+    KapcsolatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJPrevSzolgTipus (
+    PrevSzolgTipusID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    Ours bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE GYJVeszOka (
+    VeszelyOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Focsoport char(1) NULL
+)
+GO
+CREATE TABLE CsGyTJelzorendszer (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE SzeTitulus (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(50) NULL
+)
+GO
+CREATE TABLE JogiSzemely (
+    JogiSzemelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Nev nvarchar(200) NULL,
+    Adoszam varchar(20) NULL,
+    Megjegyzes nvarchar(max) NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    TitulusID int NULL,
+    Mobil varchar(30) NULL,
+    ListaRovidNev nvarchar(50) NULL,
+    TipusID int NULL,
+    KontaktSzemelyNeve nvarchar(100) NULL,
+    KontaktSzemelyTelSzam varchar(30) NULL,
+    KontaktSzemelyEmail varchar(100) NULL,
+    RogzitoUser nvarchar(50) NULL,
+    RogzitesDatum datetime NULL,
+    Fajta nvarchar(50) NULL,
+    MasIntezmeny bit NOT NULL DEFAULT 0,
+    Email varchar(100) NULL,
+    SzMobil varchar(30) NULL
+)
+GO
+CREATE TABLE CimTelephely (
+    TelephelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    JogiSzemelyID int NULL,
+    TelepulesID int NULL,
+    KozterID int NULL,
+    KoztJellegeID int NULL,
+    Hazszam varchar(20) NULL,
+    Kerulet varchar(10) NULL,
+    HSzVHRSz bit NULL,
+    Epulet varchar(10) NULL,
+    LepcsoHaz varchar(10) NULL,
+    Emelet varchar(10) NULL,
+    Ajto varchar(10) NULL,
+    Helyrajziszam varchar(30) NULL
+)
+GO
+CREATE VIEW CsJyJJeltRView AS
+SELECT J.JogiSzemelyID, J.Nev, J.Adoszam, J.Aktiv, J.KontaktSzemelyTelSzam, J.KontaktSzemelyEmail, ST.Megnevezes AS Titulus,
+    J.TipusID, JT.Megnevezes AS TipusNev, J.Mobil, J.Fajta, J.MasIntezmeny, J.Email, J.SzMobil,
+    (SELECT TOP 1 CASE T.HSzVHRSz WHEN 1 THEN TRIM(CT.IrSzam) + ' ' + CT.TelepulesNev + ', Helyrajzi szám: ' + T.Helyrajziszam
+        ELSE TRIM(CT.IrSzam) + ' ' + CT.TelepulesNev + ',' + ISNULL(' ' + CU.KozteruletNev, '') + ISNULL(' ' + CKJ.Megnevezes, '') + ISNULL(' ' + T.Hazszam + '.', '') END
+     FROM CimTelephely T
+     LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = T.TelepulesID
+     LEFT OUTER JOIN CimKozterulet CU ON CU.KozteruletID = T.KozterID
+     LEFT OUTER JOIN CimKozterJellege CKJ ON CKJ.KozJellegID = T.KoztJellegeID
+     WHERE T.JogiSzemelyID = J.JogiSzemelyID ORDER BY T.TelephelyID) AS Cim,
+    JT.Megnevezes AS JelzorendszerNeve
+FROM JogiSzemely J
+LEFT OUTER JOIN SzeTitulus ST ON ST.ID = J.TitulusID
+LEFT OUTER JOIN CsGyTJelzorendszer JT ON JT.ID = J.TipusID
+GO
+CREATE TABLE Intezmeny (
+    IntezmenyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    IntezmenyNeve nvarchar(200) NULL,
+    Torzsszam int NULL,
+    StatFotev int NULL,
+    MegyeKod varchar(2) NULL,
+    Telefon varchar(20) NULL,
+    Email varchar(50) NULL,
+    HonlapCim varchar(100) NULL,
+    ModulAzon varchar(20) NULL,
+    IntTelepAzon varchar(10) NULL,
+    IntTelephelyAzon varchar(20) NULL,
+    TelepulesID int NULL,
+    KozterID int NULL,
+    KoztJellegeID int NULL,
+    HSzVHRSz bit NULL,
+    Hazszam varchar(20) NULL,
+    Helyrajziszam varchar(30) NULL,
+    Epulet varchar(10) NULL,
+    LepcsoHaz varchar(10) NULL,
+    Emelet varchar(10) NULL,
+    Ajto varchar(10) NULL
+)
+GO
+CREATE TABLE IntezmenyTelephely (
+    TelephelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    IntezmenyID int NULL,
+    TelepulesID int NULL,
+    KozterID int NULL,
+    KoztJellegeID int NULL,
+    Hazszam varchar(20) NULL,
+    Szekhely bit NULL,
+    HSzVHRSz bit NULL,
+    Epulet varchar(10) NULL,
+    LepcsoHaz varchar(10) NULL,
+    Emelet varchar(10) NULL,
+    Ajto varchar(10) NULL,
+    Helyrajziszam varchar(30) NULL,
+    TelephelyAzonosito varchar(20) NULL,
+    TelephelyNev nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJGesztorTel (
+    GesztorID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    IntezmenyID int NULL,
+    TelepulesID int NULL,
+    TelepulesAzonosito varchar(20) NULL
+)
+GO
+CREATE TABLE Dolgozo (
+    DolgozoID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DolgozoNev nvarchar(200) NULL,
+    DolgozoSzulNev nvarchar(200) NULL,
+    TitulusID int NULL,
+    Vez_Nev nvarchar(100) NULL,
+    Uto_Nev nvarchar(100) NULL,
+    LeanyKoriVezNev nvarchar(100) NULL,
+    LeanykoriUtoNev nvarchar(100) NULL,
+    Neme int NULL,
+    MunkaKezdete datetime NULL,
+    MunkaVege datetime NULL,
+    Telefon varchar(30) NULL,
+    Mobil varchar(30) NULL,
+    EMail varchar(100) NULL,
+    Skype varchar(100) NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    rontott bit NOT NULL DEFAULT 0,
+    UserName nvarchar(256) NULL,
+    VegzettsegID int NULL,
+    FelsofokuVegzettsegeVan bit NULL,
+    KozepfokuVegzettsegeVan bit NULL,
+    OKJ bit NULL,
+    FOKSZ bit NULL,
+    KOP bit NULL,
+    SzolgVagyKp int NULL,
+    TipusID int NULL,
+    JogviszonyID int NULL,
+    TelepulesID int NULL,
+    KozterID int NULL,
+    KoztJellegeID int NULL,
+    HSzVHRSz bit NULL,
+    Hazszam varchar(20) NULL,
+    Helyrajziszam varchar(30) NULL,
+    Epulet varchar(10) NULL,
+    LepcsoHaz varchar(10) NULL,
+    Emelet varchar(10) NULL,
+    Ajto varchar(10) NULL,
+    AnyjaVezNev nvarchar(100) NULL,
+    AnyjaUtoNev nvarchar(100) NULL,
+    SzulIdo datetime NULL,
+    SzulHely int NULL,
+    AlapfokuVegzRend bit NULL,
+    Kozfogis bit NULL,
+    EloirtSzakkRend int NULL,
+    Erettsegi bit NULL,
+    Reszmunkaidos bit NULL,
+    RogzitoUser nvarchar(50) NULL,
+    RogzitesDatum datetime NULL
+)
+GO
+CREATE TABLE CsGyJDolgozoMunkakorData (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DolgozoID int NULL,
+    TelephelyID int NULL,
+    MunkakorID int NULL,
+    Munkarend int NULL,
+    MunkaorakSzama decimal(9,2) NULL
+)
+GO
+CREATE VIEW CsGyJDolgozoSelect AS
+SELECT D.DolgozoID, D.DolgozoNev, ISNULL(ST.Megnevezes + ' ', '') + D.DolgozoNev AS DolgozoNeveTit,
+    CONVERT(varchar(10), D.SzulIdo, 102) AS SzulIdoS, D.AnyjaVezNev + ' ' + D.AnyjaUtoNev AS AnyjaNeve,
+    CASE D.JogviszonyID WHEN 1 THEN 'közalkalmazott' WHEN 2 THEN 'megbízási szerződéses' WHEN 3 THEN 'önkéntes' WHEN 4 THEN 'egyéb' WHEN 5 THEN 'munkaszerződéses' ELSE '' END AS DolgozoVegzets,
+    D.TipusID AS DolgozoTipus,
+    CASE D.TipusID WHEN 3 THEN 'Intézményvezető' WHEN 4 THEN 'Családsegítő' WHEN 5 THEN 'Esetmenedzser' WHEN 6 THEN 'Fogyatékosságügyi tanácsadó'
+        WHEN 7 THEN 'Szociális asszisztens' WHEN 8 THEN 'Tanácsadó' WHEN 9 THEN 'Óvodai és iskolai szociális segítő' ELSE '' END AS DolgozoTipusName,
+    CONVERT(varchar(10), D.MunkaKezdete, 102) AS MunkaKezdeteS, CONVERT(varchar(10), D.MunkaVege, 102) AS MunkaVegeS,
+    D.Aktiv, D.rontott, D.SzolgVagyKp, D.UserName
+FROM Dolgozo D
+LEFT OUTER JOIN SzeTitulus ST ON ST.ID = D.TitulusID
+GO
+CREATE TABLE CsGyJPanasztetel (
+    PanaszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelId int NULL,
+    Datum datetime NULL,
+    Targy nvarchar(500) NULL,
+    Szoveg nvarchar(max) NULL,
+    Eredmeny nvarchar(max) NULL,
+    SzolgVKp varchar(10) NULL,
+    RogzitoUser nvarchar(50) NULL,
+    RogzitesDatum datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE VIEW PanaszView AS
+SELECT P.PanaszID, P.UgyfelId, P.Datum, P.Targy, P.Eredmeny, U.UgyfelNev, U.SzulIdoS, P.SzolgVKp, P.Rontott
+FROM CsGyJPanasztetel P
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = P.UgyfelId
+-- ============================================================ issue 11: SzocEtk social catering
+-- persons of catering and home assistance (EtkUgyfel_Select, InsData_EtkUgyfel); also read by the CsGyJ client pages
+CREATE TABLE SzeUgyfel (
+    UgyfelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TitulusID int NULL,
+    Vez_Nev nvarchar(100) NULL,
+    Uto_Nev nvarchar(100) NULL,
+    Neme int NULL,
+    SzulIdo datetime NULL,
+    SzulHely int NULL,
+    AnyjaVezNev nvarchar(100) NULL,
+    AnyjaUtoNev nvarchar(100) NULL,
+    TAJSzam nvarchar(20) NULL,
+    Telefon nvarchar(50) NULL,
+    Mobil nvarchar(50) NULL,
+    EMail nvarchar(100) NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    SzocTipusID int NOT NULL DEFAULT 1,
+    CselekvokepesID int NULL,
+    KepviseloID int NULL,
+    rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE VIEW EtkUgyfelAdatokCimmel AS
+SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNevTitu,
+    Neme, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, SzulHely, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
+    Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID
+FROM SzeUgyfel
+GO
+CREATE VIEW EtkUgyfelAdatok AS
+SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim
+FROM SzeUgyfel
+GO
+CREATE VIEW UgyfelAdatokAll AS
+SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim
+FROM SzeUgyfel
+GO
+-- households (Haztartas_Insert, Haztartas_Select, EgyHaztartasClass)
+CREATE TABLE SzeHaztartas (
+    HaztartasID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HaztSzama int NULL,
+    RogzitesDatuma datetime NULL
+)
+GO
+CREATE TABLE SzeTag (
+    SzeTagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    TagID int NULL,
+    HaztartasID int NULL,
+    RogzitesDatuma datetime NULL,
+    rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE VIEW ViewHaztartas AS
+SELECT T.SzeTagID, T.TagID, T.HaztartasID, U.UgyfelNev, U.SzulIdoS, U.AnyjaNeve, U.UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
+FROM SzeTag T LEFT OUTER JOIN UgyfelAdatokAll U ON U.UgyfelID = T.TagID LEFT OUTER JOIN SzeHaztartas H ON H.HaztartasID = T.HaztartasID
+GO
+-- code tables
+CREATE TABLE EtkezElutindok (
+    EtkElutindokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EtkElutindok nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE EtkMunkakor (
+    EtkMunkakorID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EtkMunkakorNev nvarchar(200) NULL
+)
+GO
+CREATE TABLE EtkezDijSavok (
+    EtkezTerDijSavokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MinLove decimal(18,2) NOT NULL DEFAULT 0,
+    MaxLove decimal(18,2) NOT NULL DEFAULT 0,
+    TerDij decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDij decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDijSzun decimal(18,2) NOT NULL DEFAULT 0,
+    csalados bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE EtkezTerDijSzamMod (
+    TerDijSzamMod int NOT NULL DEFAULT 0,
+    TerDijFixAr decimal(18,2) NOT NULL DEFAULT 0,
+    TerDijFixFiz decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDijSzamMod int NOT NULL DEFAULT 0,
+    SzallDijFixAr decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDijSzunFixAr decimal(18,2) NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE EtkezFozoKonyha (
+    EtkFozoKonyhaID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    KonyhaNeve nvarchar(200) NULL,
+    TelepulesID int NULL,
+    KozterID int NULL,
+    KoztJellegeID int NULL,
+    Hazszam nvarchar(20) NULL,
+    HSzVHRSz int NULL,
+    Epulet nvarchar(20) NULL,
+    LepcsoHaz nvarchar(20) NULL,
+    Emelet nvarchar(20) NULL,
+    Ajto nvarchar(20) NULL,
+    Helyrajziszam nvarchar(50) NULL,
+    KontaktSzemelyNeve nvarchar(100) NULL,
+    KontaktSzemelyTelSzam nvarchar(50) NULL,
+    KontaktSzemelyEmail nvarchar(100) NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    okolts decimal(18,2) NOT NULL DEFAULT 0,
+    dietokolts decimal(18,2) NOT NULL DEFAULT 0
+)
+GO
+CREATE VIEW EtkFozoKonyhaView AS
+SELECT EtkFozoKonyhaID, KonyhaNeve, Aktiv, ISNULL(Hazszam, '') AS KCim
+FROM EtkezFozoKonyha
+GO
+-- requests (EtkKerelem, EtkKerelem_Insert, EtkKerelem_Select, InsData_EtkKerelem, ListEtkKerelem)
+CREATE TABLE EtkezKerelem (
+    EtkKerelemID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    BeerkezesDatuma datetime NULL,
+    Iktatoszam nvarchar(50) NULL,
+    Kerbrivemex_Nev nvarchar(200) NULL,
+    UgyfelID int NULL,
+    KerelmezesModja int NULL,
+    PotlasIktatoszam nvarchar(50) NULL,
+    PotlasDatuma datetime NULL,
+    CB1 bit NOT NULL DEFAULT 0,
+    CB2 bit NOT NULL DEFAULT 0,
+    CB3 bit NOT NULL DEFAULT 0,
+    CB4 bit NOT NULL DEFAULT 0,
+    CB5 bit NOT NULL DEFAULT 0,
+    CB6 bit NOT NULL DEFAULT 0,
+    CB7 bit NOT NULL DEFAULT 0,
+    CB8 bit NOT NULL DEFAULT 0,
+    CB9 bit NOT NULL DEFAULT 0,
+    CB10 bit NOT NULL DEFAULT 0,
+    CB11 bit NOT NULL DEFAULT 0,
+    CB12 bit NOT NULL DEFAULT 0,
+    CB13 bit NOT NULL DEFAULT 0,
+    CB14 bit NOT NULL DEFAULT 0,
+    CB15 bit NOT NULL DEFAULT 0,
+    CB16 bit NOT NULL DEFAULT 0,
+    CB17 bit NOT NULL DEFAULT 0,
+    CB18 bit NOT NULL DEFAULT 0,
+    CB19 bit NOT NULL DEFAULT 0,
+    CB20 bit NOT NULL DEFAULT 0,
+    CB21 bit NOT NULL DEFAULT 0,
+    CB22 bit NOT NULL DEFAULT 0,
+    CB23 bit NOT NULL DEFAULT 0,
+    CB24 bit NOT NULL DEFAULT 0,
+    CB25 bit NOT NULL DEFAULT 0,
+    CB26 bit NOT NULL DEFAULT 0,
+    CB27 bit NOT NULL DEFAULT 0,
+    CB28 bit NOT NULL DEFAULT 0,
+    CB29 bit NOT NULL DEFAULT 0,
+    CB30 bit NOT NULL DEFAULT 0,
+    CB31 bit NOT NULL DEFAULT 0,
+    Egyeb nvarchar(max) NULL,
+    Allapot int NULL,
+    AllapotDatum datetime NULL,
+    UgyintezoID int NULL,
+    ElutIktatoSzam nvarchar(50) NULL,
+    PotlasHatIdo datetime NULL,
+    VarEllat bit NOT NULL DEFAULT 0,
+    Tamogat bit NOT NULL DEFAULT 0,
+    rontott bit NOT NULL DEFAULT 0,
+    KonyhaID int NULL,
+    Dietas bit NOT NULL DEFAULT 0,
+    EtkezJogcimID int NULL,
+    TelephelyID int NULL,
+    IngyenKaja bit NOT NULL DEFAULT 0,
+    ElutDatum datetime NULL,
+    JogeroreEmelkedesDatuma datetime NULL,
+    Fellebbezett bit NOT NULL DEFAULT 0,
+    ElutOkaID int NULL,
+    EtkezModja int NULL,
+    IncomeWage decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeBusiness decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeSick decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeRetired decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeAutonomy decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeOther decimal(18,2) NOT NULL DEFAULT 0,
+    Income decimal(18,2) NOT NULL DEFAULT 0,
+    KikuldDatuma datetime NULL,
+    AtvetelDatuma datetime NULL,
+    Tertimegjegy nvarchar(200) NULL,
+    Megjegyzes nvarchar(max) NULL,
+    AtadIktatoSzam nvarchar(50) NULL,
+    AtadDatum datetime NULL,
+    MasFizetDijat bit NOT NULL DEFAULT 0,
+    MasFizetDijatID int NULL,
+    FizetoKezd datetime NULL,
+    FizetoVege datetime NULL,
+    Rogzito nvarchar(50) NULL,
+    RogzitesDatuma datetime NULL
+)
+GO
+CREATE TABLE EtkKerelemIndokoltsag (
+    EtkIndokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EtkKerelemID int NULL,
+    EtkIndokoltsagAllapota int NULL,
+    VizsgalatIdeje datetime NULL
+)
+GO
+-- catering (Etkeztetesek, Etkeztetesek_Insert, Etkeztetesek_Select, InsData_Etkeztetesek, TerDijParams)
+CREATE TABLE EtkezFelvetel (
+    EtkFelvetelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    KerelemID int NULL,
+    UgyfelID int NULL,
+    FelvUgyiratszam nvarchar(50) NULL,
+    FelvetelDatuma datetime NULL,
+    VarBentlak bit NOT NULL DEFAULT 0,
+    IdotartamID int NULL,
+    Elfogadta bit NOT NULL DEFAULT 0,
+    EtkezModja int NULL,
+    rontott bit NOT NULL DEFAULT 0,
+    KonyhaID int NULL,
+    Dietas bit NOT NULL DEFAULT 0,
+    TelephelyID int NULL,
+    JogosultsagKezd datetime NULL,
+    JogosultsagVege datetime NULL,
+    Fellebezett bit NOT NULL DEFAULT 0,
+    FellebezettDatum datetime NULL,
+    FellebezettEredmeny nvarchar(200) NULL,
+    Megjegyzes nvarchar(max) NULL,
+    UgyintezoID int NULL,
+    Income decimal(18,2) NOT NULL DEFAULT 0,
+    IngyenKaja bit NOT NULL DEFAULT 0,
+    SzemTerDij decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDij decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDijSzab decimal(18,2) NOT NULL DEFAULT 0,
+    IngyenSzall bit NOT NULL DEFAULT 0,
+    MasFizetDijat bit NOT NULL DEFAULT 0,
+    MasFizetDijatID int NULL,
+    FizetoKezd datetime NULL,
+    FizetoVege datetime NULL,
+    AktIncome decimal(18,2) NOT NULL DEFAULT 0,
+    AktIngyenKaja bit NOT NULL DEFAULT 0,
+    AktSzemTerDij decimal(18,2) NOT NULL DEFAULT 0,
+    AktSzallDij decimal(18,2) NOT NULL DEFAULT 0,
+    AktSzallDijSzab decimal(18,2) NOT NULL DEFAULT 0,
+    AktIngyenSzall bit NOT NULL DEFAULT 0,
+    AktMasFizetDijat bit NOT NULL DEFAULT 0,
+    AktMasFizetDijatID int NULL,
+    AktMegszunt bit NOT NULL DEFAULT 0,
+    Megszunt bit NOT NULL DEFAULT 0,
+    MegszOkaID int NULL,
+    MegszUgyiratszam nvarchar(50) NULL,
+    Megsz_HatKelte datetime NULL,
+    Rogzito nvarchar(50) NULL,
+    RogzitesDatuma datetime NULL
+)
+GO
+CREATE VIEW EtkeztetesekView AS
+SELECT EF.*, U.TitulusNev, U.UgyfelNev, U.SzulIdoS, U.AnyjaNeve, U.TAJSzam, F.UgyfelNev AS FUgyfelNev,
+    CONVERT(nvarchar(10), EF.JogosultsagKezd, 102) AS JogosultsagKezdS, CONVERT(nvarchar(10), EF.JogosultsagVege, 102) AS JogosultsagVegeS,
+    CONVERT(nvarchar(10), EF.Megsz_HatKelte, 102) AS Megsz_HatKelteS, NULL AS SzunetKezdS, NULL AS SzunetVegeS, '' AS URL
+FROM EtkezFelvetel EF LEFT OUTER JOIN EtkUgyfelAdatokCimmel U ON U.UgyfelID = EF.UgyfelID LEFT OUTER JOIN EtkUgyfelAdatokCimmel F ON F.UgyfelID = EF.MasFizetDijatID
+GO
+CREATE VIEW EtkezesekView AS
+SELECT * FROM EtkeztetesekView
+GO
+-- the monthly plan and use (EtkezHaviClass, CsopHaviTervFelad, ListHaviTerv, EtkTDNy)
+CREATE TABLE EtkezHavi (
+    EtkezHaviID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EtkezFelvetelID int NULL,
+    UgyfelID int NULL,
+    FizetoID int NULL,
+    ev int NULL,
+    honap int NULL,
+    EtkezModja int NULL,
+    terv1 bit NOT NULL DEFAULT 0,
+    terv2 bit NOT NULL DEFAULT 0,
+    terv3 bit NOT NULL DEFAULT 0,
+    terv4 bit NOT NULL DEFAULT 0,
+    terv5 bit NOT NULL DEFAULT 0,
+    terv6 bit NOT NULL DEFAULT 0,
+    terv7 bit NOT NULL DEFAULT 0,
+    terv8 bit NOT NULL DEFAULT 0,
+    terv9 bit NOT NULL DEFAULT 0,
+    terv10 bit NOT NULL DEFAULT 0,
+    terv11 bit NOT NULL DEFAULT 0,
+    terv12 bit NOT NULL DEFAULT 0,
+    terv13 bit NOT NULL DEFAULT 0,
+    terv14 bit NOT NULL DEFAULT 0,
+    terv15 bit NOT NULL DEFAULT 0,
+    terv16 bit NOT NULL DEFAULT 0,
+    terv17 bit NOT NULL DEFAULT 0,
+    terv18 bit NOT NULL DEFAULT 0,
+    terv19 bit NOT NULL DEFAULT 0,
+    terv20 bit NOT NULL DEFAULT 0,
+    terv21 bit NOT NULL DEFAULT 0,
+    terv22 bit NOT NULL DEFAULT 0,
+    terv23 bit NOT NULL DEFAULT 0,
+    terv24 bit NOT NULL DEFAULT 0,
+    terv25 bit NOT NULL DEFAULT 0,
+    terv26 bit NOT NULL DEFAULT 0,
+    terv27 bit NOT NULL DEFAULT 0,
+    terv28 bit NOT NULL DEFAULT 0,
+    terv29 bit NOT NULL DEFAULT 0,
+    terv30 bit NOT NULL DEFAULT 0,
+    terv31 bit NOT NULL DEFAULT 0,
+    d1 bit NOT NULL DEFAULT 0,
+    d2 bit NOT NULL DEFAULT 0,
+    d3 bit NOT NULL DEFAULT 0,
+    d4 bit NOT NULL DEFAULT 0,
+    d5 bit NOT NULL DEFAULT 0,
+    d6 bit NOT NULL DEFAULT 0,
+    d7 bit NOT NULL DEFAULT 0,
+    d8 bit NOT NULL DEFAULT 0,
+    d9 bit NOT NULL DEFAULT 0,
+    d10 bit NOT NULL DEFAULT 0,
+    d11 bit NOT NULL DEFAULT 0,
+    d12 bit NOT NULL DEFAULT 0,
+    d13 bit NOT NULL DEFAULT 0,
+    d14 bit NOT NULL DEFAULT 0,
+    d15 bit NOT NULL DEFAULT 0,
+    d16 bit NOT NULL DEFAULT 0,
+    d17 bit NOT NULL DEFAULT 0,
+    d18 bit NOT NULL DEFAULT 0,
+    d19 bit NOT NULL DEFAULT 0,
+    d20 bit NOT NULL DEFAULT 0,
+    d21 bit NOT NULL DEFAULT 0,
+    d22 bit NOT NULL DEFAULT 0,
+    d23 bit NOT NULL DEFAULT 0,
+    d24 bit NOT NULL DEFAULT 0,
+    d25 bit NOT NULL DEFAULT 0,
+    d26 bit NOT NULL DEFAULT 0,
+    d27 bit NOT NULL DEFAULT 0,
+    d28 bit NOT NULL DEFAULT 0,
+    d29 bit NOT NULL DEFAULT 0,
+    d30 bit NOT NULL DEFAULT 0,
+    d31 bit NOT NULL DEFAULT 0,
+    szall1 bit NOT NULL DEFAULT 0,
+    szall2 bit NOT NULL DEFAULT 0,
+    szall3 bit NOT NULL DEFAULT 0,
+    szall4 bit NOT NULL DEFAULT 0,
+    szall5 bit NOT NULL DEFAULT 0,
+    szall6 bit NOT NULL DEFAULT 0,
+    szall7 bit NOT NULL DEFAULT 0,
+    szall8 bit NOT NULL DEFAULT 0,
+    szall9 bit NOT NULL DEFAULT 0,
+    szall10 bit NOT NULL DEFAULT 0,
+    szall11 bit NOT NULL DEFAULT 0,
+    szall12 bit NOT NULL DEFAULT 0,
+    szall13 bit NOT NULL DEFAULT 0,
+    szall14 bit NOT NULL DEFAULT 0,
+    szall15 bit NOT NULL DEFAULT 0,
+    szall16 bit NOT NULL DEFAULT 0,
+    szall17 bit NOT NULL DEFAULT 0,
+    szall18 bit NOT NULL DEFAULT 0,
+    szall19 bit NOT NULL DEFAULT 0,
+    szall20 bit NOT NULL DEFAULT 0,
+    szall21 bit NOT NULL DEFAULT 0,
+    szall22 bit NOT NULL DEFAULT 0,
+    szall23 bit NOT NULL DEFAULT 0,
+    szall24 bit NOT NULL DEFAULT 0,
+    szall25 bit NOT NULL DEFAULT 0,
+    szall26 bit NOT NULL DEFAULT 0,
+    szall27 bit NOT NULL DEFAULT 0,
+    szall28 bit NOT NULL DEFAULT 0,
+    szall29 bit NOT NULL DEFAULT 0,
+    szall30 bit NOT NULL DEFAULT 0,
+    szall31 bit NOT NULL DEFAULT 0,
+    szabszall1 bit NOT NULL DEFAULT 0,
+    szabszall2 bit NOT NULL DEFAULT 0,
+    szabszall3 bit NOT NULL DEFAULT 0,
+    szabszall4 bit NOT NULL DEFAULT 0,
+    szabszall5 bit NOT NULL DEFAULT 0,
+    szabszall6 bit NOT NULL DEFAULT 0,
+    szabszall7 bit NOT NULL DEFAULT 0,
+    szabszall8 bit NOT NULL DEFAULT 0,
+    szabszall9 bit NOT NULL DEFAULT 0,
+    szabszall10 bit NOT NULL DEFAULT 0,
+    szabszall11 bit NOT NULL DEFAULT 0,
+    szabszall12 bit NOT NULL DEFAULT 0,
+    szabszall13 bit NOT NULL DEFAULT 0,
+    szabszall14 bit NOT NULL DEFAULT 0,
+    szabszall15 bit NOT NULL DEFAULT 0,
+    szabszall16 bit NOT NULL DEFAULT 0,
+    szabszall17 bit NOT NULL DEFAULT 0,
+    szabszall18 bit NOT NULL DEFAULT 0,
+    szabszall19 bit NOT NULL DEFAULT 0,
+    szabszall20 bit NOT NULL DEFAULT 0,
+    szabszall21 bit NOT NULL DEFAULT 0,
+    szabszall22 bit NOT NULL DEFAULT 0,
+    szabszall23 bit NOT NULL DEFAULT 0,
+    szabszall24 bit NOT NULL DEFAULT 0,
+    szabszall25 bit NOT NULL DEFAULT 0,
+    szabszall26 bit NOT NULL DEFAULT 0,
+    szabszall27 bit NOT NULL DEFAULT 0,
+    szabszall28 bit NOT NULL DEFAULT 0,
+    szabszall29 bit NOT NULL DEFAULT 0,
+    szabszall30 bit NOT NULL DEFAULT 0,
+    szabszall31 bit NOT NULL DEFAULT 0,
+    SzemTerDij decimal(18,2) NOT NULL DEFAULT 0,
+    IngyenKaja bit NOT NULL DEFAULT 0,
+    SzallDij decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDijSzab decimal(18,2) NOT NULL DEFAULT 0,
+    IngyenSzall bit NOT NULL DEFAULT 0,
+    OsszNap int NOT NULL DEFAULT 0,
+    SzallNap int NOT NULL DEFAULT 0,
+    SzabSzallNap int NOT NULL DEFAULT 0,
+    HaviDij decimal(18,2) NOT NULL DEFAULT 0,
+    Feladva bit NOT NULL DEFAULT 0
+)
+GO
+-- the fee posted for the month (CsopHaviTervFelad)
+CREATE TABLE TerDijHavi (
+    TerDijHaviID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MasFizetDijatID int NULL,
+    UgyfelID int NULL,
+    ev int NULL,
+    honap int NULL,
+    Mikor datetime NULL,
+    HatarIdo datetime NULL,
+    HaviEtkDij decimal(18,2) NOT NULL DEFAULT 0,
+    SzallDij decimal(18,2) NOT NULL DEFAULT 0,
+    FizetDij decimal(18,2) NOT NULL DEFAULT 0,
+    Hatralek decimal(18,2) NOT NULL DEFAULT 0,
+    HSNYDij decimal(18,2) NOT NULL DEFAULT 0
+)
+GO
+
+-- ============================================================ issue 12: HSNY home assistance, care
+-- requests (HSNYKerelem_Select, HSNYKerelem_Insert, InsData_HSNYKerelem, HSNYElletVar)
+CREATE TABLE HSNYKerelem (
+    HSNYKerelemID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    BeerkezesDatuma datetime NULL,
+    Iktatoszam nvarchar(50) NULL,
+    Kerbrivemex_Nev nvarchar(200) NULL,
+    UgyfelID int NULL,
+    RogzitesDatuma datetime NULL,
+    KerelmezesModja int NULL,
+    PotlasIktatoszam nvarchar(50) NULL,
+    PotlasDatuma datetime NULL,
+    PotlasHatIdo datetime NULL,
+    CB1 bit NOT NULL DEFAULT 0,
+    CB2 bit NOT NULL DEFAULT 0,
+    CB3 bit NOT NULL DEFAULT 0,
+    CB4 bit NOT NULL DEFAULT 0,
+    CB5 bit NOT NULL DEFAULT 0,
+    CB6 bit NOT NULL DEFAULT 0,
+    CB7 bit NOT NULL DEFAULT 0,
+    CB8 bit NOT NULL DEFAULT 0,
+    CB9 bit NOT NULL DEFAULT 0,
+    CB10 bit NOT NULL DEFAULT 0,
+    CB11 bit NOT NULL DEFAULT 0,
+    CB12 bit NOT NULL DEFAULT 0,
+    CB13 bit NOT NULL DEFAULT 0,
+    CB14 bit NOT NULL DEFAULT 0,
+    CB15 bit NOT NULL DEFAULT 0,
+    CB16 bit NOT NULL DEFAULT 0,
+    CB17 bit NOT NULL DEFAULT 0,
+    CB18 bit NOT NULL DEFAULT 0,
+    CB19 bit NOT NULL DEFAULT 0,
+    CB20 bit NOT NULL DEFAULT 0,
+    CB21 bit NOT NULL DEFAULT 0,
+    CB22 bit NOT NULL DEFAULT 0,
+    CB23 bit NOT NULL DEFAULT 0,
+    CB24 bit NOT NULL DEFAULT 0,
+    CB25 bit NOT NULL DEFAULT 0,
+    CB26 bit NOT NULL DEFAULT 0,
+    CB27 bit NOT NULL DEFAULT 0,
+    CB28 bit NOT NULL DEFAULT 0,
+    CB29 bit NOT NULL DEFAULT 0,
+    HSTajekoztatas bit NOT NULL DEFAULT 0,
+    BentlakasTajekoztatas bit NOT NULL DEFAULT 0,
+    MasFizetDijat bit NOT NULL DEFAULT 0,
+    MasFizetDijatID int NULL,
+    FizetoKezd datetime NULL,
+    FizetoVege datetime NULL,
+    VarEllat bit NOT NULL DEFAULT 0,
+    VarEllatVege bit NOT NULL DEFAULT 0,
+    VarEllatVegeMikor datetime NULL,
+    Tamogat bit NOT NULL DEFAULT 0,
+    FulltFizet bit NOT NULL DEFAULT 0,
+    IngyenHSNY bit NOT NULL DEFAULT 0,
+    EtkezestIsKer bit NOT NULL DEFAULT 0,
+    Egyeb nvarchar(500) NULL,
+    Allapot int NULL,
+    AllapotDatum datetime NULL,
+    UgyintezoID nvarchar(50) NULL,
+    TelephelyID int NULL,
+    ElutIktatoSzam nvarchar(50) NULL,
+    ElutDatum datetime NULL,
+    ElutOkaID int NULL,
+    Elutindok nvarchar(500) NULL,
+    Fellebbezett bit NOT NULL DEFAULT 0,
+    JogeroreEmelkedesDatuma datetime NULL,
+    KikuldDatuma datetime NULL,
+    AtvetelDatuma datetime NULL,
+    Tertimegjegy nvarchar(200) NULL,
+    AtadIktatoSzam nvarchar(50) NULL,
+    AtadDatum datetime NULL,
+    SoronKivuli bit NOT NULL DEFAULT 0,
+    ElogondozasKezd datetime NULL,
+    ElogondozasVege datetime NULL,
+    Income decimal(18,2) NULL,
+    Befogadva bit NOT NULL DEFAULT 0,
+    JelRendID int NULL,
+    BoolJelRend bit NOT NULL DEFAULT 0,
+    NemPotol bit NOT NULL DEFAULT 0,
+    KerNemValt bit NOT NULL DEFAULT 0,
+    Megjegyzes nvarchar(1000) NULL,
+    rontott bit NOT NULL DEFAULT 0,
+    Rogzito nvarchar(50) NULL
+)
+GO
+CREATE VIEW HSNYKerelemView AS
+SELECT HK.HSNYKerelemID, HK.BeerkezesDatuma, HK.Iktatoszam, HK.Kerbrivemex_Nev, HK.UgyfelID, HK.Allapot, HK.AllapotDatum, HK.VarEllat,
+    HK.VarEllatVege, HK.VarEllatVegeMikor, HK.PotlasHatIdo, HK.Befogadva, HK.UgyintezoID, HK.TelephelyID, HK.RogzitesDatuma, HK.rontott, UA.TitulusNev, UA.UgyfelNev, UA.SzulIdo, UA.SzulIdoS, UA.AnyjaNeve,
+    CONVERT(nvarchar(10), HK.BeerkezesDatuma, 102) AS BeerkezesDatumaS, CONVERT(nvarchar(10), HK.PotlasHatIdo, 102) AS PotlasHatIdoS,
+    CAST(CASE WHEN HK.VarEllat = 1 AND HK.VarEllatVege = 0 THEN 1 ELSE 0 END AS bit) AS VarakozikE
+FROM HSNYKerelem HK LEFT OUTER JOIN EtkUgyfelAdatokCimmel UA ON UA.UgyfelID = HK.UgyfelID
+GO
+-- care (HSNYEllatas_Select, HSNYEllatas_Insert, InsData_HSNYEllatas, ClsHSNYFelvetel, HSNYEllatottLista)
+CREATE TABLE HSNYFelvetel (
+    HSNYFelvetelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYKerelemID int NULL,
+    UgyfelID int NULL,
+    FelvUgyiratszam nvarchar(50) NULL,
+    MegkotesDatuma datetime NULL,
+    Elfogadta bit NOT NULL DEFAULT 0,
+    Fellebbezett bit NOT NULL DEFAULT 0,
+    Fellebbezo int NULL,
+    FellebbezoNev nvarchar(200) NULL,
+    FellebbezettDatum datetime NULL,
+    FellebbezettEredmeny nvarchar(500) NULL,
+    FellebbSzemTerDij decimal(18,2) NULL,
+    RogzitesDatuma datetime NULL,
+    VanGondSzuks bit NOT NULL DEFAULT 0,
+    GondozasiSzuks int NULL,
+    IngyenHSNY bit NOT NULL DEFAULT 0,
+    FulltFizet bit NOT NULL DEFAULT 0,
+    SzemTerDij decimal(18,2) NULL,
+    EtkezestIsKer bit NOT NULL DEFAULT 0,
+    FizetoKezd datetime NULL,
+    FizetoVege datetime NULL,
+    MasFizetDijat bit NOT NULL DEFAULT 0,
+    MasFizetDijatID int NULL,
+    HSNYIdotartamID int NULL,
+    HSNYJogcimID int NULL,
+    Income decimal(18,2) NULL,
+    JogosultsagKezd datetime NULL,
+    JogosultsagVege datetime NULL,
+    Megjegyzes nvarchar(1000) NULL,
+    UgyintezoID nvarchar(50) NULL,
+    TelephelyID int NULL,
+    EllatoID int NULL,
+    H1 bit NOT NULL DEFAULT 0,
+    H2 bit NOT NULL DEFAULT 0,
+    H3 bit NOT NULL DEFAULT 0,
+    H4 bit NOT NULL DEFAULT 0,
+    BoolEllat1 bit NOT NULL DEFAULT 0,
+    DecNapi1 decimal(18,2) NULL,
+    DecHavi1 decimal(18,2) NULL,
+    BoolEllat2 bit NOT NULL DEFAULT 0,
+    DecNapi2 decimal(18,2) NULL,
+    DecHavi2 decimal(18,2) NULL,
+    BoolEllat3 bit NOT NULL DEFAULT 0,
+    DecNapi3 decimal(18,2) NULL,
+    DecHavi3 decimal(18,2) NULL,
+    BoolEllat4 bit NOT NULL DEFAULT 0,
+    DecNapi4 decimal(18,2) NULL,
+    DecHavi4 decimal(18,2) NULL,
+    BoolEllat5 bit NOT NULL DEFAULT 0,
+    DecNapi5 decimal(18,2) NULL,
+    DecHavi5 decimal(18,2) NULL,
+    BoolEllat6 bit NOT NULL DEFAULT 0,
+    DecNapi6 decimal(18,2) NULL,
+    DecHavi6 decimal(18,2) NULL,
+    BoolEllat7 bit NOT NULL DEFAULT 0,
+    DecNapi7 decimal(18,2) NULL,
+    DecHavi7 decimal(18,2) NULL,
+    BoolEllat8 bit NOT NULL DEFAULT 0,
+    DecNapi8 decimal(18,2) NULL,
+    DecHavi8 decimal(18,2) NULL,
+    BoolEllat9 bit NOT NULL DEFAULT 0,
+    DecNapi9 decimal(18,2) NULL,
+    DecHavi9 decimal(18,2) NULL,
+    BoolEllat10 bit NOT NULL DEFAULT 0,
+    DecNapi10 decimal(18,2) NULL,
+    DecHavi10 decimal(18,2) NULL,
+    BoolEllat11 bit NOT NULL DEFAULT 0,
+    DecNapi11 decimal(18,2) NULL,
+    DecHavi11 decimal(18,2) NULL,
+    BoolEllat12 bit NOT NULL DEFAULT 0,
+    DecNapi12 decimal(18,2) NULL,
+    DecHavi12 decimal(18,2) NULL,
+    BoolEllat13 bit NOT NULL DEFAULT 0,
+    DecNapi13 decimal(18,2) NULL,
+    DecHavi13 decimal(18,2) NULL,
+    BoolEllat14 bit NOT NULL DEFAULT 0,
+    DecNapi14 decimal(18,2) NULL,
+    DecHavi14 decimal(18,2) NULL,
+    BoolEllat15 bit NOT NULL DEFAULT 0,
+    DecNapi15 decimal(18,2) NULL,
+    DecHavi15 decimal(18,2) NULL,
+    BoolEllat16 bit NOT NULL DEFAULT 0,
+    DecNapi16 decimal(18,2) NULL,
+    DecHavi16 decimal(18,2) NULL,
+    BoolEllat17 bit NOT NULL DEFAULT 0,
+    DecNapi17 decimal(18,2) NULL,
+    DecHavi17 decimal(18,2) NULL,
+    BoolEllat18 bit NOT NULL DEFAULT 0,
+    DecNapi18 decimal(18,2) NULL,
+    DecHavi18 decimal(18,2) NULL,
+    BoolEllat19 bit NOT NULL DEFAULT 0,
+    DecNapi19 decimal(18,2) NULL,
+    DecHavi19 decimal(18,2) NULL,
+    BoolEllat20 bit NOT NULL DEFAULT 0,
+    DecNapi20 decimal(18,2) NULL,
+    DecHavi20 decimal(18,2) NULL,
+    BoolEllat21 bit NOT NULL DEFAULT 0,
+    DecNapi21 decimal(18,2) NULL,
+    DecHavi21 decimal(18,2) NULL,
+    BoolEllat22 bit NOT NULL DEFAULT 0,
+    DecNapi22 decimal(18,2) NULL,
+    DecHavi22 decimal(18,2) NULL,
+    BoolEllat23 bit NOT NULL DEFAULT 0,
+    DecNapi23 decimal(18,2) NULL,
+    DecHavi23 decimal(18,2) NULL,
+    BoolEllat24 bit NOT NULL DEFAULT 0,
+    DecNapi24 decimal(18,2) NULL,
+    DecHavi24 decimal(18,2) NULL,
+    BoolEllat25 bit NOT NULL DEFAULT 0,
+    DecNapi25 decimal(18,2) NULL,
+    DecHavi25 decimal(18,2) NULL,
+    BoolEllat26 bit NOT NULL DEFAULT 0,
+    DecNapi26 decimal(18,2) NULL,
+    DecHavi26 decimal(18,2) NULL,
+    BoolEllat27 bit NOT NULL DEFAULT 0,
+    DecNapi27 decimal(18,2) NULL,
+    DecHavi27 decimal(18,2) NULL,
+    BoolEllat28 bit NOT NULL DEFAULT 0,
+    DecNapi28 decimal(18,2) NULL,
+    DecHavi28 decimal(18,2) NULL,
+    BoolEllat29 bit NOT NULL DEFAULT 0,
+    DecNapi29 decimal(18,2) NULL,
+    DecHavi29 decimal(18,2) NULL,
+    BoolEllat30 bit NOT NULL DEFAULT 0,
+    DecNapi30 decimal(18,2) NULL,
+    DecHavi30 decimal(18,2) NULL,
+    BoolEllat31 bit NOT NULL DEFAULT 0,
+    DecNapi31 decimal(18,2) NULL,
+    DecHavi31 decimal(18,2) NULL,
+    BoolEllat32 bit NOT NULL DEFAULT 0,
+    DecNapi32 decimal(18,2) NULL,
+    DecHavi32 decimal(18,2) NULL,
+    BoolEllat33 bit NOT NULL DEFAULT 0,
+    DecNapi33 decimal(18,2) NULL,
+    DecHavi33 decimal(18,2) NULL,
+    BoolEllat34 bit NOT NULL DEFAULT 0,
+    DecNapi34 decimal(18,2) NULL,
+    DecHavi34 decimal(18,2) NULL,
+    BoolEllat35 bit NOT NULL DEFAULT 0,
+    DecNapi35 decimal(18,2) NULL,
+    DecHavi35 decimal(18,2) NULL,
+    Megszunt bit NOT NULL DEFAULT 0,
+    Megsz_HatKelte datetime NULL,
+    MegszOkaID int NULL,
+    AktIncome decimal(18,2) NULL,
+    AktSzemTerDij decimal(18,2) NULL,
+    AktIngyenHSNY bit NOT NULL DEFAULT 0,
+    AktFulltFizet bit NOT NULL DEFAULT 0,
+    AktMasFizetDijat bit NOT NULL DEFAULT 0,
+    AktMasFizetDijatID int NULL,
+    AktMegszunt bit NOT NULL DEFAULT 0,
+    AktGondozasiSzuks int NULL,
+    AktVarBentlak bit NOT NULL DEFAULT 0,
+    rontott bit NOT NULL DEFAULT 0,
+    Rogzito nvarchar(50) NULL
+)
+GO
+CREATE VIEW HSNYEllatasView AS
+SELECT HF.HSNYFelvetelID, HF.HSNYKerelemID, HF.UgyfelID, HF.FelvUgyiratszam, HF.MegkotesDatuma, HF.HSNYJogcimID, HF.JogosultsagKezd,
+    HF.JogosultsagVege, HF.MasFizetDijatID, HF.Megszunt, HF.Megsz_HatKelte, HF.AktMegszunt, HF.AktIngyenHSNY, HF.AktGondozasiSzuks, HF.AktVarBentlak,
+    HF.UgyintezoID, HF.TelephelyID, HF.RogzitesDatuma, HF.rontott, UA.TitulusNev, UA.UgyfelNev, UA.SzulIdo, UA.SzulIdoS, UA.AnyjaNeve, UA.TAJSzam, FU.UgyfelNev AS FUgyfelNev,
+    CONVERT(nvarchar(10), HF.JogosultsagKezd, 102) AS JogosultsagKezdS, CONVERT(nvarchar(10), HF.JogosultsagVege, 102) AS JogosultsagVegeS,
+    CONVERT(nvarchar(10), HF.Megsz_HatKelte, 102) AS Megsz_HatKelteS
+FROM HSNYFelvetel HF
+LEFT OUTER JOIN EtkUgyfelAdatokCimmel UA ON UA.UgyfelID = HF.UgyfelID
+LEFT OUTER JOIN EtkUgyfelAdatokCimmel FU ON FU.UgyfelID = HF.MasFizetDijatID
+GO
+-- reviews, complaints, mode of care, personal fee history (ClsHSNYEllatasFelulvizsgalat, ClsHSNYPanaszClass, ClsHSNYEllatMod, ClsHSNYSzemTerDij)
+CREATE TABLE HSNYFelulvizsg (
+    HSNYFelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFelvetelID int NULL,
+    Datum datetime NULL,
+    VegezteDolgozoID int NULL,
+    EllenorDolgozoID int NULL,
+    FelvizsgTip int NULL,
+    FelvizsOka int NULL,
+    Eredmeny nvarchar(1000) NULL,
+    Income decimal(18,2) NULL,
+    ValtSzemTerDij bit NOT NULL DEFAULT 0,
+    SzemTerDijDatum datetime NULL,
+    SzemTerDij decimal(18,2) NULL,
+    IngyenHSNY bit NOT NULL DEFAULT 0,
+    FulltFizet bit NOT NULL DEFAULT 0,
+    MasFizetDijat bit NOT NULL DEFAULT 0,
+    MasFizetDijatID int NULL,
+    FizetoKezd datetime NULL,
+    FizetoVege datetime NULL,
+    MegallModKelte datetime NULL,
+    ValtGondSzuks bit NOT NULL DEFAULT 0,
+    GondozasiSzuks int NULL,
+    TIEHVar bit NOT NULL DEFAULT 0,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE HSNYPanasz (
+    HSNYPanaszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFelvetelID int NULL,
+    PanaszkodoID int NULL,
+    Datum datetime NULL,
+    PanaszTargya nvarchar(200) NULL,
+    PanaszSzovege nvarchar(1000) NULL,
+    Eredmenye nvarchar(1000) NULL,
+    lezarva bit NOT NULL DEFAULT 0,
+    JogKepvNeve nvarchar(200) NULL,
+    JogKepvTel nvarchar(50) NULL,
+    JogKepvEmail nvarchar(100) NULL,
+    JogKepvCime nvarchar(300) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE HSNYEllatMod (
+    HSNYEllatModID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFelvID int NULL,
+    Datum datetime NULL,
+    Leiras nvarchar(500) NULL
+)
+GO
+CREATE TABLE HSNYSzemTerDij (
+    HSNYSzemTerDijID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFelvetelID int NULL,
+    Mikor datetime NULL,
+    SzemTerDijDatum datetime NULL,
+    SzemTerDij decimal(18,2) NULL,
+    IngyenHSNY bit NOT NULL DEFAULT 0,
+    FulltFizet bit NOT NULL DEFAULT 0
+)
+GO
+-- activity log and monthly posting (ClsHSNYTevNap, ClsHaviTevnapSum, ClsHSNYFeladTevNap, CsopHaviTevNaploFelad, HSNYCsopFeladTorles)
+CREATE TABLE HSNYTevNap (
+    HSNYTevNapID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFelvID int NULL,
+    UgyfelID int NULL,
+    Sorszam int NULL,
+    Datum datetime NULL,
+    SzocSeg bit NOT NULL DEFAULT 0,
+    SzemGond bit NOT NULL DEFAULT 0,
+    kezd datetime NULL,
+    veg datetime NULL,
+    utazido decimal(18,2) NULL,
+    idohossz decimal(18,2) NULL,
+    rafordido decimal(18,4) NULL,
+    Feladva bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE HSNYTevSzocSeg (
+    HSNYTevSzocSegID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYTevNap int NULL,
+    SzocSegID int NULL
+)
+GO
+CREATE TABLE HSNYTevSzemGond (
+    HSNYTevSzemGondID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYTevNap int NULL,
+    SzemGondID int NULL
+)
+GO
+CREATE TABLE HSNYFeladTevNap (
+    HSNYFeladTevNapID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFelvID int NULL,
+    UgyfelID int NULL,
+    FizetoID int NULL,
+    Datum datetime NULL,
+    HatIdo datetime NULL,
+    Income decimal(18,2) NULL,
+    SzemTerDij decimal(18,2) NULL,
+    rafordido decimal(18,4) NULL,
+    HaviDij decimal(18,2) NULL,
+    Hatralek decimal(18,2) NULL,
+    FizetDatum datetime NULL,
+    Fizetve bit NOT NULL DEFAULT 0,
+    Leirva bit NOT NULL DEFAULT 0
+)
+GO
+-- the monthly care plan and sheet (GondTerv, HSNYTevekenysegNaploClass)
+CREATE TABLE HSNYTevekenysegNaplo (
+    HSNYTevekenysegNaploID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFelvetelID int NULL,
+    MunkavegzesDatuma datetime NULL,
+    ev int NULL,
+    honap int NULL,
+    UgyfelID int NULL,
+    SzemOra1 decimal(18,2) NULL,
+    SzocOra1 decimal(18,2) NULL,
+    DolgozoID1 int NULL,
+    SzemOra2 decimal(18,2) NULL,
+    SzocOra2 decimal(18,2) NULL,
+    DolgozoID2 int NULL,
+    SzemOra3 decimal(18,2) NULL,
+    SzocOra3 decimal(18,2) NULL,
+    DolgozoID3 int NULL,
+    SzemOra4 decimal(18,2) NULL,
+    SzocOra4 decimal(18,2) NULL,
+    DolgozoID4 int NULL,
+    SzemOra5 decimal(18,2) NULL,
+    SzocOra5 decimal(18,2) NULL,
+    DolgozoID5 int NULL,
+    SzemOra6 decimal(18,2) NULL,
+    SzocOra6 decimal(18,2) NULL,
+    DolgozoID6 int NULL,
+    SzemOra7 decimal(18,2) NULL,
+    SzocOra7 decimal(18,2) NULL,
+    DolgozoID7 int NULL,
+    SzemOra8 decimal(18,2) NULL,
+    SzocOra8 decimal(18,2) NULL,
+    DolgozoID8 int NULL,
+    SzemOra9 decimal(18,2) NULL,
+    SzocOra9 decimal(18,2) NULL,
+    DolgozoID9 int NULL,
+    SzemOra10 decimal(18,2) NULL,
+    SzocOra10 decimal(18,2) NULL,
+    DolgozoID10 int NULL,
+    SzemOra11 decimal(18,2) NULL,
+    SzocOra11 decimal(18,2) NULL,
+    DolgozoID11 int NULL,
+    SzemOra12 decimal(18,2) NULL,
+    SzocOra12 decimal(18,2) NULL,
+    DolgozoID12 int NULL,
+    SzemOra13 decimal(18,2) NULL,
+    SzocOra13 decimal(18,2) NULL,
+    DolgozoID13 int NULL,
+    SzemOra14 decimal(18,2) NULL,
+    SzocOra14 decimal(18,2) NULL,
+    DolgozoID14 int NULL,
+    SzemOra15 decimal(18,2) NULL,
+    SzocOra15 decimal(18,2) NULL,
+    DolgozoID15 int NULL,
+    SzemOra16 decimal(18,2) NULL,
+    SzocOra16 decimal(18,2) NULL,
+    DolgozoID16 int NULL,
+    SzemOra17 decimal(18,2) NULL,
+    SzocOra17 decimal(18,2) NULL,
+    DolgozoID17 int NULL,
+    SzemOra18 decimal(18,2) NULL,
+    SzocOra18 decimal(18,2) NULL,
+    DolgozoID18 int NULL,
+    SzemOra19 decimal(18,2) NULL,
+    SzocOra19 decimal(18,2) NULL,
+    DolgozoID19 int NULL,
+    SzemOra20 decimal(18,2) NULL,
+    SzocOra20 decimal(18,2) NULL,
+    DolgozoID20 int NULL,
+    SzemOra21 decimal(18,2) NULL,
+    SzocOra21 decimal(18,2) NULL,
+    DolgozoID21 int NULL,
+    SzemOra22 decimal(18,2) NULL,
+    SzocOra22 decimal(18,2) NULL,
+    DolgozoID22 int NULL,
+    SzemOra23 decimal(18,2) NULL,
+    SzocOra23 decimal(18,2) NULL,
+    DolgozoID23 int NULL,
+    SzemOra24 decimal(18,2) NULL,
+    SzocOra24 decimal(18,2) NULL,
+    DolgozoID24 int NULL,
+    SzemOra25 decimal(18,2) NULL,
+    SzocOra25 decimal(18,2) NULL,
+    DolgozoID25 int NULL,
+    SzemOra26 decimal(18,2) NULL,
+    SzocOra26 decimal(18,2) NULL,
+    DolgozoID26 int NULL,
+    SzemOra27 decimal(18,2) NULL,
+    SzocOra27 decimal(18,2) NULL,
+    DolgozoID27 int NULL,
+    SzemOra28 decimal(18,2) NULL,
+    SzocOra28 decimal(18,2) NULL,
+    DolgozoID28 int NULL,
+    SzemOra29 decimal(18,2) NULL,
+    SzocOra29 decimal(18,2) NULL,
+    DolgozoID29 int NULL,
+    SzemOra30 decimal(18,2) NULL,
+    SzocOra30 decimal(18,2) NULL,
+    DolgozoID30 int NULL,
+    SzemOra31 decimal(18,2) NULL,
+    SzocOra31 decimal(18,2) NULL,
+    DolgozoID31 int NULL,
+    OsszOra decimal(18,2) NULL,
+    SzemTerDij decimal(18,2) NULL,
+    HaviDij decimal(18,2) NULL,
+    Feladva bit NOT NULL DEFAULT 0
+)
+GO
+-- families (HSNYCsalad_Select, HSNYCsalad_Insert, ClsHSNYCsaladTag, ClsCalcTeritesiDij)
+CREATE TABLE HSNYCsalad (
+    CsaladID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CsaladiOsszID int NULL
+)
+GO
+CREATE TABLE HSNYCsaladTag (
+    TagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    CsaladID int NULL,
+    UgyfelID int NULL,
+    RokoniAgID int NULL,
+    CsaladdalEgyuttEl bit NOT NULL DEFAULT 0,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Oka nvarchar(50) NULL
+)
+GO
+CREATE VIEW HSNYUgyfelAdatok AS
+SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
+    CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam
+FROM SzeUgyfel U LEFT OUTER JOIN SzeTitulus ST ON ST.ID = U.TitulusID
+GO
+CREATE VIEW HSNYUgyfelAdatokCimmel AS
+SELECT UgyfelID AS VUgyfelID, UgyfelNevTitu, UgyfelCim FROM EtkUgyfelAdatokCimmel
+GO
+CREATE VIEW ViewHSNYCsalad AS
+SELECT CsT.TagID, CsT.UgyfelID, CsT.CsaladID, CsT.RokoniAgID, CsT.CsaladdalEgyuttEl, U.TitulusNev, U.TitulusNelkuliNev, U.SzulIdoS, U.AnyjaNeve,
+    UA.UgyfelCim
+FROM HSNYCsaladTag CsT
+LEFT OUTER JOIN HSNYUgyfelAdatok U ON U.UgyfelID = CsT.UgyfelID
+LEFT OUTER JOIN EtkUgyfelAdatokCimmel UA ON UA.UgyfelID = CsT.UgyfelID
+GO
+-- staff (HSNYDolgozo_Select, HSNYDolgozo_Insert, InsData_HSNYDolgozo, ClsMunkakorok)
+CREATE TABLE HSNYDolgozo (
+    DolgozoID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TitulusID int NULL,
+    Vez_Nev nvarchar(100) NULL,
+    Uto_Nev nvarchar(100) NULL,
+    LeanyKoriVezNev nvarchar(100) NULL,
+    LeanykoriUtoNev nvarchar(100) NULL,
+    AnyjaVezNev nvarchar(100) NULL,
+    AnyjaUtoNev nvarchar(100) NULL,
+    SzulIdo datetime NULL,
+    SzulHely int NULL,
+    MunkaKezdete datetime NULL,
+    MunkaVege datetime NULL,
+    JogviszonyID int NULL,
+    VegzettsegID int NULL,
+    AlapfokuVegzRend bit NOT NULL DEFAULT 0,
+    KozepfokuVegzettsegeVan bit NOT NULL DEFAULT 0,
+    Erettsegi bit NULL,
+    FelsofokuVegzettsegeVan bit NOT NULL DEFAULT 0,
+    OKJ bit NOT NULL DEFAULT 0,
+    FOKSZ bit NOT NULL DEFAULT 0,
+    KOP bit NOT NULL DEFAULT 0,
+    Kozfogis bit NOT NULL DEFAULT 0,
+    EloirtSzakkRend bit NOT NULL DEFAULT 0,
+    Reszmunkaidos bit NOT NULL DEFAULT 0,
+    Telefon nvarchar(50) NULL,
+    Mobil nvarchar(50) NULL,
+    EMail nvarchar(100) NULL,
+    Skype nvarchar(100) NULL,
+    UserName nvarchar(50) NULL,
+    TelepulesID int NULL,
+    KozterID int NULL,
+    KoztJellegeID int NULL,
+    HSzVHRSz bit NOT NULL DEFAULT 0,
+    Hazszam nvarchar(20) NULL,
+    Helyrajziszam nvarchar(50) NULL,
+    Epulet nvarchar(20) NULL,
+    LepcsoHaz nvarchar(20) NULL,
+    Emelet nvarchar(20) NULL,
+    Ajto nvarchar(20) NULL,
+    ModulID int NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    rontott bit NOT NULL DEFAULT 0,
+    RogzitoUser nvarchar(50) NULL,
+    RogzitesDatuma datetime NULL
+)
+GO
+CREATE TABLE HSNYDolgozoMunkakorData (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    DolgozoID int NULL,
+    MunkakorID int NULL,
+    Munkarend int NULL,
+    MunkaorakSzama decimal(18,2) NULL,
+    TelephelyID int NULL
+)
+GO
+CREATE VIEW HSNYDolgozoView AS
+SELECT D.DolgozoID, D.Vez_Nev + ' ' + D.Uto_Nev AS DolgozoNev, D.SzulIdo, CONVERT(nvarchar(10), D.SzulIdo, 102) AS SzulIdoS,
+    D.AnyjaVezNev + ' ' + D.AnyjaUtoNev AS AnyjaNeve, D.JogviszonyID,
+    (CASE D.JogviszonyID WHEN 1 THEN 'Alkalmazásban álló' WHEN 5 THEN 'Egyéb munkakörökben dolgozó személyek'
+        WHEN 2 THEN 'Egyéb, állományba nem tartozó munkavállalók' WHEN 3 THEN 'Egyéb szakemberek (megbízási és vállalkozási szerződéssel)' ELSE '' END) AS JogviszonyNev,
+    (SELECT MIN(M.EtkMunkakorNev) FROM HSNYDolgozoMunkakorData MD LEFT OUTER JOIN EtkMunkakor M ON M.EtkMunkakorID = MD.MunkakorID
+        WHERE MD.DolgozoID = D.DolgozoID) AS MKNev,
+    D.MunkaKezdete, CONVERT(nvarchar(10), D.MunkaKezdete, 102) AS MunkaKezdeteS, D.MunkaVege, CONVERT(nvarchar(10), D.MunkaVege, 102) AS MunkaVegeS,
+    D.Aktiv, D.rontott, D.ModulID
+FROM HSNYDolgozo D
+GO
+-- fee settings and income bands the fee is computed from (ClsHSNYTerDijSzamMod, ClsHSNYJovSavok, ClsCalcTeritesiDij; set on the pages of issue 13)
+CREATE TABLE HSNYTerDijSzamMod (
+    TerDijSzamModID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzamolasModja int NULL,
+    IntezmenyiTerDij decimal(18,2) NULL,
+    SzemélyiTerDij decimal(18,2) NULL,
+    OregsegiNyugMin decimal(18,2) NULL,
+    FixDij decimal(18,2) NULL,
+    Mikortol datetime NULL,
+    Meddig datetime NULL,
+    rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE HSNYJovSavok (
+    HSNYJovSavokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MinLoveSzazalek decimal(18,2) NULL,
+    MinLove decimal(18,2) NULL,
+    MaxLoveSzazalek decimal(18,2) NULL,
+    MaxLove decimal(18,2) NULL,
+    TerDijSzazalek decimal(18,2) NULL,
+    TerDij decimal(18,2) NULL,
+    csalados bit NOT NULL DEFAULT 0,
+    Mikortol datetime NULL
+)
+GO
+-- signalling systems a request may come through (HSNYKerelem_Insert, InsData_JelzoRend, SelData_JelzoRend)
+CREATE TABLE HSNYJelzoRend (
+    JogiSzemelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Nev nvarchar(200) NULL,
+    Adoszam nvarchar(20) NULL,
+    Megjegyzes nvarchar(1000) NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    KontaktSzemelyNeve nvarchar(100) NULL,
+    KontaktSzemelyTelSzam nvarchar(30) NULL,
+    KontaktSzemelyEmail nvarchar(100) NULL,
+    TelSzam nvarchar(30) NULL,
+    Mobil nvarchar(30) NULL,
+    Email nvarchar(100) NULL,
+    SzMobil nvarchar(30) NULL,
+    RogzitoUser nvarchar(50) NULL,
+    RogzitesDatum datetime NULL
+)
+GO
+CREATE VIEW HSNYJelzoRendView AS
+SELECT JogiSzemelyID, Nev, Adoszam, KontaktSzemelyNeve, KontaktSzemelyTelSzam, KontaktSzemelyEmail, Mobil, '' AS Cim, Aktiv
+FROM HSNYJelzoRend
+GO
+
 -- ============================================================ issue 04: Common (address and person code tables, institution data, document templates)
 CREATE TABLE CimOrszag (
     OrszagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -116,43 +1424,5 @@ CREATE TABLE Iratminta (
     IratmintaMegnevezes varchar(200) NULL,
     Filename varchar(200) NULL,
     Tipusa int NULL
-)
-GO
-CREATE TABLE Intezmeny (
-    IntezmenyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    IntezmenyNeve varchar(200) NULL,
-    Torzsszam int NULL,
-    StatFotev int NULL,
-    MegyeKod int NULL,
-    Telefon varchar(20) NULL,
-    Email varchar(50) NULL,
-    HonlapCim varchar(100) NULL,
-    ModulAzon varchar(10) NULL
-)
-GO
-CREATE TABLE IntezmenyTelephely (
-    TelephelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    IntezmenyID int NULL,
-    Szekhely bit NOT NULL DEFAULT 0,
-    TelephelyNev varchar(100) NULL,
-    TelephelyAzonosito varchar(20) NULL,
-    TelepulesID int NULL,
-    KozterID int NULL,
-    KoztJellegeID int NULL,
-    Hazszam varchar(20) NULL,
-    Helyrajziszam varchar(30) NULL,
-    Epulet varchar(10) NULL,
-    LepcsoHaz varchar(10) NULL,
-    Emelet varchar(10) NULL,
-    Ajto varchar(10) NULL,
-    HSZvHRSZ bit NOT NULL DEFAULT 0,
-    Aktiv bit NOT NULL DEFAULT 1
-)
-GO
-CREATE TABLE CsGyJGesztorTel (
-    GesztorID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    IntezmenyID int NULL,
-    TelepulesID int NULL,
-    TelepulesAzonosito int NULL
 )
 GO
