@@ -104,7 +104,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
 
             UniqCode = "CsGyjInti" + Iframe;
-            if (Session[UniqCode + "IntJav"] != null)
+            if (IsPostBack && Session[UniqCode + "IntJav"] != null)
             {
                 SelMindPopUp = (int)Session[UniqCode + "SelMindPopUp"];
                 Intezm = (IntezmenyClass)Session[UniqCode + "Intezm"];

@@ -45,7 +45,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             if (!IsPostBack) Session.Abandon();
 
             UniqCode = "CsGyjInti" + Iframe;
-            if (Session[UniqCode + "IntJav"] != null)
+            if (IsPostBack && Session[UniqCode + "IntJav"] != null)
             {
                 Intezm = (IntezmenyClass)Session[UniqCode + "Intezm"];
                 IntJav = (bool)Session[UniqCode + "IntJav"];

@@ -63,7 +63,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             UniqCode = "CsGyjInti" + Iframe;
             Session.Timeout = 300;  //A session élettartama percekben
             
-            if (Session[UniqCode + "IntJav"] != null)
+            if (IsPostBack && Session[UniqCode + "IntJav"] != null)
             {
                 SelMindPopUp = (int)Session[UniqCode + "SelMindPopUp"];
 
