@@ -157,7 +157,6 @@ CREATE TABLE CimTelephely (
     KozterID int NULL,
     KoztJellegeID int NULL,
     Hazszam varchar(20) NULL,
-    Kerulet varchar(10) NULL,
     HSzVHRSz bit NULL,
     Epulet varchar(10) NULL,
     LepcsoHaz varchar(10) NULL,
