@@ -319,6 +319,9 @@ CREATE VIEW PanaszView AS
 SELECT P.PanaszID, P.UgyfelId, P.Datum, P.Targy, P.Eredmeny, U.UgyfelNev, U.SzulIdoS, P.SzolgVKp, P.Rontott
 FROM CsGyJPanasztetel P
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = P.UgyfelId
+GO
+-- end of issue 06: CsGyJTorzsek
+
 -- ============================================================ issue 11: SzocEtk social catering
 -- persons of catering and home assistance (EtkUgyfel_Select, InsData_EtkUgyfel); also read by the CsGyJ client pages
 CREATE TABLE SzeUgyfel (
