@@ -79,7 +79,7 @@ wait_port "$SQLPORT" 60 "$!" || fail "the SQL Server stand-in" "$LOGS/sqlserver.
 rm -rf "$SITE"
 mkdir -p "$SITE/App_Data"
 for f in "$SRC"/*; do
-  [ "$(basename "$f")" = App_Data ] || ln -s "$f" "$SITE/"
+  case "$(basename "$f")" in App_Data|App_Code) ;; *) ln -s "$f" "$SITE/" ;; esac
 done
 cat >"$SITE/App_Data/connectionStrings.config" <<EOF
 <connectionStrings>
