@@ -2,7 +2,7 @@
 <%@ Register Src="~/Pages/UserControls/TextBoxLabel.ascx" TagPrefix="uc" TagName="TextBoxLabel" %>
 <asp:Panel ID="PopLatPanel" runat="server">
     <div id="PopLatDiv" runat="server">
-        <uc:TextBoxLabel ID="TargetIDTextBoxLabel" runat="server" Visible="false" />
+        <uc:TextBoxLabel ID="TargetIDTextBoxLabel" runat="server" Visible="false" Text="0" />
         <uc:TextBoxLabel ID="TargetNameTextBoxLabel" runat="server" ReadOnly="true" />
         <asp:Button ID="PopupSearchButton" runat="server" Text="..." CssClass="myButton" CausesValidation="false" />
         <asp:Button ID="PopupDeleteButton" runat="server" Text="X" CssClass="myButton" CausesValidation="false" />

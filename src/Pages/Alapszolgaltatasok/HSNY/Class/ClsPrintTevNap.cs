@@ -132,7 +132,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
 
         protected void Fill_Excel(DataTable DTadatok, ExcelPackage excel)
         {
-            ExcelWorksheet workSheet = excel.Workbook.Worksheets[0];
+            ExcelWorksheet workSheet = excel.Workbook.Worksheets[1];
 
             int excelsor = 4;
 

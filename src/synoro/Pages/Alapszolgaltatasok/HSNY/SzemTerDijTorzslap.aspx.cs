@@ -345,7 +345,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
 
         protected void Fill_Excel(DataTable DTadatok, ExcelPackage excel)
         {
-            ExcelWorksheet workSheet = excel.Workbook.Worksheets[0];
+            ExcelWorksheet workSheet = excel.Workbook.Worksheets[1];
             int p = 3;
             foreach (DataRow row in DTadatok.Rows)
             {

@@ -103,7 +103,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
         {
             ExcelWorksheet workSheet;
             /*Fejléc*/
-            workSheet = excel.Workbook.Worksheets[0];
+            workSheet = excel.Workbook.Worksheets[1];
             /*DataTable*/
             int row = 4;
             foreach (DataRow Sor in DTadatok.Rows)
