@@ -85,6 +85,7 @@ namespace synoro.Pages.UserControls
         {
             get { return DDDBLabelCaption; }
         }
+        public System.Web.UI.WebControls.DropDownList GetDropDownList { get { return mainDropDownList; } }
         public Unit Width
         {
             set { mainDropDownList.Width = value; }

@@ -336,6 +336,7 @@ namespace synoro.Pages.UserControls
         {
             get { return InputDateLabel; }
         }
+        public System.Web.UI.WebControls.TextBox GetTextBox { get { return InputDateTextBox; } }
         #endregion
     }
 }

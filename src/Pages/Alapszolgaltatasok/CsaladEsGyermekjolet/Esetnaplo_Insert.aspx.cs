@@ -14,7 +14,6 @@ using System.Text;
 using System.IO;
 
 using synoro.Pages.UserControls;
-using synoro.Pages.UserControls.PopupUserControls;
 using synoro.Pages.UserControls.SzuroControl;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.UserControls;
@@ -63,6 +62,35 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         #endregion
         #region Szükségletek
         private int atadasVisable = -1;
+        #endregion
+        #region Munkaadatok (a többi részben mentett/olvasott mezők)
+        private synoro.Class.IErrorMasterP MyMasterPage;
+        private SqlConnection con;
+        private int MenuNumber, szolgVKp, SelMindPopUp, SelMindMSPopUp;
+        private bool ujEset, KellTorzslap, IratmintaNyomtatas, DokumentumokNyomtatasa;
+        private string EsetIntPath, szocDiagPath, cselTervPath, tempPath;
+        private EsetCsaladTag myEsetCsaladTag;
+        private EsetForgNaploBantElhanyagol ForgCsalBelBantData, ForgCsalKivBantData, ForgElhanyagolasData;
+        private Veszelyeztetettseg VeszelyeztetettsegData;
+        private Problemak ProblemaData;
+        private CsalsegEsetm FoglalkoztatottData;
+        private Forgalmak forgalmakData;
+        private EggMegallFelulv egyMegallFelulvData;
+        private CselekvesiTerv CselekvesiTervData;
+        private CselTervUploads cselTervUploadData;
+        private JavHatInt JavaslattetelHatIntData;
+        private Dictionary<string, JavaslattetelFelulvizsgalat> JavHatIntFelulvList;
+        private JavaslattetelFelulvizsgalat JavaslattetelFelulvizsgalatData;
+        private CselTervFelulv CselekvesiTervFelulvData;
+        private SzocDiagUploads szocDiagUploadData;
+        private EsetNaploIntezkedesek IntezData;
+        private EsetIntUploads EsetIntUploadData;
+        private DataRow VeszelyeztetettsegTempEditRow, ProblemaTempEditRow, FoglalkoztatottEditRow, ForgNaploEditRow, EgyuttmMFelulvEditRow, CselekvesiTervTempEditRow,
+            JavHatIntTempEditRow, felulvTempEditRow, CselekvesiTervFelulvTempEditRow, szocDiagFileUploadTempEditRow, IntezTempEditRow, EsetIntezTempEditRow;
+        private bool UjVeszelyeztetettseg, UjProblema, UjFoglalkoztatottPopupElem, UjEgyuttmMFelulvPopupElem, UjCselekvesiTerv, UjJavHatInt, ujJavaslatFelulv,
+            UjCselekvesiTervFelulv, UjIntez;
+        private List<string> postedCselTervFiles, postedFiles, postedEsetIntFiles;
+        private Dictionary<string, bool> deletedCselTervFiles, deletedFiles, deletedEsetIntFiles;
         #endregion
         /******************************************************/
 

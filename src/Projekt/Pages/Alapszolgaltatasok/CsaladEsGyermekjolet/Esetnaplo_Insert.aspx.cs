@@ -6,10 +6,6 @@ using synoro.Class;
 using AjaxControlToolkit;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek;
 using synoro.Pages.UserControls;
-using synoro.Pages.Development_Help;
-using synoro.Pages.CsaladsegitoAlszamlaJelentes;
-using synoro.Pages.QueryBuilder;
-using System.Web.Services;
 using System.Linq;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet

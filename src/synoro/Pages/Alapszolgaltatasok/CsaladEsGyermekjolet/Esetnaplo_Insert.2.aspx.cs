@@ -30,9 +30,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             this.SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             this.SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 7;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
 
@@ -90,9 +90,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             this.SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             this.SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 8;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
 
@@ -149,9 +149,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             this.SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             this.SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 9;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
 
@@ -207,9 +207,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             this.SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             this.SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 10;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
 
@@ -259,9 +259,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             this.SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             this.SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 11;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
 
@@ -309,9 +309,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             this.SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             this.SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
 
             PopupJavTetFelulv.Hide();
             SelMindPopUp = 12;

@@ -328,8 +328,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             papir = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/ForgalmiNaplo_Insert.aspx";
             myData = new InsData_ForgalmiNaplo();
 
-            UniqCode++;
-            EditPEW.page_url = papir + "?LOAD=" + sesid + "&POPUP=1&Iframe=EdNew" + UniqCode;
+            synoro.Class.Log.UniqCode++;
+            EditPEW.page_url = papir + "?LOAD=" + sesid + "&POPUP=1&Iframe=EdNew" + synoro.Class.Log.UniqCode;
 
             myData.ReturnURL = "";
             myData.POPUP = "1";

@@ -13,7 +13,6 @@ using System.Web.Security;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using synoro.Class;
-using synoro.Model;
 using synoro.Pages.UserControls;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 
@@ -28,7 +27,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             LoadDDDBCselTervProblema(false);
 
-            CselekvesiTervTempEditRow = Fuggvenyek.GetLoadRow(CselekvesiTervData.DataTable, null, CselekvesiTervMutato);
+            CselekvesiTervTempEditRow = Fuggvenyek.GetLoadRow(CselekvesiTervData.DataTable, null, CselekvesiTervMutato, false);
 
             LoadCselTerv(CselekvesiTervTempEditRow);
 
@@ -67,7 +66,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
         protected void BPCCselTervSaveButton_Click(object sender, EventArgs e)
         {
-            EnErrorMsgController.Set_Show_Errors(CselTervReszlPanel);
+            EnErrorMsgController.Set_Show_Errors(CselTervReszlPanel, true);
             Page.Validate("CselTervValGroup");
             if (!Page.IsValid)
                 return;
@@ -290,7 +289,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
         protected void BPCCselTervFelulvSaveButton_Click(object sender, EventArgs e)
         {
-            InputDateFelulvDatum.Set_Show_Errors();
+            InputDateFelulvDatum.Set_Show_Errors(true);
             Page.Validate("CselTervFelulvValGroup");
             if (!Page.IsValid)
                 return;
@@ -325,7 +324,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         {
             CselekvesiTervFelulvMutato = Convert.ToInt32(GridViewCselTervFelulv.SelectedDataKey.Value.ToString());
 
-            CselekvesiTervFelulvTempEditRow = Fuggvenyek.GetLoadRow(CselekvesiTervFelulvData.DataTable, null, CselekvesiTervFelulvMutato);
+            CselekvesiTervFelulvTempEditRow = Fuggvenyek.GetLoadRow(CselekvesiTervFelulvData.DataTable, null, CselekvesiTervFelulvMutato, false);
 
             LoadCselTervFelulv(CselekvesiTervFelulvTempEditRow);
 
@@ -459,7 +458,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 = Convert.ToInt32(VeszelyeztetettsegGridView.SelectedDataKey.Value.ToString());
 
             VeszelyeztetettsegTempEditRow
-                = Fuggvenyek.GetLoadRow(VeszelyeztetettsegData.DataTable, null, VeszelyeztetettsegMutato);
+                = Fuggvenyek.GetLoadRow(VeszelyeztetettsegData.DataTable, null, VeszelyeztetettsegMutato, false);
 
             LoadVeszelyeztetettseg(VeszelyeztetettsegTempEditRow);
 
@@ -478,8 +477,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
         protected void BPCVeszelyeztSaveButton_Click(object sender, EventArgs e)
         {
-            VeszOkaPopupButtons.Set_Show_Errors();
-            InputDataVeszelyeztetettsegRange.Set_Show_Errors();
+            VeszOkaPopupButtons.Set_Show_Errors(true);
+            InputDataVeszelyeztetettsegRange.Set_Show_Errors(true);
             Page.Validate("VeszelyeztetettsegValidGrup");
             if (!Page.IsValid)
                 return;

@@ -14,7 +14,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Serialization;
 using synoro.Class;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
-using synoro.Pages.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 {
@@ -148,7 +147,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             DDDBJavaslatTart.FillFromDataBase(QueryJavaslatTipusok, true);
             JavHatIntMutato = Convert.ToInt32(JavHatIntGridView.SelectedDataKey.Value.ToString());
             JavaslatErrorPanel.Visible = false;
-            JavHatIntTempEditRow = Fuggvenyek.GetLoadRow(JavaslattetelHatIntData.DataTable, null, JavHatIntMutato);
+            JavHatIntTempEditRow = Fuggvenyek.GetLoadRow(JavaslattetelHatIntData.DataTable, null, JavHatIntMutato, false);
             LoadJavaslattetel(JavHatIntTempEditRow);
             LoadJavHatIntFelulv(JavHatIntMutato);
             DDDBJavaslatAllapota_SelectedIndexChanged(null, null);
@@ -352,7 +351,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         private void JavHatIntFelulvizsgGridView_SelectedIndexChanged(object sender, EventArgs e)
         {
             felulvMutato = Convert.ToInt32(JavHatIntFelulvizsgGridView.SelectedDataKey.Value.ToString());
-            felulvTempEditRow = Fuggvenyek.GetLoadRow(JavaslattetelFelulvizsgalatData.DataTable, null, felulvMutato);
+            felulvTempEditRow = Fuggvenyek.GetLoadRow(JavaslattetelFelulvizsgalatData.DataTable, null, felulvMutato, false);
             LoadJavFv(felulvTempEditRow);
             DDDBJavHatIntFelulvDontes_SelectedIndexChanged(null, null);
             JavHatIntMutato2 = JavHatIntMutato;

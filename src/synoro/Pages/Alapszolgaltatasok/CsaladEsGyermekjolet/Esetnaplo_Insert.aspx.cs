@@ -10,7 +10,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            MyMasterPage = (Class.IErrorMasterP)Page.Master;
+            MyMasterPage = (synoro.Class.IErrorMasterP)Page.Master;
             if (POPUP != "1")
             {
                 HtmlGenericControl MenuNameHolder = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
@@ -51,25 +51,25 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             if (!IsPostBack)
             {
-                DDDBKapcsolatFelvModja.FillFromArray(Class.Szoveg.CsGyJKapcsolatfelvetelModja, true);
-                DDDBSzocSegtev.FillFromArray(Class.Szoveg.SzocSegtev, true);
-                SzocSegtevPopDDDB.FillFromArray(Class.Szoveg.SzocSegtev, true);
+                DDDBKapcsolatFelvModja.FillFromArray(synoro.Class.Szoveg.CsGyJKapcsolatfelvetelModja, true);
+                DDDBSzocSegtev.FillFromArray(synoro.Class.Szoveg.SzocSegtev, true);
+                SzocSegtevPopDDDB.FillFromArray(synoro.Class.Szoveg.SzocSegtev, true);
 
                 felulvMutato = -1;
 
-                SelectString tabla = new SelectString("SELECT Megnevezes,ID FROM CsGyTCssProblemaTipus WHERE /*SzolgalatVagyKozpont IN(" + szolgVKp.ToString() + ",3) AND*/ Aktiv = 1 ORDER BY Megnevezes", "Megnevezes");
+                synoro.Class.SelectString tabla = new synoro.Class.SelectString("SELECT Megnevezes,ID FROM CsGyTCssProblemaTipus WHERE /*SzolgalatVagyKozpont IN(" + szolgVKp.ToString() + ",3) AND*/ Aktiv = 1 ORDER BY Megnevezes", "Megnevezes");
                 DDDBProbMegnev.FillFromDataBase(tabla, true);
 
-                tabla = new SelectString(string.Format("SELECT Megnevezes,JavaslatID FROM CsGyJJavaslatTipusai WHERE SzolgVKp IN({0},3) ORDER BY Megnevezes", szolgVKp), "Megnevezes");
+                tabla = new synoro.Class.SelectString(string.Format("SELECT Megnevezes,JavaslatID FROM CsGyJJavaslatTipusai WHERE SzolgVKp IN({0},3) ORDER BY Megnevezes", szolgVKp), "Megnevezes");
                 DDDBJavaslatTart.FillFromDataBase(tabla, true /*true alap letrehozo,false nem*/);
 
-                DDDBJavaslatAllapota.FillFromArray(Class.Szoveg.JavaslatAllapota, true /*true alap letrehozo,false nem*/);
-                DDDBJavHatIntFelulvDontes.FillFromArray(Class.Szoveg.FelulvDontes, true);
-                DDDBUtogondElrendOka.FillFromArray(Class.Szoveg.UtogondEllatasElrendOk, true);
+                DDDBJavaslatAllapota.FillFromArray(synoro.Class.Szoveg.JavaslatAllapota, true /*true alap letrehozo,false nem*/);
+                DDDBJavHatIntFelulvDontes.FillFromArray(synoro.Class.Szoveg.FelulvDontes, true);
+                DDDBUtogondElrendOka.FillFromArray(synoro.Class.Szoveg.UtogondEllatasElrendOk, true);
                 DDDBUtogondEllatasiSzukseglet.FillFromArray(new string[,] { { "Speciális", "1" }, { "Különleges", "2" }, { "Általános", "3" } }, true);
 
-                tabla = new SelectString("SELECT Nev,ID FROM KenysziSzotar WHERE SZULO_ID = 354 ORDER BY Nev", "Nev");
-                DDDBUtogondTEGYESZ.FillFromDataBase(tabla);
+                tabla = new synoro.Class.SelectString("SELECT Nev,ID FROM KenysziSzotar WHERE SZULO_ID = 354 ORDER BY Nev", "Nev");
+                DDDBUtogondTEGYESZ.FillFromDataBase(tabla, true);
             }
 
             EsetnaploIFC.reszletesPanel = EsetnaploReszletesAdatokPanel;
@@ -79,8 +79,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 string LOAD = Request.QueryString["LOAD"];
                 EsetnaploIFC.myAdatok = (InsData_Esetnaplo)Session[LOAD];
                 EsetnaploIFC.myAdatok.Init();
-                EsetnaploIFC.New_Item_Event += new UserControls.SzuroControl.InsertFormControl.NewEdit_Item_Delegate(EsetnaploIFC_New_Item_Event);
-                EsetnaploIFC.Edit_Item_Event += new UserControls.SzuroControl.InsertFormControl.NewEdit_Item_Delegate(EsetnaploIFC_Edit_Mode_Event);
+                EsetnaploIFC.New_Item_Event += new Pages.UserControls.SzuroControl.InsertFormControl.NewEdit_Item_Delegate(EsetnaploIFC_New_Item_Event);
+                EsetnaploIFC.Edit_Item_Event += new Pages.UserControls.SzuroControl.InsertFormControl.NewEdit_Item_Delegate(EsetnaploIFC_Edit_Mode_Event);
                 EsetnaploIFC.Init();
             }
             EsetnaploSzBC.BtnSave_Click += new EventHandler(SaveButton_Click);
@@ -129,9 +129,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             {
                 SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
                 SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-                SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-                SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-                SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+                SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+                SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+                SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
                 SelMinPopUp.Show();
             }
             else
@@ -168,11 +168,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             BPCFoglalkoztatott.BtnSave_Click += new EventHandler(BPCFoglalkoztatottSaveButton_Click);
             BtnNewCsalsegEsetMgr.Click += new EventHandler(BtnNewCsalsegEsetMgr_Click);
             CsalsegEsetMgrGridView.SelectedIndexChanged += new EventHandler(CsalsegEsetMgrGridView_SelectedIndexChanged);
-            ForgalmakSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(ForgalomEdit_Event);
+            ForgalmakSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(ForgalomEdit_Event);
             ForgalmakSzTC.SecondButtonText = "Töröl";
             BtnNewForgalom.Click += new EventHandler(BtnNewForgalom_Click);
             BtnNewForgalomMuSel.Click += new EventHandler(BtnNewForgalomMuSel_Click);
-            ForgalmakSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(ForgalmakSzTC_Delete);
+            ForgalmakSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(ForgalmakSzTC_Delete);
             BPCForgNaplo.BtnCancel_Click += new EventHandler(BPCForgNaploCancelButton_Click);
             BPCForgNaplo.BtnSave_Click += new EventHandler(BPCForgNaploSaveButton_Click);
             BPCEgyutmMegFelulv.BtnCancel_Click += new EventHandler(BPCEgyutmMegFelulvCancelButton_Click);
@@ -248,7 +248,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             IntezkedesekLButton.Click += new EventHandler(IntezkedesekLButton_Click);
             JelzesekLButton.Click += new EventHandler(JelzesekLButton_Click);
             ZarasDatumaInputDate.TextChanged += new EventHandler(ZarasDatuma_TextChanged);
-            ChkBxDBEgyuttmukodesi.CheckedChanged += new UserControls.DubCheckBoxDB.CheChan_Delegate(ChkBxDBEgyuttmukodesi_CheckedChanged);
+            ChkBxDBEgyuttmukodesi.CheckedChanged += new Pages.UserControls.DubCheckBoxDB.CheChan_Delegate(ChkBxDBEgyuttmukodesi_CheckedChanged);
 
             PrintUgyfelButton.Click += new EventHandler(PrintUgyfelButton_Click);
             IratFeltoltButton.Click += new EventHandler(IratFeltoltButton_Click);
@@ -258,7 +258,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             cselTervPath = Server.MapPath("~/files/") + con.Database + "\\CselTerv";
             tempPath = Server.MapPath("~/temp/") + con.Database;
             UgyfelINy.MenuHely = MenuNumber;
-            UgyfelINy.Close_Nyomtato_Event += new UserControls.IratmintaNyomtato.Close_Nyomtato_Delegate(UgyfelINy_Close_Nyomtato_Event);
+            UgyfelINy.Close_Nyomtato_Event += new Pages.UserControls.IratmintaNyomtato.Close_Nyomtato_Delegate(UgyfelINy_Close_Nyomtato_Event);
             if (IratmintaNyomtatas)
             {
                 if (UgyfelINy.feltolt)
@@ -367,7 +367,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
         private void MindPopUp_Edit_Event(int editvalue, string hova)
         {
-            Class.OsInsFormDatas Ins;
+            synoro.Class.OsInsFormDatas Ins;
             string Session_Name = "93t348th483th34t34";
             string page_url = "";
             EditPEW.PopupUzenetLabelText = SelectMindenLabel.Text;
@@ -388,8 +388,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 case 13: AtadoFoglalkoztatott_Edit(ref page_url, out Ins); break;
                 default: Ins = new InsData_ForgalmiNaplo(); break;
             }
-            Class.Log.UniqCode++;
-            EditPEW.page_url = page_url + "?LOAD=" + Session_Name + "&POPUP=1&Iframe=EdNew" + Class.Log.UniqCode;
+            synoro.Class.Log.UniqCode++;
+            EditPEW.page_url = page_url + "?LOAD=" + Session_Name + "&POPUP=1&Iframe=EdNew" + synoro.Class.Log.UniqCode;
             Ins.ReturnURL = "";
             Ins.POPUP = "1";
             Ins.EditID = editvalue;

@@ -794,7 +794,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         private void BPCSzabSertBunCselSaveButton_Click(object sender, System.EventArgs e)
         {
-            this.EnPFErrorMsgController.Set_Show_Errors(SzabSertBunCselReszlPanel);
+            this.EnPFErrorMsgController.Set_Show_Errors(SzabSertBunCselReszlPanel, true);
             this.Page.Validate("SzabBuncsValidGrup");
             if (!Page.IsValid) return;
             if (!UjSzabsertBuncsel)
@@ -942,7 +942,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         private void BPCMasSzolgSaveButton_Click(object sender, EventArgs e)
         {
-            this.EnPFErrorMsgController.Set_Show_Errors(MasSzolgReszletesPanel);
+            this.EnPFErrorMsgController.Set_Show_Errors(MasSzolgReszletesPanel, true);
             this.Page.Validate("MasSzolgValidGrup");
             if (!Page.IsValid) return;
             if (!UjMasSzolg)
@@ -1131,7 +1131,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         private void AdossagTipusokBPCSaveButton_Click(object sender, EventArgs e)
         {
-            this.EnPFErrorMsgController.Set_Show_Errors(AdossagTipusokReszletesPanel);
+            this.EnPFErrorMsgController.Set_Show_Errors(AdossagTipusokReszletesPanel, true);
             this.Page.Validate("AdossagTipusValiGroup");
             if (!Page.IsValid) return;
             if (!ujAdossagTipus)
@@ -1280,7 +1280,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         private void HatralekBPCSaveButton_Click(object sender, EventArgs e)
         {
-            this.EnPFErrorMsgController.Set_Show_Errors(HatralekReszletesPanel);
+            this.EnPFErrorMsgController.Set_Show_Errors(HatralekReszletesPanel, true);
             this.Page.Validate("HartalekValGroup");
             if (!Page.IsValid) return;
             if (!ujHatralek)
@@ -1511,7 +1511,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         private void BPCAdossagkezelesSaveButton_Click(object sender, EventArgs e)
         {
-            this.EnPFErrorMsgController.Set_Show_Errors(AdossagkezelesReszletesPanel);
+            this.EnPFErrorMsgController.Set_Show_Errors(AdossagkezelesReszletesPanel, true);
             this.Page.Validate("AdossagkezelesValGroup");
             if (!Page.IsValid) return;
             if (!ujAdossagkezeles)
@@ -1602,7 +1602,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         private void AdosKezBefizBPCSaveButton_Click(object sender, EventArgs e)
         {
-            this.EnPFErrorMsgController.Set_Show_Errors(GridViewBefizetes);
+            this.EnPFErrorMsgController.Set_Show_Errors(GridViewBefizetes, true);
             this.Page.Validate("BefizValGroup");
             if (!Page.IsValid) return;
             foreach (DataRow hitelezoSor in hatralekData.DTdataTable.Rows)

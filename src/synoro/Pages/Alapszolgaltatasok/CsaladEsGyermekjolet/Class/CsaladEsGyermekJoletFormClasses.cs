@@ -126,6 +126,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class Forgalmak
     {
         public DataTable DataTable;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
 
         public void AddForgalom(int EsetID, int ForgID, SqlConnection con)
@@ -377,6 +378,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class EsetNaploIntezkedesek
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
         public EsetNaploIntezkedesek(int id, SqlConnection con)
         {

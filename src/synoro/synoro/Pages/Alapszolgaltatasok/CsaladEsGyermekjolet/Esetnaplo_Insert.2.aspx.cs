@@ -13,7 +13,6 @@ using synoro.Class;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 using static synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class.ExcelExportClass;
 using Collections = System.Collections;
-using ExForms = synoro.Pages.UserControls.ExportFormSaveData.ExportFormActionToEsetManager;
 using Microsoft.AspNet.Identity;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet

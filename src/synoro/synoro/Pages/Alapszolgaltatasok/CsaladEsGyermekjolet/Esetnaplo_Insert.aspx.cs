@@ -148,7 +148,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 ForgCsalKivBantData = (EsetForgNaploBantElhanyagol)Session[UniqCode + "ForgCsalKivBantData"];
                 ForgElhanyagolasData = (EsetForgNaploBantElhanyagol)Session[UniqCode + "ForgElhanyagolasData"];
 
-                VeszelyeztetettsegData = (synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class.Veszelyeztetettseg)Session[UniqCode + "VeszelyeztetettsegData"];
+                VeszelyeztetettsegData = (Veszelyeztetettseg)Session[UniqCode + "VeszelyeztetettsegData"];
                 VeszelyeztetettsegTempEditRow = (DataRow)Session[UniqCode + "VeszelyeztetettsegTempEditRow"];
                 VeszelyeztetettsegMutato = (int)Session[UniqCode + "VeszelyeztetettsegMutato"];
                 UjVeszelyeztetettseg = (bool)Session[UniqCode + "UjVeszelyeztetettseg"];
@@ -172,7 +172,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 UjEgyuttmMFelulvPopupElem = (bool)Session[UniqCode + "UjEgyuttmMFelulvPopupElem"];
                 EgyuttmMFelulvEditRow = (DataRow)Session[UniqCode + "EgyuttmMFelulvEditRow"];
 
-                CselekvesiTervData = (synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class.CselekvesiTerv)Session[UniqCode + "CselekvesiTervData"];
+                CselekvesiTervData = (CselekvesiTerv)Session[UniqCode + "CselekvesiTervData"];
                 CselekvesiTervTempEditRow = (DataRow)Session[UniqCode + "CselekvesiTervTempEditRow"];
                 CselekvesiTervMutato = (int)Session[UniqCode + "CselekvesiTervMutato"];
                 UjCselekvesiTerv = (bool)Session[UniqCode + "UjCselekvesiTerv"];

@@ -5,16 +5,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using synoro;
 using synoro.Class;
-using synoro.Extensions;
 using synoro.Pages.UserControls;
 using System.Data;
-using synoro.DAL;
 using System.Data.SqlClient;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using OfficeOpenXml.Table;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
-using SqlHelperR2.SqlObjects;
 using System.Linq.Expressions;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet

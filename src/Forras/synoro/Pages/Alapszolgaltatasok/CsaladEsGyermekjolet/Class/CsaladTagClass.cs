@@ -117,6 +117,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class CsalsegEsetm
     {
         public System.Data.DataTable DataTable;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public CsalsegEsetm(int id, System.Data.SqlClient.SqlConnection con)
@@ -187,6 +188,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class EggMegallFelulv
     {
         public System.Data.DataTable DataTable;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public EggMegallFelulv(int id, System.Data.SqlClient.SqlConnection con)

@@ -7,6 +7,7 @@ using synoro.Class;
 using Xceed.Words.NET;
 using Xceed.Document.NET;
 using synoro.Pages.Alapszolgaltatasok;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 {
