@@ -78,8 +78,9 @@ wait_port "$SQLPORT" 60 "$!" || fail "the SQL Server stand-in" "$LOGS/sqlserver.
 # --- the application root of this run: src/ linked in, with its own App_Data (connection strings) ---
 rm -rf "$SITE"
 mkdir -p "$SITE/App_Data"
+# App_Code stays out: its classes are built into bin/synoro.dll, and ASP.NET would compile them again (CS0433)
 for f in "$SRC"/*; do
-  [ "$(basename "$f")" = App_Data ] || ln -s "$f" "$SITE/"
+  case "$(basename "$f")" in App_Data|App_Code) ;; *) ln -s "$f" "$SITE/" ;; esac
 done
 cat >"$SITE/App_Data/connectionStrings.config" <<EOF
 <connectionStrings>

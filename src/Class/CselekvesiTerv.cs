@@ -94,6 +94,7 @@ namespace synoro.Class
             DataAdapter.Fill(DataTable);
             con.Close();
             DataTable.PrimaryKey = new System.Data.DataColumn[] { DataTable.Columns["CselTervID"] };
+            DataTable.Columns["Rontott"].DefaultValue = false; // az új sor nem rontott (Esetnaplo_Insert nem tölti ki)
 
             a = new StringBuilder();
             a.Append("SELECT CsT.CselTervID,CsT.EsetnaploID,CsT.ProblemaID,CsT.CseltervDatum,CsT.MegoldastSegitok,CsT.VallaltFeladatok,");

@@ -122,6 +122,7 @@ namespace synoro.Class
             DataAdapter.Fill(DataTable);
             con.Close();
             DataTable.PrimaryKey = new DataColumn[1] { DataTable.Columns["MegtettJavaslatID"] };
+            DataTable.Columns["Rontott"].DefaultValue = false; // az új sor nem rontott (Esetnaplo_Insert nem tölti ki)
 
 
 

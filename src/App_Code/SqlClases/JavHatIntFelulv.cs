@@ -85,6 +85,7 @@ namespace synoro.Class
             DataAdapter.Fill(DataTable);
             con.Close();
             DataTable.PrimaryKey = new DataColumn[1] { DataTable.Columns["JavaslatFelulvizsgID"] };
+            DataTable.Columns["Rontott"].DefaultValue = false; // az új sor nem rontott (Esetnaplo_Insert nem tölti ki)
       
 
 

@@ -74,6 +74,7 @@ namespace synoro.Class
             DataAdapter.Fill(DataTable);
             con.Close();
             DataTable.PrimaryKey = new DataColumn[] { DataTable.Columns["FelulvID"] };
+            DataTable.Columns["Rontott"].DefaultValue = false; // az új sor nem rontott (Esetnaplo_Insert nem tölti ki)
             #endregion
             #region Select paranccsal feltöltöm a rontottTable-t
             strSQL = new StringBuilder();

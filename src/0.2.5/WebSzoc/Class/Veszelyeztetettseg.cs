@@ -76,6 +76,7 @@ namespace synoro.Class
             DataAdapter.Fill(DataTable);
             con.Close();
             DataTable.PrimaryKey = new DataColumn[] { DataTable.Columns["VeszelyeztetettId"] };
+            DataTable.Columns["Rontott"].DefaultValue = false; // az új sor nem rontott (Esetnaplo_Insert nem tölti ki)
             sb = new StringBuilder();
             sb.Append("SELECT V.VeszelyeztetettId,V.EsetnaploID,V.FoOk,V.VeszelyeztetettsegOkId,V.Kezdete,V.Vege,V.Megjegyzes,VO.MEGNEVEZES AS VeszNev,V.Rontott");
             sb.Append(" FROM CsGyJVeszelyeztetettAdat V");

@@ -72,6 +72,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             DataAdapter.Fill(DataTable);
             con.Close();
             DataTable.PrimaryKey = new System.Data.DataColumn[] { DataTable.Columns["ProblemaDataID"] };
+            DataTable.Columns["Rontott"].DefaultValue = false; // az új sor nem rontott (Esetnaplo_Insert nem tölti ki)
 
             sqlComm = con.CreateCommand();
             sqlComm.CommandText = sb.ToString() + " AND P.Rontott = 1";
