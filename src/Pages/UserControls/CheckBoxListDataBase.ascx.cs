@@ -28,14 +28,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    CBLDBdiv.Style.Value = CBLDBdiv.Style.Value.Replace(" display:none;", "").Trim();
-                    CBLDBdiv.Style.Value = CBLDBdiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    CBLDBdiv.Style.Value = CBLDBdiv.Style.Value.Replace("display:none;", "").Trim();
+                    CBLDBdiv.Style.Value = CBLDBdiv.Style.Value.Replace("display:normal;", "").Trim();
                     CBLDBdiv.Style.Value = CBLDBdiv.Style.Value + " display:normal;";
                 }
                 else
                 {
-                    CBLDBdiv.Style.Value = CBLDBdiv.Style.Value.Replace(" display:none;", "").Trim();
-                    CBLDBdiv.Style.Value = CBLDBdiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    CBLDBdiv.Style.Value = CBLDBdiv.Style.Value.Replace("display:none;", "").Trim();
+                    CBLDBdiv.Style.Value = CBLDBdiv.Style.Value.Replace("display:normal;", "").Trim();
                     CBLDBdiv.Style.Value = CBLDBdiv.Style.Value + " display:none;";
                     Required = false;
                 }

@@ -18,14 +18,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value.Replace("display:none;", "").Trim();
+                    CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value.Replace("display:normal;", "").Trim();
                     CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value + " display:normal;";
                 }
                 else
                 {
-                    CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value.Replace("display:none;", "").Trim();
+                    CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value.Replace("display:normal;", "").Trim();
                     CimMegadasaDiv.Style.Value = CimMegadasaDiv.Style.Value + " display:none;";
                 }
             }

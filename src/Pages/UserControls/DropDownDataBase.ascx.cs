@@ -31,14 +31,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value.Replace(" display:none;", "").Trim();
-                    DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value.Replace(" display:normal;", "").Trim();
+                    DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value.Replace("display:none;", "").Trim();
+                    DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value.Replace("display:normal;", "").Trim();
                     DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value + " display:normal;";
                 }
                 else
                 {
-                    DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value.Replace(" display:none;", "").Trim();
-                    DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value.Replace(" display:normal;", "").Trim();
+                    DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value.Replace("display:none;", "").Trim();
+                    DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value.Replace("display:normal;", "").Trim();
                     DropDownDataBasediv.Style.Value = DropDownDataBasediv.Style.Value + " display:none;";
                     this.Required = false;
                 }

@@ -50,14 +50,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value.Replace("display:none;", "").Trim();
+                    DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value.Replace("display:normal;", "").Trim();
                     DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value + " display:normal;";
                 }
                 else
                 {
-                    DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value.Replace("display:none;", "").Trim();
+                    DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value.Replace("display:normal;", "").Trim();
                     DubCheckBoxDiv.Style.Value = DubCheckBoxDiv.Style.Value + " display:none;";
                     this.Required = false;
 

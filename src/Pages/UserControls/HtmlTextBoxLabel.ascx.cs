@@ -27,14 +27,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    htmlTBdiv.Style.Value = htmlTBdiv.Style.Value.Replace(" display:none;", "").Trim();
-                    htmlTBdiv.Style.Value = htmlTBdiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    htmlTBdiv.Style.Value = htmlTBdiv.Style.Value.Replace("display:none;", "").Trim();
+                    htmlTBdiv.Style.Value = htmlTBdiv.Style.Value.Replace("display:normal;", "").Trim();
                     htmlTBdiv.Style.Value = htmlTBdiv.Style.Value + " display:normal;";
                 }
                 else
                 {
-                    htmlTBdiv.Style.Value = htmlTBdiv.Style.Value.Replace(" display:none;", "").Trim();
-                    htmlTBdiv.Style.Value = htmlTBdiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    htmlTBdiv.Style.Value = htmlTBdiv.Style.Value.Replace("display:none;", "").Trim();
+                    htmlTBdiv.Style.Value = htmlTBdiv.Style.Value.Replace("display:normal;", "").Trim();
                     htmlTBdiv.Style.Value = htmlTBdiv.Style.Value + " display:none;";
                     this.Required = false;
 

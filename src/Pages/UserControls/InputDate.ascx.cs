@@ -62,15 +62,15 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    InputDatediv.Style.Value = InputDatediv.Style.Value.Replace(" display:none;", "").Trim();
-                    InputDatediv.Style.Value = InputDatediv.Style.Value.Replace(" display:normal;", "").Trim();
+                    InputDatediv.Style.Value = InputDatediv.Style.Value.Replace("display:none;", "").Trim();
+                    InputDatediv.Style.Value = InputDatediv.Style.Value.Replace("display:normal;", "").Trim();
                     InputDatediv.Style.Value = InputDatediv.Style.Value + " display:normal;";
 
                 }
                 else
                 {
-                    InputDatediv.Style.Value = InputDatediv.Style.Value.Replace(" display:none;", "").Trim();
-                    InputDatediv.Style.Value = InputDatediv.Style.Value.Replace(" display:normal;", "").Trim();
+                    InputDatediv.Style.Value = InputDatediv.Style.Value.Replace("display:none;", "").Trim();
+                    InputDatediv.Style.Value = InputDatediv.Style.Value.Replace("display:normal;", "").Trim();
                     InputDatediv.Style.Value = InputDatediv.Style.Value + " display:none;";
                     this.Required = false;
 

@@ -14,7 +14,7 @@ namespace synoro.Pages.UserControls
             get { return TBLdiv.Style.Value == null || TBLdiv.Style.Value.IndexOf("display:none") < 0; }
             set
             {
-                TBLdiv.Style.Value = (TBLdiv.Style.Value ?? "").Replace(" display:none;", "").Replace(" display:normal;", "").Trim();
+                TBLdiv.Style.Value = (TBLdiv.Style.Value ?? "").Replace("display:none;", "").Replace("display:normal;", "").Trim();
                 TBLdiv.Style.Value += value ? " display:normal;" : " display:none;";
                 if (!value) Required = false;
             }

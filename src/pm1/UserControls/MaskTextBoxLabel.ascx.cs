@@ -14,14 +14,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    this.MTBLdiv.Style.Value = this.MTBLdiv.Style.Value.Replace(" display:none;", "").Trim();
-                    this.MTBLdiv.Style.Value = this.MTBLdiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    this.MTBLdiv.Style.Value = this.MTBLdiv.Style.Value.Replace("display:none;", "").Trim();
+                    this.MTBLdiv.Style.Value = this.MTBLdiv.Style.Value.Replace("display:normal;", "").Trim();
                     this.MTBLdiv.Style.Value += " display:normal;";
                 }
                 else
                 {
-                    this.MTBLdiv.Style.Value = this.MTBLdiv.Style.Value.Replace(" display:none;", "").Trim();
-                    this.MTBLdiv.Style.Value = this.MTBLdiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    this.MTBLdiv.Style.Value = this.MTBLdiv.Style.Value.Replace("display:none;", "").Trim();
+                    this.MTBLdiv.Style.Value = this.MTBLdiv.Style.Value.Replace("display:normal;", "").Trim();
                     this.MTBLdiv.Style.Value += " display:none;";
                     this.Required = false;
                 }

@@ -15,14 +15,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    this.NumberRangediv.Style.Value = this.NumberRangediv.Style.Value.Replace(" display:none;", "").Trim();
-                    this.NumberRangediv.Style.Value = this.NumberRangediv.Style.Value.Replace(" display:normal;", "").Trim();
+                    this.NumberRangediv.Style.Value = this.NumberRangediv.Style.Value.Replace("display:none;", "").Trim();
+                    this.NumberRangediv.Style.Value = this.NumberRangediv.Style.Value.Replace("display:normal;", "").Trim();
                     this.NumberRangediv.Style.Value += " display:normal;";
                 }
                 else
                 {
-                    this.NumberRangediv.Style.Value = this.NumberRangediv.Style.Value.Replace(" display:none;", "").Trim();
-                    this.NumberRangediv.Style.Value = this.NumberRangediv.Style.Value.Replace(" display:normal;", "").Trim();
+                    this.NumberRangediv.Style.Value = this.NumberRangediv.Style.Value.Replace("display:none;", "").Trim();
+                    this.NumberRangediv.Style.Value = this.NumberRangediv.Style.Value.Replace("display:normal;", "").Trim();
                     this.NumberRangediv.Style.Value += " display:none;";
                     this.Required = false;
                 }

@@ -17,14 +17,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    this.myRadiodiv.Style.Value = this.myRadiodiv.Style.Value.Replace(" display:none;", "").Trim();
-                    this.myRadiodiv.Style.Value = this.myRadiodiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    this.myRadiodiv.Style.Value = this.myRadiodiv.Style.Value.Replace("display:none;", "").Trim();
+                    this.myRadiodiv.Style.Value = this.myRadiodiv.Style.Value.Replace("display:normal;", "").Trim();
                     this.myRadiodiv.Style.Value += " display:normal;";
                 }
                 else
                 {
-                    this.myRadiodiv.Style.Value = this.myRadiodiv.Style.Value.Replace(" display:none;", "").Trim();
-                    this.myRadiodiv.Style.Value = this.myRadiodiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    this.myRadiodiv.Style.Value = this.myRadiodiv.Style.Value.Replace("display:none;", "").Trim();
+                    this.myRadiodiv.Style.Value = this.myRadiodiv.Style.Value.Replace("display:normal;", "").Trim();
                     this.myRadiodiv.Style.Value += " display:none;";
                     this.Required = false;
                 }

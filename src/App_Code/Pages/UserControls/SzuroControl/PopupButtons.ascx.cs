@@ -37,15 +37,15 @@ namespace synoro.Pages.UserControls.SzuroControl
             {
                 if (!value)
                 {
-                    PopLatDiv.Style.Value = PopLatDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    PopLatDiv.Style.Value = PopLatDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    PopLatDiv.Style.Value = PopLatDiv.Style.Value.Replace("display:none;", "").Trim();
+                    PopLatDiv.Style.Value = PopLatDiv.Style.Value.Replace("display:normal;", "").Trim();
                     PopLatDiv.Style.Value += " display:none;";
                     Required = false;
                 }
                 else
                 {
-                    PopLatDiv.Style.Value = PopLatDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    PopLatDiv.Style.Value = PopLatDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    PopLatDiv.Style.Value = PopLatDiv.Style.Value.Replace("display:none;", "").Trim();
+                    PopLatDiv.Style.Value = PopLatDiv.Style.Value.Replace("display:normal;", "").Trim();
                     PopLatDiv.Style.Value += " display:normal;";
                 }
 

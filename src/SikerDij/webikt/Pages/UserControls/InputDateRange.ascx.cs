@@ -23,14 +23,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    InputDateRangediv.Style.Value = InputDateRangediv.Style.Value.Replace(" display:none;", "").Trim();
-                    InputDateRangediv.Style.Value = InputDateRangediv.Style.Value.Replace(" display:normal;", "").Trim();
+                    InputDateRangediv.Style.Value = InputDateRangediv.Style.Value.Replace("display:none;", "").Trim();
+                    InputDateRangediv.Style.Value = InputDateRangediv.Style.Value.Replace("display:normal;", "").Trim();
                     InputDateRangediv.Style.Value = InputDateRangediv.Style.Value + " display:normal;";
                 }
                 else
                 {
-                    InputDateRangediv.Style.Value = InputDateRangediv.Style.Value.Replace(" display:none;", "").Trim();
-                    InputDateRangediv.Style.Value = InputDateRangediv.Style.Value.Replace(" display:normal;", "").Trim();
+                    InputDateRangediv.Style.Value = InputDateRangediv.Style.Value.Replace("display:none;", "").Trim();
+                    InputDateRangediv.Style.Value = InputDateRangediv.Style.Value.Replace("display:normal;", "").Trim();
                     InputDateRangediv.Style.Value = InputDateRangediv.Style.Value + " display:none;";
                     Required = false;
                 }
