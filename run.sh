@@ -79,6 +79,7 @@ wait_port "$SQLPORT" 60 "$!" || fail "the SQL Server stand-in" "$LOGS/sqlserver.
 #     out, its classes are built into bin/synoro.dll (Mono would compile them a second time) ---
 rm -rf "$SITE"
 mkdir -p "$SITE/App_Data"
+# App_Code stays out: its classes are built into bin/synoro.dll, and ASP.NET would compile them again (CS0433)
 for f in "$SRC"/*; do
   case "$(basename "$f")" in App_Data|App_Code) ;; *) ln -s "$f" "$SITE/" ;; esac
 done
