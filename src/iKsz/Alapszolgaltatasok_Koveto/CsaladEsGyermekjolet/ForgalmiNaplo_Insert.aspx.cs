@@ -4,7 +4,7 @@ using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using iKszTools;
+using synoro.Class;
 using System.ComponentModel;
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 {
@@ -250,7 +250,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         private void GridViewProblema_SelectedIndexChanged(object sender, EventArgs e)
         {
             ProblemaMutato = Convert.ToInt32(GridViewProblema.SelectedDataKey.Value.ToString());
-            ProblemaTempEditRow = synoro.Class.Fuggvenyek.GetLoadRow(ProblemaData.Table, null, ProblemaMutato);
+            ProblemaTempEditRow = synoro.Class.Fuggvenyek.GetLoadRow(ProblemaData.Table, null, ProblemaMutato, false);
             LoadProblema(ProblemaTempEditRow);
             CBDBElsodleges.Visible = (bool)ProblemaTempEditRow["Elsodleges"] || VisibleByTable("Elsodleges", ProblemaData.Table);
             SetDDDBProblemaLabel();
@@ -364,7 +364,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         {
             MedResztvevokPopupMutato = Convert.ToInt32(MedReszVGridView.SelectedDataKey.Value.ToString());
 
-            MedResztvTempEditRow = synoro.Class.Fuggvenyek.GetLoadRow(MedResztvData.Table, null, MedResztvevokPopupMutato);
+            MedResztvTempEditRow = synoro.Class.Fuggvenyek.GetLoadRow(MedResztvData.Table, null, MedResztvevokPopupMutato, false);
             LoadMedResztv(MedResztvTempEditRow);
             bool enabled = string.IsNullOrEmpty(InputDateZarasDatuma.Text);
             MedResztvevPopupButtons.Enabled = enabled;
@@ -527,7 +527,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         {
             MedResztvJogiSzemPopupMutato = Convert.ToInt32(MedResztvJogiSzemGV.SelectedDataKey.Value.ToString());
 
-            MedResztvJSzTempEditRow = synoro.Class.Fuggvenyek.GetLoadRow(MedResztvJSzData.Table, null, MedResztvJogiSzemPopupMutato);
+            MedResztvJSzTempEditRow = synoro.Class.Fuggvenyek.GetLoadRow(MedResztvJSzData.Table, null, MedResztvJogiSzemPopupMutato, false);
             LoadMedResztvJsz(MedResztvJSzTempEditRow);
             bool enabled = string.IsNullOrEmpty(InputDateZarasDatuma.Text);
             MedResztvJogiSzemPopupButtons.Enabled = enabled;
@@ -691,7 +691,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             DDDBEsetkezeles.FillFromDataBase(query, true, false);
 
             EsetkezelesMutato = Convert.ToInt32(GridViewEsetkezeles.SelectedDataKey.Value.ToString());
-            EsetkezelesTempEditRow = synoro.Class.Fuggvenyek.GetLoadRow(EsetkezelesData.Table, null, EsetkezelesMutato);
+            EsetkezelesTempEditRow = synoro.Class.Fuggvenyek.GetLoadRow(EsetkezelesData.Table, null, EsetkezelesMutato, false);
             LoadEsetkezeles(EsetkezelesTempEditRow);
             bool enabled = string.IsNullOrEmpty(InputDateZarasDatuma.Text);
             DDDBEsetkezeles.ReadOnly = DDDBKozpontnalVegzett.ReadOnly = !enabled;

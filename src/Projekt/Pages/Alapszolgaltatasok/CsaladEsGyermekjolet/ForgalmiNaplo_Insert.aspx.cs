@@ -570,7 +570,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             PopupBantElhanyagol.Show();
         }
 
-        void EditBantElhanyagol(int _bantelhanyagol, string id, DataTable dt, DataTable rontottTable, bool rontott)
+        void EditBantElhanyagol(int _bantelhanyagol, string id, DataTable dt, DataTable rontottTable = null, bool rontott = false)
         {
             bantElhanyagol = _bantelhanyagol;
             BantElhanyagolMutato = Convert.ToInt32(id);

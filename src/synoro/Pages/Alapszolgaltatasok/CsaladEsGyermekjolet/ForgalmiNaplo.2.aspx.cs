@@ -3,9 +3,7 @@ using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using synoro.Modules.Misc;
 using synoro.Class;
-using synoro.Modules.Data;
 using synoro.Pages.UserControls;
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 {
@@ -53,7 +51,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         protected void PrintUgyfelButton_Click(object sender, EventArgs e)
         {
             int id = Convert.ToInt32(Session["NaploSzGC" + Request.Params["Iframe"] + "InsUpgIndex"]);
-            synoro.Class.IratmintaSelects iratmintaSelects = new synoro.Class.IratmintaSelects();
+            Class.IratmintaSelects iratmintaSelects = new Class.IratmintaSelects();
             string selectJelzeseinek_szama = @"SELECT TOP 1 A.JelzoAdatai, A.OKA FROM (SELECT 'Időpontja: ' + CONVERT(VARCHAR(10), J.Jelzidopontja, 102) + ', Típus: ' + CASE J.JelzoRTipusa WHEN 1 THEN 'Magánszemély' WHEN 2 THEN JTip.Megnevezes WHEN 3 THEN 'Anoním jelzés' END + ', Adatai: ' + CASE J.JelzoRTipusa WHEN 1 THEN JelzoAdatai WHEN 2 THEN JJ.Nev+ ISNULL(', ' + JJ.KontaktSzemelyTelSzam, '') + ISNULL(', ' + JJ.KontaktSzemelyEmail, '') + ' ' + JJT.Cim WHEN 3 THEN 'Anoním jelzés' END AS JelzoAdatai, CONVERT(VARCHAR(10), J.Jelzidopontja, 102) as datum, J.JelzTart as OKA FROM CsGyJJelzorJelz AS J LEFT OUTER JOIN CsGyJForgNaplo AS FN ON J.NaploID = FN.NaploID LEFT OUTER JOIN JogiSzemely AS JJ ON J.JogiSzemID = JJ.JogiSzemelyID LEFT OUTER JOIN JogiSzemelyTelephelyView AS JJT ON JJT.JogiSzemelyID = JJ.JogiSzemelyID LEFT OUTER JOIN CsGyTJelzorendszer AS JTip ON JJ.TipusID = JTip.ID WHERE FN.NaploID = " + id.ToString() + @" AND J.Rontott = 0 AND FN.Rontott = 0 UNION SELECT 'Nem történt jelzés' as JelzoAdatai, '1900.01.01' as datum, '' as OKA) as A ORDER BY datum DESC";
 
             DataTable intdsks = new DataTable();
@@ -89,7 +87,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         private void EgyszeriForgalmak_Click(object sender, EventArgs e)
         {
-            OfficeOpenXml.ExcelPackage p = ExcelExportClass.EgyszeriForgalmakListázása(Session["NaploSzGC" + Request.Params["Iframe"] + "InsUpgIndex"].ToString(), SzolgalaltVagyKozpont, con);
+            OfficeOpenXml.ExcelPackage p = Class.ExcelExportClass.EgyszeriForgalmakListázása(Session["NaploSzGC" + Request.Params["Iframe"] + "InsUpgIndex"].ToString(), SzolgalaltVagyKozpont, con);
 
             using (System.IO.MemoryStream MyMemoryStream = new System.IO.MemoryStream())
             {

@@ -375,7 +375,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             if (!string.IsNullOrEmpty(UgyfelPopoupWindow.IDErtek.Text))
             {
-                ForgNaplOldProblema ProblemaOldData = new ForgNaplOldProblema(Convert.ToInt32(UgyfelPopoupWindow.IDErtek.Text), con);
+                ForgNaplOldProblema ProblemaOldData = new ForgNaplOldProblema(Convert.ToInt32(UgyfelPopoupWindow.IDErtek.Text), con, SzolgalaltVagyKozpont == 1 ? "3" : "4");
                 GridViewOldProblema.DataSource = ProblemaOldData.Table;
                 GridViewOldProblema.DataBind();
             }

@@ -56,7 +56,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             #endregion
 
             UgyfelINy.MenuHely = MenuNumber;
-            UgyfelINy.Close_Nyomtato_Event += new UserControls.IratmintaNyomtato.Close_Nyomtato_Delegate(UgyfelINy_Close_Nyomtato_Event);
+            UgyfelINy.Close_Nyomtato_Event += new Pages.UserControls.IratmintaNyomtato.Close_Nyomtato_Delegate(UgyfelINy_Close_Nyomtato_Event);
             if (IratmintaNyomtatas) //Ugyfel nyomtato megjelenitese
             {
                 if (UgyfelINy.feltolt)
@@ -70,7 +70,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             }
 
             CommonFileUploadForg.MenuHely = MenuNumber;
-            CommonFileUploadForg.Close_Nyomtato_Event += new UserControls.CommonFileUpload.Close_Nyomtato_Delegate(CommonFileUploadForg_Close_Nyomtato_Event);
+            CommonFileUploadForg.Close_Nyomtato_Event += new Pages.UserControls.CommonFileUpload.Close_Nyomtato_Delegate(CommonFileUploadForg_Close_Nyomtato_Event);
             if (CommonFileUpload)
             {
                 CommonFileUploadForg.Show_Feltoltes(con);
@@ -326,8 +326,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             FoglalkoztatottPopupWindow.GetPopupDeleteButton.Click += new EventHandler(FoglalkoztatottPopupWindowPopupDeleteButton_Click);
             #endregion
 
-            NaploSzGC.Edit_Mode_Event += new UserControls.SzukitoGridControl.Edit_Mode_Delegate(UgyfelSzukitoGC_Edit_Mode_Event);
-            NaploSzGC.New_Item_Event += new UserControls.SzukitoGridControl.New_Item_Delegate(UgyfelSzukitoGC_New_Item_Event);
+            NaploSzGC.Edit_Mode_Event += new Pages.UserControls.SzukitoGridControl.Sajat_Delegate(UgyfelSzukitoGC_Edit_Mode_Event);
+            NaploSzGC.New_Item_Event += new Pages.UserControls.SzukitoGridControl.Sajat_Delegate(UgyfelSzukitoGC_New_Item_Event);
 
             CheckBoxFnRontott.CheckedChanged += new EventHandler(SzuroValtozas);
         }

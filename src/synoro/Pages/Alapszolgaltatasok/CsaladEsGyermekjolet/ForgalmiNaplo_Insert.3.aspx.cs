@@ -110,7 +110,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 case 1: //Ellátott
                     {
                         myURL = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Insert.aspx";
-                        myAdatok = new CsGyJTorzsek.InsData_CsGyJUgyfel();
+                        myAdatok = new InsData_CsGyJUgyfel();
                     }
                     break;
                 case 2://Ügyintézés típusa
@@ -140,7 +140,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 case 6://Résztvevő személy
                     {
                         myURL = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Insert.aspx";
-                        myAdatok = new CsGyJTorzsek.InsData_CsGyJUgyfel();
+                        myAdatok = new InsData_CsGyJUgyfel();
                         break;
                     }
                 case 7://Résztvevő Jogi személy
@@ -181,7 +181,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     break;
                 default://CsGyJUgyfel
                     {
-                        myAdatok = new CsGyJTorzsek.InsData_CsGyJUgyfel();
+                        myAdatok = new InsData_CsGyJUgyfel();
                         break;
                     }
             }

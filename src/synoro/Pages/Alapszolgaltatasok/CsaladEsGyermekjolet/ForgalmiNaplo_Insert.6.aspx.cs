@@ -499,8 +499,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 }
             }
 
-            this.ForgalmiNaploSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(this.Edit_Event);
-            this.ForgalmiNaploSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(this.New_Event);
+            this.ForgalmiNaploSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(this.Edit_Event);
+            this.ForgalmiNaploSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(this.New_Event);
             this.CheckBoxFnRontott.CheckedChanged += new EventHandler(CheckBoxEnRontott_CheckedChanged);
 
             CheckBoxEnRontott_CheckedChanged(null, null);

@@ -528,47 +528,47 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     allLog.AppendLine("<LogText>");
                     if (NaploSzGC != null)
                     {
-                        logTable.Write_MainTable_Log(ref allLog, ref NaploSzGC.EditDataRowSzGC, "FN");
+                        logTable.Write_MainTable_Log(ref allLog, NaploSzGC.EditDataRowSzGC, "FN");
                     }
                     if (AdomanyData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref AdomanyData.Table, "FN_A");
+                        logTable.Write_TempTable_Log(ref allLog, AdomanyData.Table, "FN_A");
                     }
                     if (JelzesData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref JelzesData.Table, "FN_J");
+                        logTable.Write_TempTable_Log(ref allLog, JelzesData.Table, "FN_J");
                     }
                     if (MedResztvData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref MedResztvData.Table, "FN_M");
+                        logTable.Write_TempTable_Log(ref allLog, MedResztvData.Table, "FN_M");
                     }
                     if (MedResztvJSzData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref MedResztvJSzData.Table, "FN_W");
+                        logTable.Write_TempTable_Log(ref allLog, MedResztvJSzData.Table, "FN_W");
                     }
                     if (ProblemaData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref ProblemaData.Table, "FN_P");
+                        logTable.Write_TempTable_Log(ref allLog, ProblemaData.Table, "FN_P");
                     }
                     if (EsetkezelesData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref EsetkezelesData.Table, "FN_E");
+                        logTable.Write_TempTable_Log(ref allLog, EsetkezelesData.Table, "FN_E");
                     }
                     if (IntezData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref IntezData.Table, "FN_I");
+                        logTable.Write_TempTable_Log(ref allLog, IntezData.Table, "FN_I");
                     }
                     if (CsalBelBantData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref CsalBelBantData.Table, "FN_X");
+                        logTable.Write_TempTable_Log(ref allLog, CsalBelBantData.Table, "FN_X");
                     }
                     if (CsalKivBantData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref CsalKivBantData.Table, "FN_Y");
+                        logTable.Write_TempTable_Log(ref allLog, CsalKivBantData.Table, "FN_Y");
                     }
                     if (ElhanyagolasData != null)
                     {
-                        logTable.Write_TempTable_Log(ref allLog, ref ElhanyagolasData.Table, "FN_Z");
+                        logTable.Write_TempTable_Log(ref allLog, ElhanyagolasData.Table, "FN_Z");
                     }
 
                     if (allLog.Length > 15)

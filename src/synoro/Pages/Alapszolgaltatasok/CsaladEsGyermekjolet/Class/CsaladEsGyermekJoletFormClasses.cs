@@ -15,6 +15,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class JelzorJelzes
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
 
         public JelzorJelzes(int id, SqlConnection con)

@@ -34,6 +34,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class ForgNaplProblema
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
         public ForgNaplProblema(int id, SqlConnection con)
         {
@@ -88,6 +89,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class ForgNaplEsetkezeles
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
         public ForgNaplEsetkezeles(int id, SqlConnection con)
         {
@@ -142,6 +144,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class ForgNaploIntezkedesek
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
         public ForgNaploIntezkedesek(int id, SqlConnection con)
         {
@@ -194,6 +197,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class ForgNaploBantElhanyagol
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
         public ForgNaploBantElhanyagol(int id, SqlConnection con,bool csalbel = false, bool bantalmazott = true)
         {

@@ -31,9 +31,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             SelectMindenLabel.Text = "Adomány";
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 9;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
             SelMinPopUp.Show();
@@ -77,9 +77,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             SelectMindenLabel.Text = "Veszélyeztetettség oka";
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 10;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
             VeszPopup.Hide();
@@ -129,9 +129,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             }
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 11;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
             JavHatIntPopup.Hide();
@@ -181,9 +181,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             }
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 12;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
             JavHatIntPopup.Hide();
@@ -233,9 +233,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             }
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 13;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
             JavHatIntPopup.Hide();
@@ -283,9 +283,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             SelectMindenLabel.Text = "Elutasítás oka";
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             SelMindPopUp = 14;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
             JavHatIntPopup.Hide();
@@ -330,9 +330,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             SelectMindenLabel.Text = "";
             SelectMindenMaradButton.Click += new EventHandler(MindPopUpMaradButton_Click);
             SelectMindenCancelButton.Click += new EventHandler(MindPopUpCancelButton_Click);
-            SelectMindenSzTC.Selected_Index_Changed += new UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
-            SelectMindenSzTC.Edited_Index_Changed += new UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
-            SelectMindenSzTC.Button_New_Click += new UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
+            SelectMindenSzTC.Selected_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Select_Delegate(MindPopUp_Selected_Index_Changed);
+            SelectMindenSzTC.Edited_Index_Changed += new Pages.UserControls.SzukitoTablaControl.Button_Edit_Delegate(MindPopUp_Edit_Event);
+            SelectMindenSzTC.Button_New_Click += new Pages.UserControls.SzukitoTablaControl.Button_New_Delegate(MindPopUp_New_Event);
             PopupJavTetFelulv.Hide();
             SelMindPopUp = 15;
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;

@@ -260,6 +260,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class Adomany
     {
         public System.Data.DataTable Table;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public Adomany(int id, System.Data.SqlClient.SqlConnection con)
@@ -331,6 +332,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class MedResztvevo
     {
         public System.Data.DataTable Table;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public MedResztvevo(int id, System.Data.SqlClient.SqlConnection con)
@@ -397,6 +399,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class MedResztvevoJsz
     {
         public System.Data.DataTable Table;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public MedResztvevoJsz(int id, System.Data.SqlClient.SqlConnection con)
