@@ -475,3 +475,275 @@ CREATE TABLE TerDijHavi (
     HSNYDij decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
+-- ============================================================ issue 09: ForgalmiNaplo traffic log
+-- the traffic-log entry (ForgalmiNaplo_Insert, InsData_ForgalmiNaplo); RogzitesDatuma is the recording time the 72-hour rule reads
+CREATE TABLE CsGyJForgNaplo (
+    NaploID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploDatum datetime NULL,
+    NaploSorszam int NULL,
+    EsetnaploID int NULL,
+    RegiUjUgyfel int NULL,
+    TajekoztatastKapott bit NOT NULL DEFAULT 0,
+    RogzitoId nvarchar(100) NULL,
+    FoglalkoztatottNeve nvarchar(200) NULL,
+    EgyesCsalad int NULL,
+    EsetAzonosito nvarchar(50) NULL,
+    EgyszeriAlk bit NOT NULL DEFAULT 0,
+    UgyintezesTipusaID int NULL,
+    EsetRovidLeiras nvarchar(4000) NULL,
+    RogzitesDatuma datetime NULL DEFAULT (GETDATE()),
+    RogzitoIntezmeny nvarchar(400) NULL,
+    UgyfelId int NULL,
+    CsaladID int NULL,
+    DolgozoId int NULL,
+    KapcsTartElrSzervID int NULL,
+    KapcsTartHatSzama nvarchar(50) NULL,
+    KapcsTartHatSzamKelte datetime NULL,
+    KapcsTartHatSzamJogero datetime NULL,
+    KapcsTartJogosultID int NULL,
+    SzolgalatVagyKozpont int NULL,
+    KapcsTartJogosultRokoniAgId int NULL,
+    KapcsTartJavaslattetelFelulvizsgalatra bit NOT NULL DEFAULT 0,
+    Mediator nvarchar(200) NULL,
+    KapcsTartElmaradt bit NOT NULL DEFAULT 0,
+    KapcsTartHelye nvarchar(200) NULL,
+    KapcsTartDolgozo nvarchar(200) NULL,
+    KapcsTartEredmenye nvarchar(4000) NULL,
+    MediacioIdeje datetime NULL,
+    MediacioHelye nvarchar(200) NULL,
+    Mediacio bit NOT NULL DEFAULT 0,
+    MediacioEredmenye nvarchar(4000) NULL,
+    JogerosHatIntErintett bit NOT NULL DEFAULT 0,
+    Rontott bit NOT NULL DEFAULT 0,
+    KozpAltTovErkezett bit NOT NULL DEFAULT 0,
+    MegszunesDatum datetime NULL,
+    MegszunesOka nvarchar(400) NULL,
+    SzolgalathozKihelyezett bit NOT NULL DEFAULT 0,
+    AtadottAtvett int NULL,
+    HatIntKezdMiatt bit NOT NULL DEFAULT 0,
+    KozpSpecSzolg bit NOT NULL DEFAULT 0,
+    SulyosVesz bit NOT NULL DEFAULT 0,
+    UGBekerult datetime NULL,
+    EllatasbolKikerult datetime NULL,
+    UGHatSzam nvarchar(50) NULL,
+    UGHazSzamKelte datetime NULL,
+    UGHatSzamVeglVal datetime NULL,
+    UtogondozoiElrendelesOkaID int NULL,
+    EllatasiSzuksegletID int NULL,
+    TEGYESZ int NULL,
+    UtogondIgenyel bit NOT NULL DEFAULT 0
+)
+GO
+-- the yearly running numbers (traffic log, case log, personal identifiers)
+CREATE TABLE CSGYEgyeniAzon (
+    Year int NOT NULL PRIMARY KEY,
+    SzolgForgNaplSorSz int NULL,
+    KpForgNaplSorSz int NULL,
+    SzolgEsetSorSz int NULL,
+    KpEsetSorSz int NULL,
+    SzolgSorszam int NULL,
+    KozpSorszam int NULL
+)
+GO
+-- the family members an entry was recorded for
+CREATE TABLE CsGyJForgNaploCsalTagokAdat (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NOT NULL,
+    CsalTagID int NOT NULL
+)
+GO
+-- entries linked to a case (Forgalmak, the case log's list of traffic entries)
+CREATE TABLE CsGyJForgDataEsethez (
+    ForgEsethezID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgalmiNaploID int NULL,
+    EsetNaploID int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+-- kinds of problem and of case handling (code tables the entry's popups choose from)
+CREATE TABLE CsGyTCssProblemaTipus (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgalatVagyKozpont int NOT NULL DEFAULT 3,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+INSERT INTO CsGyTCssProblemaTipus (Megnevezes) VALUES ('anyagi')
+GO
+INSERT INTO CsGyTCssProblemaTipus (Megnevezes) VALUES ('családon belüli bántalmazás')
+GO
+INSERT INTO CsGyTCssProblemaTipus (Megnevezes) VALUES ('gyermeknevelési')
+GO
+INSERT INTO CsGyTCssProblemaTipus (Megnevezes) VALUES ('egyéb')
+GO
+CREATE TABLE CsGyTCssEsetkezeles (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgalatVagyKozpont int NOT NULL DEFAULT 3,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('információnyújtás')
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('tanácsadás')
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('egyéb')
+GO
+CREATE TABLE CsGyJForgNaploProblemaAdatok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NULL,
+    ProblemaID int NULL,
+    Elsodleges bit NOT NULL DEFAULT 0,
+    Espedig nvarchar(100) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgNaploEsetKezAdatok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NULL,
+    EsetkezelesID int NULL,
+    Espedig nvarchar(100) NULL,
+    KözpVegzSzolgKihely int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+-- actions of an entry (ForgNaploID) or of a case (EsetnaploID)
+CREATE TABLE CsGyJForgNaploIntezkedesek (
+    IntezkedesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NULL,
+    EsetnaploID int NULL,
+    Datum datetime NULL,
+    Intezkedes nvarchar(4000) NULL
+)
+GO
+CREATE TABLE CsGyJFNBantalmazas (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    CsalBel bit NOT NULL DEFAULT 0,
+    Bantalmazott bit NOT NULL DEFAULT 0,
+    TipusID int NULL,
+    ElkovetoID int NULL
+)
+GO
+CREATE TABLE CsGyJForgAdomany (
+    AdomanyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    AdomanyTipusID int NULL,
+    AdomanyDatum datetime NULL,
+    AdomanyTart nvarchar(4000) NULL
+)
+GO
+CREATE TABLE CsGyJMediacionResztvevok (
+    MedRID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    ResztvevoID int NULL
+)
+GO
+CREATE TABLE CsGyJMedRvJsz (
+    MedRvJszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    ResztvevoID int NULL
+)
+GO
+-- signals received by an entry
+CREATE TABLE CsGyJJelzorJelz (
+    JelzesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    JelzoRTipusa int NULL,
+    JelzoAdatai nvarchar(400) NULL,
+    Jelzidopontja datetime NULL,
+    JelzTart nvarchar(4000) NULL,
+    MaganSzemID int NULL,
+    JogiSzemID int NULL,
+    NemKozvetlenJelzes bit NOT NULL DEFAULT 0,
+    JelzoLeiras nvarchar(400) NULL,
+    JrlzoTipusaText nvarchar(200) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgIntCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    FileName nvarchar(400) NULL,
+    Datum datetime NULL,
+    Mentve bit NOT NULL DEFAULT 0,
+    Path nvarchar(400) NULL
+)
+GO
+CREATE TABLE CsGyJForgVeszelyez (
+    VeszelyeztetettId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    FoOk bit NOT NULL DEFAULT 0,
+    VeszelyeztetettsegOkId int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Megjegyzes nvarchar(4000) NULL
+)
+GO
+-- proposals of an entry and their reviews
+CREATE TABLE CsGyJJavaslatTipusai (
+    JavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgVKp int NOT NULL DEFAULT 3
+)
+GO
+CREATE TABLE CsGyJForgJavaslat (
+    MegtettJavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    JavaslatTevoID int NULL,
+    JavaslatFogafoID int NULL,
+    FoglalkoztatottID int NULL,
+    JavaslatID int NULL,
+    JavaslatIdopontja datetime NULL,
+    HatarozatotHozoSzervID int NULL,
+    JavaslatAllapota int NULL,
+    CsalPotlFelulVizsg bit NOT NULL DEFAULT 0,
+    Hatarozastszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseValas datetime NULL,
+    IntezkedesTart nvarchar(4000) NULL,
+    ElutasitasOka int NULL,
+    HatosagKozvetlenErt bit NOT NULL DEFAULT 0,
+    JavaslatIranya int NULL,
+    KozpontAltalTettNemlegesJavaslat bit NOT NULL DEFAULT 0,
+    JavTevFoglNev nvarchar(200) NULL,
+    NemlJavbolHatInt bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgJavaslFelulvizsg (
+    JavaslatFelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    JavaslatID int NULL,
+    JogiSzemelyID int NULL,
+    DontesID int NULL,
+    Hatarozatszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseVaslas datetime NULL,
+    MegszunesOka int NULL,
+    FelulvizsgEredmenye nvarchar(4000) NULL
+)
+GO
+-- the national code list the after-care authority (TEGYESZ) is chosen from
+CREATE TABLE KenysziSzotar (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SZULO_ID int NULL,
+    Nev nvarchar(200) NULL
+)
+GO
+-- the list of entries (ForgalmiNaplo_Select) and the older page's lists of the service and the centre
+CREATE VIEW CsGyJForgNaploSelectView AS
+SELECT FN.NaploID, FN.UgyfelId, FN.CsaladID, FN.EsetnaploID, FN.SzolgalatVagyKozpont, FN.Rontott, FN.EgyszeriAlk,
+    FN.NaploSorszam, FN.EsetRovidLeiras, FN.FoglalkoztatottNeve, FN.RogzitesDatuma, FN.MegszunesDatum,
+    CONVERT(varchar(10), FN.NaploDatum, 102) AS FNDatum, CONVERT(varchar(10), FN.MegszunesDatum, 102) AS MegszunesDatumS,
+    CAST(CASE WHEN FN.AtadottAtvett = FN.SzolgalatVagyKozpont THEN 1 ELSE 0 END AS bit) AS Atvett,
+    U.UgyfelNev, U.Titulus, U.NevMod, U.SzulIdoS, U.AnyjaNeve, U.TAJSzam, U.TelepulesNev, U.EgyeniAzonosito, U.EgyeniAzonosito2,
+    D.DolgozoNev
+FROM CsGyJForgNaplo FN
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = FN.UgyfelId
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = FN.DolgozoId
+GO
+CREATE VIEW CsGyJForgNaploSzolgView AS
+SELECT * FROM CsGyJForgNaploSelectView WHERE SzolgalatVagyKozpont IN (1,3)
+GO
+CREATE VIEW CsGyJForgNaploKpView AS
+SELECT * FROM CsGyJForgNaploSelectView WHERE SzolgalatVagyKozpont IN (2,3)
+GO
