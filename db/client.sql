@@ -534,47 +534,12 @@ CREATE TABLE CsGyJForgNaplo (
     UtogondIgenyel bit NOT NULL DEFAULT 0
 )
 GO
--- the yearly running numbers (traffic log, case log, personal identifiers)
-CREATE TABLE CSGYEgyeniAzon (
-    Year int NOT NULL PRIMARY KEY,
-    SzolgForgNaplSorSz int NULL,
-    KpForgNaplSorSz int NULL,
-    SzolgEsetSorSz int NULL,
-    KpEsetSorSz int NULL,
-    SzolgSorszam int NULL,
-    KozpSorszam int NULL
-)
-GO
 -- the family members an entry was recorded for
 CREATE TABLE CsGyJForgNaploCsalTagokAdat (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ForgNaploID int NOT NULL,
     CsalTagID int NOT NULL
 )
-GO
--- entries linked to a case (Forgalmak, the case log's list of traffic entries)
-CREATE TABLE CsGyJForgDataEsethez (
-    ForgEsethezID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    ForgalmiNaploID int NULL,
-    EsetNaploID int NULL,
-    Rontott bit NOT NULL DEFAULT 0
-)
-GO
--- kinds of problem and of case handling (code tables the entry's popups choose from)
-CREATE TABLE CsGyTCssProblemaTipus (
-    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Megnevezes nvarchar(200) NULL,
-    SzolgalatVagyKozpont int NOT NULL DEFAULT 3,
-    Aktiv bit NOT NULL DEFAULT 1
-)
-GO
-INSERT INTO CsGyTCssProblemaTipus (Megnevezes) VALUES ('anyagi')
-GO
-INSERT INTO CsGyTCssProblemaTipus (Megnevezes) VALUES ('családon belüli bántalmazás')
-GO
-INSERT INTO CsGyTCssProblemaTipus (Megnevezes) VALUES ('gyermeknevelési')
-GO
-INSERT INTO CsGyTCssProblemaTipus (Megnevezes) VALUES ('egyéb')
 GO
 CREATE TABLE CsGyTCssEsetkezeles (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -605,15 +570,6 @@ CREATE TABLE CsGyJForgNaploEsetKezAdatok (
     Espedig nvarchar(100) NULL,
     KözpVegzSzolgKihely int NULL,
     Rontott bit NOT NULL DEFAULT 0
-)
-GO
--- actions of an entry (ForgNaploID) or of a case (EsetnaploID)
-CREATE TABLE CsGyJForgNaploIntezkedesek (
-    IntezkedesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    ForgNaploID int NULL,
-    EsetnaploID int NULL,
-    Datum datetime NULL,
-    Intezkedes nvarchar(4000) NULL
 )
 GO
 CREATE TABLE CsGyJFNBantalmazas (
@@ -680,13 +636,6 @@ CREATE TABLE CsGyJForgVeszelyez (
     Megjegyzes nvarchar(4000) NULL
 )
 GO
--- proposals of an entry and their reviews
-CREATE TABLE CsGyJJavaslatTipusai (
-    JavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Megnevezes nvarchar(200) NULL,
-    SzolgVKp int NOT NULL DEFAULT 3
-)
-GO
 CREATE TABLE CsGyJForgJavaslat (
     MegtettJavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     ForgnaploID int NULL,
@@ -720,13 +669,6 @@ CREATE TABLE CsGyJForgJavaslFelulvizsg (
     VeglegesseVaslas datetime NULL,
     MegszunesOka int NULL,
     FelulvizsgEredmenye nvarchar(4000) NULL
-)
-GO
--- the national code list the after-care authority (TEGYESZ) is chosen from
-CREATE TABLE KenysziSzotar (
-    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    SZULO_ID int NULL,
-    Nev nvarchar(200) NULL
 )
 GO
 -- the list of entries (ForgalmiNaplo_Select) and the older page's lists of the service and the centre

@@ -426,7 +426,13 @@ static class TSql
             var n = level[i];
             if (IsWord(n, "WHERE") || IsWord(n, "GROUP") || IsWord(n, "ORDER") || IsWord(n, "UNION") || IsWord(n, "HAVING")) break;
             if (!(IsWord(n, "FROM") || IsWord(n, "JOIN") || IsSym(n, ","))) continue;
-            if (i + 1 >= level.Count || level[i + 1] is not TokNode tt || tt.T.K is not (TK.Word or TK.QIdent or TK.Var)) continue;
+            if (i + 1 >= level.Count || level[i + 1] is not TokNode tt || tt.T.K is not (TK.Word or TK.QIdent or TK.Var)) 
+            {   // a derived table "(SELECT cols FROM T) alias": its columns are typed as T's
+                if (i + 2 < level.Count && level[i + 1] is Group g && level[i + 2] is TokNode da && da.T.K == TK.Word && !Keywords.Contains(da.T.S)
+                    && g.Items.FindIndex(x => IsWord(x, "FROM")) is int gf && gf >= 0 && gf + 1 < g.Items.Count && g.Items[gf + 1] is TokNode gt)
+                    r.Add((da.T.S, gt.T.S));
+                continue;
+            }
             int k = i + 1;
             string table = tt.T.S;
             while (k + 2 < level.Count && IsSym(level[k + 1], ".") && level[k + 2] is TokNode p) { table = p.T.S; k += 2; }
@@ -449,7 +455,7 @@ static class TSql
         public SqlType Item(List<Node> it)
         {
             var e = StripAlias(it);
-            if (IsColumnRef(e)) return null;
+            if (IsColumnRef(e)) return Column(e);
             return Expr(e);
         }
 

@@ -23,14 +23,14 @@ namespace synoro.Pages.UserControls
             {
                 if (value)
                 {
-                    CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value.Replace("display:none;", "").Trim();
+                    CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value.Replace("display:normal;", "").Trim();
                     CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value + " display:normal;";
                 }
                 else
                 {
-                    CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value.Replace(" display:none;", "").Trim();
-                    CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value.Replace(" display:normal;", "").Trim();
+                    CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value.Replace("display:none;", "").Trim();
+                    CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value.Replace("display:normal;", "").Trim();
                     CheckBoxDBDiv.Style.Value = CheckBoxDBDiv.Style.Value + " display:none;";
                 }
             }

@@ -349,7 +349,7 @@
         <asp:Button ID="PrintUgyfelButton" runat="server" Text="Nyomtatás" CausesValidation="false" />
         <asp:Button ID="IratFeltoltButton" runat="server" Text="Irat feltöltése" CausesValidation="false" />
         <asp:Button ID="CommonFileUploadBtn" runat="server" Text="Dokumentumok" CausesValidation="false" />
-        <uc:SzukitoButtonsControl ID="SzukitoButtonsControl1" runat="server" />
+        <uc:SzukitoButtonsControl ID="SzukitoButtonsControl1" runat="server" SaveEnable="true" CancelEnable="true" PrintEnable="true" />
     </asp:Panel>
     <asp:Panel ID="VeszelyhelyzetReszletesPanel" runat="server">
         <asp:UpdatePanel ID="VeszReszlUpdatePanel" runat="server">
@@ -361,7 +361,7 @@
             <uc:PopupButtons ID="VeszOkaPopupButtons" runat="server" Label="Veszélyeztetettség oka" Required="true" ValidationGroup="VeszelyeztetettsegValidGrup" />
             <uc:InputDateRange ID="InputDataVeszelyeztetettsegRange" runat="server" TolField="Kezdete" IgField="Vege" Label="Időszak" ValidationGroup="VeszelyeztetettsegValidGrup" />
             <uc:TextBoxLabel ID="TBLblVeszMegjegyzes" runat="server" Label="Megjegyzés" />
-            <uc:ButtonPanelControl ID="BPCVeszelyezt" runat="server" />
+            <uc:ButtonPanelControl ID="BPCVeszelyezt" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -407,7 +407,7 @@
             <asp:Panel ID="ElutasitottPanel" runat="server">
                 <uc:PopupButtons ID="JavHatIntElutasitasOkaPopupButtons" runat="server" Field="ElutasitasOka" ViewField="ElutOkNev" Label="Elutasítás oka" />
             </asp:Panel>
-            <uc:ButtonPanelControl ID="BPCJavHatInt" runat="server" />
+            <uc:ButtonPanelControl ID="BPCJavHatInt" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -422,7 +422,7 @@
             <uc:InputDate ID="InputDateJavHatIntFelulvJogero" runat="server" Field="VeglegesseVaslas" Label="Véglegessé válás" />
             <uc:PopupButtons ID="JavHatIntMegszuntOkaPopupButtons" runat="server" Field="MegszunesOka" ViewField="MegszunesOkNev" Label="Megszűnés oka" />
             <uc:TextBoxLabel ID="TBLblJavHatIntFelulvMegj" runat="server" Field="FelulvizsgEredmenye" Label="Felülvizsgálat eredménye" />
-            <uc:ButtonPanelControl ID="JavHatIntFelulvBPC" runat="server" />
+            <uc:ButtonPanelControl ID="JavHatIntFelulvBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -435,7 +435,7 @@
             <uc:PopupButtons ID="MedResztvevPopupButtons" runat="server" Label="Résztvevő" Required="true" ValidationGroup="MedResztvValG" />
             <uc:TextBoxLabel ID="TBLMedResztvSzulido" runat="server" Label="Születési hely, idő" ReadOnly="true" />
             <uc:TextBoxLabel ID="TBLMedResztvAnyjaNeve" runat="server" Label="Anyja neve" ReadOnly="true" />
-            <uc:ButtonPanelControl ID="ReszletesMedResztvevokBPC" runat="server" />
+            <uc:ButtonPanelControl ID="ReszletesMedResztvevokBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -448,7 +448,7 @@
             <uc:PopupButtons ID="MedResztvJogiSzemPopupButtons" runat="server" Label="Jogi személy" Required="true" ValidationGroup="MedRvJszVg" />
             <asp:Label ID="LblMRJSZTelefon" runat="server" Text="" />
             <asp:Label ID="LblMRJSZMail" runat="server" Text="" />
-            <uc:ButtonPanelControl ID="MedResztvJogiSzemReszlAdatokBPC" runat="server" />
+            <uc:ButtonPanelControl ID="MedResztvJogiSzemReszlAdatokBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -465,7 +465,7 @@
             <uc:TextBoxLabel ID="JszJrTipus" runat="server" Label="Jelzőrendszer típusa" ReadOnly="true" />
             <uc:CheckBoxDB ID="CBDBNemKozvetlenJelzes" runat="server" Field="NemKozvetlenJelzes" Text="Nem közvetlen jelzés" />
             <uc:TextBoxLabel ID="jelzesTartalmaTBLbl" runat="server" Label="Jelzés tartalma" />
-            <uc:ButtonPanelControl ID="ReszletesJelzesekBPC" runat="server" />
+            <uc:ButtonPanelControl ID="ReszletesJelzesekBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -478,7 +478,7 @@
             <uc:PopupButtons ID="AdomanyTipusPopupButtons" runat="server" Label="Adomány típusa" Required="true" ValidationGroup="AdomanyVGrup" />
             <uc:InputDate ID="AdomanyInputDate" runat="server" Label="Adomány dátuma" Required="true" ValidationGroup="AdomanyVGrup" />
             <uc:TextBoxLabel ID="AdomanyTBLbl" runat="server" Label="Adomány tartalma" />
-            <uc:ButtonPanelControl ID="ReszletesAdomanyBPC" runat="server" />
+            <uc:ButtonPanelControl ID="ReszletesAdomanyBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -491,7 +491,7 @@
             <uc:CheckBoxDB ID="CBDBElsodleges" runat="server" Field="Elsodleges" Text="Elsődleges" />
             <uc:DropDownDataBase ID="DDDBProblema" runat="server" Field="ProblemaID" Label="Probléma" Required="true" ValidationGroup="ProblemaValidGrup" AutoPostBack="true" />
             <uc:TextBoxLabel ID="TBLblEspedig" runat="server" Field="Espedig" Label="Éspedig" />
-            <uc:ButtonPanelControl ID="ProblemaBPC" runat="server" />
+            <uc:ButtonPanelControl ID="ProblemaBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             <asp:GridView ID="GridViewOldProblema" runat="server" AutoGenerateColumns="false">
                 <Columns>
                     <asp:BoundField DataField="NaploDatumS" HeaderText="Dátum" />
@@ -511,7 +511,7 @@
             <uc:DropDownDataBase ID="DDDBEsetkezeles" runat="server" Field="EsetkezelesID" Label="Esetkezelés" Required="true" ValidationGroup="EsetkValidGrup" AutoPostBack="true" />
             <uc:TextBoxLabel ID="TBLblEsetkezEspedig" runat="server" Field="Espedig" Label="Éspedig" />
             <uc:DropDownDataBase ID="DDDBKozpontnalVegzett" runat="server" Field="KözpVegzSzolgKihely" Label="Végzés helye" ValidationGroup="EsetkValidGrup" />
-            <uc:ButtonPanelControl ID="BPCEsetkezeles" runat="server" />
+            <uc:ButtonPanelControl ID="BPCEsetkezeles" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -523,7 +523,7 @@
             <asp:Label ID="IntezkedesekLabel" runat="server" Text="Intézkedés" />
             <uc:InputDate ID="IntezkedesekInputDate" runat="server" Field="Datum" Label="Intézkedés dátuma" Required="true" ValidationGroup="IntezkedesVGrup" />
             <uc:HtmlTextBoxLabel ID="IntezkedesekTextBoxLabel" runat="server" Field="Intezkedes" Label="Intézkedés" TextMode="MultiLine" Required="true" ValidationGroup="IntezkedesVGrup" />
-            <uc:ButtonPanelControl ID="BPCIntezkedesek" runat="server" />
+            <uc:ButtonPanelControl ID="BPCIntezkedesek" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -537,7 +537,7 @@
             <uc:DropDownDataBase ID="DDDBBantelhanyagolTipus" runat="server" Field="TipusID" Label="Bántalmazás típusa:" Required="true" ValidationGroup="BantElhanyagolVG" />
             <uc:CheckBoxDB ID="CheckBoxDBCsalbel" runat="server" Field="CsalBel" Text="Családon belüli" AutoPostBack="true" />
             <uc:CheckBoxDB ID="CheckBoxDBBantalmazott" runat="server" Field="Bantalmazott" Text="Bántalmazott" />
-            <uc:ButtonPanelControl ID="BPCBantelhanyagol" runat="server" />
+            <uc:ButtonPanelControl ID="BPCBantelhanyagol" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>

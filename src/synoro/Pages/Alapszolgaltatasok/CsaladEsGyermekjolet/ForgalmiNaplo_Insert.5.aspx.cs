@@ -60,6 +60,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             FoglalkoztatottPopupButtons.Text = TBLblFoglalkoztatottNeve.Text;
             SetProblemaPanelsVisible();
             UgyfelPopupButtons.Enabled = false;
+            SetControllsEanbled();
             bool nyitott = string.IsNullOrEmpty(InputDateZarasDatuma.Text);
             if (CheckBoxDBRontott.Checked)
                 nyitott = false;

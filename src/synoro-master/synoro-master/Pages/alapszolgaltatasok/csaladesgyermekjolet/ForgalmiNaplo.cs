@@ -213,6 +213,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             FoglalkoztatottPopupWindow.Text = TBLblFoglalkoztatottNeve.Text;
             #endregion
             SetProblemaPanelsVisible();
+            SetControllsEanbled();
         }
         #endregion
 
