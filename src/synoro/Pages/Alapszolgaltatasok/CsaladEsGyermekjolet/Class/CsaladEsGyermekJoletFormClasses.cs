@@ -127,6 +127,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class Forgalmak
     {
         public DataTable DataTable;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
 
         public void AddForgalom(int EsetID, int ForgID, SqlConnection con)
@@ -378,6 +379,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class EsetNaploIntezkedesek
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
         public EsetNaploIntezkedesek(int id, SqlConnection con)
         {
