@@ -401,7 +401,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     Hitelezo_Edit(ref MyPage_url, out InsData_myMindPopUp);
                     break;
                 default:
-                    InsData_myMindPopUp = new CsaladEsGyermekjolet.CsGyJTorzsek.InsData_CsGyJUgyfel();
+                    InsData_myMindPopUp = new CsaladEsGyermekjolet.InsData_CsGyJUgyfel();
                     break;
             }
             synoro.Class.Log.UniqCode++;
@@ -470,7 +470,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         private void Ugyfel_Edit(ref string mypage_url, out OsInsFormDatas InsData_myMindPopUp)
         {
             mypage_url = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Insert.aspx";
-            InsData_myMindPopUp = new CsaladEsGyermekjolet.CsGyJTorzsek.InsData_CsGyJUgyfel();
+            InsData_myMindPopUp = new CsaladEsGyermekjolet.InsData_CsGyJUgyfel();
         }
         private void UgyfelPopupButtons_BtnDelete_Click(object sender, EventArgs e)
         {
