@@ -55,6 +55,341 @@ CREATE TABLE SzeugyfelLog (
 )
 GO
 
+-- ============================================================ issue 08: Esetnaplo (case log) and EsetnaploPluszFeladatok (other tasks)
+-- The case and its parts (Esetnaplo_Insert, Esetnaplo; InsData_Esetnaplo, Problemak, CselekvesiTerv, CselTervFelulv, JavHatInt,
+-- JavaslattetelFelulvizsgalat, Veszelyeztetettseg, CsalsegEsetm, EggMegallFelulv, the upload classes, EsetCsaladTag).
+CREATE TABLE CsGyJEsetnaplo (
+    EsetNaploID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploSorszam int NULL,
+    NyilvTartKezd datetime NULL,
+    ZarasDatuma datetime NULL,
+    KapcsFelvModID int NULL,
+    MegszuntOkaID nvarchar(500) NULL,
+    Egyuttmukodesi bit NULL,
+    SzolgTov bit NULL,
+    EgyuttmukodesiKezdete datetime NULL,
+    EgyuttMukVege datetime NULL,
+    SzocSegtev int NULL,
+    AtadottAtvett int NULL,
+    TorzslapKitMegt bit NULL,
+    SzolgalatVagyKozpont int NULL,
+    Megjegyzes nvarchar(max) NULL,
+    RogzitoUser nvarchar(50) NULL,
+    RogzDatuma datetime NULL,
+    CselTervDatum datetime NULL,
+    CselTervFelulvDatum datetime NULL,
+    CselTerv nvarchar(max) NULL,
+    BelsoTartProblema nvarchar(max) NULL,
+    ForgNaploID int NULL,
+    UgyfelId int NULL,
+    Rontott bit NOT NULL DEFAULT 0,
+    UGBekerult datetime NULL,
+    EllatasbolKikerult datetime NULL,
+    UGHatSzam nvarchar(50) NULL,
+    UGHazSzamKelte datetime NULL,
+    UGHatSzamVeglVal datetime NULL,
+    UtogondozoiElrendelesOkaID int NULL,
+    EllatasiSzuksegletID int NULL,
+    TEGYESZ int NULL,
+    UtogondIgenyel bit NULL,
+    HatIntKezdMiatt bit NULL,
+    KozpSpecSzolg bit NULL,
+    SulyosVesz bit NULL
+)
+GO
+CREATE TABLE CsGyJEsetFelelos (
+    FelelosID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    DolgozoID int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJEgyuttmMegallFelulvizsg (
+    FelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    KapcsTartRendID int NULL,
+    FenntartIndID int NULL,
+    Datum datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJEsetnaploProblemaData (
+    ProblemaDataID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    ProblemaID int NULL,
+    ElsodlegesProblema bit NULL,
+    ProblemaKezdete datetime NULL,
+    ProblemaVege datetime NULL,
+    Espedig varchar(100) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJCselTerv (
+    CselTervID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    ProblemaID int NULL,
+    CseltervDatum datetime NULL,
+    MegoldastSegitok nvarchar(max) NULL,
+    VallaltFeladatok nvarchar(max) NULL,
+    FeladatokTeljesitese nvarchar(max) NULL,
+    ElerendoCel nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0,
+    Sorszam int NULL
+)
+GO
+CREATE TABLE CsGyJCselTervFelulv (
+    FelulvID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FelulvDatum datetime NULL,
+    FelulvEredmeny nvarchar(max) NULL,
+    FelulvDontes nvarchar(200) NULL,
+    FelulvVegzoDolgozoID int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJJavaslatHatInt (
+    MegtettJavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    JavaslatIranya int NULL,
+    JavaslatTevoID int NULL,
+    JavaslatFogafoID int NULL,
+    JavTevFoglNev nvarchar(200) NULL,
+    FoglalkoztatottID int NULL,
+    JavaslatID int NULL,
+    JavaslatIdopontja datetime NULL,
+    HatarozatotHozoSzervID int NULL,
+    JavaslatAllapota int NULL,
+    CsalPotlFelulVizsg bit NULL,
+    Hatarozastszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseValas datetime NULL,
+    IntezkedesTart nvarchar(max) NULL,
+    ElutasitasOka int NULL,
+    HatosagKozvetlenErt bit NULL,
+    KozpontAltalTettNemlegesJavaslat bit NULL,
+    NemlJavbolHatInt bit NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJJavasalattetelFelulvizsgalat (
+    JavaslatFelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    JavaslatID int NULL,
+    JogiSzemelyID int NULL,
+    DontesID int NULL,
+    Hatarozatszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseVaslas datetime NULL,
+    MegszunesOka int NULL,
+    FelulvizsgEredmenye nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJVeszelyeztetettAdat (
+    VeszelyeztetettId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FoOk bit NULL,
+    VeszelyeztetettsegOkId int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Megjegyzes nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJEsetNaploCsalTagokAdat (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetNaploID int NULL,
+    CsalTagID int NULL,
+    SzocSegID int NULL
+)
+GO
+CREATE TABLE CsGyJCselTervCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FileName nvarchar(255) NULL,
+    Datum datetime NULL,
+    Mentve bit NULL,
+    Path nvarchar(255) NULL
+)
+GO
+CREATE TABLE CsGyJSzocDiagCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FileName nvarchar(255) NULL,
+    Datum datetime NULL,
+    Mentve bit NULL,
+    Path nvarchar(255) NULL
+)
+GO
+CREATE TABLE CsGyJEsetIntCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FileName nvarchar(255) NULL,
+    Datum datetime NULL,
+    Mentve bit NULL,
+    Path nvarchar(255) NULL
+)
+GO
+-- Written by the case log and the traffic log alike: the traffic-log entries of a case, the case's measures
+-- (ForgNaploID NULL: taken in the case), the yearly serial numbers (cases: *EsetSorSz; clients: *Sorszam; traffic log: *ForgNaplSorSz).
+CREATE TABLE CsGyJForgDataEsethez (
+    ForgEsethezID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetNaploID int NULL,
+    ForgalmiNaploID int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgNaploIntezkedesek (
+    IntezkedesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    ForgNaploID int NULL,
+    Datum datetime NULL,
+    Intezkedes nvarchar(max) NULL
+)
+GO
+CREATE TABLE CSGYEgyeniAzon (
+    Year int NOT NULL PRIMARY KEY,
+    SzolgSorszam int NULL,
+    KozpSorszam int NULL,
+    SzolgForgNaplSorSz int NULL,
+    KpForgNaplSorSz int NULL,
+    SzolgEsetSorSz int NULL,
+    KpEsetSorSz int NULL
+)
+GO
+-- The case list (Esetnaplo_Select, Esetnaplo, client merge): one row a case with its client and its current case worker.
+CREATE VIEW CsGyJEsetView AS
+SELECT E.EsetNaploID, E.NaploSorszam, E.NaploSorszam AS NyilvantartasiSzam, E.UgyfelId AS UgyfelID, U.UgyfelNev, U.Titulus, U.SzulIdoS,
+    U.TAJSzam, U.NevMod, U.AnyjaNeve, U.TelepulesNev,
+    CASE E.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS Azonosito,
+    CONVERT(varchar(10), E.NyilvTartKezd, 102) AS NyilvTartKezdS,
+    ISNULL(CONVERT(varchar(10), E.ZarasDatuma, 102), '') AS ZarasDatumaS,
+    (SELECT TOP 1 D.DolgozoNev FROM CsGyJEsetFelelos F LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = F.DolgozoID
+     WHERE F.EsetnaploID = E.EsetNaploID AND F.Rontott = 0 ORDER BY F.Kezdete DESC) AS DolgozoNev,
+    CASE E.AtadottAtvett WHEN 1 THEN 'Átadva' WHEN 2 THEN 'Átvéve' ELSE '' END AS AtadasAtvetel,
+    ISNULL(E.Egyuttmukodesi, 0) AS Egyuttmukodesi, E.SzolgalatVagyKozpont, E.Rontott
+FROM CsGyJEsetnaplo E
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = E.UgyfelId
+GO
+-- A legal person's site as one address line (the other services of EsetnaploPluszFeladatok, MasSzolgaltatonal).
+CREATE VIEW JogiSzemelyTelephelyView AS
+SELECT T.TelephelyID, T.JogiSzemelyID,
+    CASE T.HSzVHRSz WHEN 1 THEN TRIM(CT.IrSzam) + ' ' + CT.TelepulesNev + ', Helyrajzi szám: ' + T.Helyrajziszam
+        ELSE TRIM(CT.IrSzam) + ' ' + CT.TelepulesNev + ',' + ISNULL(' ' + CU.KozteruletNev, '') + ISNULL(' ' + CKJ.Megnevezes, '') + ISNULL(' ' + T.Hazszam + '.', '') END AS Cim
+FROM CimTelephely T
+LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = T.TelepulesID
+LEFT OUTER JOIN CimKozterulet CU ON CU.KozteruletID = T.KozterID
+LEFT OUTER JOIN CimKozterJellege CKJ ON CKJ.KozJellegID = T.KoztJellegeID
+GO
+-- Code tables the case log reads and no page keeps: problem types, proposal types, the national dictionary (TEGYESZ).
+CREATE TABLE CsGyTCssProblemaTipus (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgalatVagyKozpont int NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJJavaslatTipusai (
+    JavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgVKp int NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE KenysziSzotar (
+    ID int NOT NULL PRIMARY KEY,
+    SZULO_ID int NULL,
+    Nev nvarchar(200) NULL
+)
+GO
+INSERT INTO CsGyTCssProblemaTipus (Megnevezes, SzolgalatVagyKozpont, Aktiv) VALUES
+    ('anyagi (megélhetési) probléma', 3, 1), ('gyermeknevelési probléma', 3, 1), ('családi konfliktus', 3, 1), ('lakhatási probléma', 3, 1),
+    ('munkanélküliség', 3, 1), ('egészségkárosodás következménye', 3, 1), ('szenvedélybetegség', 3, 1), ('egyéb', 3, 1)
+GO
+INSERT INTO CsGyJJavaslatTipusai (Megnevezes, SzolgVKp, Aktiv) VALUES
+    ('védelembe vétel', 3, 1), ('ideiglenes hatályú elhelyezés', 3, 1), ('nevelésbe vétel', 3, 1), ('családba fogadás', 3, 1),
+    ('a gyermek után járó családi pótlék természetbeni formában történő nyújtása', 3, 1), ('utógondozás elrendelése', 3, 1)
+GO
+INSERT INTO KenysziSzotar (ID, SZULO_ID, Nev) VALUES (354, NULL, 'TEGYESZ'), (3541, 354, 'Területi gyermekvédelmi szakszolgálat')
+GO
+-- Other tasks (EsetnaploPluszFeladatok): offences, services used elsewhere, debt management.
+CREATE TABLE CsGyJEgyebFeladatok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    SzolgVKp int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJSzabSertBuncselekmenyAdat (
+    SzabSertBuncsID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    SzabSertBuncs int NULL,
+    Mikor datetime NULL,
+    TulajdonElleni bit NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJMasSzolgaltatonal (
+    MasSzolgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    JogiSzemelyID int NULL,
+    Datum datetime NULL,
+    IgenybeVettSzolg nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJHatralek (
+    HatralekID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AdossagID int NULL,
+    HitelezoID int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Hatralek decimal(18,2) NULL,
+    ReszletekSzama int NULL,
+    TorlesztesHaviOsszege decimal(18,2) NULL,
+    SzerzodesSzama nvarchar(50) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE AdossagTipusokData (
+    AdTipDataID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AdossagID int NULL,
+    AdossagTipusID int NULL,
+    Kezdete datetime NULL,
+    Merteke decimal(18,2) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE AdossagkezelesData (
+    AdossagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    HatralekID int NULL,
+    SzolgKezdete datetime NULL,
+    SzolgVege datetime NULL,
+    ElsoTalalkozas datetime NULL,
+    UtolsoKapcsFelvet datetime NULL,
+    SzolgLezarva bit NULL,
+    HatralekOkaTanacsadoSzerint nvarchar(max) NULL,
+    HatralekOkaiAdosSzerint nvarchar(max) NULL,
+    Tanacsadas nvarchar(max) NULL,
+    MobilizVagyontargyak nvarchar(max) NULL,
+    Megjegyzes nvarchar(max) NULL,
+    Megszuntetes bit NULL,
+    MegszuntetesOkaID int NULL,
+    MegszuntetesIdopontja datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJAdosKezTanBefizetes (
+    BefizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    AdosTipusID int NULL,
+    Befiznap datetime NULL,
+    BefizErtek decimal(18,2) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
 -- ============================================================ issue 06: CsGyJTorzsek (CsGyJ registers and code tables)
 CREATE TABLE AdomanyTipusok (
     AdomanyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -157,7 +492,6 @@ CREATE TABLE CimTelephely (
     KozterID int NULL,
     KoztJellegeID int NULL,
     Hazszam varchar(20) NULL,
-    Kerulet varchar(10) NULL,
     HSzVHRSz bit NULL,
     Epulet varchar(10) NULL,
     LepcsoHaz varchar(10) NULL,
@@ -320,6 +654,9 @@ CREATE VIEW PanaszView AS
 SELECT P.PanaszID, P.UgyfelId, P.Datum, P.Targy, P.Eredmeny, U.UgyfelNev, U.SzulIdoS, P.SzolgVKp, P.Rontott
 FROM CsGyJPanasztetel P
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = P.UgyfelId
+GO
+-- end of issue 06: CsGyJTorzsek
+
 -- ============================================================ issue 11: SzocEtk social catering
 -- persons of catering and home assistance (EtkUgyfel_Select, InsData_EtkUgyfel); also read by the CsGyJ client pages
 CREATE TABLE SzeUgyfel (
@@ -785,6 +1122,220 @@ CREATE TABLE TerDijHavi (
     Hatralek decimal(18,2) NOT NULL DEFAULT 0,
     HSNYDij decimal(18,2) NOT NULL DEFAULT 0
 )
+GO
+-- ============================================================ issue 09: ForgalmiNaplo traffic log
+-- the traffic-log entry (ForgalmiNaplo_Insert, InsData_ForgalmiNaplo); RogzitesDatuma is the recording time the 72-hour rule reads
+CREATE TABLE CsGyJForgNaplo (
+    NaploID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploDatum datetime NULL,
+    NaploSorszam int NULL,
+    EsetnaploID int NULL,
+    RegiUjUgyfel int NULL,
+    TajekoztatastKapott bit NOT NULL DEFAULT 0,
+    RogzitoId nvarchar(100) NULL,
+    FoglalkoztatottNeve nvarchar(200) NULL,
+    EgyesCsalad int NULL,
+    EsetAzonosito nvarchar(50) NULL,
+    EgyszeriAlk bit NOT NULL DEFAULT 0,
+    UgyintezesTipusaID int NULL,
+    EsetRovidLeiras nvarchar(4000) NULL,
+    RogzitesDatuma datetime NULL DEFAULT (GETDATE()),
+    RogzitoIntezmeny nvarchar(400) NULL,
+    UgyfelId int NULL,
+    CsaladID int NULL,
+    DolgozoId int NULL,
+    KapcsTartElrSzervID int NULL,
+    KapcsTartHatSzama nvarchar(50) NULL,
+    KapcsTartHatSzamKelte datetime NULL,
+    KapcsTartHatSzamJogero datetime NULL,
+    KapcsTartJogosultID int NULL,
+    SzolgalatVagyKozpont int NULL,
+    KapcsTartJogosultRokoniAgId int NULL,
+    KapcsTartJavaslattetelFelulvizsgalatra bit NOT NULL DEFAULT 0,
+    Mediator nvarchar(200) NULL,
+    KapcsTartElmaradt bit NOT NULL DEFAULT 0,
+    KapcsTartHelye nvarchar(200) NULL,
+    KapcsTartDolgozo nvarchar(200) NULL,
+    KapcsTartEredmenye nvarchar(4000) NULL,
+    MediacioIdeje datetime NULL,
+    MediacioHelye nvarchar(200) NULL,
+    Mediacio bit NOT NULL DEFAULT 0,
+    MediacioEredmenye nvarchar(4000) NULL,
+    JogerosHatIntErintett bit NOT NULL DEFAULT 0,
+    Rontott bit NOT NULL DEFAULT 0,
+    KozpAltTovErkezett bit NOT NULL DEFAULT 0,
+    MegszunesDatum datetime NULL,
+    MegszunesOka nvarchar(400) NULL,
+    SzolgalathozKihelyezett bit NOT NULL DEFAULT 0,
+    AtadottAtvett int NULL,
+    HatIntKezdMiatt bit NOT NULL DEFAULT 0,
+    KozpSpecSzolg bit NOT NULL DEFAULT 0,
+    SulyosVesz bit NOT NULL DEFAULT 0,
+    UGBekerult datetime NULL,
+    EllatasbolKikerult datetime NULL,
+    UGHatSzam nvarchar(50) NULL,
+    UGHazSzamKelte datetime NULL,
+    UGHatSzamVeglVal datetime NULL,
+    UtogondozoiElrendelesOkaID int NULL,
+    EllatasiSzuksegletID int NULL,
+    TEGYESZ int NULL,
+    UtogondIgenyel bit NOT NULL DEFAULT 0
+)
+GO
+-- the family members an entry was recorded for
+CREATE TABLE CsGyJForgNaploCsalTagokAdat (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NOT NULL,
+    CsalTagID int NOT NULL
+)
+GO
+CREATE TABLE CsGyTCssEsetkezeles (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgalatVagyKozpont int NOT NULL DEFAULT 3,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('információnyújtás')
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('tanácsadás')
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('egyéb')
+GO
+CREATE TABLE CsGyJForgNaploProblemaAdatok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NULL,
+    ProblemaID int NULL,
+    Elsodleges bit NOT NULL DEFAULT 0,
+    Espedig nvarchar(100) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgNaploEsetKezAdatok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NULL,
+    EsetkezelesID int NULL,
+    Espedig nvarchar(100) NULL,
+    KözpVegzSzolgKihely int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJFNBantalmazas (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    CsalBel bit NOT NULL DEFAULT 0,
+    Bantalmazott bit NOT NULL DEFAULT 0,
+    TipusID int NULL,
+    ElkovetoID int NULL
+)
+GO
+CREATE TABLE CsGyJForgAdomany (
+    AdomanyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    AdomanyTipusID int NULL,
+    AdomanyDatum datetime NULL,
+    AdomanyTart nvarchar(4000) NULL
+)
+GO
+CREATE TABLE CsGyJMediacionResztvevok (
+    MedRID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    ResztvevoID int NULL
+)
+GO
+CREATE TABLE CsGyJMedRvJsz (
+    MedRvJszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    ResztvevoID int NULL
+)
+GO
+-- signals received by an entry
+CREATE TABLE CsGyJJelzorJelz (
+    JelzesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    JelzoRTipusa int NULL,
+    JelzoAdatai nvarchar(400) NULL,
+    Jelzidopontja datetime NULL,
+    JelzTart nvarchar(4000) NULL,
+    MaganSzemID int NULL,
+    JogiSzemID int NULL,
+    NemKozvetlenJelzes bit NOT NULL DEFAULT 0,
+    JelzoLeiras nvarchar(400) NULL,
+    JrlzoTipusaText nvarchar(200) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgIntCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    FileName nvarchar(400) NULL,
+    Datum datetime NULL,
+    Mentve bit NOT NULL DEFAULT 0,
+    Path nvarchar(400) NULL
+)
+GO
+CREATE TABLE CsGyJForgVeszelyez (
+    VeszelyeztetettId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    FoOk bit NOT NULL DEFAULT 0,
+    VeszelyeztetettsegOkId int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Megjegyzes nvarchar(4000) NULL
+)
+GO
+CREATE TABLE CsGyJForgJavaslat (
+    MegtettJavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    JavaslatTevoID int NULL,
+    JavaslatFogafoID int NULL,
+    FoglalkoztatottID int NULL,
+    JavaslatID int NULL,
+    JavaslatIdopontja datetime NULL,
+    HatarozatotHozoSzervID int NULL,
+    JavaslatAllapota int NULL,
+    CsalPotlFelulVizsg bit NOT NULL DEFAULT 0,
+    Hatarozastszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseValas datetime NULL,
+    IntezkedesTart nvarchar(4000) NULL,
+    ElutasitasOka int NULL,
+    HatosagKozvetlenErt bit NOT NULL DEFAULT 0,
+    JavaslatIranya int NULL,
+    KozpontAltalTettNemlegesJavaslat bit NOT NULL DEFAULT 0,
+    JavTevFoglNev nvarchar(200) NULL,
+    NemlJavbolHatInt bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgJavaslFelulvizsg (
+    JavaslatFelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    JavaslatID int NULL,
+    JogiSzemelyID int NULL,
+    DontesID int NULL,
+    Hatarozatszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseVaslas datetime NULL,
+    MegszunesOka int NULL,
+    FelulvizsgEredmenye nvarchar(4000) NULL
+)
+GO
+-- the list of entries (ForgalmiNaplo_Select) and the older page's lists of the service and the centre
+CREATE VIEW CsGyJForgNaploSelectView AS
+SELECT FN.NaploID, FN.UgyfelId, FN.CsaladID, FN.EsetnaploID, FN.SzolgalatVagyKozpont, FN.Rontott, FN.EgyszeriAlk,
+    FN.NaploSorszam, FN.EsetRovidLeiras, FN.FoglalkoztatottNeve, FN.RogzitesDatuma, FN.MegszunesDatum,
+    CONVERT(varchar(10), FN.NaploDatum, 102) AS FNDatum, CONVERT(varchar(10), FN.MegszunesDatum, 102) AS MegszunesDatumS,
+    CAST(CASE WHEN FN.AtadottAtvett = FN.SzolgalatVagyKozpont THEN 1 ELSE 0 END AS bit) AS Atvett,
+    U.UgyfelNev, U.Titulus, U.NevMod, U.SzulIdoS, U.AnyjaNeve, U.TAJSzam, U.TelepulesNev, U.EgyeniAzonosito, U.EgyeniAzonosito2,
+    D.DolgozoNev
+FROM CsGyJForgNaplo FN
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = FN.UgyfelId
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = FN.DolgozoId
+GO
+CREATE VIEW CsGyJForgNaploSzolgView AS
+SELECT * FROM CsGyJForgNaploSelectView WHERE SzolgalatVagyKozpont IN (1,3)
+GO
+CREATE VIEW CsGyJForgNaploKpView AS
+SELECT * FROM CsGyJForgNaploSelectView WHERE SzolgalatVagyKozpont IN (2,3)
 GO
 
 -- ============================================================ issue 12: HSNY home assistance, care
@@ -1278,6 +1829,16 @@ CREATE TABLE HSNYCsaladTag (
     Oka nvarchar(50) NULL
 )
 GO
+CREATE TABLE SzeSzulTelepules (
+    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TelepulesNev varchar(100) NULL,
+    Kerulet varchar(10) NULL,
+    OrszagID int NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    hasznalt bit NOT NULL DEFAULT 0,
+    HaszDate datetime NULL
+)
+GO
 CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
     CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
@@ -1458,16 +2019,6 @@ CREATE TABLE SzeSzakkepzettseg (
     Aktiv bit NOT NULL DEFAULT 1
 )
 GO
-CREATE TABLE SzeSzulTelepules (
-    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    TelepulesNev varchar(100) NULL,
-    Kerulet varchar(10) NULL,
-    OrszagID int NULL,
-    Aktiv bit NOT NULL DEFAULT 1,
-    hasznalt bit NOT NULL DEFAULT 0,
-    HaszDate datetime NULL
-)
-GO
 CREATE TABLE Iratminta (
     IratmintaID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     IratmintaMegnevezes varchar(200) NULL,
@@ -1475,6 +2026,120 @@ CREATE TABLE Iratminta (
     Tipusa int NULL
 )
 GO
+-- issue 14: Penzugy and KSH
+-- TerDijHavi (social catering) holds the payment date and the arrears flags the finance pages read and write
+ALTER TABLE TerDijHavi ADD FizetMikor datetime NULL
+GO
+ALTER TABLE TerDijHavi ADD Kiegyenlitett bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE TerDijHavi ADD Elevult bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE TerDijHavi ADD Elengedett bit NOT NULL DEFAULT 0
+GO
+CREATE TABLE PuKesFiz (
+    PuKesFizID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PuKesedelmek int NULL,
+    FizetDij decimal(18,2) NULL,
+    FizetMikor datetime NULL
+)
+GO
+CREATE TABLE PuKesFelsz (
+    PuKesFelszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PuKesedelmek int NULL,
+    Iktatoszam nvarchar(30) NULL,
+    Hatralek decimal(18,2) NULL,
+    FelszMikor datetime NULL
+)
+GO
+CREATE TABLE CSGYJOsap (
+    CSGYJOsapID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Ev int NULL,
+    TelepulesNev nvarchar(200) NULL,
+    Neve nvarchar(50) NULL,
+    Ertek nvarchar(400) NULL,
+    XLSMunkalap int NULL,
+    XLSOszlop varchar(5) NULL,
+    XLSSor int NULL,
+    Formatum char(1) NULL,
+    SzolgalatVagyKozpont int NULL
+)
+GO
+CREATE TABLE Osap1207 (
+    Osap1207ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Ev int NULL,
+    TelepulesNev nvarchar(200) NULL,
+    TelephelyID int NULL,
+    Neve nvarchar(50) NULL,
+    Ertek nvarchar(400) NULL,
+    XLSMunkalap int NULL,
+    XLSOszlop varchar(5) NULL,
+    XLSSor int NULL,
+    Formatum char(1) NULL
+)
+GO
+-- issue 13: HSNY fees, arrears, code tables, lists
+-- payments of a fee (ClsHSNYFizetes: HSNYDijFizetes, HSNYDijFizLek)
+CREATE TABLE HSNYFizetes (
+    HSNYFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    FeladTevNapID int NULL,
+    UgyfelID int NULL,
+    Datum datetime NULL,
+    Osszeg decimal(18,2) NULL
+)
+GO
+-- instalments (ClsHSNYReszletFizetes: HSNYReszletekLista, HSNYDijhatralek)
+CREATE TABLE HSNYReszletFizetes (
+    HSNYReszFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    Mikor datetime NULL,
+    EsedekesDatum datetime NULL,
+    ReszDij decimal(18,2) NULL,
+    Hatralek decimal(18,2) NULL,
+    FizetDatum datetime NULL,
+    FulltFizetve bit NULL
+)
+GO
+-- reasons of a write-off (ClsHSNYLeirOk: HSNYleirva, HSNYleirtakLista)
+CREATE TABLE HSNYLeirOk (
+    HSNYLeirOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFeladTevNapID int NULL,
+    Ok nvarchar(1000) NULL
+)
+GO
+-- reasons for ending care (HSNYMegszunOkok)
+CREATE TABLE HSNYMegszunOkok (
+    HSNYMegszunOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYMegszunOk nvarchar(200) NULL,
+    Aktiv bit NULL
+)
+GO
+-- income bands before a change in law (ClsHSNYOldJovSavok: HSNYJovedelemSavok_Select, HSNYSzemTerDijRecalc)
+CREATE TABLE HSNYOldJovSavok (
+    HSNYOldJovSavokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MinLoveSzazalek decimal(18,2) NULL,
+    MinLove decimal(18,2) NULL,
+    MaxLoveSzazalek decimal(18,2) NULL,
+    MaxLove decimal(18,2) NULL,
+    TerDijSzazalek decimal(18,2) NULL,
+    TerDij decimal(18,2) NULL,
+    csalados bit NULL,
+    Mikortol datetime NULL,
+    Meddig datetime NULL,
+    Rontott bit NULL
+)
+GO
+-- staff travel time (HSNYHaviUtido, HSNYMunkaugyiMunkakorClass)
+CREATE TABLE HSNYDolgUtaz (
+    HSNYDolgUtazID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UtazasDatuma datetime NULL,
+    DolgozoID int NULL,
+    UtazPerc int NULL
+)
+GO
+-- a client's addresses (HSNYleirva, HSNYReszletekLista)
+CREATE VIEW EtkUgyfelCimMind AS
+SELECT UgyfelID, '' AS UgyfelCim, 1 AS CimTipusID
+FROM SzeUgyfel
 
 -- ============================================================ issue 07: CsGyJUgyfel and Csalad (the person register and the families)
 -- addresses (UgyfelCimClass)
@@ -1678,118 +2343,4 @@ SELECT CsT.TagID, CsT.UgyfelID, CsT.CsaladID, U.TitulusNelkuliNev, U.Titulus, U.
 FROM SzeCsaladTag CsT
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = CsT.UgyfelID
 LEFT OUTER JOIN SzeRokoniAg RA ON RA.RokoniAgID = CsT.RokoniAgID
--- issue 14: Penzugy and KSH
--- TerDijHavi (social catering) holds the payment date and the arrears flags the finance pages read and write
-ALTER TABLE TerDijHavi ADD FizetMikor datetime NULL
-GO
-ALTER TABLE TerDijHavi ADD Kiegyenlitett bit NOT NULL DEFAULT 0
-GO
-ALTER TABLE TerDijHavi ADD Elevult bit NOT NULL DEFAULT 0
-GO
-ALTER TABLE TerDijHavi ADD Elengedett bit NOT NULL DEFAULT 0
-GO
-CREATE TABLE PuKesFiz (
-    PuKesFizID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    PuKesedelmek int NULL,
-    FizetDij decimal(18,2) NULL,
-    FizetMikor datetime NULL
-)
-GO
-CREATE TABLE PuKesFelsz (
-    PuKesFelszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    PuKesedelmek int NULL,
-    Iktatoszam nvarchar(30) NULL,
-    Hatralek decimal(18,2) NULL,
-    FelszMikor datetime NULL
-)
-GO
-CREATE TABLE CSGYJOsap (
-    CSGYJOsapID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Ev int NULL,
-    TelepulesNev nvarchar(200) NULL,
-    Neve nvarchar(50) NULL,
-    Ertek nvarchar(400) NULL,
-    XLSMunkalap int NULL,
-    XLSOszlop varchar(5) NULL,
-    XLSSor int NULL,
-    Formatum char(1) NULL,
-    SzolgalatVagyKozpont int NULL
-)
-GO
-CREATE TABLE Osap1207 (
-    Osap1207ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    Ev int NULL,
-    TelepulesNev nvarchar(200) NULL,
-    TelephelyID int NULL,
-    Neve nvarchar(50) NULL,
-    Ertek nvarchar(400) NULL,
-    XLSMunkalap int NULL,
-    XLSOszlop varchar(5) NULL,
-    XLSSor int NULL,
-    Formatum char(1) NULL
-)
-GO
--- issue 13: HSNY fees, arrears, code tables, lists
--- payments of a fee (ClsHSNYFizetes: HSNYDijFizetes, HSNYDijFizLek)
-CREATE TABLE HSNYFizetes (
-    HSNYFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    FeladTevNapID int NULL,
-    UgyfelID int NULL,
-    Datum datetime NULL,
-    Osszeg decimal(18,2) NULL
-)
-GO
--- instalments (ClsHSNYReszletFizetes: HSNYReszletekLista, HSNYDijhatralek)
-CREATE TABLE HSNYReszletFizetes (
-    HSNYReszFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    UgyfelID int NULL,
-    Mikor datetime NULL,
-    EsedekesDatum datetime NULL,
-    ReszDij decimal(18,2) NULL,
-    Hatralek decimal(18,2) NULL,
-    FizetDatum datetime NULL,
-    FulltFizetve bit NULL
-)
-GO
--- reasons of a write-off (ClsHSNYLeirOk: HSNYleirva, HSNYleirtakLista)
-CREATE TABLE HSNYLeirOk (
-    HSNYLeirOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    HSNYFeladTevNapID int NULL,
-    Ok nvarchar(1000) NULL
-)
-GO
--- reasons for ending care (HSNYMegszunOkok)
-CREATE TABLE HSNYMegszunOkok (
-    HSNYMegszunOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    HSNYMegszunOk nvarchar(200) NULL,
-    Aktiv bit NULL
-)
-GO
--- income bands before a change in law (ClsHSNYOldJovSavok: HSNYJovedelemSavok_Select, HSNYSzemTerDijRecalc)
-CREATE TABLE HSNYOldJovSavok (
-    HSNYOldJovSavokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    MinLoveSzazalek decimal(18,2) NULL,
-    MinLove decimal(18,2) NULL,
-    MaxLoveSzazalek decimal(18,2) NULL,
-    MaxLove decimal(18,2) NULL,
-    TerDijSzazalek decimal(18,2) NULL,
-    TerDij decimal(18,2) NULL,
-    csalados bit NULL,
-    Mikortol datetime NULL,
-    Meddig datetime NULL,
-    Rontott bit NULL
-)
-GO
--- staff travel time (HSNYHaviUtido, HSNYMunkaugyiMunkakorClass)
-CREATE TABLE HSNYDolgUtaz (
-    HSNYDolgUtazID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    UtazasDatuma datetime NULL,
-    DolgozoID int NULL,
-    UtazPerc int NULL
-)
-GO
--- a client's addresses (HSNYleirva, HSNYReszletekLista)
-CREATE VIEW EtkUgyfelCimMind AS
-SELECT UgyfelID, '' AS UgyfelCim, 1 AS CimTipusID
-FROM SzeUgyfel
 GO

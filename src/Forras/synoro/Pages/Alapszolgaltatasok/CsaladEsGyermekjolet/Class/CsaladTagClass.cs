@@ -117,6 +117,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class CsalsegEsetm
     {
         public System.Data.DataTable DataTable;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public CsalsegEsetm(int id, System.Data.SqlClient.SqlConnection con)
@@ -187,6 +188,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class EggMegallFelulv
     {
         public System.Data.DataTable DataTable;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public EggMegallFelulv(int id, System.Data.SqlClient.SqlConnection con)
@@ -260,6 +262,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class Adomany
     {
         public System.Data.DataTable Table;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public Adomany(int id, System.Data.SqlClient.SqlConnection con)
@@ -331,6 +334,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class MedResztvevo
     {
         public System.Data.DataTable Table;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public MedResztvevo(int id, System.Data.SqlClient.SqlConnection con)
@@ -397,6 +401,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class MedResztvevoJsz
     {
         public System.Data.DataTable Table;
+        public System.Data.DataTable rontottTable;
         public System.Data.SqlClient.SqlDataAdapter DataAdapter;
 
         public MedResztvevoJsz(int id, System.Data.SqlClient.SqlConnection con)
