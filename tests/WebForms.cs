@@ -33,7 +33,7 @@ public sealed class WebPage
         foreach (Match m in Regex.Matches(html, "<input\\b[^>]*>", RegexOptions.IgnoreCase))
         {
             string name = Attr(m.Value, "name");
-            if (name == null) continue;
+            if (name == null || Regex.IsMatch(m.Value, "\\sdisabled(\\s*=|[\\s/>])", RegexOptions.IgnoreCase)) continue; // a browser posts no disabled field
             string type = (Attr(m.Value, "type") ?? "text").ToLowerInvariant();
             string value = Attr(m.Value, "value") ?? "";
             if (type is "submit" or "image" or "button") page.Buttons[name] = value;
