@@ -241,7 +241,9 @@ sealed class Engine : IDisposable
     {
         if (columns.TryGetValue(table, out var c)) return c;
         c = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        var r = Run($"PRAGMA table_info(\"{table.Replace("\"", "\"\"")}\")", true, out _);
+        Result r;
+        try { r = Run($"PRAGMA table_info(\"{table.Replace("\"", "\"\"")}\")", true, out _); }
+        catch (SqlError) { return null; }   // a view over a table the script creates later
         foreach (var row in r.Rows) c[(string)row[1]] = (string)row[2];
         if (c.Count > 0 && c.Values.Any(string.IsNullOrEmpty) && HasViewTypes())
             foreach (var row in Query("SELECT col, type FROM _standin_viewtypes WHERE view = @v", ("@v", table)))

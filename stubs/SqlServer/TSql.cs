@@ -449,7 +449,7 @@ static class TSql
         public SqlType Item(List<Node> it)
         {
             var e = StripAlias(it);
-            if (IsColumnRef(e)) return e.Count < it.Count ? Column(e) : null;   // an aliased column of a view: its kept type
+            if (IsColumnRef(e)) return Column(e);   // a column (of a view too, and aliased): its declared or kept type
             return Expr(e);
         }
 
