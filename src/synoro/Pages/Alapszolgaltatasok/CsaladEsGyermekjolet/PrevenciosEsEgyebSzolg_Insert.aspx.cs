@@ -36,6 +36,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
         SqlConnection con;
         private int SelMindPopUp;
+        private enum MindPopUpAction { Felelos = 1, Resztvevo, Ugyfel, Telepules }
 
         string selectedUgyfelID = "";
 
@@ -574,7 +575,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         private void Ugyfel_Edit(ref string mypage_url, out OsInsFormDatas InsData_myMindPopUp)
         {
             mypage_url = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Insert.aspx";
-            InsData_myMindPopUp = new CsGyJTorzsek.InsData_CsGyJUgyfel();
+            InsData_myMindPopUp = new InsData_CsGyJUgyfel();
         }
 
         protected void UgyfelPopupButtons_BtnDelete_Click(object sender, EventArgs e)

@@ -193,7 +193,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
                 TipusId = Convert.ToInt32(TipusIdDDDB.SelectedValue);
             }
 
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage p = new ExcelPackage();
             ExcelWorksheet workSheet = p.Workbook.Worksheets.Add(ListTypeStr);
             workSheet.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" " + ListTypeStr;

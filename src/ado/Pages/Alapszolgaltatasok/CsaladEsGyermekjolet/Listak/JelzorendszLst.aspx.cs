@@ -149,7 +149,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
 
 
 
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
 
             ExcelPackage excelPackage = new ExcelPackage();
             ExcelWorksheet workSheet = excelPackage.Workbook.Worksheets.Add(ListTypeStr);

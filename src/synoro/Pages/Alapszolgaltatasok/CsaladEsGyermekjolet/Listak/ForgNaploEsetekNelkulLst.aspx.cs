@@ -6,7 +6,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using System.Data;
-using synoro.Pages.CommonSrc;
 using synoro.Class;
 using OfficeOpenXml;
 using System.IO;
@@ -65,7 +64,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
 
             SqlConnection conn = Log.Get_Connection(Request.Cookies["Catalog"].Value);
             DataTable dt = DataBaseFuncClass.RetriveWholeTable(sbSQL.ToString(), conn);
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             ExcelPackage excel = new ExcelPackage();
 
             var workSheet = excel.Workbook.Worksheets.Add("Forgalmi napló - Esetek nélkül");

@@ -12,7 +12,6 @@ using System.Data.SqlClient;
 using synoro.Class;
 using System.Text;
 using System.IO;
-using synoro.App_Code;
 using System.Drawing;
 using System.Data.OleDb;
 using OfficeOpenXml;
@@ -232,8 +231,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
             DataTable dt = RetriveWholeTableWithParams(query.ToString(), con,
                 new SqlParameter("@Tol", TolText),
                 new SqlParameter("@Ig", IgText));
-            ExcelPackage.LicenseContext =
-    LicenseContext.Commercial;
             ExcelPackage excel = new ExcelPackage();
             var workSheet = excel.Workbook.Worksheets.Add("Ügyféladatok listázása");
             workSheet.HeaderFooter.OddHeader.CenteredText = "&12&U&\"Arial,Regular Bold\" Ügyféladatok listázása";
