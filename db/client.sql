@@ -2340,3 +2340,147 @@ FROM SzeCsaladTag CsT
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = CsT.UgyfelID
 LEFT OUTER JOIN SzeRokoniAg RA ON RA.RokoniAgID = CsT.RokoniAgID
 GO
+-- issue 10: CsGyJ prevention, holiday meals, lists
+-- prevention and other services, their staff and participants (PrevenciosEsEgyebSzolg_Insert, Felelos, Resztvevo)
+CREATE TABLE CsGyJPrevenciosEsEgyebSzolg (
+    SzolgaltatasID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(400) NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    IndulokSzama int NULL,
+    ResztvettekSzama int NULL,
+    SzolgTipusaID int NULL,
+    TelepulesID int NULL,
+    Megjegyzes nvarchar(max) NULL,
+    SzolgVegzi bit NOT NULL DEFAULT 0,
+    Felelosok nvarchar(1000) NULL,
+    Rontott bit NOT NULL DEFAULT 0,
+    RogzitesDatuma datetime NULL,
+    Rogzito nvarchar(100) NULL,
+    Orak int NULL,
+    Leiras nvarchar(max) NULL,
+    Napi bit NOT NULL DEFAULT 0,
+    SzolgalatVagyKozpont int NULL
+)
+GO
+CREATE TABLE CsGyJPrevenciosFelelosok (
+    FelelosID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzolgaltatasID int NULL,
+    DolgozoID int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJPrevenciosResztvevok (
+    ResztvevoID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzolgaltatasID int NULL,
+    UgyfelID int NULL,
+    ForgalmiNaploID int NULL,
+    Ellatott bit NOT NULL DEFAULT 0,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE VIEW CsGyJPrevSzolgView AS
+SELECT P.SzolgaltatasID, P.Megnevezes AS PrevSzolgMegnev, CONVERT(varchar(10), P.Kezdete, 102) AS PrevSzolgKezdS,
+    CONVERT(varchar(10), P.Vege, 102) AS PrevSzolgVegeS, P.IndulokSzama, P.ResztvettekSzama, P.SzolgTipusaID, P.TelepulesID,
+    CT.TelepulesNev AS Telepules, P.Megjegyzes, P.SzolgVegzi, P.Felelosok, P.Rontott
+FROM CsGyJPrevenciosEsEgyebSzolg P
+LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = P.TelepulesID
+GO
+-- the traffic-log entries a participant is picked from (PrevenciosEsEgyebSzolg_Insert)
+CREATE VIEW CsGyJForNaploView AS
+SELECT N.NaploID, N.UgyfelId AS UgyfelID, N.NaploDatum, N.NaploSorszam, N.SzolgalatVagyKozpont, N.Rontott
+FROM CsGyJForgNaplo N
+GO
+-- holiday meals (SzunideiEtkeztetes_Insert) and its days
+CREATE TABLE CsGyJSzunEtk (
+    SzunEtkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzunEtkDatum datetime NULL,
+    RogzitesDatuma datetime NULL,
+    Rogzito nvarchar(100) NULL,
+    UgyintezoID nvarchar(100) NULL,
+    UgyfelID int NULL,
+    DolgozoID int NULL,
+    TelepulesID int NULL,
+    Intezmeny nvarchar(400) NULL,
+    SzunetTipus int NULL,
+    SzunKezdete datetime NULL,
+    SzunVege datetime NULL,
+    Helyben bit NOT NULL DEFAULT 0,
+    Hazhoz bit NOT NULL DEFAULT 0,
+    MindenNap bit NOT NULL DEFAULT 0,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJSzunEtkHavi (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzunEtkID int NULL,
+    Datum datetime NULL
+)
+GO
+CREATE VIEW CsGyJSzunEtkView AS
+SELECT SzE.SzunEtkID, SzE.UgyfelID, U.EgyeniAzonosito, U.EgyeniAzonosito2, U.UgyfelNev, U.SzulIdoS, U.AnyjaNeve, U.TAJSzam, U.Aktiv,
+    D.DolgozoNev, CT.TelepulesNev, SzE.RogzitesDatuma, SzE.Rontott, SzE.SzunKezdete, SzE.SzunVege,
+    CONVERT(varchar(10), SzE.SzunKezdete, 102) AS SzunKezdeteS, CONVERT(varchar(10), SzE.SzunVege, 102) AS SzunVegeS,
+    SzE.SzunetTipus, SzE.Helyben, SzE.Hazhoz, SzE.MindenNap, SzE.UgyintezoID,
+    H.ErvenyessegKezdete AS HHKezdete, H.ErvenyessegVege AS HHVege, H.HHv3H AS HH_HHH
+FROM CsGyJSzunEtk SzE
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = SzE.UgyfelID
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = SzE.DolgozoID
+LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = SzE.TelepulesID
+LEFT OUTER JOIN SzeUgyfelHHH H ON H.HHHID = (SELECT MAX(H2.HHHID) FROM SzeUgyfelHHH H2 WHERE H2.UgyfelID = SzE.UgyfelID AND H2.Rontott = 0)
+GO
+-- the children entitled to holiday meals: clients with a valid (H)HH decision (SzunideiEtkeztetes_Insert's notification)
+CREATE VIEW UgyfelSzocEtkView AS
+SELECT H.UgyfelID, H.ErvenyessegKezdete AS HHKezdete, H.ErvenyessegVege AS HHVege
+FROM SzeUgyfelHHH H
+WHERE H.Rontott = 0 AND H.Elutasitott = 0
+GO
+-- the lists: an institution's seat as one address line, staff, code tables, case and traffic logs
+CREATE VIEW IntezmenyTelephelyview AS
+SELECT T.TelephelyID, T.IntezmenyID, T.Szekhely, T.TelephelyNev,
+    ISNULL(CT.IrSzam + ' ', '') + ISNULL(CT.TelepulesNev, '') + ISNULL(', ' + KT.KozteruletNev, '') + ISNULL(' ' + KJ.Megnevezes, '') + ISNULL(' ' + T.Hazszam, '') AS Cim
+FROM IntezmenyTelephely T
+LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = T.TelepulesID
+LEFT OUTER JOIN CimKozterulet KT ON KT.KozteruletID = T.KozterID
+LEFT OUTER JOIN CimKozterJellege KJ ON KJ.KozJellegID = T.KoztJellegeID
+GO
+CREATE VIEW DolgozoView AS
+SELECT D.DolgozoID, D.DolgozoNev, D.Aktiv, D.TipusID, D.SzolgVagyKp
+FROM Dolgozo D
+GO
+CREATE TABLE SzeCsaladiOsszetetel (
+    OsszetetelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL
+)
+GO
+CREATE TABLE SzeVegzettseg (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MEGNEVEZES nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE VIEW CsGyJEsetLstView AS
+SELECT E.EsetNaploID, E.EsetNaploID AS EsetnaploID, E.UgyfelId AS UgyfelID, U.UgyfelNev, U.Titulus, U.SzulIdoS, U.SzulIdo, U.Neme, U.TAJSzam,
+    U.AnyjaNeve, U.GazdasagiAkt, U.CsaladID,
+    CASE E.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS Azonosito,
+    E.NyilvTartKezd, CONVERT(varchar(10), E.NyilvTartKezd, 102) AS NyilvTartKezdS,
+    E.ZarasDatuma, ISNULL(CONVERT(varchar(10), E.ZarasDatuma, 102), '') AS ZarasDatumaS,
+    (SELECT TOP 1 D.DolgozoNev FROM CsGyJEsetFelelos F LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = F.DolgozoID
+     WHERE F.EsetnaploID = E.EsetNaploID AND F.Rontott = 0 ORDER BY F.Kezdete DESC) AS DolgozoNev,
+    E.Egyuttmukodesi, E.CselTervFelulvDatum, E.SzolgalatVagyKozpont, E.Rontott
+FROM CsGyJEsetnaplo E
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = E.UgyfelId
+GO
+CREATE VIEW CsGyJForgNaploListView AS
+SELECT N.NaploID, N.NaploDatum AS FNDatum, N.NaploSorszam, N.SzolgalatVagyKozpont, N.EsetRovidLeiras, N.MegszunesDatum,
+    CASE N.RegiUjUgyfel WHEN 1 THEN 'régi' WHEN 2 THEN 'új' ELSE '' END AS RegiUj,
+    CASE N.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS EgyeniAzonosito,
+    U.TitulusNelkuliNev, U.SzulIdoS, U.Cim, SU.CsalAllId, SU.GazdAktBesorolas, SU.VegzettsegID AS IskVegzettseg,
+    D.DolgozoNev,
+    (SELECT TOP 1 PT.Megnevezes FROM CsGyJForgNaploProblemaAdatok PA INNER JOIN CsGyTCssProblemaTipus PT ON PT.ID = PA.ProblemaID WHERE PA.ForgNaploID = N.NaploID AND PA.Elsodleges = 1) AS ProblemaTipus
+FROM CsGyJForgNaplo N
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = N.UgyfelId
+LEFT OUTER JOIN SzeUgyfel SU ON SU.UgyfelID = N.UgyfelId
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = N.DolgozoId
+WHERE N.Rontott = 0 AND N.EsetnaploID IS NULL
+GO

@@ -477,6 +477,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             SqlCommand Command = con.CreateCommand();
             Command.CommandText = insertCommand.ToString();
 
+            Command.Parameters.Add("@mySzunEtkDatum", SqlDbType.DateTime, 1).Value = DateTime.Now.ToString("yyyy.MM.dd");
             Command.Parameters.Add("@myRogzitesDatuma", SqlDbType.DateTime, 1).Value = DateTime.Now.ToString("yyyy.MM.dd");
             Command.Parameters.Add("@myUgyintezoID", SqlDbType.VarChar, 50).Value = Membership.GetUser().UserName;
             Command.Parameters.Add("@myUgyfelId", SqlDbType.Int, 1).Value = ugyfelID;

@@ -1,0 +1,8 @@
+<%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak.UgyfelAdatokLST" Title="synoro" %>
+<asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
+    <asp:Panel ID="PanelMain" runat="server">
+        <uc:InputDateRange ID="JelzesIdoszakRange" runat="server" Label="Időszak:" />
+        <uc:DropDownDataBase ID="DDDBUgyfelListaTipus" runat="server" Label="Lista típusa" />
+    <asp:Button ID="ListButton" runat="server" Text="Lista" OnClick="ListButton_Click" />
+    </asp:Panel>
+</asp:Content>
