@@ -93,7 +93,7 @@
             <uc:TextBoxLabel ID="TBLResztvevoAnyjaNeve" runat="server" Field="AnyjaNeve" Label="Anyja neve" ReadOnly="true" />
             <uc:TextBoxLabel ID="TBLResztvevoTelepules" runat="server" Field="Telepules" Label="Település" ReadOnly="true" ValidationGroup="ResztvevoVG" />
             <uc:TextBoxLabel ID="TBLUgyfelID" runat="server" Field="UgyfelID" Visible="false" />
-            <uc:ButtonPanelControl ID="BPCResztvevo" runat="server" />
+            <uc:ButtonPanelControl ID="BPCResztvevo" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>
@@ -106,7 +106,7 @@
             <uc:PopupButtons ID="FelelosPopupButtons" runat="server" Field="DolgozoID" ViewField="DolgozoNev" Label="Felelős" Required="true" ValidationGroup="FelelosVG" />
             <uc:TextBoxLabel ID="TBLMunkakorNev" runat="server" Field="MunkakorNev" Label="Munkakör" ReadOnly="true" />
             <uc:TextBoxLabel ID="TBLFelelosID" runat="server" Field="DolgozoID" Visible="false" />
-            <uc:ButtonPanelControl ID="BPCFelelos" runat="server" />
+            <uc:ButtonPanelControl ID="BPCFelelos" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
             </ContentTemplate>
         </asp:UpdatePanel>
     </asp:Panel>

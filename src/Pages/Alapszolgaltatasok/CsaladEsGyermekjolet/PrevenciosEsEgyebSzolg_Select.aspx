@@ -5,6 +5,6 @@
         <uc:LineBreak ID="SzurokLB" runat="server" />
     </asp:Panel>
     <asp:Panel ID="PrevenciosEsEgyebSzolgPanel" runat="server">
-        <uc:SzukitoTablaControl ID="PrevenciosEsEgyebSzolgSzTC" runat="server" />
+        <uc:SzukitoTablaControl ID="PrevenciosEsEgyebSzolgSzTC" runat="server" VanUjGomb="true" />
     </asp:Panel>
 </asp:Content>

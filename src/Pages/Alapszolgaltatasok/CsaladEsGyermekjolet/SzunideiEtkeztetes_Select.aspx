@@ -5,6 +5,6 @@
         <asp:CheckBox ID="CheckBoxEnRontott" runat="server" Text="Rontott tételek" AutoPostBack="true" />
     </asp:Panel>
     <asp:Panel ID="SzunideiEtkeztetesPanel" runat="server">
-        <uc:SzukitoTablaControl ID="SzunideiEtkeztetesSzTC" runat="server" />
+        <uc:SzukitoTablaControl ID="SzunideiEtkeztetesSzTC" runat="server" VanUjGomb="true" />
     </asp:Panel>
 </asp:Content>
