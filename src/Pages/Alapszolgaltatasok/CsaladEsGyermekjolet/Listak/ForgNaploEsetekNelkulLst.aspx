@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak.ForgNaploEsetekNelkulLst" Title="synoro" %>
 <asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
     <asp:Panel ID="PanelMain" runat="server">
-        <uc:InputDateRange ID="IdoszakRange" runat="server" Label="Időszak:" />
+        <uc:InputDateRange ID="IdoszakRange" runat="server" Label="Időszak:" Required="true" ValidationGroup="alapAdatok" />
     <asp:Button ID="ListButton" runat="server" Text="Lista" OnClick="ListButton_Click" />
     </asp:Panel>
 </asp:Content>

@@ -2,7 +2,7 @@
 <asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
     <uc:ErrorMsgController ID="ErrorMsgController" runat="server" />
     <asp:Panel ID="PanelMain" runat="server">
-        <uc:InputDateRange ID="IdoszakRange" runat="server" Label="Időszak:" />
+        <uc:InputDateRange ID="IdoszakRange" runat="server" Label="Időszak:" Required="true" ValidationGroup="alapAdatok" />
         <uc:CheckBoxDB ID="NapiCheckBoxDB" runat="server" Label="Napi" />
         <uc:TextBoxLabel ID="OrakTextBoxLabel" runat="server" Label="Órák" />
         <uc:DropDownDataBase ID="PrevSzolgTipusIdDDDB" runat="server" Label="Szolgáltatás típusa" />

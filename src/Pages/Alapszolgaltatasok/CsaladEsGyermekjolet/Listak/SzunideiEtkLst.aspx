@@ -2,7 +2,7 @@
 <asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
     <uc:ErrorMsgController ID="ErrorMsgController" runat="server" />
     <asp:Panel ID="PanelMain" runat="server">
-        <uc:InputDateRange ID="IdoszakRange" runat="server" Label="Időszak:" />
+        <uc:InputDateRange ID="IdoszakRange" runat="server" Label="Időszak:" Required="true" ValidationGroup="alapAdatok" />
         <uc:DropDownDataBase ID="SzunetTipusDDDB" runat="server" Label="Szünet típusa" />
         <uc:InputDateRange ID="InputDateRangeSzulDatuma" runat="server" Label="Születési időszak:" />
         <uc:NumberRange ID="NumberRangeKor" runat="server" Label="Kor:" />
