@@ -139,7 +139,7 @@ http {
       fastcgi_param REMOTE_PORT \$remote_port;
       fastcgi_param SERVER_ADDR \$server_addr;
       fastcgi_param SERVER_PORT \$server_port;
-      fastcgi_param SERVER_NAME \$server_name;
+      fastcgi_param SERVER_NAME \$host;
       fastcgi_param HTTP_HOST \$http_host;
     }
   }

@@ -1962,6 +1962,10 @@ CREATE VIEW HSNYJelzoRendView AS
 SELECT JogiSzemelyID, Nev, Adoszam, KontaktSzemelyNeve, KontaktSzemelyTelSzam, KontaktSzemelyEmail, Mobil, '' AS Cim, Aktiv
 FROM HSNYJelzoRend
 GO
+-- the person paying the fee, as a review of care picks and lists it (ClsHSNYEllatasFelulvizsgalat, HSNYEllatas_Insert)
+CREATE VIEW EtkUgyHoztartView AS
+SELECT UgyfelID, UgyfelNev, EMail, Telefon, UgyfelCim FROM EtkUgyfelAdatokCimmel
+GO
 
 -- ============================================================ issue 04: Common (address and person code tables, institution data, document templates)
 CREATE TABLE CimOrszag (
