@@ -718,13 +718,16 @@ CREATE TABLE SzeUgyfel (
     IskolaNeve nvarchar(200) NULL,
     IskolaCime nvarchar(200) NULL,
     NincsEgyuttM bit NOT NULL DEFAULT 0,
-    SzolgVKp int NULL
+    SzolgVKp int NULL,
+    -- issue 12: the monthly income of the person asking for home assistance (HSNYKerelem_Insert, SzemTerDijTorzslap)
+    Income decimal(18,2) NULL
 )
 GO
 CREATE VIEW EtkUgyfelAdatokCimmel AS
 SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNevTitu,
     Neme, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, SzulHely, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
-    Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID
+    Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID,
+    '' AS SzulHelyNev
 FROM SzeUgyfel
 GO
 CREATE VIEW EtkUgyfelAdatok AS
