@@ -245,7 +245,8 @@ CREATE TABLE CsGyJForgNaploIntezkedesek (
     EsetnaploID int NULL,
     ForgNaploID int NULL,
     Datum datetime NULL,
-    Intezkedes nvarchar(max) NULL
+    Intezkedes nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE CSGYEgyeniAzon (
@@ -2287,14 +2288,15 @@ GO
 CREATE TABLE SzeRokoniAg (
     RokoniAgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes nvarchar(50) NULL,
-    Aktiv bit NOT NULL DEFAULT 1
+    Aktiv bit NOT NULL DEFAULT 1,
+    Gyermek bit NOT NULL DEFAULT 0
 )
 GO
 INSERT INTO SzeRokoniAg (Megnevezes) VALUES ('anya')
 GO
 INSERT INTO SzeRokoniAg (Megnevezes) VALUES ('apa')
 GO
-INSERT INTO SzeRokoniAg (Megnevezes) VALUES ('gyermek')
+INSERT INTO SzeRokoniAg (Megnevezes, Gyermek) VALUES ('gyermek', 1)
 GO
 INSERT INTO SzeRokoniAg (Megnevezes) VALUES ('gyám')
 GO
@@ -2390,10 +2392,16 @@ SELECT P.SzolgaltatasID, P.Megnevezes AS PrevSzolgMegnev, CONVERT(varchar(10), P
 FROM CsGyJPrevenciosEsEgyebSzolg P
 LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = P.TelepulesID
 GO
--- the traffic-log entries a participant is picked from (PrevenciosEsEgyebSzolg_Insert)
+-- the traffic-log entries a participant is picked from (PrevenciosEsEgyebSzolg_Insert), and those a case is tied to, with the
+-- client (Esetnaplo_Insert's attached entries, SelData_CsatForgalmiNaplo: no Rontott or NaploDatum here, that select takes
+-- CsGyJForgDataEsethez's Rontott and names FNDatum NaploDatum)
 CREATE VIEW CsGyJForNaploView AS
-SELECT N.NaploID, N.UgyfelId AS UgyfelID, N.NaploDatum, N.NaploSorszam, N.SzolgalatVagyKozpont, N.Rontott
+SELECT N.NaploID, N.UgyfelId AS UgyfelID, N.NaploSorszam, N.SzolgalatVagyKozpont,
+    CONVERT(varchar(10), N.NaploDatum, 102) AS FNDatum, U.EgyeniAzonosito, U.EgyeniAzonosito2, U.UgyfelNev, U.SzulIdoS, U.TelepulesNev,
+    D.DolgozoNev, D.DolgozoNev AS FoglalkoztatottNeve, N.EsetRovidLeiras
 FROM CsGyJForgNaplo N
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = N.UgyfelId
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = N.DolgozoId
 GO
 -- holiday meals (SzunideiEtkeztetes_Insert) and its days
 CREATE TABLE CsGyJSzunEtk (

@@ -24,6 +24,7 @@
                         <asp:BoundField DataField="DolgozoNev" HeaderText="Foglalkoztatott neve" />
                         <asp:CheckBoxField DataField="Egyuttmukodesi" HeaderText="Együttműködési megállapodás" />
                         <asp:BoundField DataField="ZarasDatumaS" HeaderText="Esetnapló zárás" />
+                        <asp:ImageField DataImageUrlField="URL" HeaderText="Átadás" />
                     </Columns>
                 </asp:GridView>
             </ContentTemplate>

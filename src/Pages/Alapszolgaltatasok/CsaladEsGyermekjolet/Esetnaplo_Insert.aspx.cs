@@ -769,7 +769,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 MyMasterPage.SetPopupErrorMessage("Nem lehet 2 egyforma javaslatot rögzíteni ugyanarra a napra!");
                 return;
             }
-            if (Convert.ToDateTime(InputDateNaploNyitasDatum.Text) > DateTime.Now)
+            if (DateTime.TryParse(InputDateNaploNyitasDatum.Text, out DateTime nyitasDatum) && nyitasDatum > DateTime.Now) // empty: the required check below says so
             {
                 MyMasterPage.SetPopupErrorMessage("Nem lehet jövőbeli naplót csinálni!");
                 return;

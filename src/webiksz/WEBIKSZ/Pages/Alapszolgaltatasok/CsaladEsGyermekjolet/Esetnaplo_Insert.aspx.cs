@@ -33,7 +33,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             DataRow sor = atadas.Rows[0];
             sor["Idopont"] = IDAtadasIdopont.Text;
             sor["Oka"] = TBLblAtadasOka.Text;
-            sor["Intezmeny"] = DataBaseFuncClass.RetriveOneCell("SELECT IntezmenyNeve FROM Intezmeny WHERE ModulAzon = '" + (szolgVKp == 1 ? "szolgalat" : "kozpont") + "'", "IntezmenyNeve", con);
+            sor["Intezmeny"] = DataBaseFuncClass.RetriveOneCell("SELECT IntezmenyNeve FROM Intezmeny WHERE ModulAzon = '" + (szolgVKp == 1 ? "Szolgalat" : "Kozpont") + "'", "IntezmenyNeve", con);
             sor["foglTipus"] = szolgVKp == 1 ? "Családsegítő" : "Esetmenedzser";
             sor["FoglNeve"] = AtadoFoglalkoztatottPopupButtons.Text;
             sor["AtadottDoksik"] = TBLblDoksikListaja.Text;
