@@ -1,0 +1,183 @@
+using System.Net;
+using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
+using Xunit;
+
+namespace synoro.Tests;
+
+/// <summary>The case log (Esetnaplo_Select/_Insert) and the other tasks (EsetnaploPluszFeladatok_Select/_Insert) of the service.</summary>
+[Collection("Site")]
+public class EsetnaploTests(SiteFixture site)
+{
+    const string Dir = "Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/";
+    const string List = Dir + "Esetnaplo_Select.aspx?MODUL=3&Iframe=M161410";
+    const string Plusz = Dir + "EsetnaploPluszFeladatok_Select.aspx?MODUL=3&Iframe=M161411";
+    WebForms B => site.Client;
+
+    static Dictionary<string, string> F(params string[] kv) =>
+        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
+
+    static string Error(WebPage page) => WebUtility.HtmlDecode(Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value);
+
+    /// <summary>A client with a traffic-log entry (10 January 2025, one primary problem) in a family of its own (or the previous
+    /// client's), as the client, family and traffic-log pages would have recorded them; the service and the logged-in user as a
+    /// case worker. The names sort after the other tests' clients, whose name-ordered lists they would push off the first page.</summary>
+    async Task Client(string vez, string uto, bool sameFamily = false)
+    {
+        await B.Get(List);   // the client database is made by the first page that opens it
+        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
+        con.Open();
+        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));   // the stand-in's text columns
+        con.CreateFunction("tsql_getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));   // the entry's recording time default
+        var cmd = con.CreateCommand();
+        cmd.CommandText = $"""
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID) SELECT 'Szolgálat', 'Szolgalat', 1 WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Szolgalat');
+            INSERT INTO Dolgozo (DolgozoNev, UserName, Aktiv, rontott, SzolgVagyKp, TipusID) SELECT 'Admin Anna', 'admin', 1, 0, 1, 103 WHERE NOT EXISTS (SELECT 1 FROM Dolgozo WHERE UserName = 'admin');
+            INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo, AnyjaVezNev, AnyjaUtoNev, TipusID) VALUES ('{vez}', '{uto}', '2015-03-04 00:00:00.000', 'Kiss', 'Mária', 1);
+            {(sameFamily ? "" : "INSERT INTO SzeCsalad (SzobakSzama) VALUES (2);")}
+            INSERT INTO SzeCsaladTag (UgyfelID, CsaladID, CsaladdalEgyuttEl) SELECT MAX(UgyfelID), (SELECT MAX(CsaladID) FROM SzeCsalad), 1 FROM SzeUgyfel;
+            INSERT INTO CsGyJForgNaplo (UgyfelId, CsaladID, NaploDatum, NaploSorszam, SzolgalatVagyKozpont, Rontott, DolgozoId, EsetRovidLeiras, EgyszeriAlk)
+                SELECT MAX(UgyfelID), (SELECT MAX(CsaladID) FROM SzeCsalad), '2025-01-10 00:00:00.000', 1, 1, 0, (SELECT DolgozoID FROM Dolgozo WHERE UserName = 'admin'), 'megkeresés', 1 FROM SzeUgyfel;
+            INSERT INTO CsGyJForgNaploProblemaAdatok (ForgNaploID, ProblemaID, Elsodleges, Rontott) SELECT MAX(NaploID), 2, 1, 0 FROM CsGyJForgNaplo;
+            """;
+        cmd.ExecuteNonQuery();
+    }
+
+    /// <summary>Clicks the row button named like <paramref name="name"/> (+ row number), or a grid's link, in the row showing the text.</summary>
+    async Task<WebPage> Row(WebPage page, string name, string text)
+    {
+        foreach (Match tr in Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline))
+        {
+            if (!WebUtility.HtmlDecode(tr.Value).Contains(text)) continue;
+            var m = Regex.Match(tr.Value, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(name) + "\\d*)&#39;,&#39;([^&]*)&#39;\\)");
+            if (m.Success) return await B.Post(page, eventTarget: m.Groups[1].Value, eventArgument: m.Groups[2].Value);
+            m = Regex.Match(tr.Value, "name=\"([^\"]*" + Regex.Escape(name) + "\\d+)\"");
+            if (m.Success) return await B.Post(page, button: m.Groups[1].Value);
+        }
+        throw new Exception($"no {name} row with {text}: {page.Text}");
+    }
+
+    /// <summary>New case: the client's traffic-log entry from the picker, opening date and how contact was made.</summary>
+    async Task<WebPage> NewCase(string name)
+    {
+        var page = await B.Post(await B.Get(List), button: "SzBCButtonNew");
+        page = await B.Post(page, button: "AlapForgalomPopupButtons$PopupSearchButton");
+        page = await B.Post(page, F("SelectMindenSzTC$TBUgyfelNev", name), "SelectMindenSzTC$SzukitButtonFind");
+        page = await Row(page, "SelectMindenSzTC$S", name);
+        return await B.Post(page, F("InputDateNaploNyitasDatum$InputDateTextBox", "2025.01.15", "DDDBKapcsolatFelvModja$mainDropDownList", "1"), "BtnNewCsalsegEsetMgr");
+    }
+
+    /// <summary>The case worker popup (the logged-in user) saved, then the case: back on the list.</summary>
+    async Task<WebPage> Save(WebPage page)
+    {
+        page = await B.Post(page, F("FoglalkoztatottRange$InputDateTol", "2025.01.15"), "BPCFoglalkoztatott$BPButtonSave");
+        return await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
+    }
+
+    [Fact]
+    public async Task A_case_is_opened_from_a_traffic_log_entry_with_a_case_worker_and_listed()
+    {
+        await Client("Élő", "Elek");
+        var form = await NewCase("Élő Elek");
+        Assert.Equal("Admin Anna", form["FoglalkoztatottPopupButtons$TargetNameTextBoxLabel$TBLTextBox"]);
+        Assert.Contains("gyermeknevelési probléma", form.Text);   // the entry's problem comes along
+
+        var refused = await B.Post(await B.Post(form, button: "BPCFoglalkoztatott$BPButtonCancel"), button: "EsetnaploSzBC$SzBCButtonSave");
+        Assert.Equal("Legalább egy Családsegítőt rögzíteni kell!", Error(refused));
+
+        var list = await Save(await B.Post(await B.Post(refused, button: "ctl00$ErrorOKButton"), button: "BtnNewCsalsegEsetMgr"));
+        Assert.Contains("Esetnaplo_Select.aspx", list.Url.AbsolutePath);
+        Assert.Contains("Élő Elek", list.Text);
+        Assert.Contains("Admin Anna", list.Text);
+    }
+
+    [Fact]
+    public async Task A_case_takes_a_problem_an_action_plan_and_a_measure_and_prints()
+    {
+        await Client("Ötvös", "Tamás");
+        await Save(await NewCase("Ötvös Tamás"));
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ötvös Tamás");
+
+        page = await B.Post(page, button: "BtnNewProblema");
+        page = await B.Post(page, F("DDDBProbMegnev$mainDropDownList", "1"), eventTarget: page.Name("DDDBProbMegnev$mainDropDownList"));
+        page = await B.Post(page, F("InputDateProblemaRange$InputDateTol", "2025.01.20"), "BPCProblema$BPButtonSave");
+        page = await B.Post(page, button: "BtnNewCselekvesiTerv");
+        page = await B.Post(page, F("InputDateCselTerv$InputDateTextBox", "2025.01.21", "DDDBCselTervProblema$mainDropDownList", "1",
+            "TBLblElerendoCel$TBLTextBox", "rendezett családi viszonyok"), "BPCCselTerv$BPButtonSave");
+        page = await B.Post(page, button: "BtnNewIntezkedes");
+        page = await B.Post(page, F("IntezkedesekInputDate$InputDateTextBox", "2025.01.22", "IntezkedesekTextBoxLabel$TBLTextBox", "családlátogatás"), "BPCIntezkedesek$BPButtonSave");
+        await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
+
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ötvös Tamás");
+        foreach (var saved in new[] { "anyagi (megélhetési) probléma", "rendezett családi viszonyok", "családlátogatás" })
+            Assert.Contains(saved, page.Text);
+        var print = await B.Post(page, eventTarget: "ctl00$MainContent$EsetnaploNyomtatasaLButton");
+        Assert.StartsWith("PK", print.Html);   // esetnaplo.xlsx
+    }
+
+    [Fact]
+    public async Task A_closed_case_leaves_the_open_list_and_is_listed_as_closed()
+    {
+        await Client("Ürmös", "Zita");
+        await Save(await NewCase("Ürmös Zita"));
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ürmös Zita");
+        page = await B.Post(page, F("ZarasDatumaInputDate$InputDateTextBox", "2025.04.30"), eventTarget: page.Name("ZarasDatumaInputDate$InputDateTextBox"));
+        var list = await B.Post(page, F("TBLblMegszuntetesOka$TBLTextBox", "megoldódott"), "EsetnaploSzBC$SzBCButtonSave");
+        Assert.DoesNotContain("Ürmös Zita", list.Text);
+
+        list = await B.Post(list, F("DDDBLezaras$mainDropDownList", "2"), eventTarget: list.Name("DDDBLezaras$mainDropDownList"));
+        Assert.Contains("Ürmös Zita", list.Text);
+        Assert.Contains("2025.04.30", list.Text);
+    }
+
+    [Fact]
+    public async Task A_family_with_an_open_case_gets_no_second_one_and_a_problem_is_not_taken_twice_on_a_day()
+    {
+        await Client("Őri", "Csaba");
+        await Client("Őri", "Cecília", sameFamily: true);
+        await Save(await NewCase("Őri Csaba"));
+        var second = await B.Post(await NewCase("Őri Cecília"), F("FoglalkoztatottRange$InputDateTol", "2025.01.15"), "BPCFoglalkoztatott$BPButtonSave");
+        var refused = await B.Post(second, button: "EsetnaploSzBC$SzBCButtonSave");
+        Assert.Equal("Ennek a családnak már van egy esetnaplója erre az időszakra!", Error(refused));
+        await B.Post(refused, button: "ctl00$ErrorOKButton");
+
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Őri Csaba");
+        page = await B.Post(page, button: "BtnNewProblema");
+        page = await B.Post(page, F("DDDBProbMegnev$mainDropDownList", "2"), eventTarget: page.Name("DDDBProbMegnev$mainDropDownList"));
+        page = await B.Post(page, F("InputDateProblemaRange$InputDateTol", "2025.01.10"), "BPCProblema$BPButtonSave");   // as the entry's
+        refused = await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
+        Assert.Equal("Nem lehet 2 egyforma problémát rögzíteni ugyanarra a napra!", Error(refused));
+        await B.Post(refused, button: "ctl00$ErrorOKButton");
+    }
+
+    [Fact]
+    public async Task A_handed_over_case_offers_its_file_and_sheet()
+    {
+        await Client("Úszó", "Ágnes");
+        await Save(await NewCase("Úszó Ágnes"));
+        var page = await B.Post(await Row(await B.Get(List), "EsetnaploSzTC$E", "Úszó Ágnes"), button: "BtnAtadas");
+        Assert.Equal("Admin Anna", page["AtadoFoglalkoztatottPopupButtons$TargetNameTextBoxLabel$TBLTextBox"]);
+        page = await B.Post(page, F("TBLblAtadasOka$TBLTextBox", "költözés"), "BPCAtadas$BPButtonSave");
+        Assert.Contains("Átadott eset letöltése", page.Text);
+        Assert.StartsWith("PK", (await B.Post(page, eventTarget: "ctl00$MainContent$LinkButtonDownloadEsetatadoLap")).Html);
+    }
+
+    [Fact]
+    public async Task Other_tasks_record_an_offence_for_a_client_and_list_it()
+    {
+        await Client("Éber", "Endre");
+        var page = await B.Post(await B.Get(Plusz), button: "EsetnaploPluszFeladatokSzTC$SzukTablSzBC$SzBCButtonNew");
+        page = await B.Post(page, button: "UgyfelPopupButtons$PopupSearchButton");
+        page = await B.Post(page, F("SelectMindenSzTC$TBUgyfelNev", "Éber Endre"), "SelectMindenSzTC$SzukitButtonFind");
+        page = await Row(page, "SelectMindenSzTC$S", "Éber Endre");
+        page = await B.Post(page, button: "BtnNewSzabSertBuncs");
+        var empty = await B.Post(page, F("DDDBSzabSertBuncs$mainDropDownList", "1"), "BPCSzabSertBunCsel$BPButtonSave");
+        Assert.Contains("Az időpont kötelező", empty.Text);
+        page = await B.Post(empty, F("DDDBSzabSertBuncs$mainDropDownList", "1", "InputDateSzabSertBuncsIdopontja$InputDateTextBox", "2025.02.02"), "BPCSzabSertBunCsel$BPButtonSave");
+        Assert.Contains("Szabálysértés", page.Text);
+
+        var list = await B.Post(page, button: "EsetnaploPluszFeladatokSzBC$SzBCButtonSave");
+        var row = Regex.Matches(list.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(t => WebUtility.HtmlDecode(t.Value).Contains("Éber Endre")).Value;
+        Assert.Contains("Van", WebUtility.HtmlDecode(row));   // offence column
+    }
+}
