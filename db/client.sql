@@ -492,7 +492,6 @@ CREATE TABLE CimTelephely (
     KozterID int NULL,
     KoztJellegeID int NULL,
     Hazszam varchar(20) NULL,
-    Kerulet varchar(10) NULL,
     HSzVHRSz bit NULL,
     Epulet varchar(10) NULL,
     LepcsoHaz varchar(10) NULL,
@@ -655,6 +654,9 @@ CREATE VIEW PanaszView AS
 SELECT P.PanaszID, P.UgyfelId, P.Datum, P.Targy, P.Eredmeny, U.UgyfelNev, U.SzulIdoS, P.SzolgVKp, P.Rontott
 FROM CsGyJPanasztetel P
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = P.UgyfelId
+GO
+-- end of issue 06: CsGyJTorzsek
+
 -- ============================================================ issue 11: SzocEtk social catering
 -- persons of catering and home assistance (EtkUgyfel_Select, InsData_EtkUgyfel); also read by the CsGyJ client pages
 CREATE TABLE SzeUgyfel (
@@ -1827,16 +1829,6 @@ CREATE TABLE HSNYCsaladTag (
     Oka nvarchar(50) NULL
 )
 GO
-CREATE TABLE SzeSzulTelepules (
-    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    TelepulesNev varchar(100) NULL,
-    Kerulet varchar(10) NULL,
-    OrszagID int NULL,
-    Aktiv bit NOT NULL DEFAULT 1,
-    hasznalt bit NOT NULL DEFAULT 0,
-    HaszDate datetime NULL
-)
-GO
 CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
     CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
@@ -2015,6 +2007,16 @@ CREATE TABLE SzeSzakkepzettseg (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes varchar(200) NULL,
     Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE SzeSzulTelepules (
+    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TelepulesNev varchar(100) NULL,
+    Kerulet varchar(10) NULL,
+    OrszagID int NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    hasznalt bit NOT NULL DEFAULT 0,
+    HaszDate datetime NULL
 )
 GO
 CREATE TABLE Iratminta (
