@@ -90,6 +90,7 @@ INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp) SELECT 'Prevvarga Júlia', 
         var page = await B.Post(form, Service("Résztvevő nélküli"), "PrevenciosEsEgyebSzolgSzBC$SzBCButtonSave");
         Assert.Contains("PrevenciosEsEgyebSzolg_Insert.aspx", page.Url.AbsolutePath);
         Assert.Contains("Legalább egy részvevő rögzítése kötelező", page.Text);
+        await B.Post(page, button: "ErrorOKButton");                         // the user closes the message
     }
 
     [Fact]
