@@ -2,10 +2,10 @@
 <asp:Content ID="MainContent" ContentPlaceHolderID="MainContent" runat="server">
     <asp:Label ID="LblMegtartandoUgyfel" runat="server" Text="Megtartandó ellátott" />
     <uc:PopupWindow ID="MegmaradoUgyfelPopoupWindow" runat="server" Required="true" ValidationGroup="ForgNaploAlapAdatok"
-        SourceField="UgyfelID" SourceViewField="UgyfelNev" PopupHeight="400px" />
+        SourceField="UgyfelID" SourceViewField="TitulusNelkuliNev" PopupHeight="400px" />
     <asp:Label ID="LblTorlendoUgyfel" runat="server" Text="Hozzárendelendő (törlendő) ellátott" />
     <uc:PopupWindow ID="TorlendoUgyfelPopupWindow" runat="server" Required="true" ValidationGroup="ForgNaploAlapAdatok"
-        SourceField="UgyfelID" SourceViewField="UgyfelNev" PopupHeight="400px" />
+        SourceField="UgyfelID" SourceViewField="TitulusNelkuliNev" PopupHeight="400px" />
     <asp:Button ID="BtnEgyesites" runat="server" Text="Egyesítés" CssClass="myButton" CausesValidation="false" />
     <asp:Panel ID="IntezkedesekReszletesPanel" runat="server" CssClass="modalPopup">
         <asp:Label ID="LblConfirmation" runat="server" Text="A hozzárendelendő ellátott adatai a megtartandó ellátotthoz kerülnek, a hozzárendelendő ellátott törlődik. Folytatja?" />
