@@ -144,7 +144,7 @@ namespace synoro.Pages.Common
                 case 1: MegmaradoUgyfel_Edit(ref mypage_url, out InsData_myMindPopUp); break;
                 case 2: TorlendoUgyfel_Edit(ref mypage_url, out InsData_myMindPopUp); break;
 
-                default: InsData_myMindPopUp = new Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek.InsData_CsGyJUgyfel(); break;
+                default: InsData_myMindPopUp = new Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.InsData_CsGyJUgyfel(); break;
             }
 
             Log.UniqCode++;
@@ -181,7 +181,7 @@ namespace synoro.Pages.Common
         private void MegmaradoUgyfel_Edit(ref string mypage_url, out OsInsFormDatas InsData_myMindPopUp)
         {
             mypage_url = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Insert.aspx";
-            InsData_myMindPopUp = new Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek.InsData_CsGyJUgyfel();
+            InsData_myMindPopUp = new Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.InsData_CsGyJUgyfel();
         }
 
         private void MegmaradoUgyfelPopupButtons_BtnDelete_Click(object sender, EventArgs e)
@@ -232,7 +232,7 @@ namespace synoro.Pages.Common
         private void TorlendoUgyfel_Edit(ref string mypage_url, out OsInsFormDatas InsData_myMindPopUp)
         {
             mypage_url = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Insert.aspx";
-            InsData_myMindPopUp = new Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek.InsData_CsGyJUgyfel();
+            InsData_myMindPopUp = new Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.InsData_CsGyJUgyfel();
         }
 
         private void TorlendoUgyfelPopupButtons_BtnDelete_Click(object sender, EventArgs e)
