@@ -723,6 +723,9 @@ CREATE TABLE SzeUgyfel (
     NyugSzam nvarchar(20) NULL,
     TipusID int NOT NULL DEFAULT 0,
     rontott bit NOT NULL DEFAULT 0
+    SzolgVKp int NULL,
+    -- issue 12: the monthly income of the person asking for home assistance (HSNYKerelem_Insert, SzemTerDijTorzslap)
+    Income decimal(18,2) NULL
 )
 GO
 CREATE VIEW EtkUgyfelAdatokCimmel AS
@@ -730,6 +733,7 @@ SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelN
     Neme, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, SzulHely, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
     Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID,
     NyugSzam, TipusID
+    '' AS SzulHelyNev
 FROM SzeUgyfel
 GO
 CREATE VIEW EtkUgyfelAdatok AS
@@ -2052,6 +2056,10 @@ GO
 CREATE VIEW HSNYJelzoRendView AS
 SELECT JogiSzemelyID, Nev, Adoszam, KontaktSzemelyNeve, KontaktSzemelyTelSzam, KontaktSzemelyEmail, Mobil, '' AS Cim, Aktiv
 FROM HSNYJelzoRend
+GO
+-- the person paying the fee, as a review of care picks and lists it (ClsHSNYEllatasFelulvizsgalat, HSNYEllatas_Insert)
+CREATE VIEW EtkUgyHoztartView AS
+SELECT UgyfelID, UgyfelNev, EMail, Telefon, UgyfelCim FROM EtkUgyfelAdatokCimmel
 GO
 
 -- ============================================================ issue 04: Common (address and person code tables, institution data, document templates)
