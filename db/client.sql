@@ -741,14 +741,6 @@ SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, SzulIdo, CONVERT(nvarchar
     '' AS UgyfelCim, '' AS SzulHelyNev, TitulusID, CselekvokepesID, KepviseloID, Telefon, EMail
 FROM SzeUgyfel
 GO
-CREATE VIEW EtkUgyfelCimMind AS
-SELECT UgyfelID, '' AS UgyfelCim
-FROM SzeUgyfel
-GO
-CREATE VIEW EtkUgyHoztartView AS
-SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, EMail, Telefon, '' AS UgyfelCim
-FROM SzeUgyfel
-GO
 CREATE VIEW UgyfelAdatokAll AS
 SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim,
     EMail, Telefon
@@ -2239,6 +2231,7 @@ GO
 CREATE VIEW EtkUgyfelCimMind AS
 SELECT UgyfelID, '' AS UgyfelCim, 1 AS CimTipusID
 FROM SzeUgyfel
+GO
 
 -- ============================================================ issue 07: CsGyJUgyfel and Csalad (the person register and the families)
 -- addresses (UgyfelCimClass)
