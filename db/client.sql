@@ -719,11 +719,8 @@ CREATE TABLE SzeUgyfel (
     IskolaNeve nvarchar(200) NULL,
     IskolaCime nvarchar(200) NULL,
     NincsEgyuttM bit NOT NULL DEFAULT 0,
-    SzolgVKp int NULL
-    NyugSzam nvarchar(20) NULL,
-    TipusID int NOT NULL DEFAULT 0,
-    rontott bit NOT NULL DEFAULT 0
     SzolgVKp int NULL,
+    NyugSzam nvarchar(20) NULL,
     -- issue 12: the monthly income of the person asking for home assistance (HSNYKerelem_Insert, SzemTerDijTorzslap)
     Income decimal(18,2) NULL
 )
@@ -732,7 +729,7 @@ CREATE VIEW EtkUgyfelAdatokCimmel AS
 SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNevTitu,
     Neme, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, SzulHely, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
     Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID,
-    NyugSzam, TipusID
+    NyugSzam, TipusID,
     '' AS SzulHelyNev
 FROM SzeUgyfel
 GO
