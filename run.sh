@@ -79,6 +79,7 @@ wait_port "$SQLPORT" 60 "$!" || fail "the SQL Server stand-in" "$LOGS/sqlserver.
 #     out, its classes are built into bin/synoro.dll (Mono would compile them a second time) ---
 rm -rf "$SITE"
 mkdir -p "$SITE/App_Data"
+# App_Code stays out: its classes are built into bin/synoro.dll, and ASP.NET would compile them again (CS0433)
 for f in "$SRC"/*; do
   case "$(basename "$f")" in App_Data|App_Code) ;; *) ln -s "$f" "$SITE/" ;; esac
 done
@@ -138,7 +139,7 @@ http {
       fastcgi_param REMOTE_PORT \$remote_port;
       fastcgi_param SERVER_ADDR \$server_addr;
       fastcgi_param SERVER_PORT \$server_port;
-      fastcgi_param SERVER_NAME \$server_name;
+      fastcgi_param SERVER_NAME \$host;
       fastcgi_param HTTP_HOST \$http_host;
     }
   }

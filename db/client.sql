@@ -55,6 +55,342 @@ CREATE TABLE SzeugyfelLog (
 )
 GO
 
+-- ============================================================ issue 08: Esetnaplo (case log) and EsetnaploPluszFeladatok (other tasks)
+-- The case and its parts (Esetnaplo_Insert, Esetnaplo; InsData_Esetnaplo, Problemak, CselekvesiTerv, CselTervFelulv, JavHatInt,
+-- JavaslattetelFelulvizsgalat, Veszelyeztetettseg, CsalsegEsetm, EggMegallFelulv, the upload classes, EsetCsaladTag).
+CREATE TABLE CsGyJEsetnaplo (
+    EsetNaploID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploSorszam int NULL,
+    NyilvTartKezd datetime NULL,
+    ZarasDatuma datetime NULL,
+    KapcsFelvModID int NULL,
+    MegszuntOkaID nvarchar(500) NULL,
+    Egyuttmukodesi bit NULL,
+    SzolgTov bit NULL,
+    EgyuttmukodesiKezdete datetime NULL,
+    EgyuttMukVege datetime NULL,
+    SzocSegtev int NULL,
+    AtadottAtvett int NULL,
+    TorzslapKitMegt bit NULL,
+    SzolgalatVagyKozpont int NULL,
+    Megjegyzes nvarchar(max) NULL,
+    RogzitoUser nvarchar(50) NULL,
+    RogzDatuma datetime NULL,
+    CselTervDatum datetime NULL,
+    CselTervFelulvDatum datetime NULL,
+    CselTerv nvarchar(max) NULL,
+    BelsoTartProblema nvarchar(max) NULL,
+    ForgNaploID int NULL,
+    UgyfelId int NULL,
+    Rontott bit NOT NULL DEFAULT 0,
+    UGBekerult datetime NULL,
+    EllatasbolKikerult datetime NULL,
+    UGHatSzam nvarchar(50) NULL,
+    UGHazSzamKelte datetime NULL,
+    UGHatSzamVeglVal datetime NULL,
+    UtogondozoiElrendelesOkaID int NULL,
+    EllatasiSzuksegletID int NULL,
+    TEGYESZ int NULL,
+    UtogondIgenyel bit NULL,
+    HatIntKezdMiatt bit NULL,
+    KozpSpecSzolg bit NULL,
+    SulyosVesz bit NULL
+)
+GO
+CREATE TABLE CsGyJEsetFelelos (
+    FelelosID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    DolgozoID int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJEgyuttmMegallFelulvizsg (
+    FelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    KapcsTartRendID int NULL,
+    FenntartIndID int NULL,
+    Datum datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJEsetnaploProblemaData (
+    ProblemaDataID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    ProblemaID int NULL,
+    ElsodlegesProblema bit NULL,
+    ProblemaKezdete datetime NULL,
+    ProblemaVege datetime NULL,
+    Espedig varchar(100) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJCselTerv (
+    CselTervID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    ProblemaID int NULL,
+    CseltervDatum datetime NULL,
+    MegoldastSegitok nvarchar(max) NULL,
+    VallaltFeladatok nvarchar(max) NULL,
+    FeladatokTeljesitese nvarchar(max) NULL,
+    ElerendoCel nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0,
+    Sorszam int NULL
+)
+GO
+CREATE TABLE CsGyJCselTervFelulv (
+    FelulvID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FelulvDatum datetime NULL,
+    FelulvEredmeny nvarchar(max) NULL,
+    FelulvDontes nvarchar(200) NULL,
+    FelulvVegzoDolgozoID int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJJavaslatHatInt (
+    MegtettJavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    JavaslatIranya int NULL,
+    JavaslatTevoID int NULL,
+    JavaslatFogafoID int NULL,
+    JavTevFoglNev nvarchar(200) NULL,
+    FoglalkoztatottID int NULL,
+    JavaslatID int NULL,
+    JavaslatIdopontja datetime NULL,
+    HatarozatotHozoSzervID int NULL,
+    JavaslatAllapota int NULL,
+    CsalPotlFelulVizsg bit NULL,
+    Hatarozastszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseValas datetime NULL,
+    IntezkedesTart nvarchar(max) NULL,
+    ElutasitasOka int NULL,
+    HatosagKozvetlenErt bit NULL,
+    KozpontAltalTettNemlegesJavaslat bit NULL,
+    NemlJavbolHatInt bit NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJJavasalattetelFelulvizsgalat (
+    JavaslatFelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    JavaslatID int NULL,
+    JogiSzemelyID int NULL,
+    DontesID int NULL,
+    Hatarozatszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseVaslas datetime NULL,
+    MegszunesOka int NULL,
+    FelulvizsgEredmenye nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJVeszelyeztetettAdat (
+    VeszelyeztetettId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FoOk bit NULL,
+    VeszelyeztetettsegOkId int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Megjegyzes nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJEsetNaploCsalTagokAdat (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetNaploID int NULL,
+    CsalTagID int NULL,
+    SzocSegID int NULL
+)
+GO
+CREATE TABLE CsGyJCselTervCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FileName nvarchar(255) NULL,
+    Datum datetime NULL,
+    Mentve bit NULL,
+    Path nvarchar(255) NULL
+)
+GO
+CREATE TABLE CsGyJSzocDiagCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FileName nvarchar(255) NULL,
+    Datum datetime NULL,
+    Mentve bit NULL,
+    Path nvarchar(255) NULL
+)
+GO
+CREATE TABLE CsGyJEsetIntCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    FileName nvarchar(255) NULL,
+    Datum datetime NULL,
+    Mentve bit NULL,
+    Path nvarchar(255) NULL
+)
+GO
+-- Written by the case log and the traffic log alike: the traffic-log entries of a case, the case's measures
+-- (ForgNaploID NULL: taken in the case), the yearly serial numbers (cases: *EsetSorSz; clients: *Sorszam; traffic log: *ForgNaplSorSz).
+CREATE TABLE CsGyJForgDataEsethez (
+    ForgEsethezID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetNaploID int NULL,
+    ForgalmiNaploID int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgNaploIntezkedesek (
+    IntezkedesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    ForgNaploID int NULL,
+    Datum datetime NULL,
+    Intezkedes nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CSGYEgyeniAzon (
+    Year int NOT NULL PRIMARY KEY,
+    SzolgSorszam int NULL,
+    KozpSorszam int NULL,
+    SzolgForgNaplSorSz int NULL,
+    KpForgNaplSorSz int NULL,
+    SzolgEsetSorSz int NULL,
+    KpEsetSorSz int NULL
+)
+GO
+-- The case list (Esetnaplo_Select, Esetnaplo, client merge): one row a case with its client and its current case worker.
+CREATE VIEW CsGyJEsetView AS
+SELECT E.EsetNaploID, E.NaploSorszam, E.NaploSorszam AS NyilvantartasiSzam, E.UgyfelId AS UgyfelID, U.UgyfelNev, U.Titulus, U.SzulIdoS,
+    U.TAJSzam, U.NevMod, U.AnyjaNeve, U.TelepulesNev,
+    CASE E.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS Azonosito,
+    CONVERT(varchar(10), E.NyilvTartKezd, 102) AS NyilvTartKezdS,
+    ISNULL(CONVERT(varchar(10), E.ZarasDatuma, 102), '') AS ZarasDatumaS,
+    (SELECT TOP 1 D.DolgozoNev FROM CsGyJEsetFelelos F LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = F.DolgozoID
+     WHERE F.EsetnaploID = E.EsetNaploID AND F.Rontott = 0 ORDER BY F.Kezdete DESC) AS DolgozoNev,
+    CASE E.AtadottAtvett WHEN 1 THEN 'Átadva' WHEN 2 THEN 'Átvéve' ELSE '' END AS AtadasAtvetel,
+    ISNULL(E.Egyuttmukodesi, 0) AS Egyuttmukodesi, E.SzolgalatVagyKozpont, E.Rontott
+FROM CsGyJEsetnaplo E
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = E.UgyfelId
+GO
+-- A legal person's site as one address line (the other services of EsetnaploPluszFeladatok, MasSzolgaltatonal).
+CREATE VIEW JogiSzemelyTelephelyView AS
+SELECT T.TelephelyID, T.JogiSzemelyID,
+    CASE T.HSzVHRSz WHEN 1 THEN TRIM(CT.IrSzam) + ' ' + CT.TelepulesNev + ', Helyrajzi szám: ' + T.Helyrajziszam
+        ELSE TRIM(CT.IrSzam) + ' ' + CT.TelepulesNev + ',' + ISNULL(' ' + CU.KozteruletNev, '') + ISNULL(' ' + CKJ.Megnevezes, '') + ISNULL(' ' + T.Hazszam + '.', '') END AS Cim
+FROM CimTelephely T
+LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = T.TelepulesID
+LEFT OUTER JOIN CimKozterulet CU ON CU.KozteruletID = T.KozterID
+LEFT OUTER JOIN CimKozterJellege CKJ ON CKJ.KozJellegID = T.KoztJellegeID
+GO
+-- Code tables the case log reads and no page keeps: problem types, proposal types, the national dictionary (TEGYESZ).
+CREATE TABLE CsGyTCssProblemaTipus (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgalatVagyKozpont int NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE CsGyJJavaslatTipusai (
+    JavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgVKp int NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE TABLE KenysziSzotar (
+    ID int NOT NULL PRIMARY KEY,
+    SZULO_ID int NULL,
+    Nev nvarchar(200) NULL
+)
+GO
+INSERT INTO CsGyTCssProblemaTipus (Megnevezes, SzolgalatVagyKozpont, Aktiv) VALUES
+    ('anyagi (megélhetési) probléma', 3, 1), ('gyermeknevelési probléma', 3, 1), ('családi konfliktus', 3, 1), ('lakhatási probléma', 3, 1),
+    ('munkanélküliség', 3, 1), ('egészségkárosodás következménye', 3, 1), ('szenvedélybetegség', 3, 1), ('egyéb', 3, 1)
+GO
+INSERT INTO CsGyJJavaslatTipusai (Megnevezes, SzolgVKp, Aktiv) VALUES
+    ('védelembe vétel', 3, 1), ('ideiglenes hatályú elhelyezés', 3, 1), ('nevelésbe vétel', 3, 1), ('családba fogadás', 3, 1),
+    ('a gyermek után járó családi pótlék természetbeni formában történő nyújtása', 3, 1), ('utógondozás elrendelése', 3, 1)
+GO
+INSERT INTO KenysziSzotar (ID, SZULO_ID, Nev) VALUES (354, NULL, 'TEGYESZ'), (3541, 354, 'Területi gyermekvédelmi szakszolgálat')
+GO
+-- Other tasks (EsetnaploPluszFeladatok): offences, services used elsewhere, debt management.
+CREATE TABLE CsGyJEgyebFeladatok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    SzolgVKp int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJSzabSertBuncselekmenyAdat (
+    SzabSertBuncsID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    SzabSertBuncs int NULL,
+    Mikor datetime NULL,
+    TulajdonElleni bit NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJMasSzolgaltatonal (
+    MasSzolgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    JogiSzemelyID int NULL,
+    Datum datetime NULL,
+    IgenybeVettSzolg nvarchar(max) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJHatralek (
+    HatralekID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AdossagID int NULL,
+    HitelezoID int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Hatralek decimal(18,2) NULL,
+    ReszletekSzama int NULL,
+    TorlesztesHaviOsszege decimal(18,2) NULL,
+    SzerzodesSzama nvarchar(50) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE AdossagTipusokData (
+    AdTipDataID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    AdossagID int NULL,
+    AdossagTipusID int NULL,
+    Kezdete datetime NULL,
+    Merteke decimal(18,2) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE AdossagkezelesData (
+    AdossagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    HatralekID int NULL,
+    SzolgKezdete datetime NULL,
+    SzolgVege datetime NULL,
+    ElsoTalalkozas datetime NULL,
+    UtolsoKapcsFelvet datetime NULL,
+    SzolgLezarva bit NULL,
+    HatralekOkaTanacsadoSzerint nvarchar(max) NULL,
+    HatralekOkaiAdosSzerint nvarchar(max) NULL,
+    Tanacsadas nvarchar(max) NULL,
+    MobilizVagyontargyak nvarchar(max) NULL,
+    Megjegyzes nvarchar(max) NULL,
+    Megszuntetes bit NULL,
+    MegszuntetesOkaID int NULL,
+    MegszuntetesIdopontja datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJAdosKezTanBefizetes (
+    BefizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    EsetnaploID int NULL,
+    AdosTipusID int NULL,
+    Befiznap datetime NULL,
+    BefizErtek decimal(18,2) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
 -- ============================================================ issue 06: CsGyJTorzsek (CsGyJ registers and code tables)
 CREATE TABLE AdomanyTipusok (
     AdomanyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -157,7 +493,6 @@ CREATE TABLE CimTelephely (
     KozterID int NULL,
     KoztJellegeID int NULL,
     Hazszam varchar(20) NULL,
-    Kerulet varchar(10) NULL,
     HSzVHRSz bit NULL,
     Epulet varchar(10) NULL,
     LepcsoHaz varchar(10) NULL,
@@ -320,6 +655,9 @@ CREATE VIEW PanaszView AS
 SELECT P.PanaszID, P.UgyfelId, P.Datum, P.Targy, P.Eredmeny, U.UgyfelNev, U.SzulIdoS, P.SzolgVKp, P.Rontott
 FROM CsGyJPanasztetel P
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = P.UgyfelId
+GO
+-- end of issue 06: CsGyJTorzsek
+
 -- ============================================================ issue 11: SzocEtk social catering
 -- persons of catering and home assistance (EtkUgyfel_Select, InsData_EtkUgyfel); also read by the CsGyJ client pages
 CREATE TABLE SzeUgyfel (
@@ -340,29 +678,64 @@ CREATE TABLE SzeUgyfel (
     SzocTipusID int NOT NULL DEFAULT 1,
     CselekvokepesID int NULL,
     KepviseloID int NULL,
+    rontott bit NOT NULL DEFAULT 0,
+    -- issue 07: the CsGyJ person register (InsData_CsGyJUgyfel, CsGyJUgyfel)
+    AllampolgarsagID int NULL,
+    Magyar bit NOT NULL DEFAULT 1,
+    EgyeniAzonosito nvarchar(30) NULL,
+    EgyeniAzonosito2 nvarchar(30) NULL,
+    LeanyKoriVezNev nvarchar(100) NULL,
+    LeanykoriUtoNev nvarchar(100) NULL,
+    Hajlektalan bit NOT NULL DEFAULT 0,
+    Vez_Nev_Mod nvarchar(100) NULL,
+    Uto_Nev_Mod nvarchar(100) NULL,
+    NevModDate datetime NULL,
+    BeszeltNyelv nvarchar(100) NULL,
+    KellTolmacs bit NOT NULL DEFAULT 0,
+    TipusID int NULL,
+    MegszunesJogcim int NULL,
+    NagykoruvaValas datetime NULL,
+    SzemIgSzam nvarchar(20) NULL,
+    GazdAktBesorolas int NULL,
+    NincsTaj bit NOT NULL DEFAULT 0,
+    Skype nvarchar(100) NULL,
+    VegzettsegID int NULL,
+    MegnevHozza int NULL,
+    KerIdo datetime NULL,
+    EllatTol datetime NULL,
+    EllatIg datetime NULL,
+    JogFelt nvarchar(200) NULL,
+    Adoszam nvarchar(20) NULL,
+    MoTartozkodasJogcimID int NULL,
+    Megjegyzes nvarchar(max) NULL,
+    SzocRaszorult bit NOT NULL DEFAULT 0,
+    GyermekVedelmiProblema bit NOT NULL DEFAULT 0,
+    CsalAllId int NULL,
+    CsalAllIdMod int NULL,
+    CsalAllIdModDate datetime NULL,
+    UtsoModositasDatum datetime NULL,
+    UtsoModositoUser nvarchar(50) NULL,
+    KovHHHFelulv datetime NULL,
+    IskolaNeve nvarchar(200) NULL,
+    IskolaCime nvarchar(200) NULL,
+    NincsEgyuttM bit NOT NULL DEFAULT 0,
+    SzolgVKp int NULL,
     NyugSzam nvarchar(20) NULL,
-    TipusID int NOT NULL DEFAULT 0,
-    rontott bit NOT NULL DEFAULT 0
+    -- issue 12: the monthly income of the person asking for home assistance (HSNYKerelem_Insert, SzemTerDijTorzslap)
+    Income decimal(18,2) NULL
 )
 GO
 CREATE VIEW EtkUgyfelAdatokCimmel AS
 SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNevTitu,
     Neme, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, SzulHely, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
     Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID,
-    NyugSzam, TipusID
+    NyugSzam, TipusID,
+    '' AS SzulHelyNev
 FROM SzeUgyfel
 GO
 CREATE VIEW EtkUgyfelAdatok AS
 SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
     '' AS UgyfelCim, '' AS SzulHelyNev, TitulusID, CselekvokepesID, KepviseloID, Telefon, EMail
-FROM SzeUgyfel
-GO
-CREATE VIEW EtkUgyfelCimMind AS
-SELECT UgyfelID, '' AS UgyfelCim
-FROM SzeUgyfel
-GO
-CREATE VIEW EtkUgyHoztartView AS
-SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, EMail, Telefon, '' AS UgyfelCim
 FROM SzeUgyfel
 GO
 CREATE VIEW UgyfelAdatokAll AS
@@ -832,6 +1205,220 @@ CREATE TABLE TerDijHavi (
     Hatralek decimal(18,2) NOT NULL DEFAULT 0,
     HSNYDij decimal(18,2) NOT NULL DEFAULT 0
 )
+GO
+-- ============================================================ issue 09: ForgalmiNaplo traffic log
+-- the traffic-log entry (ForgalmiNaplo_Insert, InsData_ForgalmiNaplo); RogzitesDatuma is the recording time the 72-hour rule reads
+CREATE TABLE CsGyJForgNaplo (
+    NaploID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploDatum datetime NULL,
+    NaploSorszam int NULL,
+    EsetnaploID int NULL,
+    RegiUjUgyfel int NULL,
+    TajekoztatastKapott bit NOT NULL DEFAULT 0,
+    RogzitoId nvarchar(100) NULL,
+    FoglalkoztatottNeve nvarchar(200) NULL,
+    EgyesCsalad int NULL,
+    EsetAzonosito nvarchar(50) NULL,
+    EgyszeriAlk bit NOT NULL DEFAULT 0,
+    UgyintezesTipusaID int NULL,
+    EsetRovidLeiras nvarchar(4000) NULL,
+    RogzitesDatuma datetime NULL DEFAULT (GETDATE()),
+    RogzitoIntezmeny nvarchar(400) NULL,
+    UgyfelId int NULL,
+    CsaladID int NULL,
+    DolgozoId int NULL,
+    KapcsTartElrSzervID int NULL,
+    KapcsTartHatSzama nvarchar(50) NULL,
+    KapcsTartHatSzamKelte datetime NULL,
+    KapcsTartHatSzamJogero datetime NULL,
+    KapcsTartJogosultID int NULL,
+    SzolgalatVagyKozpont int NULL,
+    KapcsTartJogosultRokoniAgId int NULL,
+    KapcsTartJavaslattetelFelulvizsgalatra bit NOT NULL DEFAULT 0,
+    Mediator nvarchar(200) NULL,
+    KapcsTartElmaradt bit NOT NULL DEFAULT 0,
+    KapcsTartHelye nvarchar(200) NULL,
+    KapcsTartDolgozo nvarchar(200) NULL,
+    KapcsTartEredmenye nvarchar(4000) NULL,
+    MediacioIdeje datetime NULL,
+    MediacioHelye nvarchar(200) NULL,
+    Mediacio bit NOT NULL DEFAULT 0,
+    MediacioEredmenye nvarchar(4000) NULL,
+    JogerosHatIntErintett bit NOT NULL DEFAULT 0,
+    Rontott bit NOT NULL DEFAULT 0,
+    KozpAltTovErkezett bit NOT NULL DEFAULT 0,
+    MegszunesDatum datetime NULL,
+    MegszunesOka nvarchar(400) NULL,
+    SzolgalathozKihelyezett bit NOT NULL DEFAULT 0,
+    AtadottAtvett int NULL,
+    HatIntKezdMiatt bit NOT NULL DEFAULT 0,
+    KozpSpecSzolg bit NOT NULL DEFAULT 0,
+    SulyosVesz bit NOT NULL DEFAULT 0,
+    UGBekerult datetime NULL,
+    EllatasbolKikerult datetime NULL,
+    UGHatSzam nvarchar(50) NULL,
+    UGHazSzamKelte datetime NULL,
+    UGHatSzamVeglVal datetime NULL,
+    UtogondozoiElrendelesOkaID int NULL,
+    EllatasiSzuksegletID int NULL,
+    TEGYESZ int NULL,
+    UtogondIgenyel bit NOT NULL DEFAULT 0
+)
+GO
+-- the family members an entry was recorded for
+CREATE TABLE CsGyJForgNaploCsalTagokAdat (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NOT NULL,
+    CsalTagID int NOT NULL
+)
+GO
+CREATE TABLE CsGyTCssEsetkezeles (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL,
+    SzolgalatVagyKozpont int NOT NULL DEFAULT 3,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('információnyújtás')
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('tanácsadás')
+GO
+INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('egyéb')
+GO
+CREATE TABLE CsGyJForgNaploProblemaAdatok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NULL,
+    ProblemaID int NULL,
+    Elsodleges bit NOT NULL DEFAULT 0,
+    Espedig nvarchar(100) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgNaploEsetKezAdatok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgNaploID int NULL,
+    EsetkezelesID int NULL,
+    Espedig nvarchar(100) NULL,
+    KözpVegzSzolgKihely int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJFNBantalmazas (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    CsalBel bit NOT NULL DEFAULT 0,
+    Bantalmazott bit NOT NULL DEFAULT 0,
+    TipusID int NULL,
+    ElkovetoID int NULL
+)
+GO
+CREATE TABLE CsGyJForgAdomany (
+    AdomanyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    AdomanyTipusID int NULL,
+    AdomanyDatum datetime NULL,
+    AdomanyTart nvarchar(4000) NULL
+)
+GO
+CREATE TABLE CsGyJMediacionResztvevok (
+    MedRID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    ResztvevoID int NULL
+)
+GO
+CREATE TABLE CsGyJMedRvJsz (
+    MedRvJszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    ResztvevoID int NULL
+)
+GO
+-- signals received by an entry
+CREATE TABLE CsGyJJelzorJelz (
+    JelzesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    NaploID int NULL,
+    JelzoRTipusa int NULL,
+    JelzoAdatai nvarchar(400) NULL,
+    Jelzidopontja datetime NULL,
+    JelzTart nvarchar(4000) NULL,
+    MaganSzemID int NULL,
+    JogiSzemID int NULL,
+    NemKozvetlenJelzes bit NOT NULL DEFAULT 0,
+    JelzoLeiras nvarchar(400) NULL,
+    JrlzoTipusaText nvarchar(200) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgIntCsatolmanyok (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    FileName nvarchar(400) NULL,
+    Datum datetime NULL,
+    Mentve bit NOT NULL DEFAULT 0,
+    Path nvarchar(400) NULL
+)
+GO
+CREATE TABLE CsGyJForgVeszelyez (
+    VeszelyeztetettId int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    FoOk bit NOT NULL DEFAULT 0,
+    VeszelyeztetettsegOkId int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    Megjegyzes nvarchar(4000) NULL
+)
+GO
+CREATE TABLE CsGyJForgJavaslat (
+    MegtettJavaslatID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    ForgnaploID int NULL,
+    JavaslatTevoID int NULL,
+    JavaslatFogafoID int NULL,
+    FoglalkoztatottID int NULL,
+    JavaslatID int NULL,
+    JavaslatIdopontja datetime NULL,
+    HatarozatotHozoSzervID int NULL,
+    JavaslatAllapota int NULL,
+    CsalPotlFelulVizsg bit NOT NULL DEFAULT 0,
+    Hatarozastszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseValas datetime NULL,
+    IntezkedesTart nvarchar(4000) NULL,
+    ElutasitasOka int NULL,
+    HatosagKozvetlenErt bit NOT NULL DEFAULT 0,
+    JavaslatIranya int NULL,
+    KozpontAltalTettNemlegesJavaslat bit NOT NULL DEFAULT 0,
+    JavTevFoglNev nvarchar(200) NULL,
+    NemlJavbolHatInt bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJForgJavaslFelulvizsg (
+    JavaslatFelulvizsgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    JavaslatID int NULL,
+    JogiSzemelyID int NULL,
+    DontesID int NULL,
+    Hatarozatszam nvarchar(50) NULL,
+    HatarozatKelte datetime NULL,
+    VeglegesseVaslas datetime NULL,
+    MegszunesOka int NULL,
+    FelulvizsgEredmenye nvarchar(4000) NULL
+)
+GO
+-- the list of entries (ForgalmiNaplo_Select) and the older page's lists of the service and the centre
+CREATE VIEW CsGyJForgNaploSelectView AS
+SELECT FN.NaploID, FN.UgyfelId, FN.CsaladID, FN.EsetnaploID, FN.SzolgalatVagyKozpont, FN.Rontott, FN.EgyszeriAlk,
+    FN.NaploSorszam, FN.EsetRovidLeiras, FN.FoglalkoztatottNeve, FN.RogzitesDatuma, FN.MegszunesDatum,
+    CONVERT(varchar(10), FN.NaploDatum, 102) AS FNDatum, CONVERT(varchar(10), FN.MegszunesDatum, 102) AS MegszunesDatumS,
+    CAST(CASE WHEN FN.AtadottAtvett = FN.SzolgalatVagyKozpont THEN 1 ELSE 0 END AS bit) AS Atvett,
+    U.UgyfelNev, U.Titulus, U.NevMod, U.SzulIdoS, U.AnyjaNeve, U.TAJSzam, U.TelepulesNev, U.EgyeniAzonosito, U.EgyeniAzonosito2,
+    D.DolgozoNev
+FROM CsGyJForgNaplo FN
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = FN.UgyfelId
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = FN.DolgozoId
+GO
+CREATE VIEW CsGyJForgNaploSzolgView AS
+SELECT * FROM CsGyJForgNaploSelectView WHERE SzolgalatVagyKozpont IN (1,3)
+GO
+CREATE VIEW CsGyJForgNaploKpView AS
+SELECT * FROM CsGyJForgNaploSelectView WHERE SzolgalatVagyKozpont IN (2,3)
 GO
 
 -- ============================================================ issue 12: HSNY home assistance, care
@@ -1327,8 +1914,11 @@ CREATE TABLE HSNYCsaladTag (
 GO
 CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
-    CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam
+    CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
+    ISNULL(ST.Megnevezes + ' ', '') + U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, SzH.TelepulesNev AS SzulHelyNev,
+    U.Telefon, U.Mobil, U.EMail, U.Skype
 FROM SzeUgyfel U LEFT OUTER JOIN SzeTitulus ST ON ST.ID = U.TitulusID
+LEFT OUTER JOIN SzeSzulTelepules SzH ON SzH.TelepulesID = U.SzulHely
 GO
 CREATE VIEW HSNYUgyfelAdatokCimmel AS
 SELECT UgyfelID AS VUgyfelID, UgyfelNevTitu, UgyfelCim FROM EtkUgyfelAdatokCimmel
@@ -1455,6 +2045,10 @@ CREATE VIEW HSNYJelzoRendView AS
 SELECT JogiSzemelyID, Nev, Adoszam, KontaktSzemelyNeve, KontaktSzemelyTelSzam, KontaktSzemelyEmail, Mobil, '' AS Cim, Aktiv
 FROM HSNYJelzoRend
 GO
+-- the person paying the fee, as a review of care picks and lists it (ClsHSNYEllatasFelulvizsgalat, HSNYEllatas_Insert)
+CREATE VIEW EtkUgyHoztartView AS
+SELECT UgyfelID, UgyfelNev, EMail, Telefon, UgyfelCim FROM EtkUgyfelAdatokCimmel
+GO
 
 -- ============================================================ issue 04: Common (address and person code tables, institution data, document templates)
 CREATE TABLE CimOrszag (
@@ -1519,41 +2113,473 @@ CREATE TABLE Iratminta (
     Tipusa int NULL
 )
 GO
-CREATE TABLE Intezmeny (
-    IntezmenyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    IntezmenyNeve varchar(200) NULL,
-    Torzsszam int NULL,
-    StatFotev int NULL,
-    MegyeKod int NULL,
-    Telefon varchar(20) NULL,
-    Email varchar(50) NULL,
-    HonlapCim varchar(100) NULL,
-    ModulAzon varchar(10) NULL
+-- issue 14: Penzugy and KSH
+-- TerDijHavi (social catering) holds the payment date and the arrears flags the finance pages read and write
+ALTER TABLE TerDijHavi ADD FizetMikor datetime NULL
+GO
+ALTER TABLE TerDijHavi ADD Kiegyenlitett bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE TerDijHavi ADD Elevult bit NOT NULL DEFAULT 0
+GO
+ALTER TABLE TerDijHavi ADD Elengedett bit NOT NULL DEFAULT 0
+GO
+CREATE TABLE PuKesFiz (
+    PuKesFizID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PuKesedelmek int NULL,
+    FizetDij decimal(18,2) NULL,
+    FizetMikor datetime NULL
 )
 GO
-CREATE TABLE IntezmenyTelephely (
-    TelephelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    IntezmenyID int NULL,
-    Szekhely bit NOT NULL DEFAULT 0,
-    TelephelyNev varchar(100) NULL,
-    TelephelyAzonosito varchar(20) NULL,
+CREATE TABLE PuKesFelsz (
+    PuKesFelszID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    PuKesedelmek int NULL,
+    Iktatoszam nvarchar(30) NULL,
+    Hatralek decimal(18,2) NULL,
+    FelszMikor datetime NULL
+)
+GO
+CREATE TABLE CSGYJOsap (
+    CSGYJOsapID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Ev int NULL,
+    TelepulesNev nvarchar(200) NULL,
+    Neve nvarchar(50) NULL,
+    Ertek nvarchar(400) NULL,
+    XLSMunkalap int NULL,
+    XLSOszlop varchar(5) NULL,
+    XLSSor int NULL,
+    Formatum char(1) NULL,
+    SzolgalatVagyKozpont int NULL
+)
+GO
+CREATE TABLE Osap1207 (
+    Osap1207ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Ev int NULL,
+    TelepulesNev nvarchar(200) NULL,
+    TelephelyID int NULL,
+    Neve nvarchar(50) NULL,
+    Ertek nvarchar(400) NULL,
+    XLSMunkalap int NULL,
+    XLSOszlop varchar(5) NULL,
+    XLSSor int NULL,
+    Formatum char(1) NULL
+)
+GO
+-- issue 13: HSNY fees, arrears, code tables, lists
+-- payments of a fee (ClsHSNYFizetes: HSNYDijFizetes, HSNYDijFizLek)
+CREATE TABLE HSNYFizetes (
+    HSNYFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    FeladTevNapID int NULL,
+    UgyfelID int NULL,
+    Datum datetime NULL,
+    Osszeg decimal(18,2) NULL
+)
+GO
+-- instalments (ClsHSNYReszletFizetes: HSNYReszletekLista, HSNYDijhatralek)
+CREATE TABLE HSNYReszletFizetes (
+    HSNYReszFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    Mikor datetime NULL,
+    EsedekesDatum datetime NULL,
+    ReszDij decimal(18,2) NULL,
+    Hatralek decimal(18,2) NULL,
+    FizetDatum datetime NULL,
+    FulltFizetve bit NULL
+)
+GO
+-- reasons of a write-off (ClsHSNYLeirOk: HSNYleirva, HSNYleirtakLista)
+CREATE TABLE HSNYLeirOk (
+    HSNYLeirOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYFeladTevNapID int NULL,
+    Ok nvarchar(1000) NULL
+)
+GO
+-- reasons for ending care (HSNYMegszunOkok)
+CREATE TABLE HSNYMegszunOkok (
+    HSNYMegszunOkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    HSNYMegszunOk nvarchar(200) NULL,
+    Aktiv bit NULL
+)
+GO
+-- income bands before a change in law (ClsHSNYOldJovSavok: HSNYJovedelemSavok_Select, HSNYSzemTerDijRecalc)
+CREATE TABLE HSNYOldJovSavok (
+    HSNYOldJovSavokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MinLoveSzazalek decimal(18,2) NULL,
+    MinLove decimal(18,2) NULL,
+    MaxLoveSzazalek decimal(18,2) NULL,
+    MaxLove decimal(18,2) NULL,
+    TerDijSzazalek decimal(18,2) NULL,
+    TerDij decimal(18,2) NULL,
+    csalados bit NULL,
+    Mikortol datetime NULL,
+    Meddig datetime NULL,
+    Rontott bit NULL
+)
+GO
+-- staff travel time (HSNYHaviUtido, HSNYMunkaugyiMunkakorClass)
+CREATE TABLE HSNYDolgUtaz (
+    HSNYDolgUtazID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UtazasDatuma datetime NULL,
+    DolgozoID int NULL,
+    UtazPerc int NULL
+)
+GO
+-- a client's addresses (HSNYleirva, HSNYReszletekLista)
+CREATE VIEW EtkUgyfelCimMind AS
+SELECT UgyfelID, '' AS UgyfelCim, 1 AS CimTipusID
+FROM SzeUgyfel
+GO
+
+-- ============================================================ issue 07: CsGyJUgyfel and Csalad (the person register and the families)
+-- addresses (UgyfelCimClass)
+CREATE TABLE SzeUgyfelCim (
+    CimID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    CimTipusID int NULL,
+    OttTartMinID int NULL,
+    Elsodleges bit NOT NULL DEFAULT 0,
+    IrSzam nvarchar(10) NULL,
+    Kerulet nvarchar(10) NULL,
     TelepulesID int NULL,
+    HSZvHRSZ bit NOT NULL DEFAULT 0,
     KozterID int NULL,
     KoztJellegeID int NULL,
-    Hazszam varchar(20) NULL,
-    Helyrajziszam varchar(30) NULL,
-    Epulet varchar(10) NULL,
-    LepcsoHaz varchar(10) NULL,
-    Emelet varchar(10) NULL,
-    Ajto varchar(10) NULL,
-    HSZvHRSZ bit NOT NULL DEFAULT 0,
+    Hazszam nvarchar(20) NULL,
+    Helyrajziszam nvarchar(30) NULL,
+    Epulet nvarchar(10) NULL,
+    LepcsoHaz nvarchar(10) NULL,
+    Emelet nvarchar(10) NULL,
+    Ajto nvarchar(10) NULL,
+    UgyfelCim nvarchar(300) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE VIEW UgyfelCimView AS
+SELECT C.CimID, C.UgyfelID, C.CimTipusID,
+    CASE C.CimTipusID WHEN 1 THEN 'értesítési cím' WHEN 2 THEN 'lakóhely' WHEN 3 THEN 'tartózkodási hely'
+        WHEN 4 THEN 'település szintű lakcím' WHEN 5 THEN 'tényleges tartózkodási hely' END AS CimTipus,
+    C.OttTartMinID, CASE C.OttTartMinID WHEN 1 THEN 'albérlő' WHEN 2 THEN 'egyéb' WHEN 3 THEN 'tulajdonos vagy rokona' END AS OttTartMin,
+    CASE C.OttTartMinID WHEN 1 THEN '(albérlő)' WHEN 2 THEN '(egyéb)' WHEN 3 THEN '(tulajdonos vagy rokona)' END AS OttTartMin2,
+    C.Elsodleges, C.IrSzam, C.Kerulet, C.TelepulesID, T.TelepulesNev, C.HSZvHRSZ, C.KozterID, K.KozteruletNev,
+    C.KoztJellegeID, J.Megnevezes AS KoztJellegeNev, C.Hazszam, C.Helyrajziszam, C.Epulet, C.LepcsoHaz, C.Emelet, C.Ajto,
+    C.UgyfelCim, C.Rontott
+FROM SzeUgyfelCim C
+LEFT OUTER JOIN CimTelepules T ON T.TelepulesID = C.TelepulesID
+LEFT OUTER JOIN CimKozterulet K ON K.KozteruletID = C.KozterID
+LEFT OUTER JOIN CimKozterJellege J ON J.KozJellegID = C.KoztJellegeID
+GO
+-- disadvantaged status (Ugyfel2H3H)
+CREATE TABLE SzeUgyfelHHH (
+    HHHID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    HHv3H bit NOT NULL DEFAULT 0,
+    ErvenyessegKezdete datetime NULL,
+    ErvenyessegVege datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0,
+    HHHOkID1 int NULL,
+    HHHOkID2 int NULL,
+    HHHOkID3 int NULL,
+    Hatarozatszam varchar(20) NULL,
+    HatSzamKelte datetime NULL,
+    Jogeros datetime NULL,
+    Elutasitott bit NOT NULL DEFAULT 0,
+    GyamhivatalAltalElrendelt bit NOT NULL DEFAULT 0,
+    JogiSzemelyID int NULL,
+    Allapot int NULL,
+    EljarasiCsel int NULL
+)
+GO
+-- health (UgyfelEgAllapot)
+CREATE TABLE CsGyJEgeszsAll (
+    EgAllID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    Haziorvos varchar(50) NULL,
+    OrvosElerheto varchar(20) NULL,
+    OrvosCime varchar(50) NULL,
+    MunkaKCsokk int NULL,
+    KovFelVizsg datetime NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+-- workplace (MunkahelyData)
+CREATE TABLE CsGyJUgyfelMunkahelyAdat (
+    MunkahelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    FoglalkozasID int NULL,
+    MunkahelyNeve varchar(300) NULL,
+    MunkahelyCime varchar(1500) NULL,
+    MunkavegzesKezdete datetime NULL,
+    MunkavegzesVege datetime NULL,
+    RegisztraltMunkanelkuli bit NOT NULL DEFAULT 0,
+    MunkanelkuliveValasDatuma datetime NULL,
+    AlkalmiMunka bit NOT NULL DEFAULT 0,
+    AlkMunkLeiras varchar(200) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+-- monthly income (CsGyJUgyfel: KerelemRendHavJov)
+CREATE TABLE CsGyJUgyfelHaviJovedelem (
+    IncomeID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    IncomeWage decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeBusiness decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeSick decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeRetired decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeAutonomy decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeOther decimal(18,2) NOT NULL DEFAULT 0,
+    Income decimal(18,2) NOT NULL DEFAULT 0
+)
+GO
+-- parents, guardians, curators, property managers (SzuloGyamClass, Kepviseltek)
+CREATE TABLE SzulokGyamVagyonkez (
+    SzGyVkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    TipusID int NULL,
+    SzuloID int NULL,
+    GyamGondnokID int NULL,
+    VagyonkID int NULL,
+    SzuloiJogok bit NOT NULL DEFAULT 1,
+    SzuloiJogokTxt varchar(1000) NULL,
+    GyamJogcim int NULL,
+    GyamTipus int NULL,
+    GondnTipus int NULL,
+    Rontott bit NOT NULL DEFAULT 0,
     Aktiv bit NOT NULL DEFAULT 1
 )
 GO
-CREATE TABLE CsGyJGesztorTel (
-    GesztorID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    IntezmenyID int NULL,
-    TelepulesID int NULL,
-    TelepulesAzonosito int NULL
+-- families (InsData_Csalad: FakeID is the family number of SzeCsaladTag.CsaladID)
+CREATE TABLE SzeCsalad (
+    CsaladID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    FakeID int NULL,
+    CsaladiOsszID int NULL,
+    SzobakSzama int NULL,
+    Alapterulet decimal(18,2) NULL,
+    LakasJellegeID int NULL,
+    EgyebLakasJellege nvarchar(100) NULL,
+    LakHasznJogcimeID int NULL,
+    EgyebLakHasznJogcime nvarchar(100) NULL,
+    LakKomfortID int NULL
 )
+GO
+-- family members (CsaladTagClass)
+CREATE TABLE SzeCsaladTag (
+    TagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    CsaladID int NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    CsaladdalEgyuttEl bit NOT NULL DEFAULT 1,
+    RokoniAgID int NULL,
+    Oka varchar(50) NULL
+)
+GO
+CREATE TABLE SzeRokoniAg (
+    RokoniAgID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(50) NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    Gyermek bit NOT NULL DEFAULT 0
+)
+GO
+INSERT INTO SzeRokoniAg (Megnevezes) VALUES ('anya')
+GO
+INSERT INTO SzeRokoniAg (Megnevezes) VALUES ('apa')
+GO
+INSERT INTO SzeRokoniAg (Megnevezes, Gyermek) VALUES ('gyermek', 1)
+GO
+INSERT INTO SzeRokoniAg (Megnevezes) VALUES ('gyám')
+GO
+INSERT INTO SzeRokoniAg (Megnevezes) VALUES ('egyéb')
+GO
+-- the person as the lists, cards and document templates read it
+CREATE VIEW UgyfelViewCsGyJ AS
+SELECT U.UgyfelID, U.TipusID, U.Neme, U.Aktiv, U.GyermekVedelmiProblema, U.Hajlektalan, U.SzulHely, U.SzulIdo,
+    T.Megnevezes AS Titulus, U.Vez_Nev, U.Uto_Nev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev,
+    ISNULL(T.Megnevezes + ' ', '') + U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev,
+    U.LeanyKoriVezNev, U.LeanykoriUtoNev, U.LeanyKoriVezNev + ' ' + U.LeanykoriUtoNev AS LanykoriNev,
+    U.Vez_Nev_Mod, U.Uto_Nev_Mod, U.Vez_Nev_Mod + ' ' + U.Uto_Nev_Mod AS NevMod, U.NevModDate,
+    CONVERT(varchar(10), U.SzulIdo, 102) AS SzulIdoS, SzH.TelepulesNev AS SzulHelyNev,
+    U.AnyjaVezNev, U.AnyjaUtoNev, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve,
+    CONVERT(varchar(10), U.NagykoruvaValas, 102) AS NagykoruS,
+    U.TAJSzam, U.SzemIgSzam, U.Adoszam, U.Telefon, U.Mobil, U.Skype, U.EMail, U.BeszeltNyelv, U.KellTolmacs,
+    U.EgyeniAzonosito, U.EgyeniAzonosito2, AP.Megnevezes AS Allampolgarsag,
+    CASE U.TipusID WHEN 1 THEN 'kiskorú' WHEN 2 THEN 'fiatal felnőtt' WHEN 3 THEN 'önjogú' WHEN 4 THEN 'anya' WHEN 5 THEN 'egyéb'
+        WHEN 6 THEN 'apa' WHEN 7 THEN 'gyám' WHEN 8 THEN 'gondnok' WHEN 9 THEN 'vagyonkezelő'
+        WHEN 10 THEN 'Prevenciós foglalkozáson résztvevő személy' WHEN 11 THEN 'Mediáción résztvevő személy'
+        WHEN 12 THEN 'Kapcsolattartásra jogosult személy' END AS Jogallas,
+    CASE U.CselekvokepesID WHEN 1 THEN 'cselekvőképes' WHEN 2 THEN 'cselekvőképességében részlegesen korlátozott (gyámság alatt)'
+        WHEN 3 THEN 'cselekvőképtelen (gyámság alatt)' WHEN 4 THEN 'cselekvőképtelen'
+        WHEN 5 THEN 'cselekvőképességében részlegesen korlátozott (gondnokság alatt)' WHEN 6 THEN 'cselekvőképtelen (gondnokság alatt)' END AS Cselekvokepesseg,
+    CASE U.CsalAllId WHEN 1 THEN 'élettársi viszonyban élő' WHEN 2 THEN 'elvált' WHEN 3 THEN 'férjezett' WHEN 4 THEN 'hajadon'
+        WHEN 5 THEN 'nős' WHEN 6 THEN 'nőtlen' WHEN 7 THEN 'özvegy' END AS CsaladiAllapot,
+    CASE U.GazdAktBesorolas WHEN 1 THEN 'foglalkoztatott' WHEN 2 THEN 'munkanélküli' WHEN 3 THEN 'inaktív' WHEN 4 THEN 'inaktív (nyugdíjas)'
+        WHEN 5 THEN 'eltartott 0-14 éves korú gyermek' WHEN 6 THEN 'inaktív 15 éves vagy idősebb tanuló' END AS GazdasagiAkt,
+    CASE U.VegzettsegID WHEN 1 THEN 'általános iskola nyolc osztálya' WHEN 2 THEN 'felsőfokú iskola (főiskola, egyetem)'
+        WHEN 3 THEN 'általános iskola nyolc osztályánál kevesebb' WHEN 4 THEN 'érettségire épülő befejezett OKJ iskola'
+        WHEN 5 THEN 'befejezett szakközépiskola' WHEN 6 THEN 'befejezett gimnázium' WHEN 7 THEN 'befejezett szakmunkásképző iskola, szakiskola' END AS LegmagasabbVegzettseg,
+    CASE U.MoTartozkodasJogcimID WHEN 1 THEN 'huzamos tartózkodási jogosultsággal rendelkező' WHEN 2 THEN 'EU kék kártyával rendelkező'
+        WHEN 3 THEN 'hontalan' WHEN 4 THEN 'menekült' WHEN 5 THEN 'oltalmazott' WHEN 6 THEN 'szabad mozgás és tartózkodás jogával rendelkező' END AS MoTartJogcime,
+    (SELECT MAX(CsT.CsaladID) FROM SzeCsaladTag CsT WHERE CsT.UgyfelID = U.UgyfelID) AS CsaladID,
+    C.IrSzam, C.TelepulesNev, C.KozteruletNev AS Kozteruelt, C.Hazszam, C.Helyrajziszam, C.UgyfelCim AS Cim
+FROM SzeUgyfel U
+LEFT OUTER JOIN SzeTitulus T ON T.ID = U.TitulusID
+LEFT OUTER JOIN SzeSzulTelepules SzH ON SzH.TelepulesID = U.SzulHely
+LEFT OUTER JOIN SzeAllampolgarsag AP ON AP.ID = U.AllampolgarsagID
+LEFT OUTER JOIN UgyfelCimView C ON C.UgyfelID = U.UgyfelID AND C.Elsodleges = 1 AND C.Rontott = 0
+GO
+-- the family members as the family lists show them (Csalad_Select, Csalad)
+CREATE VIEW ViewCsalad AS
+SELECT CsT.TagID, CsT.UgyfelID, CsT.CsaladID, U.TitulusNelkuliNev, U.Titulus, U.SzulIdoS, U.AnyjaNeve, U.Cim AS UgyfelCim,
+    RA.Megnevezes AS RokoniAgNev, CsT.CsaladdalEgyuttEl
+FROM SzeCsaladTag CsT
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = CsT.UgyfelID
+LEFT OUTER JOIN SzeRokoniAg RA ON RA.RokoniAgID = CsT.RokoniAgID
+GO
+-- issue 10: CsGyJ prevention, holiday meals, lists
+-- prevention and other services, their staff and participants (PrevenciosEsEgyebSzolg_Insert, Felelos, Resztvevo)
+CREATE TABLE CsGyJPrevenciosEsEgyebSzolg (
+    SzolgaltatasID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(400) NULL,
+    Kezdete datetime NULL,
+    Vege datetime NULL,
+    IndulokSzama int NULL,
+    ResztvettekSzama int NULL,
+    SzolgTipusaID int NULL,
+    TelepulesID int NULL,
+    Megjegyzes nvarchar(max) NULL,
+    SzolgVegzi bit NOT NULL DEFAULT 0,
+    Felelosok nvarchar(1000) NULL,
+    Rontott bit NOT NULL DEFAULT 0,
+    RogzitesDatuma datetime NULL,
+    Rogzito nvarchar(100) NULL,
+    Orak int NULL,
+    Leiras nvarchar(max) NULL,
+    Napi bit NOT NULL DEFAULT 0,
+    SzolgalatVagyKozpont int NULL
+)
+GO
+CREATE TABLE CsGyJPrevenciosFelelosok (
+    FelelosID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzolgaltatasID int NULL,
+    DolgozoID int NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJPrevenciosResztvevok (
+    ResztvevoID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzolgaltatasID int NULL,
+    UgyfelID int NULL,
+    ForgalmiNaploID int NULL,
+    Ellatott bit NOT NULL DEFAULT 0,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE VIEW CsGyJPrevSzolgView AS
+SELECT P.SzolgaltatasID, P.Megnevezes AS PrevSzolgMegnev, CONVERT(varchar(10), P.Kezdete, 102) AS PrevSzolgKezdS,
+    CONVERT(varchar(10), P.Vege, 102) AS PrevSzolgVegeS, P.IndulokSzama, P.ResztvettekSzama, P.SzolgTipusaID, P.TelepulesID,
+    CT.TelepulesNev AS Telepules, P.Megjegyzes, P.SzolgVegzi, P.Felelosok, P.Rontott
+FROM CsGyJPrevenciosEsEgyebSzolg P
+LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = P.TelepulesID
+GO
+-- the traffic-log entries a participant is picked from (PrevenciosEsEgyebSzolg_Insert), and those a case is tied to, with the
+-- client (Esetnaplo_Insert's attached entries, SelData_CsatForgalmiNaplo: no Rontott or NaploDatum here, that select takes
+-- CsGyJForgDataEsethez's Rontott and names FNDatum NaploDatum)
+CREATE VIEW CsGyJForNaploView AS
+SELECT N.NaploID, N.UgyfelId AS UgyfelID, N.NaploSorszam, N.SzolgalatVagyKozpont,
+    CONVERT(varchar(10), N.NaploDatum, 102) AS FNDatum, U.EgyeniAzonosito, U.EgyeniAzonosito2, U.UgyfelNev, U.SzulIdoS, U.TelepulesNev,
+    D.DolgozoNev, D.DolgozoNev AS FoglalkoztatottNeve, N.EsetRovidLeiras
+FROM CsGyJForgNaplo N
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = N.UgyfelId
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = N.DolgozoId
+GO
+-- holiday meals (SzunideiEtkeztetes_Insert) and its days
+CREATE TABLE CsGyJSzunEtk (
+    SzunEtkID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzunEtkDatum datetime NULL,
+    RogzitesDatuma datetime NULL,
+    Rogzito nvarchar(100) NULL,
+    UgyintezoID nvarchar(100) NULL,
+    UgyfelID int NULL,
+    DolgozoID int NULL,
+    TelepulesID int NULL,
+    Intezmeny nvarchar(400) NULL,
+    SzunetTipus int NULL,
+    SzunKezdete datetime NULL,
+    SzunVege datetime NULL,
+    Helyben bit NOT NULL DEFAULT 0,
+    Hazhoz bit NOT NULL DEFAULT 0,
+    MindenNap bit NOT NULL DEFAULT 0,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
+CREATE TABLE CsGyJSzunEtkHavi (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    SzunEtkID int NULL,
+    Datum datetime NULL
+)
+GO
+CREATE VIEW CsGyJSzunEtkView AS
+SELECT SzE.SzunEtkID, SzE.UgyfelID, U.EgyeniAzonosito, U.EgyeniAzonosito2, U.UgyfelNev, U.SzulIdoS, U.AnyjaNeve, U.TAJSzam, U.Aktiv,
+    D.DolgozoNev, CT.TelepulesNev, SzE.RogzitesDatuma, SzE.Rontott, SzE.SzunKezdete, SzE.SzunVege,
+    CONVERT(varchar(10), SzE.SzunKezdete, 102) AS SzunKezdeteS, CONVERT(varchar(10), SzE.SzunVege, 102) AS SzunVegeS,
+    SzE.SzunetTipus, SzE.Helyben, SzE.Hazhoz, SzE.MindenNap, SzE.UgyintezoID,
+    H.ErvenyessegKezdete AS HHKezdete, H.ErvenyessegVege AS HHVege, H.HHv3H AS HH_HHH
+FROM CsGyJSzunEtk SzE
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = SzE.UgyfelID
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = SzE.DolgozoID
+LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = SzE.TelepulesID
+LEFT OUTER JOIN SzeUgyfelHHH H ON H.HHHID = (SELECT MAX(H2.HHHID) FROM SzeUgyfelHHH H2 WHERE H2.UgyfelID = SzE.UgyfelID AND H2.Rontott = 0)
+GO
+-- the children entitled to holiday meals: clients with a valid (H)HH decision (SzunideiEtkeztetes_Insert's notification)
+CREATE VIEW UgyfelSzocEtkView AS
+SELECT H.UgyfelID, H.ErvenyessegKezdete AS HHKezdete, H.ErvenyessegVege AS HHVege
+FROM SzeUgyfelHHH H
+WHERE H.Rontott = 0 AND H.Elutasitott = 0
+GO
+-- the lists: an institution's seat as one address line, staff, code tables, case and traffic logs
+CREATE VIEW IntezmenyTelephelyview AS
+SELECT T.TelephelyID, T.IntezmenyID, T.Szekhely, T.TelephelyNev,
+    ISNULL(CT.IrSzam + ' ', '') + ISNULL(CT.TelepulesNev, '') + ISNULL(', ' + KT.KozteruletNev, '') + ISNULL(' ' + KJ.Megnevezes, '') + ISNULL(' ' + T.Hazszam, '') AS Cim
+FROM IntezmenyTelephely T
+LEFT OUTER JOIN CimTelepules CT ON CT.TelepulesID = T.TelepulesID
+LEFT OUTER JOIN CimKozterulet KT ON KT.KozteruletID = T.KozterID
+LEFT OUTER JOIN CimKozterJellege KJ ON KJ.KozJellegID = T.KoztJellegeID
+GO
+CREATE VIEW DolgozoView AS
+SELECT D.DolgozoID, D.DolgozoNev, D.Aktiv, D.TipusID, D.SzolgVagyKp
+FROM Dolgozo D
+GO
+CREATE TABLE SzeCsaladiOsszetetel (
+    OsszetetelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    Megnevezes nvarchar(200) NULL
+)
+GO
+CREATE TABLE SzeVegzettseg (
+    ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    MEGNEVEZES nvarchar(200) NULL,
+    Aktiv bit NOT NULL DEFAULT 1
+)
+GO
+CREATE VIEW CsGyJEsetLstView AS
+SELECT E.EsetNaploID, E.EsetNaploID AS EsetnaploID, E.UgyfelId AS UgyfelID, U.UgyfelNev, U.Titulus, U.SzulIdoS, U.SzulIdo, U.Neme, U.TAJSzam,
+    U.AnyjaNeve, U.GazdasagiAkt, U.CsaladID,
+    CASE E.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS Azonosito,
+    E.NyilvTartKezd, CONVERT(varchar(10), E.NyilvTartKezd, 102) AS NyilvTartKezdS,
+    E.ZarasDatuma, ISNULL(CONVERT(varchar(10), E.ZarasDatuma, 102), '') AS ZarasDatumaS,
+    (SELECT TOP 1 D.DolgozoNev FROM CsGyJEsetFelelos F LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = F.DolgozoID
+     WHERE F.EsetnaploID = E.EsetNaploID AND F.Rontott = 0 ORDER BY F.Kezdete DESC) AS DolgozoNev,
+    E.Egyuttmukodesi, E.CselTervFelulvDatum, E.SzolgalatVagyKozpont, E.Rontott
+FROM CsGyJEsetnaplo E
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = E.UgyfelId
+GO
+CREATE VIEW CsGyJForgNaploListView AS
+SELECT N.NaploID, N.NaploDatum AS FNDatum, N.NaploSorszam, N.SzolgalatVagyKozpont, N.EsetRovidLeiras, N.MegszunesDatum,
+    CASE N.RegiUjUgyfel WHEN 1 THEN 'régi' WHEN 2 THEN 'új' ELSE '' END AS RegiUj,
+    CASE N.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS EgyeniAzonosito,
+    U.TitulusNelkuliNev, U.SzulIdoS, U.Cim, SU.CsalAllId, SU.GazdAktBesorolas, SU.VegzettsegID AS IskVegzettseg,
+    D.DolgozoNev,
+    (SELECT TOP 1 PT.Megnevezes FROM CsGyJForgNaploProblemaAdatok PA INNER JOIN CsGyTCssProblemaTipus PT ON PT.ID = PA.ProblemaID WHERE PA.ForgNaploID = N.NaploID AND PA.Elsodleges = 1) AS ProblemaTipus
+FROM CsGyJForgNaplo N
+LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = N.UgyfelId
+LEFT OUTER JOIN SzeUgyfel SU ON SU.UgyfelID = N.UgyfelId
+LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = N.DolgozoId
+WHERE N.Rontott = 0 AND N.EsetnaploID IS NULL
 GO
