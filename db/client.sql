@@ -692,7 +692,7 @@ CREATE TABLE SzeUgyfel (
     NevModDate datetime NULL,
     BeszeltNyelv nvarchar(100) NULL,
     KellTolmacs bit NOT NULL DEFAULT 0,
-    TipusID int NULL,
+    TipusID int NOT NULL DEFAULT 0,
     MegszunesJogcim int NULL,
     NagykoruvaValas datetime NULL,
     SzemIgSzam nvarchar(20) NULL,
