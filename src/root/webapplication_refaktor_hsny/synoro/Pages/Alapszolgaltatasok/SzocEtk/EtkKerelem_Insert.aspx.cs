@@ -535,7 +535,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
         }
         private void KonyhaID_Edit(ref string mypage_url, out OsInsFormDatas InsData_myMindPopUp)
         {
-            mypage_url = "/Pages/Alapszolgaltatasok/SzocEtk/kodtarak/InsData_EtkezFozoKonyha.aspx";
+            mypage_url = "/Pages/Alapszolgaltatasok/SzocEtk/kodtarak/EtkezFozoKonyha_Insert.aspx";
             InsData_myMindPopUp = new kodtarak.InsData_EtkezFozoKonyha();
         }
 
