@@ -9,7 +9,7 @@ namespace synoro.Tests;
 /// <summary>Social catering (SzocEtk): households, requests and their decision, catering with its fee, monthly plan, reviews,
 /// suspensions, complaints and termination, the group monthly posting, the lists and the code tables, from the menu.</summary>
 [Collection("Site")]
-public class SzocEtkTests(SiteFixture site)
+public class SzocEtkTests(SiteFixture site) : IDisposable
 {
     const string E = "Pages/Alapszolgaltatasok/SzocEtk/";
     const string Haztartasok = E + "Haztartas_Select.aspx?MODUL=6&Iframe=M1313";
@@ -34,17 +34,25 @@ public class SzocEtkTests(SiteFixture site)
         return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);
     }
 
+    bool seeded;
+
     /// <summary>What no page of the build records: the institution (issue 13's page) and the home-assistance fee setting the
-    /// catering pages check (EtkezToltsdKi), the work site cookie SetTelephely gives; then the fee settings (bands, fixed delivery)
-    /// and a kitchen from their own pages, once.</summary>
+    /// catering pages check (EtkezToltsdKi), as the HSNY tests record them, and the work site cookie SetTelephely gives; then the
+    /// fee settings (bands, fixed delivery) and a kitchen from their own pages, once.</summary>
     async Task Setup()
     {
         await B.Get(Haztartasok);   // the client database is made by the first page that opens it
+        seeded = Sql("SELECT COUNT(*) FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'") == 0;
         Sql("""
             INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Szeged', '6720' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Szeged');
-            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID) SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT MIN(TelepulesID) FROM CimTelepules)
+            INSERT INTO CimKozterulet (KozteruletNev) SELECT 'Kossuth' WHERE NOT EXISTS (SELECT 1 FROM CimKozterulet WHERE KozteruletNev = 'Kossuth');
+            INSERT INTO CimKozterJellege (Megnevezes) SELECT 'utca' WHERE NOT EXISTS (SELECT 1 FROM CimKozterJellege WHERE Megnevezes = 'utca');
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, KozterID, KoztJellegeID, Hazszam, HSzVHRSz)
+                SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT MIN(TelepulesID) FROM CimTelepules WHERE TelepulesNev = 'Szeged'),
+                (SELECT MIN(KozteruletID) FROM CimKozterulet WHERE KozteruletNev = 'Kossuth'), (SELECT MIN(KozJellegID) FROM CimKozterJellege WHERE Megnevezes = 'utca'), '12', 0
                 WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'HSNySzoc');
-            INSERT INTO HSNYTerDijSzamMod (SzamolasModja, rontott) SELECT 2, 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
+            INSERT INTO HSNYTerDijSzamMod (SzamolasModja, IntezmenyiTerDij, SzemélyiTerDij, OregsegiNyugMin, FixDij, Mikortol, rontott)
+                SELECT 2, 1200, 0, 28500, 1200, '2024-01-01 00:00:00.000', 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
             """);
         B.Cookies.Add(B.BaseUri, new Cookie("Telephely", "TelephelyID=0", "/"));
         if (Sql("SELECT COUNT(*) FROM EtkezDijSavok") > 0) return;
@@ -62,6 +70,13 @@ public class SzocEtkTests(SiteFixture site)
         page = await Row(await B.Post(page, button: "CimTelPopupButtons$PopupSearchButton"), "SelectMindenSzTC$S", "Szeged");
         await Post(page, F("FozoKonyhaTextBoxLabel$TBLTextBox", "Központi konyha", "okoltsTextBoxLabel$TBLTextBox", "1000", "dietokoltsTextBoxLabel$TBLTextBox", "1200",
             "HazszamTextBoxLabel$TBLTextBox", "1"), "SzBCButtonSave");
+    }
+
+    /// <summary>Leaves the site as the other modules' tests expect it: no institution or fee setting they did not record, no work site.</summary>
+    public void Dispose()
+    {
+        B.Cookies.Add(B.BaseUri, new Cookie("Telephely", "", "/") { Expired = true });
+        if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
     }
 
     /// <summary>A person as the client page (EtkUgyfel_Insert, which has no code) would record one; returns the UgyfelID.</summary>
