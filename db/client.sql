@@ -1276,7 +1276,8 @@ CREATE TABLE CsGyTCssEsetkezeles (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes nvarchar(200) NULL,
     SzolgalatVagyKozpont int NOT NULL DEFAULT 3,
-    Aktiv bit NOT NULL DEFAULT 1
+    Aktiv bit NOT NULL DEFAULT 1,
+    SpecSzolg bit NOT NULL DEFAULT 0
 )
 GO
 INSERT INTO CsGyTCssEsetkezeles (Megnevezes) VALUES ('információnyújtás')

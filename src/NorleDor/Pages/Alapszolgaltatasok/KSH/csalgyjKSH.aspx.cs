@@ -456,14 +456,129 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             ws.Cells[sor, oszlopindex].Value = mit;
         }
 
-        // The first commit has no calculation of the service's (1.x) and centre's (2.x) tables into CSGYJOsap:
-        // only the F tables are computed (ClsCsGyJCalcFtables); these leave the selected table's rows empty.
+        // A 1.x/2.x tábla a CSGYJOsap-ba, ahonnan a Fill_excel a munkalapra írja (XLSMunkalap: a munkalap sorszáma 1-től, mint az F tábláknál).
         private void calculateSzolg(string tablaNev, SqlConnection con)
         {
+            int ev = Int32.Parse(JelentesEveDDDB.SelectedText);
+            string tol = new DateTime(ev, 1, 1).ToString("yyyy.MM.dd");
+            string ig = new DateTime(ev, 12, 31).ToString("yyyy.MM.dd");
+            string telepulesNev = TelepulesIdDDDB.SelectedValue != "0" ? TelepulesIdDDDB.SelectedText : "";
+            StatCsJClass stat = new StatCsJClass(con);
+            DataTable dt = new DataTable();
+            switch (tablaNev)
+            {
+                case "1.2":
+                    {
+                        stat.CSGYJStatTable2(tol, ig, 1, telepulesNev, dt);
+                        var sorok = dt.AsEnumerable();
+                        //01-03: együttműködési megállapodás alapján, 05-07: nem, 04/08-10: ebből
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 7, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 1 && r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 1), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 8, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 1 && r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 9, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 1), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 10, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 1 && Convert.ToBoolean(r["KozpAltTovErkezett"])), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 11, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 1), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 12, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 13, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 14, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && Convert.ToInt32(r["Javas"]) > 0), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 15, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && Convert.ToBoolean(r["KozpAltTovErkezett"])), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 16, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && Convert.ToBoolean(r["EgyszeriAlk"])), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 17, 1, sorok, true);
+                        break;
+                    }
+                case "1.3":
+                    {
+                        stat.CSGYJStatTable3(1, tol, ig, telepulesNev, dt);
+                        //01 foglalkoztatott, 02 munkanélküli, 03 inaktív (04 nyugdíjas és 05 15 éves vagy idősebb tanuló is), 06 eltartott 0-14 éves
+                        int[][] kodok = { new[] { 1 }, new[] { 2 }, new[] { 3, 4, 6 }, new[] { 4 }, new[] { 6 }, new[] { 5 }, new[] { 1, 2, 3, 4, 5, 6 } };
+                        int[] sorok = { 5, 6, 7, 8, 9, 10, 11 };
+                        for (int i = 0; i < kodok.Length; i++)
+                        {
+                            var ugyfelek = dt.AsEnumerable().Where(r => r["GazdAktBesorolas"] != DBNull.Value && kodok[i].Contains(Convert.ToInt32(r["GazdAktBesorolas"])));
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.3", ugyfelek.Select(r => r["UgyfelID"]).Distinct().Count(), 11, "C", sorok[i], 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.3", ugyfelek.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2).Select(r => r["UgyfelID"]).Distinct().Count(), 11, "D", sorok[i], 'I', 1);
+                        }
+                        break;
+                    }
+                case "1.4":
+                    {
+                        stat.CSGYJStatTable4(1, tol, ig, telepulesNev, dt);
+                        //a sorok a Szoveg.Vegzettseg sorrendjében (01-07), 99 összesen; b) 0-17 évesek, c) nő/lány
+                        int n = Szoveg.Vegzettseg.GetLength(0);
+                        for (int i = 0; i <= n; i++)
+                        {
+                            var ugyfelek = dt.AsEnumerable().Where(r => i == n || string.Equals(r["Vegzettseg"].ToString().Trim(), Szoveg.Vegzettseg[i, 0], StringComparison.OrdinalIgnoreCase));
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.4", ugyfelek.Select(r => r["UgyfelID"]).Distinct().Count(), 12, "C", 5 + i, 'I', 1);
+                            if (i < 2 || i == n)
+                                stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.4", ugyfelek.Where(r => r["szulev"] != DBNull.Value && ev - Convert.ToInt32(r["szulev"]) <= 17).Select(r => r["UgyfelID"]).Distinct().Count(), 12, "D", 5 + i, 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.4", ugyfelek.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2).Select(r => r["UgyfelID"]).Distinct().Count(), 12, "E", 5 + i, 'I', 1);
+                        }
+                        break;
+                    }
+                case "1.5":
+                    {
+                        stat.CSGYJStatTable5(1, tol, ig, telepulesNev, dt);
+                        //a sorok a ClsCsGyjKshString.tabla_5 sorrendjében (01-07), 99 összesen
+                        ClsCsGyjKshString KshString = new ClsCsGyjKshString();
+                        int n = KshString.tabla_5.GetLength(0);
+                        for (int i = 0; i <= n; i++)
+                        {
+                            int csaladok = dt.AsEnumerable().Where(r => i == n || string.Equals(r["CsaladiOsszetetel"].ToString(), KshString.tabla_5[i, 0], StringComparison.OrdinalIgnoreCase))
+                                .Select(r => r["CsaladID"]).Distinct().Count();
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.5", csaladok, 13, "C", 4 + i, 'I', 1);
+                        }
+                        break;
+                    }
+                default:
+                    break;
+            }
         }
 
         private void calculateKozp(string tablaNev, SqlConnection con)
         {
+            int ev = Int32.Parse(JelentesEveDDDB.SelectedText);
+            string tol = new DateTime(ev, 1, 1).ToString("yyyy.MM.dd");
+            string ig = new DateTime(ev, 12, 31).ToString("yyyy.MM.dd");
+            StatCsJClass stat = new StatCsJClass(con);
+            DataTable dt = new DataTable();
+            switch (tablaNev)
+            {
+                case "2.1":
+                    {
+                        stat.CSGYJStatTableKozp1(tol, ig, 2, dt);
+                        var sorok = dt.AsEnumerable();
+                        //01-03: speciális szolgáltatást igénybe vevők, 04-05: ebből; 06-08: jogerős hatósági intézkedésben érintettek, 09: ebből
+                        var speci = sorok.Where(r => Convert.ToBoolean(r["Speci"]));
+                        var jogeros = sorok.Where(r => Convert.ToBoolean(r["Jogeros"]));
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 5, 2, speci.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 1), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 6, 2, speci.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 7, 2, speci, false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 8, 2, speci.Where(r => Convert.ToBoolean(r["SzolgJott"])), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 9, 2, speci.Where(r => Convert.ToBoolean(r["Jogeros"])), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 10, 2, jogeros.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 1), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 11, 2, jogeros.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 12, 2, jogeros, false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 13, 2, jogeros.Where(r => Convert.ToBoolean(r["SzolgJott"])), false);
+                        break;
+                    }
+                default:
+                    break;
+            }
+        }
+
+        // Egy sor a korcsoportok oszlopaiba (D-L: 0-2, 3-5, 6-13, 14-17, 18-24, 25-34, 35-49, 50-61, 62-), M összesen, N a családok száma.
+        private void Korcsoport_Beiro(StatCsJClass stat, int ev, string telepulesNev, string neve, int munkalap, int sor, int szolgalatVagyKozpont, System.Collections.Generic.IEnumerable<DataRow> ugyfelek, bool csaladok)
+        {
+            int[] hatar = { 2, 5, 13, 17, 24, 34, 49, 61, int.MaxValue };
+            var szemelyek = ugyfelek.GroupBy(r => r["UgyfelID"]).Select(g => g.First()).ToList();
+            for (int k = 0; k < hatar.Length; k++)
+            {
+                int also = k == 0 ? 0 : hatar[k - 1] + 1;
+                int db = szemelyek.Count(r => r["szulev"] != DBNull.Value && ev - Convert.ToInt32(r["szulev"]) >= also && ev - Convert.ToInt32(r["szulev"]) <= hatar[k]);
+                stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, db, munkalap, string.Format("{0}", (char)('D' + k)), sor, 'I', szolgalatVagyKozpont);
+            }
+            stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, szemelyek.Count, munkalap, "M", sor, 'I', szolgalatVagyKozpont);
+            if (csaladok)
+                stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, szemelyek.Where(r => Convert.ToInt32(r["csalad"]) > 0).Select(r => r["csalad"]).Distinct().Count(), munkalap, "N", sor, 'I', szolgalatVagyKozpont);
         }
 
     }
