@@ -6,7 +6,7 @@
         <uc:CheckBoxDB ID="ElengedCheckBoxDB" runat="server" Label="Elengedettek nélkül" AutoPostBack="true" />
     </asp:Panel>
     <asp:Panel ID="KesedelmekPanel" runat="server" />
-    <uc:SzukitoGridControl ID="KesedelmekSGC" runat="server">
+    <uc:SzukitoGridControl ID="KesedelmekSGC" runat="server" Szerkesztheto="true">
         <ContentTemplate>
             <asp:GridView ID="KesedelmekGridView" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="10">
                 <Columns>
@@ -36,20 +36,20 @@
             <uc:CheckBoxDB ID="KiegyenlitettCheckBoxDB" runat="server" Label="Kiegyenlített" />
             <uc:CheckBoxDB ID="ElevultCheckBoxDB" runat="server" Label="Elévült" />
             <uc:CheckBoxDB ID="ElengedettCheckBoxDB" runat="server" Label="Elengedett" />
-            <uc:ButtonPanelControl ID="ReszletesPuKesFizBPC" runat="server" />
+            <uc:ButtonPanelControl ID="ReszletesPuKesFizBPC" runat="server" SaveEnable="true" CancelEnable="true" />
         <asp:Panel ID="PuKesFizVezPanel" runat="server">
             <asp:Button ID="NewPuKesFizButton" runat="server" Text="Új befizetés" CausesValidation="false" OnClick="NewPuKesFizButton_Click" />
             <asp:Button ID="NewPuKesFelszgButton" runat="server" Text="Új felszólítás" CausesValidation="false" OnClick="NewPuKesFelszgButton_Click" />
         </asp:Panel>
         <asp:Panel ID="PuKesFizPanel" runat="server">
-            <asp:GridView ID="PuKesFizGridView" runat="server" AutoGenerateColumns="true" AutoGenerateSelectButton="true" />
+            <asp:GridView ID="PuKesFizGridView" runat="server" DataKeyNames="PuKesFizID" AutoGenerateColumns="true" AutoGenerateSelectButton="true" />
         </asp:Panel>
         <asp:Panel ID="PuKesBeFizPanel" runat="server">
             <uc:TextBoxLabel ID="FizetDijTextBoxLabel" runat="server" Label="Befizetett összeg:" />
             <uc:InputDate ID="FizetMikorInputDate" runat="server" Label="Befizetés dátuma:" />
-            <uc:ButtonPanelControl ID="ReszletesPuKesBeFizBPC" runat="server" />
+            <uc:ButtonPanelControl ID="ReszletesPuKesBeFizBPC" runat="server" SaveEnable="true" CancelEnable="true" />
         </asp:Panel>
-        <asp:GridView ID="PuKesFelszGridView" runat="server" AutoGenerateColumns="true" AutoGenerateSelectButton="true" />
+        <asp:GridView ID="PuKesFelszGridView" runat="server" DataKeyNames="PuKesFelszID" AutoGenerateColumns="true" AutoGenerateSelectButton="true" />
     </asp:Panel>
     <asp:Button ID="KesFizReszlTarget" runat="server" Style="display:none" />
     <ajaxToolkit:ModalPopupExtender ID="KesFizReszlPopup" runat="server" TargetControlID="KesFizReszlTarget" PopupControlID="KesFizReszlPanel" />
@@ -57,7 +57,7 @@
         <uc:TextBoxLabel ID="IktatoszamTextBoxLabel" runat="server" Label="Iktatószám:" />
         <uc:TextBoxLabel ID="Hatralek2TextBoxLabel" runat="server" Label="Hátralék:" />
         <uc:InputDate ID="FelszMikorInputDate" runat="server" Label="Felszólítás dátuma:" />
-        <uc:ButtonPanelControl ID="ReszletesPuKesFelszBPC" runat="server" />
+        <uc:ButtonPanelControl ID="ReszletesPuKesFelszBPC" runat="server" SaveEnable="true" CancelEnable="true" />
     </asp:Panel>
     <asp:Button ID="PuKesFelszTarget" runat="server" Style="display:none" />
     <ajaxToolkit:ModalPopupExtender ID="PuKesFelszPopup" runat="server" TargetControlID="PuKesFelszTarget" PopupControlID="PuKesFelszPanel" />

@@ -412,7 +412,7 @@ namespace synoro.Pages.Alapszolgaltatasok.Penzugy
                     sb.AppendLine("Kiegyenlitett=" + ((Boolean)dr["Kiegyenlitett"] == true ? "1" : "0") + ",");
                     sb.AppendLine("Elengedett=" + ((Boolean)dr["Elengedett"] == true ? "1" : "0") + ",");
                     sb.AppendLine("Elevult=" + ((Boolean)dr["Elevult"] == true ? "1" : "0") + ",");
-                    sb.AppendLine(String.Format("Hatralek={0}", dr["Hatralek"]));
+                    sb.AppendLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "Hatralek={0}", dr["Hatralek"])); // the SQL number, not the page culture's "4000,00"
 
                     DataBaseFuncClass.UpdateMoreCell("TerDijHavi", sb.ToString(),
                         String.Format("TerDijHaviID={0}", dr["TerDijHaviID"]), con);
