@@ -26,7 +26,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             ExcelWorksheet anylap = excel.Workbook.Worksheets[0];
             System.Text.StringBuilder sql = new System.Text.StringBuilder();
             sql.Append("SELECT I.Torzsszam TorzsSzam, I.StatFotev FoTev, I.MegyeKod Megye, I.IntezmenyNeve IntNev,");
-            sql.Append(" I.HSZvHRSZ HSZvHRSZ, I.Helyrajziszam Helyrajz, TRIM(CT.IrSzam) Irszam, CT.TelepulesNev Varos, CU.KozteruletNev Kozter,");
+            sql.Append(" I.HSZvHRSZ HSZvHRSZ, I.Helyrajziszam Helyrajz, TRIM(CT.IrSzam) IrSzam, CT.TelepulesNev Varos, CU.KozteruletNev Kozter,");
             sql.Append(" ISNULL(' '+ TRIM(I.Epulet)+' ép.','')+ISNULL(' '+TRIM(I.LepcsoHaz)+' lph.','')+ ISNULL(' '+TRIM(I.Emelet)+' em.','')+ ISNULL(' '+TRIM(I.Ajto)+' ajtó','') LepcsEmAjto, I.Hazszam Hazszam");
             sql.Append(" FROM Intezmeny AS I");
             sql.Append(" LEFT OUTER JOIN CimTelepules AS CT ON I.TelepulesID = CT.TelepulesID");
@@ -66,7 +66,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                 return;
             }
 
-            sql.Append("SELECT T.Telephelyazonosito TelephAzon, T.TelephelyNev TelepNev, T.HSZvHRSZ HSZvHRSZ, T.Helyrajziszam Helyrajz, TRIM(CT.IrSzam) Irszam, CT.TelepulesNev Varos, CU.KozteruletNev Kozter,");
+            sql.Append("SELECT T.Telephelyazonosito TelephAzon, T.TelephelyNev TelepNev, T.HSZvHRSZ HSZvHRSZ, T.Helyrajziszam Helyrajz, TRIM(CT.IrSzam) IrSzam, CT.TelepulesNev Varos, CU.KozteruletNev Kozter,");
             sql.Append(" ISNULL(' '+ TRIM(T.Epulet)+' ép.','')+ISNULL(' '+TRIM(T.LepcsoHaz)+' lph.','')+ ISNULL(' '+TRIM(T.Emelet)+' em.','')+ ISNULL(' '+TRIM(T.Ajto)+' ajtó','') LepcsEmAjto, T.Hazszam Hazszam");
             sql.Append(" FROM IntezmenyTelephely AS T");
             sql.Append(" LEFT OUTER JOIN Intezmeny AS I ON I.IntezmenyID = T.IntezmenyID");
