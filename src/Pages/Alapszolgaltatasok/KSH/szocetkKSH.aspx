@@ -15,7 +15,9 @@
                 <asp:CheckBoxList ID="ChkBxLstSzocEtkKSH" runat="server" AutoPostBack="true" OnSelectedIndexChanged="ChkBxLstSzocEtkKSHSelectedChange" />
             </ContentTemplate>
         </asp:UpdatePanel>
-        <asp:UpdateProgress ID="UpdateProgress1" runat="server" AssociatedUpdatePanelID="UpdatePanel1" />
+        <asp:UpdateProgress ID="UpdateProgress1" runat="server" AssociatedUpdatePanelID="UpdatePanel1">
+            <ProgressTemplate>Számolás...</ProgressTemplate>
+        </asp:UpdateProgress>
         <asp:UpdatePanel ID="UpdatePanel1" runat="server">
             <ContentTemplate>
                 <asp:Button ID="StartButton" runat="server" Text="Számolás" ValidationGroup="alapAdatok" OnClick="StartButton_Click" />

@@ -40,7 +40,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                 int intezmenyid = Convert.ToInt32(DataBaseFuncClass.RetriveOneCell(new SelectString($"SELECT IntezmenyID FROM Intezmeny WHERE ModulAzon = '{clsGetDBAdding.Ertek}' ORDER BY IntezmenyID", "IntezmenyID"), "IntezmenyID", con));    //IntézményID
                 StringBuilder sb = new StringBuilder();
                 sb.Append($"SELECT I.Torzsszam TorzsSzam, I.StatFotev FoTev, I.MegyeKod Megye, I.IntezmenyNeve IntNev,");// [TorzsSzam]
-                sb.Append(" I.HSZvHRSZ HSZvHRSZ, I.Helyrajziszam Helyrajz, TRIM(CT.IrSzam) Irszam, CT.TelepulesNev Varos, CU.KozteruletNev Kozter,");
+                sb.Append(" I.HSZvHRSZ HSZvHRSZ, I.Helyrajziszam Helyrajz, TRIM(CT.IrSzam) IrSzam, CT.TelepulesNev Varos, CU.KozteruletNev Kozter,");
                 sb.Append(" ISNULL(' '+ TRIM(I.Epulet)+' ép.','')+ISNULL(' '+TRIM(I.LepcsoHaz)+' lph.','')+ ISNULL(' '+TRIM(I.Emelet)+' em.','')+ ISNULL(' '+TRIM(I.Ajto)+' ajtó','') LepcsEmAjto, I.Hazszam Hazszam");
                 sb.Append(" FROM Intezmeny AS I");
                 sb.Append(" LEFT OUTER JOIN CimTelepules AS CT ON I.TelepulesID = CT.TelepulesID");
@@ -90,7 +90,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                 }
                 else
                 {
-                    sb.Append("SELECT T.Telephelyazonosito TelephAzon, T.TelephelyNev TelepNev, T.HSZvHRSZ HSZvHRSZ, T.Helyrajziszam Helyrajz, TRIM(CT.IrSzam) Irszam, CT.TelepulesNev Varos, CU.KozteruletNev Kozter,");
+                    sb.Append("SELECT T.Telephelyazonosito TelephAzon, T.TelephelyNev TelepNev, T.HSZvHRSZ HSZvHRSZ, T.Helyrajziszam Helyrajz, TRIM(CT.IrSzam) IrSzam, CT.TelepulesNev Varos, CU.KozteruletNev Kozter,");
                     sb.Append(" ISNULL(' '+ TRIM(T.Epulet)+' ép.','')+ISNULL(' '+TRIM(T.LepcsoHaz)+' lph.','')+ ISNULL(' '+TRIM(T.Emelet)+' em.','')+ ISNULL(' '+TRIM(T.Ajto)+' ajtó','') LepcsEmAjto, T.Hazszam Hazszam");
                     sb.Append(" FROM IntezmenyTelephely AS T");
                     sb.Append(" LEFT OUTER JOIN Intezmeny AS I ON I.IntezmenyID = T.IntezmenyID");
