@@ -1,5 +1,13 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace synoro.Tests;
@@ -8,42 +16,229 @@ namespace synoro.Tests;
 public class PenzugyKshTests(SiteFixture site)
 {
     const string Penzugy = "Pages/Alapszolgaltatasok/Penzugy/";
+    const string Ksh = "Pages/Alapszolgaltatasok/KSH/";
+    WebForms B => site.Client;
 
-    [Fact]
-    public async Task Arrears_are_listed_and_exported_from_the_finance_menu()
+    static Dictionary<string, string> F(params string[] kv) =>
+        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
+
+    long Sql(string sql) => Convert.ToInt64(Q(sql) ?? 0L);
+
+    object Q(string sql)
     {
-        var list = await site.Client.Get(Penzugy + "Kesedelmek.aspx?MODUL=7&Iframe=M1411");
-        Assert.Equal(System.Net.HttpStatusCode.OK, list.Status);
-        Assert.Contains("Késedelmek nyilvántartása", list.Text);
-        var page = await site.Client.Get(Penzugy + "PuKesedelmek.aspx?MODUL=7&Iframe=M1413");
-        var xlsx = await site.Client.Post(page, button: "ListButton");
-        Assert.StartsWith("PK", xlsx.Html);
+        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
+        con.Open();
+        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));   // the stand-in's text columns
+        con.CreateFunction("tsql_getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));   // recording-time defaults
+        var cmd = con.CreateCommand();
+        cmd.CommandText = sql;
+        return cmd.ExecuteScalar();
+    }
+
+    /// <summary>What the client, case-log, traffic-log, catering and home-assistance pages would have recorded, in the settlement
+    /// Kshfalva: 9101 man (1990) and 9102 girl (2015, his family member) in a cooperation case of the service in 2024; 9103 woman (1960)
+    /// once in the traffic log, 9104 boy (2008) in a case without cooperation, passed on by the centre; 9105 in another settlement;
+    /// a broken case and a 2025 case that do not count. Centre 2024: 9106 boy (2012) in a special service, 9107 woman (1985) with a
+    /// final authority proposal. Catering fees of 2019 and home assistance of 2021.</summary>
+    async Task Seed()
+    {
+        await B.Get(Penzugy + "HaviKimut.aspx");   // the client database is made by the first page that opens it
+        if (Sql("SELECT COUNT(*) FROM SzeUgyfel WHERE UgyfelID = 9101") > 0) return;
+        Sql("""
+            INSERT INTO CimTelepules (TelepulesNev, IrSzam) VALUES ('Kshfalva', '6799'), ('Masfalva', '6798');
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'CSGYJ szolgalat', 'Szolgalat', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '1' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Szolgalat');
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'CSGYJ kozpont', 'Kozpont', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '1' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Kozpont');
+            INSERT INTO CsGyJGesztorTel (IntezmenyID, TelepulesID) SELECT MIN(IntezmenyID), (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva') FROM Intezmeny WHERE ModulAzon IN ('Szolgalat', 'Kozpont') GROUP BY ModulAzon;
+            INSERT INTO SzeVegzettseg (MEGNEVEZES) VALUES ('általános iskola nyolc osztálya'), ('általános iskola nyolc osztályánál kevesebb');
+            INSERT INTO SzeUgyfel (UgyfelID, Vez_Nev, Uto_Nev, Neme, SzulIdo, GazdAktBesorolas, VegzettsegID, TipusID, rontott) VALUES
+             (9101, 'Kshkiss', 'Péter', 1, '1990-03-01 00:00:00.000', 1, (SELECT MAX(ID) - 1 FROM SzeVegzettseg), 3, 0),
+             (9102, 'Kshkiss', 'Anna', 2, '2015-06-01 00:00:00.000', 5, (SELECT MAX(ID) FROM SzeVegzettseg), 3, 0),
+             (9103, 'Kshnagy', 'Éva', 2, '1960-01-10 00:00:00.000', 4, 0, 3, 0),
+             (9104, 'Kshtoth', 'Gábor', 1, '2008-09-09 00:00:00.000', 6, 0, 3, 0),
+             (9105, 'Kshpesti', 'Béla', 1, '1970-01-01 00:00:00.000', 1, 0, 3, 0),
+             (9106, 'Kshfeher', 'Ödön', 1, '2012-05-05 00:00:00.000', 5, 0, 3, 0),
+             (9107, 'Kshfekete', 'Júlia', 2, '1985-05-05 00:00:00.000', 1, 0, 3, 0);
+            INSERT INTO SzeUgyfelCim (UgyfelID, Elsodleges, TelepulesID, Rontott) SELECT UgyfelID, 1,
+             (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = CASE UgyfelID WHEN 9105 THEN 'Masfalva' ELSE 'Kshfalva' END), 0 FROM SzeUgyfel WHERE UgyfelID > 9100;
+            INSERT INTO SzeCsalad (CsaladID, FakeID, CsaladiOsszID) VALUES (9201, 9201, 5), (9202, 9202, 1);
+            INSERT INTO SzeCsaladTag (UgyfelID, CsaladID, CsaladdalEgyuttEl) VALUES (9101, 9201, 1), (9102, 9201, 1), (9103, 9202, 1);
+            INSERT INTO CsGyJEsetnaplo (EsetNaploID, NyilvTartKezd, Egyuttmukodesi, SzolgalatVagyKozpont, UgyfelId, Rontott) VALUES
+             (9301, '2024-02-01 00:00:00.000', 1, 1, 9101, 0), (9302, '2024-04-01 00:00:00.000', 0, 1, 9104, 0),
+             (9303, '2024-04-01 00:00:00.000', 1, 1, 9105, 0), (9304, '2024-05-01 00:00:00.000', 1, 1, 9103, 1), (9305, '2025-02-01 00:00:00.000', 1, 1, 9104, 0);
+            INSERT INTO CsGyJEsetNaploCsalTagokAdat (EsetNaploID, CsalTagID) VALUES (9301, 9102);
+            INSERT INTO CsGyJForgNaplo (NaploID, NaploDatum, UgyfelId, SzolgalatVagyKozpont, EgyszeriAlk, KozpAltTovErkezett, Rontott) VALUES
+             (9401, '2024-03-03 00:00:00.000', 9103, 1, 1, 0, 0), (9402, '2024-05-05 00:00:00.000', 9104, 1, 0, 1, 0),
+             (9403, '2024-06-06 00:00:00.000', 9106, 2, 0, 0, 0), (9404, '2024-07-07 00:00:00.000', 9107, 2, 0, 0, 0), (9405, '2023-07-07 00:00:00.000', 9107, 2, 0, 0, 0);
+            INSERT INTO CsGyTCssEsetkezeles (ID, Megnevezes, SzolgalatVagyKozpont, Aktiv, SpecSzolg) VALUES (9901, 'kapcsolattartási ügyelet', 2, 1, 1), (9902, 'esetmenedzselés', 2, 1, 0);
+            INSERT INTO CsGyJForgNaploEsetKezAdatok (ForgNaploID, EsetkezelesID, Rontott) VALUES (9403, 9901, 0), (9404, 9902, 0), (9405, 9901, 0);
+            INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatAllapota) VALUES (9404, 1);
+            INSERT INTO TerDijHavi (UgyfelID, MasFizetDijatID, ev, honap, HatarIdo, HaviEtkDij, FizetDij, Hatralek, FizetMikor, Elengedett) VALUES
+             (9101, 9101, 2019, 3, '2019-04-10 00:00:00.000', 12000, 12000, 12000, NULL, 0), (9102, 9101, 2019, 4, '2019-05-10 00:00:00.000', 9100, 9100, 9100, NULL, 0),
+             (9103, 9103, 2019, 5, '2019-06-10 00:00:00.000', 5300, 5300, 5300, NULL, 0), (9104, 9104, 2019, 6, '2019-07-10 00:00:00.000', 4400, 4400, 0, '2019-07-03 00:00:00.000', 0),
+             (9105, 9105, 2019, 7, '2019-08-10 00:00:00.000', 3700, 3700, 3700, NULL, 1);
+            INSERT INTO HSNYFelvetel (UgyfelID, TelephelyID, JogosultsagKezd, JogosultsagVege, AktGondozasiSzuks, AktIngyenHSNY, AktVarBentlak, HSNYJogcimID, Megszunt, rontott) VALUES
+             (9103, 0, '2020-05-01 00:00:00.000', NULL, 2, 0, 0, 2, 0, 0), (9101, 0, '2021-03-01 00:00:00.000', '2021-09-30 00:00:00.000', 1, 1, 0, 0, 0, 0),
+             (9105, 0, '2021-03-01 00:00:00.000', NULL, 1, 0, 0, 0, 0, 0), (9104, 0, '2021-03-01 00:00:00.000', NULL, 0, 0, 0, 0, 0, 0);
+            """);
+    }
+
+    /// <summary>The export the page's button sends, as a workbook.</summary>
+    async Task<ZipArchive> Export(WebPage page, IDictionary<string, string> values, string button = "ListButton")
+    {
+        var fields = new Dictionary<string, string>(page.Fields) { [page.Name(button)] = "x", ["__EVENTTARGET"] = "", ["__EVENTARGUMENT"] = "" };
+        foreach (var (k, v) in values) fields[page.Name(k)] = v;
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = B.Cookies });
+        var bytes = await (await http.PostAsync(page.Url, new FormUrlEncodedContent(fields))).Content.ReadAsByteArrayAsync();
+        Assert.True(bytes.Length > 2 && bytes[0] == 'P' && bytes[1] == 'K', System.Text.Encoding.UTF8.GetString(bytes));
+        return new ZipArchive(new MemoryStream(bytes));
+    }
+
+    static string Part(ZipArchive x, string name) => x.GetEntry(name) is { } e ? new StreamReader(e.Open()).ReadToEnd() : "";
+
+    /// <summary>A cell's text (shared string or number) on the n-th worksheet (1-based, in the order the code adds them).</summary>
+    static string Cell(ZipArchive x, int sheet, string cell)
+    {
+        var strings = Regex.Matches(Part(x, "xl/sharedStrings.xml"), "<si>(.*?)</si>", RegexOptions.Singleline).Select(m => Regex.Replace(m.Groups[1].Value, "<[^>]+>", "")).ToList();
+        var c = Regex.Match(Part(x, $"xl/worksheets/sheet{sheet}.xml"), "<c r=\"" + cell + "\"([^>]*?)(?:/>|>(.*?)</c>)", RegexOptions.Singleline);
+        var v = Regex.Match(c.Groups[2].Value, "<v>([^<]*)</v>").Groups[1].Value;
+        return WebUtility.HtmlDecode(c.Groups[1].Value.Contains("t=\"s\"") && v != "" ? strings[int.Parse(v)] : v);
+    }
+
+    /// <summary>The rows of the first worksheet, cells joined by " | ".</summary>
+    static List<string> Rows(ZipArchive x) =>
+        Regex.Matches(Part(x, "xl/worksheets/sheet1.xml"), "<row[^>]*>(.*?)</row>", RegexOptions.Singleline)
+            .Select(r => string.Join(" | ", Regex.Matches(r.Groups[1].Value, "<c r=\"([A-Z]+\\d+)\"").Select(c => Cell(x, 1, c.Groups[1].Value)))).ToList();
+
+    static string Arrears(WebPage page, string grid) => string.Join(" / ", Regex.Matches(Regex.Match(page.Html, "<table[^>]*" + grid + ".*?</table>", RegexOptions.Singleline).Value,
+        "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).Select(r => Regex.Replace(Regex.Replace(WebUtility.HtmlDecode(r.Groups[1].Value), "<[^>]+>", " "), "\\s+", " ").Trim()));
+
+    /// <summary>The postback of the grid row showing the text (its Edit/Select link).</summary>
+    Task<WebPage> RowLink(WebPage page, string grid, string text)
+    {
+        var tr = Regex.Matches(WebUtility.HtmlDecode(page.Html), "<tr[^>]*>(.*?)</tr>", RegexOptions.Singleline).First(t => t.Value.Contains(text) && t.Value.Contains(grid)).Value;
+        var link = Regex.Match(tr, "__doPostBack\\('([^']*)','([^']*)'\\)");
+        return B.Post(page, eventTarget: link.Groups[1].Value, eventArgument: link.Groups[2].Value);
     }
 
     [Fact]
-    public async Task Monthly_statement_needs_a_month()
+    public async Task A_fee_is_paid_for_a_month_and_the_arrears_shrink()
     {
-        var page = await site.Client.Get(Penzugy + "HaviKimut.aspx");
-        var again = await site.Client.Post(page, button: "ListButton");
-        Assert.Contains("Havi kimutatás", again.Text);
-        var xlsx = await site.Client.Post(page, new Dictionary<string, string> { ["TargyHoSelMonth$SelMonthTextBox"] = "2024. 03." }, "ListButton");
-        Assert.StartsWith("PK", xlsx.Html);
+        await Seed();
+        var page = await B.Get(Penzugy + "BeFizetDij.aspx?Iframe=M1412");
+        // the client's ID as the popup's OK takes it over (the page gives its popup no picker page)
+        var client = F("UgyfelPopupWindow$TargetIDTextBoxLabel$TBLTextBox", "9101");
+        page = await B.Post(page, client, "UgyfelPopupWindow$OKButton");
+        Assert.Contains("2019 3", Arrears(page, "AdossagGridView"));
+        var wrong = await B.Post(page, F("TargyHoSelMonth$SelMonthTextBox", "2019.08", "OsszegTextBoxLabel$TBLTextBox", "5000", "FizetMikorInputDate$InputDateTextBox", "2019.04.05"), "ListButton");
+        Assert.Contains("Nem találok fizetni valót!", wrong.Text);
+        await B.Post(page, F("TargyHoSelMonth$SelMonthTextBox", "2019.03", "OsszegTextBoxLabel$TBLTextBox", "5000", "FizetMikorInputDate$InputDateTextBox", "2019.04.05"), "ListButton");
+        page = await B.Post(await B.Get(Penzugy + "BeFizetDij.aspx?Iframe=M1412"), client, "UgyfelPopupWindow$OKButton");
+        Assert.Contains("12000,00 12000,00 7000,00", Arrears(page, "AdossagGridView"));
     }
 
     [Fact]
-    public async Task Ksh_1696_sheet_offers_the_service_and_centre_tables()
+    public async Task A_late_payment_is_recorded_on_the_arrears_and_the_list_shows_the_rest()
     {
-        var szolg = await site.Client.Get("Pages/Alapszolgaltatasok/KSH/csalgyjKSH.aspx?TIPUS=1&Iframe=M161817");
-        Assert.Contains("1.14 A szolgálatnál ellátott bántalmazott", szolg.Text);
-        var kozp = await site.Client.Get("Pages/Alapszolgaltatasok/KSH/csalgyjKSH.aspx?TIPUS=2&Iframe=M111614");
-        Assert.Contains("2.9 Az észlelő - és jelzőrendszer", kozp.Text);
-        Assert.DoesNotContain("Hibalista", kozp.Text);
+        await Seed();
+        const string K = Penzugy + "Kesedelmek.aspx?MODUL=7&Iframe=M1411";
+        var page = await RowLink(await B.Get(K), "KesedelmekGridView", "Kshkiss Anna");
+        page = await RowLink(page, "AdossagGridView", "9100,00");
+        page = await B.Post(page, button: "NewPuKesFizButton");
+        page = await B.Post(page, F("FizetDijTextBoxLabel$TBLTextBox", "5000", "FizetMikorInputDate$InputDateTextBox", "2019.06.01"), "ReszletesPuKesBeFizBPC$BPButtonSave");
+        Assert.Contains("5000", Arrears(page, "PuKesFizGridView"));
+        page = await B.Post(page, button: "ReszletesPuKesFizBPC$BPButtonSave");
+        Assert.Contains("9100,00 4100,00", Arrears(page, "AdossagGridView"));
+        await B.Post(page, button: "KesedelmekSzukButCont$SzBCButtonSave");
+        Assert.Contains("Kshkiss Anna 2015.06.01 4100", Arrears(await B.Get(K), "KesedelmekGridView"));
+        Assert.Equal(4100, Sql("SELECT Hatralek FROM TerDijHavi WHERE UgyfelID = 9102"));
+    }
+
+    [Fact]
+    public async Task The_finance_lists_export_the_recorded_fees()
+    {
+        await Seed();
+        var havi = Rows(await Export(await B.Get(Penzugy + "HaviKimut.aspx"), F("TargyHoSelMonth$SelMonthTextBox", "2019.05")));
+        Assert.Contains("Kshnagy Éva | 5300,00 | 5300,00", havi);
+        var idoszaki = Rows(await Export(await B.Get(Penzugy + "Idoszaki.aspx"), F("StartDatumaInputDate$InputDateTextBox", "2019.07.01", "EndDatumaInputDate$InputDateTextBox", "2019.07.31")));
+        Assert.Contains(idoszaki, r => r.StartsWith("Kshtoth Gábor") && r.Contains("2019 | 6 | 2019. 07. 03. | 4400,00"));
+        var terdij = Rows(await Export(await B.Get(Penzugy + "ListTerDij.aspx?MODUL=7&Iframe=M1410"), F("TargyHoSelMonth$SelMonthTextBox", "2019.05")));
+        Assert.Contains(terdij, r => r.StartsWith("Kshnagy Éva") && r.Contains("2019 | 5 | 2019. 06. 10. | 5300,00"));
+        var elengedett = Rows(await Export(await B.Get(Penzugy + "PuKesedelmek.aspx?MODUL=7&Iframe=M1413"), F("ctl00$MainContent$ElengedettCheckBoxDB$myCheckBox", "on")));
+        Assert.Contains(elengedett, r => r.StartsWith("Kshpesti Béla"));
+        Assert.DoesNotContain(elengedett, r => r.StartsWith("Kshnagy"));
+    }
+
+    [Fact]
+    public async Task Ksh_1696_service_tables_count_the_settlements_clients_and_families()
+    {
+        await Seed();
+        var page = await B.Get(Ksh + "csalgyjKSH.aspx?TIPUS=1&Iframe=M161817");
+        var start = F("JelentesEveDDDB$mainDropDownList", "3", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+        page = await B.Post(page, start, "BtnStart");
+        var x = await Export(page, start);
+        // 1.2 (10th sheet): cooperation 01 man 25-34, 02 girl 6-13, 03 both and their one family; without cooperation 05 boy 14-17,
+        // 06 woman 62+, 08 the centre's client, 09 once only; 99 all four, two families
+        Assert.Equal(new[] { "1", "1", "2", "1" }, new[] { "I7", "F8", "M9", "N9" }.Select(c => Cell(x, 10, c)));
+        Assert.Equal(new[] { "1", "1", "2", "1", "1", "4", "2" }, new[] { "G11", "L12", "M13", "G15", "L16", "M17", "N17" }.Select(c => Cell(x, 10, c)));
+        // 1.3: one employed, one dependent girl; 1.4: by schooling, one under 18; 1.5: one family of a couple with 1-2 children
+        Assert.Equal(new[] { "1", "1", "1", "2", "1" }, new[] { "C5", "C10", "D10", "C11", "D11" }.Select(c => Cell(x, 11, c)));
+        Assert.Equal(new[] { "1", "1", "2", "1", "1" }, new[] { "C5", "C6", "C12", "D12", "E12" }.Select(c => Cell(x, 12, c)));
+        Assert.Equal(new[] { "1", "1" }, new[] { "C6", "C11" }.Select(c => Cell(x, 13, c)));
+        Assert.Equal(Q("SELECT TRIM(IrSzam) FROM CimTelepules WHERE TelepulesID = (SELECT TelepulesID FROM Intezmeny WHERE ModulAzon = 'Szolgalat' ORDER BY IntezmenyID LIMIT 1)")?.ToString() ?? "", Cell(x, 1, "A13"));
+    }
+
+    [Fact]
+    public async Task Ksh_1696_needs_the_settlement_before_it_computes()
+    {
+        await Seed();
+        var page = await B.Get(Ksh + "csalgyjKSH.aspx?TIPUS=1&Iframe=M161817");
+        await B.Post(page, F("JelentesEveDDDB$mainDropDownList", "2", "TelephelyIdDDDB$mainDropDownList", "-1"), "BtnStart");
+        Assert.Equal(0, Sql("SELECT COUNT(*) FROM CSGYJOsap WHERE Ev = 2023"));
+    }
+
+    [Fact]
+    public async Task Ksh_1696_centre_table_counts_special_service_and_authority_cases_of_the_year()
+    {
+        await Seed();
+        var page = await B.Get(Ksh + "csalgyjKSH.aspx?TIPUS=2&Iframe=M111614");
+        Assert.DoesNotContain("Hibalista", page.Text);
+        var start = F("JelentesEveDDDB$mainDropDownList", "3", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+        var x = await Export(await B.Post(page, start, "BtnStart"), start);
+        // 2.1 (9th sheet): 01 the boy of 6-13 in a special service, 03 total; 07 the woman of 35-49 with a final proposal, 08 total
+        Assert.Equal(new[] { "1", "1", "1", "1", "1", "0" }, new[] { "F5", "M5", "M7", "J11", "M12", "M13" }.Select(c => Cell(x, 9, c)));
+    }
+
+    [Fact]
+    public async Task Ksh_1207_counts_home_assistance_clients_by_start_sex_age_and_care_need()
+    {
+        await Seed();
+        bool seeded = Sql("SELECT COUNT(*) FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'") == 0;
+        Sql("""
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '12' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'HSNySzoc');
+            INSERT INTO HSNYTerDijSzamMod (SzamolasModja, IntezmenyiTerDij, SzemélyiTerDij, OregsegiNyugMin, FixDij, Mikortol, rontott)
+                SELECT 2, 1200, 0, 28500, 1200, '2024-01-01 00:00:00.000', 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
+            """);
+        try
+        {
+            var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
+            var start = F("JelentesEveDDDB$mainDropDownList", "1", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+            foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLstSzocEtkKSH\\$[2-8]$")).ToList()) page.Fields.Remove(n);   // tables 1 and 2
+            var x = await Export(await B.Post(page, start, "StartButton"), start);
+            // table 1: one from before the year, one started and ended in it, one at the year's end (woman of 60-64), one paying, one free
+            Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "1", "1" }, new[] { "F14", "F15", "F16", "F17", "F39", "F46", "F48", "F51" }.Select(c => Cell(x, 2, c)));
+            // table 2: her care need 2 (column D), in total and as a psychiatric client
+            Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { "D25", "G25", "H25", "G32" }.Select(c => Cell(x, 3, c)));
+        }
+        finally
+        {
+            if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
+        }
     }
 
     [Fact]
     public async Task Ksh_1207_sends_to_the_settings_first_when_they_are_missing()
     {
-        var page = await site.Client.Get("Pages/Alapszolgaltatasok/KSH/szocetkKSH.aspx?Iframe=M1318");
+        var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
         Assert.Contains("ToltsdKi.aspx", page.Url.AbsolutePath);
     }
 }
