@@ -13,7 +13,7 @@ using Xunit;
 namespace synoro.Tests;
 
 [Collection("Site")]
-public class PenzugyKshTests(SiteFixture site)
+public class PenzugyKshTests(SiteFixture site) : IDisposable
 {
     const string Penzugy = "Pages/Alapszolgaltatasok/Penzugy/";
     const string Ksh = "Pages/Alapszolgaltatasok/KSH/";
@@ -62,10 +62,10 @@ public class PenzugyKshTests(SiteFixture site)
              (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = CASE UgyfelID WHEN 9105 THEN 'Masfalva' ELSE 'Kshfalva' END), 0 FROM SzeUgyfel WHERE UgyfelID > 9100;
             INSERT INTO SzeCsalad (CsaladID, FakeID, CsaladiOsszID) VALUES (9201, 9201, 5), (9202, 9202, 1);
             INSERT INTO SzeCsaladTag (UgyfelID, CsaladID, CsaladdalEgyuttEl) VALUES (9101, 9201, 1), (9102, 9201, 1), (9103, 9202, 1);
-            INSERT INTO CsGyJEsetnaplo (EsetNaploID, NyilvTartKezd, Egyuttmukodesi, SzolgalatVagyKozpont, UgyfelId, Rontott) VALUES
-             (9301, '2024-02-01 00:00:00.000', 1, 1, 9101, 0), (9302, '2024-04-01 00:00:00.000', 0, 1, 9104, 0),
-             (9303, '2024-04-01 00:00:00.000', 1, 1, 9105, 0), (9304, '2024-05-01 00:00:00.000', 1, 1, 9103, 1), (9305, '2025-02-01 00:00:00.000', 1, 1, 9104, 0);
-            INSERT INTO CsGyJEsetNaploCsalTagokAdat (EsetNaploID, CsalTagID) VALUES (9301, 9102);
+            INSERT INTO CsGyJEsetnaplo (EsetNaploID, NyilvTartKezd, Egyuttmukodesi, SzolgalatVagyKozpont, UgyfelId, Rontott, SzocSegtev) VALUES
+             (9301, '2024-02-01 00:00:00.000', 1, 1, 9101, 0, 1), (9302, '2024-04-01 00:00:00.000', 0, 1, 9104, 0, NULL),
+             (9303, '2024-04-01 00:00:00.000', 1, 1, 9105, 0, 1), (9304, '2024-05-01 00:00:00.000', 1, 1, 9103, 1, 1), (9305, '2025-02-01 00:00:00.000', 1, 1, 9104, 0, 1);
+            INSERT INTO CsGyJEsetNaploCsalTagokAdat (EsetNaploID, CsalTagID, SzocSegID) VALUES (9301, 9102, 1);
             INSERT INTO CsGyJForgNaplo (NaploID, NaploDatum, UgyfelId, SzolgalatVagyKozpont, EgyszeriAlk, KozpAltTovErkezett, Rontott) VALUES
              (9401, '2024-03-03 00:00:00.000', 9103, 1, 1, 0, 0), (9402, '2024-05-05 00:00:00.000', 9104, 1, 0, 1, 0),
              (9403, '2024-06-06 00:00:00.000', 9106, 2, 0, 0, 0), (9404, '2024-07-07 00:00:00.000', 9107, 2, 0, 0, 0), (9405, '2023-07-07 00:00:00.000', 9107, 2, 0, 0, 0);
@@ -81,6 +81,30 @@ public class PenzugyKshTests(SiteFixture site)
              (9105, 0, '2021-03-01 00:00:00.000', NULL, 1, 0, 0, 0, 0, 0), (9104, 0, '2021-03-01 00:00:00.000', NULL, 0, 0, 0, 0, 0, 0);
             """);
     }
+
+    /// <summary>Leaves the site as the other modules' tests expect it: none of the persons, settlements, entries and fees seeded here.</summary>
+    public void Dispose() => Sql("""
+        DELETE FROM PuKesFiz WHERE PuKesedelmek IN (SELECT TerDijHaviID FROM TerDijHavi WHERE UgyfelID BETWEEN 9101 AND 9107);
+        DELETE FROM PuKesFelsz WHERE PuKesedelmek BETWEEN 9101 AND 9107;
+        DELETE FROM TerDijHavi WHERE UgyfelID BETWEEN 9101 AND 9107;
+        DELETE FROM HSNYFelvetel WHERE UgyfelID BETWEEN 9101 AND 9107;
+        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9405;
+        DELETE FROM CsGyJForgNaploEsetKezAdatok WHERE ForgNaploID BETWEEN 9401 AND 9405;
+        DELETE FROM CsGyTCssEsetkezeles WHERE ID BETWEEN 9901 AND 9902;
+        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9405;
+        DELETE FROM CsGyJEsetNaploCsalTagokAdat WHERE EsetNaploID BETWEEN 9301 AND 9305;
+        DELETE FROM CsGyJEsetnaplo WHERE EsetNaploID BETWEEN 9301 AND 9305;
+        DELETE FROM SzeCsaladTag WHERE UgyfelID BETWEEN 9101 AND 9107;
+        DELETE FROM SzeCsalad WHERE CsaladID BETWEEN 9201 AND 9202;
+        DELETE FROM SzeUgyfelCim WHERE UgyfelID BETWEEN 9101 AND 9107;
+        DELETE FROM SzeUgyfel WHERE UgyfelID BETWEEN 9101 AND 9107;
+        DELETE FROM SzeVegzettseg WHERE ID NOT IN (SELECT IFNULL(VegzettsegID, 0) FROM SzeUgyfel) AND MEGNEVEZES LIKE 'általános iskola nyolc osztály%';
+        DELETE FROM CSGYJOsap WHERE Ev IN (2023, 2024);
+        DELETE FROM Osap1207 WHERE Ev = 2021;
+        DELETE FROM CsGyJGesztorTel WHERE TelepulesID IN (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva'));
+        DELETE FROM Intezmeny WHERE TelepulesID IN (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva'));
+        DELETE FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva');
+        """);
 
     /// <summary>The export the page's button sends, as a workbook.</summary>
     async Task<ZipArchive> Export(WebPage page, IDictionary<string, string> values, string button = "ListButton")
@@ -184,6 +208,8 @@ public class PenzugyKshTests(SiteFixture site)
         Assert.Equal(new[] { "1", "1", "1", "2", "1" }, new[] { "C5", "C10", "D10", "C11", "D11" }.Select(c => Cell(x, 11, c)));
         Assert.Equal(new[] { "1", "1", "2", "1", "1" }, new[] { "C5", "C6", "C12", "D12", "E12" }.Select(c => Cell(x, 12, c)));
         Assert.Equal(new[] { "1", "1" }, new[] { "C6", "C11" }.Select(c => Cell(x, 13, c)));
+        // 1.8: both took the social help in the service's own scope
+        Assert.Equal(new[] { "2", "0", "2" }, new[] { "C4", "C5", "C7" }.Select(c => Cell(x, 16, c)));
         Assert.Equal(Q("SELECT TRIM(IrSzam) FROM CimTelepules WHERE TelepulesID = (SELECT TelepulesID FROM Intezmeny WHERE ModulAzon = 'Szolgalat' ORDER BY IntezmenyID LIMIT 1)")?.ToString() ?? "", Cell(x, 1, "A13"));
     }
 

@@ -528,6 +528,17 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         }
                         break;
                     }
+                case "1.8":
+                    {
+                        int n1 = 0, n2 = 0, n3 = 0;
+                        stat.CSGYJStatTable8(1, tol, ig, telepulesNev, ref n1, ref n2, ref n3);
+                        //01-03 a Szoveg.SzocSegtev szerint, 99 összesen
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n1, 16, "C", 4, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n2, 16, "C", 5, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n3, 16, "C", 6, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n1 + n2 + n3, 16, "C", 7, 'I', 1);
+                        break;
+                    }
                 default:
                     break;
             }
