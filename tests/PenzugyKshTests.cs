@@ -45,10 +45,11 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         await B.Get(Penzugy + "HaviKimut.aspx");   // the client database is made by the first page that opens it
         if (Sql("SELECT COUNT(*) FROM SzeUgyfel WHERE UgyfelID = 9101") > 0) return;
         Sql("""
-            INSERT INTO CimTelepules (TelepulesNev, IrSzam) VALUES ('Kshfalva', '6799'), ('Masfalva', '6798');
+            INSERT INTO CimTelepules (TelepulesNev, IrSzam) VALUES ('Kshfalva', '6799'), ('Masfalva', '6798'), ('Uresfalva', '6797');
             INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'CSGYJ szolgalat', 'Szolgalat', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '1' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Szolgalat');
             INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'CSGYJ kozpont', 'Kozpont', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '1' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Kozpont');
             INSERT INTO CsGyJGesztorTel (IntezmenyID, TelepulesID) SELECT MIN(IntezmenyID), (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva') FROM Intezmeny WHERE ModulAzon IN ('Szolgalat', 'Kozpont') GROUP BY ModulAzon;
+            INSERT INTO CsGyJGesztorTel (IntezmenyID, TelepulesID) SELECT MIN(IntezmenyID), (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Uresfalva') FROM Intezmeny WHERE ModulAzon = 'Szolgalat';
             INSERT INTO SzeVegzettseg (MEGNEVEZES) VALUES ('általános iskola nyolc osztálya'), ('általános iskola nyolc osztályánál kevesebb');
             INSERT INTO SzeUgyfel (UgyfelID, Vez_Nev, Uto_Nev, Neme, SzulIdo, GazdAktBesorolas, VegzettsegID, TipusID, rontott) VALUES
              (9101, 'Kshkiss', 'Péter', 1, '1990-03-01 00:00:00.000', 1, (SELECT MAX(ID) - 1 FROM SzeVegzettseg), 3, 0),
@@ -101,9 +102,9 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         DELETE FROM SzeVegzettseg WHERE ID NOT IN (SELECT IFNULL(VegzettsegID, 0) FROM SzeUgyfel) AND MEGNEVEZES LIKE 'általános iskola nyolc osztály%';
         DELETE FROM CSGYJOsap WHERE Ev IN (2023, 2024);
         DELETE FROM Osap1207 WHERE Ev = 2021;
-        DELETE FROM CsGyJGesztorTel WHERE TelepulesID IN (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva'));
-        DELETE FROM Intezmeny WHERE TelepulesID IN (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva'));
-        DELETE FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva');
+        DELETE FROM CsGyJGesztorTel WHERE TelepulesID IN (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva', 'Uresfalva'));
+        DELETE FROM Intezmeny WHERE TelepulesID IN (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva', 'Uresfalva'));
+        DELETE FROM CimTelepules WHERE TelepulesNev IN ('Kshfalva', 'Masfalva', 'Uresfalva');
         """);
 
     /// <summary>The export the page's button sends, as a workbook.</summary>
@@ -200,6 +201,9 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         var start = F("JelentesEveDDDB$mainDropDownList", "3", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
         page = await B.Post(page, start, "BtnStart");
         var x = await Export(page, start);
+        // 1.1 (9th sheet): the served settlements, with clients (1) or without (2)
+        var telepulesek = Enumerable.Range(4, 17).Where(r => Cell(x, 9, "B" + r) != "").ToDictionary(r => Cell(x, 9, "B" + r), r => Cell(x, 9, "C" + r));
+        Assert.Equal(("1", "2"), (telepulesek["Kshfalva"], telepulesek["Uresfalva"]));
         // 1.2 (10th sheet): cooperation 01 man 25-34, 02 girl 6-13, 03 both and their one family; without cooperation 05 boy 14-17,
         // 06 woman 62+, 08 the centre's client, 09 once only; 99 all four, two families
         Assert.Equal(new[] { "1", "1", "2", "1" }, new[] { "I7", "F8", "M9", "N9" }.Select(c => Cell(x, 10, c)));

@@ -467,6 +467,30 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             DataTable dt = new DataTable();
             switch (tablaNev)
             {
+                case "1.1":
+                    {
+                        //a szolgálat települése az első sorban, utána a gesztor települések; volt-e ellátottja (1) vagy nem (2), az 1.2 tábla igénybe vevői szerint
+                        StringBuilder sb = new StringBuilder();
+                        sb.Append("SELECT CT.TelepulesNev, ISNULL(I.IntTelepAzon, '') AS Azonosito, 0 AS Sorrend FROM Intezmeny AS I");
+                        sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = I.TelepulesID WHERE I.IntezmenyID = " + Akt_Ind());
+                        sb.Append(" UNION SELECT CT.TelepulesNev, ISNULL(G.TelepulesAzonosito, ''), 1 FROM CsGyJGesztorTel AS G");
+                        sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = G.TelepulesID WHERE G.IntezmenyID = " + Akt_Ind());
+                        sb.Append(" AND G.TelepulesID NOT IN (SELECT TelepulesID FROM Intezmeny WHERE IntezmenyID = " + Akt_Ind() + ")");
+                        sb.Append(" ORDER BY Sorrend, TelepulesNev");
+                        int sor = 4;
+                        foreach (DataRow tr in DataBaseFuncClass.RetriveWholeTable(sb.ToString(), con).Rows)
+                        {
+                            if (sor > 20)
+                                break;
+                            DataTable igenybevevok = new DataTable();
+                            stat.CSGYJStatTable2(tol, ig, 1, tr["TelepulesNev"].ToString(), igenybevevok);
+                            stat.Stat_CSGYJBeiroStr(ev, telepulesNev, "1.1", tr["Azonosito"].ToString(), 9, "A", sor, 'S', 1);
+                            stat.Stat_CSGYJBeiroStr(ev, telepulesNev, "1.1", tr["TelepulesNev"].ToString(), 9, "B", sor, 'S', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.1", igenybevevok.Rows.Count > 0 ? 1 : 2, 9, "C", sor, 'I', 1);
+                            sor++;
+                        }
+                        break;
+                    }
                 case "1.2":
                     {
                         stat.CSGYJStatTable2(tol, ig, 1, telepulesNev, dt);
