@@ -236,6 +236,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         var x = await Export(await B.Post(page, start, "BtnStart"), start);
         // 2.1 (9th sheet): 01 the boy of 6-13 in a special service, 03 total; 07 the woman of 35-49 with a final proposal, 08 total
         Assert.Equal(new[] { "1", "1", "1", "1", "1", "0" }, new[] { "F5", "M5", "M7", "J11", "M12", "M13" }.Select(c => Cell(x, 9, c)));
+        // 2.2 (10th sheet): the contact duty once, done in the centre, for one person; the same in the total row
+        Assert.Equal(new[] { "1", "0", "1", "1", "1", "1" }, new[] { "C6", "D6", "E6", "G6", "I6", "C25" }.Select(c => Cell(x, 10, c)));
     }
 
     [Fact]

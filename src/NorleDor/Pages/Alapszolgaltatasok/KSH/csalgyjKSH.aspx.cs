@@ -595,6 +595,33 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         Korcsoport_Beiro(stat, ev, "", "2.1", 9, 13, 2, jogeros.Where(r => Convert.ToBoolean(r["SzolgJott"])), false);
                         break;
                     }
+                case "2.2":
+                    {
+                        DataTable speci = new DataTable();
+                        stat.CSGYJStatTableKozp2(2, tol, ig, dt, speci);
+                        //a speciális szolgáltatás esetkezelései a tevekenyseg sorai szerint (06-24, ami nincs köztük: Egyéb), 99 összesen;
+                        //a-d: tevékenységek (ebből jogerős, központban, kihelyezett), e-h: ellátott személyek ugyanígy
+                        var osszes = new System.Collections.Generic.List<DataRow>();
+                        for (int i = 0; i <= tevekenyseg.Length; i++)
+                        {
+                            var tevek = i == tevekenyseg.Length ? osszes : dt.AsEnumerable().Where(r => speci.AsEnumerable().Any(sp =>
+                                Convert.ToInt32(sp["ID"]) == Convert.ToInt32(r["EsetKezelesID"]) &&
+                                (string.Equals(sp["Megnevezes"].ToString().Trim(), tevekenyseg[i], StringComparison.OrdinalIgnoreCase) ||
+                                 (i == tevekenyseg.Length - 1 && !tevekenyseg.Any(t => string.Equals(sp["Megnevezes"].ToString().Trim(), t, StringComparison.OrdinalIgnoreCase)))))).ToList();
+                            if (i < tevekenyseg.Length)
+                                osszes.AddRange(tevek);
+                            int sor = 6 + i;
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Count, 10, "C", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Count(r => Convert.ToInt32(r["Jogeros"]) == 1), 10, "D", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Count(r => !Convert.ToBoolean(r["Kihely"])), 10, "E", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Count(r => Convert.ToBoolean(r["Kihely"])), 10, "F", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Select(r => r["UgyfelId"]).Distinct().Count(), 10, "G", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Where(r => Convert.ToInt32(r["Jogeros"]) == 1).Select(r => r["UgyfelId"]).Distinct().Count(), 10, "H", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Where(r => !Convert.ToBoolean(r["Kihely"])).Select(r => r["UgyfelId"]).Distinct().Count(), 10, "I", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Where(r => Convert.ToBoolean(r["Kihely"])).Select(r => r["UgyfelId"]).Distinct().Count(), 10, "J", sor, 'I', 2);
+                        }
+                        break;
+                    }
                 default:
                     break;
             }

@@ -14,6 +14,9 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
 {
     public partial class csalgyjKSH : System.Web.UI.Page
     {
+        // a 2.2 tábla sorai (tevékenységek), a kiírás és a számolás ugyanebben a sorrendben
+        static readonly string[] tevekenyseg = new string[19]{"Kapcsolattartási ügyelet", "Utcai (lakótelepi) szociális munka", "Kórházi szociális munka", "Óvodai és iskolai szociális segítő tevékenység", "Szociális diagnózis felvétele", "Készenléti szolgálat", "Fogyatékosságügyi tanácsadás", "Jogi tanácsadás", "Pszichológiai tanácsadás",
+        "Munkavállalási, pályaválasztási tanácsadás", "Mediáció", "Családkonzultáció", "Család- és párterápia", "Konfliktuskezelés", "Fejlesztőpedagógiai ellátás", "Menekültekkel, oltalmazottakkal végzett tevékenység", "Hátralékkezelési tanácsadás", "Csoportmunka", "Egyéb"};
         protected void Create_Kozp_Excel(ExcelPackage excel)
         {
             int sorsz = 0;
@@ -660,8 +663,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             t22Sheet.PrinterSettings.TopMargin = 0.12M;
             t22Sheet.HeaderFooter.OddHeader.LeftAlignedText = headerTv;
             t22Sheet.fullborder(25, 10);
-            string[] tevekenyseg = new string[19]{"Kapcsolattartási ügyelet", "Utcai (lakótelepi) szociális munka", "Kórházi szociális munka", "Óvodai és iskolai szociális segítő tevékenység", "Szociális diagnózis felvétele", "Készenléti szolgálat", "Fogyatékosságügyi tanácsadás", "Jogi tanácsadás", "Pszichológiai tanácsadás", 
-            "Munkavállalási, pályaválasztási tanácsadás", "Mediáció", "Családkonzultáció", "Család- és párterápia", "Konfliktuskezelés", "Fejlesztőpedagógiai ellátás", "Menekültekkel, oltalmazottakkal végzett tevékenység", "Hátralékkezelési tanácsadás", "Csoportmunka", "Egyéb"};
             t22Sheet.Row(1).Height = 25;
             t22Sheet.Row(2).Height = 22;
             t22Sheet.Column(1).Width = 5.71;
