@@ -39,7 +39,7 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     /// Kshfalva: 9101 man (1990) and 9102 girl (2015, his family member) in a cooperation case of the service in 2024; 9103 woman (1960)
     /// once in the traffic log, 9104 boy (2008) in a case without cooperation, passed on by the centre; 9105 in another settlement;
     /// a broken case and a 2025 case that do not count. Centre 2024: 9106 boy (2012) in a special service, 9107 woman (1985) with a
-    /// final authority proposal. Catering fees of 2019 and home assistance of 2021.</summary>
+    /// final authority proposal; the boy's two authority proposals of 2024. Catering fees of 2019 and home assistance of 2021.</summary>
     async Task Seed()
     {
         await B.Get(Penzugy + "HaviKimut.aspx");   // the client database is made by the first page that opens it
@@ -69,10 +69,14 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
             INSERT INTO CsGyJEsetNaploCsalTagokAdat (EsetNaploID, CsalTagID, SzocSegID) VALUES (9301, 9102, 1);
             INSERT INTO CsGyJForgNaplo (NaploID, NaploDatum, UgyfelId, SzolgalatVagyKozpont, EgyszeriAlk, KozpAltTovErkezett, Rontott) VALUES
              (9401, '2024-03-03 00:00:00.000', 9103, 1, 1, 0, 0), (9402, '2024-05-05 00:00:00.000', 9104, 1, 0, 1, 0),
-             (9403, '2024-06-06 00:00:00.000', 9106, 2, 0, 0, 0), (9404, '2024-07-07 00:00:00.000', 9107, 2, 0, 0, 0), (9405, '2023-07-07 00:00:00.000', 9107, 2, 0, 0, 0);
+             (9403, '2024-06-06 00:00:00.000', 9106, 2, 0, 0, 0), (9404, '2024-07-07 00:00:00.000', 9107, 2, 0, 0, 0), (9405, '2023-07-07 00:00:00.000', 9107, 2, 0, 0, 0),
+             (9406, '2024-06-10 00:00:00.000', 9106, 2, 0, 0, 0);
             INSERT INTO CsGyTCssEsetkezeles (ID, Megnevezes, SzolgalatVagyKozpont, Aktiv, SpecSzolg) VALUES (9901, 'kapcsolattartási ügyelet', 2, 1, 1), (9902, 'esetmenedzselés', 2, 1, 0);
             INSERT INTO CsGyJForgNaploEsetKezAdatok (ForgNaploID, EsetkezelesID, Rontott) VALUES (9403, 9901, 0), (9404, 9902, 0), (9405, 9901, 0);
             INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatAllapota) VALUES (9404, 1);
+            INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatID, JavaslatIdopontja, JavaslatAllapota, KozpontAltalTettNemlegesJavaslat, NemlJavbolHatInt) VALUES
+             (9406, (SELECT JavaslatID FROM CsGyJJavaslatTipusai WHERE Megnevezes = 'védelembe vétel'), '2024-06-10 00:00:00.000', 2, 0, 0),
+             (9406, (SELECT JavaslatID FROM CsGyJJavaslatTipusai WHERE Megnevezes = 'nevelésbe vétel'), '2024-06-11 00:00:00.000', 1, 1, 1);
             INSERT INTO TerDijHavi (UgyfelID, MasFizetDijatID, ev, honap, HatarIdo, HaviEtkDij, FizetDij, Hatralek, FizetMikor, Elengedett) VALUES
              (9101, 9101, 2019, 3, '2019-04-10 00:00:00.000', 12000, 12000, 12000, NULL, 0), (9102, 9101, 2019, 4, '2019-05-10 00:00:00.000', 9100, 9100, 9100, NULL, 0),
              (9103, 9103, 2019, 5, '2019-06-10 00:00:00.000', 5300, 5300, 5300, NULL, 0), (9104, 9104, 2019, 6, '2019-07-10 00:00:00.000', 4400, 4400, 0, '2019-07-03 00:00:00.000', 0),
@@ -89,10 +93,10 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         DELETE FROM PuKesFelsz WHERE PuKesedelmek BETWEEN 9101 AND 9107;
         DELETE FROM TerDijHavi WHERE UgyfelID BETWEEN 9101 AND 9107;
         DELETE FROM HSNYFelvetel WHERE UgyfelID BETWEEN 9101 AND 9107;
-        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9405;
+        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9406;
         DELETE FROM CsGyJForgNaploEsetKezAdatok WHERE ForgNaploID BETWEEN 9401 AND 9405;
         DELETE FROM CsGyTCssEsetkezeles WHERE ID BETWEEN 9901 AND 9902;
-        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9405;
+        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9406;
         DELETE FROM CsGyJEsetNaploCsalTagokAdat WHERE EsetNaploID BETWEEN 9301 AND 9305;
         DELETE FROM CsGyJEsetnaplo WHERE EsetNaploID BETWEEN 9301 AND 9305;
         DELETE FROM SzeCsaladTag WHERE UgyfelID BETWEEN 9101 AND 9107;
@@ -238,6 +242,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         Assert.Equal(new[] { "1", "1", "1", "1", "1", "0" }, new[] { "F5", "M5", "M7", "J11", "M12", "M13" }.Select(c => Cell(x, 9, c)));
         // 2.2 (10th sheet): the contact duty once, done in the centre, for one person; the same in the total row
         Assert.Equal(new[] { "1", "0", "1", "1", "1", "1" }, new[] { "C6", "D6", "E6", "G6", "I6", "C25" }.Select(c => Cell(x, 10, c)));
+        // 2.3 (11th sheet): the boy's rejected protection proposal; his negative care proposal the authority acted on anyway
+        Assert.Equal(new[] { "1", "1", "1", "1", "1", "2" }, new[] { "C5", "D5", "C8", "F8", "G8", "C14" }.Select(c => Cell(x, 11, c)));
     }
 
     [Fact]

@@ -622,6 +622,26 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         }
                         break;
                     }
+                case "2.3":
+                    {
+                        DataTable tipusok = new DataTable();
+                        stat.CSGYJStatTableKozp3(2, tol, ig, dt, tipusok);
+                        //a javaslatok a javaslatok sorai szerint (05-13), 99 összesen; a) összes, b) ebből elutasított, c) ebből előző évről áthúzódó,
+                        //d) nemleges javaslatok, e) ebből a hatóság mégis intézkedett
+                        for (int i = 0; i <= javaslatok.Length; i++)
+                        {
+                            var javas = dt.AsEnumerable().Where(r => i == javaslatok.Length || tipusok.AsEnumerable().Any(t =>
+                                Convert.ToInt32(t["JavaslatID"]) == Convert.ToInt32(r["JavaslatID"]) &&
+                                string.Equals(t["Megnevezes"].ToString().Trim(), javaslatok[i], StringComparison.OrdinalIgnoreCase))).ToList();
+                            int sor = 5 + i;
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["aOszlop"]) == 1), 11, "C", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["aOszlop"]) == 1 && Convert.ToInt32(r["bOszlop"]) == 1), 11, "D", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["aOszlop"]) == 1 && Convert.ToInt32(r["cOszlop"]) == 1), 11, "E", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["dOszlop"]) == 1), 11, "F", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["eOszlop"]) == 1), 11, "G", sor, 'I', 2);
+                        }
+                        break;
+                    }
                 default:
                     break;
             }

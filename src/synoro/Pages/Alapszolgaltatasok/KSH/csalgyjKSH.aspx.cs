@@ -17,6 +17,9 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
         // a 2.2 tábla sorai (tevékenységek), a kiírás és a számolás ugyanebben a sorrendben
         static readonly string[] tevekenyseg = new string[19]{"Kapcsolattartási ügyelet", "Utcai (lakótelepi) szociális munka", "Kórházi szociális munka", "Óvodai és iskolai szociális segítő tevékenység", "Szociális diagnózis felvétele", "Készenléti szolgálat", "Fogyatékosságügyi tanácsadás", "Jogi tanácsadás", "Pszichológiai tanácsadás",
         "Munkavállalási, pályaválasztási tanácsadás", "Mediáció", "Családkonzultáció", "Család- és párterápia", "Konfliktuskezelés", "Fejlesztőpedagógiai ellátás", "Menekültekkel, oltalmazottakkal végzett tevékenység", "Hátralékkezelési tanácsadás", "Csoportmunka", "Egyéb"};
+        // a 2.3 tábla sorai (hatósági intézkedések), a kiírás és a számolás ugyanebben a sorrendben
+        static readonly string[] javaslatok = new string[9] { "Védelembe vétel", "Megelőző pártfogás", "Ideiglenes hatályú elhelyezés", "Nevelésbe vétel", "Családba fogadás", "Harmadik személynél történő elhelyezés kezdeményezése",
+        "Külön élő szülőnél történő ideiglenes hatályú elhelyezés kezdeményezése", "A gyermek gondozási helyének megváltoztatása", "A gyermek után járó családi pótlék természetbeni formában történő nyújtása"};
         protected void Create_Kozp_Excel(ExcelPackage excel)
         {
             int sorsz = 0;
@@ -745,8 +748,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                 excelText3.Bold = false;
                 excelText3.UnderLine = false;
             }
-            string[] javaslatok = new string[9] { "Védelembe vétel", "Megelőző pártfogás", "Ideiglenes hatályú elhelyezés", "Nevelésbe vétel", "Családba fogadás", "Harmadik személynél történő elhelyezés kezdeményezése",
-            "Külön élő szülőnél történő ideiglenes hatályú elhelyezés kezdeményezése", "A gyermek gondozási helyének megváltoztatása", "A gyermek után járó családi pótlék természetbeni formában történő nyújtása"};
             t23Sheet.cellmerge(1, 1, 1, 7);
             t23Sheet.cellmerge(2, 1, 4, 1);
             t23Sheet.cellmerge(2, 2, 4, 2);
