@@ -1310,7 +1310,8 @@ CREATE TABLE CsGyJFNBantalmazas (
     CsalBel bit NOT NULL DEFAULT 0,
     Bantalmazott bit NOT NULL DEFAULT 0,
     TipusID int NULL,
-    ElkovetoID int NULL
+    ElkovetoID int NULL,
+    Rontott bit NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE CsGyJForgAdomany (

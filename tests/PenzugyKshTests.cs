@@ -38,7 +38,7 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     /// <summary>What the client, case-log, traffic-log, catering and home-assistance pages would have recorded, in the settlement
     /// Kshfalva: 9101 man (1990) and 9102 girl (2015, his family member) in a cooperation case of the service in 2024; 9103 woman (1960)
     /// once in the traffic log, 9104 boy (2008) in a case without cooperation, passed on by the centre; 9105 in another settlement;
-    /// a broken case and a 2025 case that do not count. Centre 2024: 9106 boy (2012) in a special service, 9107 woman (1985) with a
+    /// a broken case and a 2025 case that do not count; the girl abused by a parent and neglected by an adult (traffic log). Centre 2024: 9106 boy (2012) in a special service, 9107 woman (1985) with a
     /// final authority proposal; the boy's two authority proposals of 2024. Catering fees of 2019 and home assistance of 2021.</summary>
     async Task Seed()
     {
@@ -70,7 +70,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
             INSERT INTO CsGyJForgNaplo (NaploID, NaploDatum, UgyfelId, SzolgalatVagyKozpont, EgyszeriAlk, KozpAltTovErkezett, Rontott) VALUES
              (9401, '2024-03-03 00:00:00.000', 9103, 1, 1, 0, 0), (9402, '2024-05-05 00:00:00.000', 9104, 1, 0, 1, 0),
              (9403, '2024-06-06 00:00:00.000', 9106, 2, 0, 0, 0), (9404, '2024-07-07 00:00:00.000', 9107, 2, 0, 0, 0), (9405, '2023-07-07 00:00:00.000', 9107, 2, 0, 0, 0),
-             (9406, '2024-06-10 00:00:00.000', 9106, 2, 0, 0, 0);
+             (9406, '2024-06-10 00:00:00.000', 9106, 2, 0, 0, 0), (9407, '2024-08-10 00:00:00.000', 9102, 1, 0, 0, 0);
+            INSERT INTO CsGyJFNBantalmazas (NaploID, CsalBel, Bantalmazott, TipusID, ElkovetoID) VALUES (9407, 1, 1, 1, 1), (9407, 0, 0, 2, 5);
             INSERT INTO CsGyTCssEsetkezeles (ID, Megnevezes, SzolgalatVagyKozpont, Aktiv, SpecSzolg) VALUES (9901, 'kapcsolattartási ügyelet', 2, 1, 1), (9902, 'esetmenedzselés', 2, 1, 0);
             INSERT INTO CsGyJForgNaploEsetKezAdatok (ForgNaploID, EsetkezelesID, Rontott) VALUES (9403, 9901, 0), (9404, 9902, 0), (9405, 9901, 0);
             INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatAllapota) VALUES (9404, 1);
@@ -93,10 +94,11 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         DELETE FROM PuKesFelsz WHERE PuKesedelmek BETWEEN 9101 AND 9107;
         DELETE FROM TerDijHavi WHERE UgyfelID BETWEEN 9101 AND 9107;
         DELETE FROM HSNYFelvetel WHERE UgyfelID BETWEEN 9101 AND 9107;
-        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9406;
+        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9407;
+        DELETE FROM CsGyJFNBantalmazas WHERE NaploID BETWEEN 9401 AND 9407;
         DELETE FROM CsGyJForgNaploEsetKezAdatok WHERE ForgNaploID BETWEEN 9401 AND 9405;
         DELETE FROM CsGyTCssEsetkezeles WHERE ID BETWEEN 9901 AND 9902;
-        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9406;
+        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9407;
         DELETE FROM CsGyJEsetNaploCsalTagokAdat WHERE EsetNaploID BETWEEN 9301 AND 9305;
         DELETE FROM CsGyJEsetnaplo WHERE EsetNaploID BETWEEN 9301 AND 9305;
         DELETE FROM SzeCsaladTag WHERE UgyfelID BETWEEN 9101 AND 9107;
@@ -218,6 +220,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         Assert.Equal(new[] { "1", "1" }, new[] { "C6", "C11" }.Select(c => Cell(x, 13, c)));
         // 1.8: both took the social help in the service's own scope
         Assert.Equal(new[] { "2", "0", "2" }, new[] { "C4", "C5", "C7" }.Select(c => Cell(x, 16, c)));
+        // 1.14: the girl abused physically by a parent (in the family, a girl) and neglected emotionally by an adult outside it
+        Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "0" }, new[] { "D7", "D11", "K13", "K16", "D17", "K17", "E7" }.Select(c => Cell(x, 22, c)));
         Assert.Equal(Q("SELECT TRIM(IrSzam) FROM CimTelepules WHERE TelepulesID = (SELECT TelepulesID FROM Intezmeny WHERE ModulAzon = 'Szolgalat' ORDER BY IntezmenyID LIMIT 1)")?.ToString() ?? "", Cell(x, 1, "A13"));
     }
 

@@ -563,6 +563,34 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n1 + n2 + n3, 16, "C", 7, 'I', 1);
                         break;
                     }
+                case "1.14":
+                    {
+                        //sorok: családon belül szülő, testvér, egyéb rokon (01-03), 04 összesen, 05 ebből lány; családon kívül gyermek, felnőtt,
+                        //intézmény munkatársa (06-08), 09 összesen, 10 ebből lány; 99 = 04 + 09
+                        //oszlopok: bántalmazott fizikai, lelki, szexuális, mindegyik után ebből hatósági intézkedéssel; elhanyagolt fizikai, lelki, ebből hatósági
+                        string[,] bantalmazok = { { "Szülő", "Testvér", "Egyéb rokon, hozzátartozó" }, { "Gyermek", "Felnőtt", "Intézmény munkatársa" } };
+                        string[,] oszlopok = { { "D", "Fizikai", "1", "0" }, { "E", "Fizikai", "1", "1" }, { "F", "Lelki", "1", "0" }, { "G", "Lelki", "1", "1" },
+                            { "H", "Szexuális", "1", "0" }, { "I", "Szexuális", "1", "1" }, { "J", "Fizikai", "0", "0" }, { "K", "Lelki", "0", "0" }, { "L", "%", "0", "1" } };
+                        for (int o = 0; o < oszlopok.GetLength(0); o++)
+                        {
+                            int bantalmazott = Int32.Parse(oszlopok[o, 2]);
+                            int hatosagi = Int32.Parse(oszlopok[o, 3]);
+                            int mindosszesen = 0;
+                            for (int kivul = 0; kivul < 2; kivul++)
+                            {
+                                int csaladonBelul = kivul == 0 ? 1 : 0;
+                                int elsoSor = kivul == 0 ? 7 : 12;
+                                for (int k = 0; k < 3; k++)
+                                    stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.14", stat.CSGYJStatTable14(1, tol, ig, bantalmazok[kivul, k], oszlopok[o, 1], csaladonBelul, 0, telepulesNev, hatosagi, bantalmazott), 22, oszlopok[o, 0], elsoSor + k, 'I', 1);
+                                int osszesen = stat.CSGYJStatTable14(1, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 0, telepulesNev, hatosagi, bantalmazott);
+                                mindosszesen += osszesen;
+                                stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.14", osszesen, 22, oszlopok[o, 0], elsoSor + 3, 'I', 1);
+                                stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.14", stat.CSGYJStatTable14(1, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 1, telepulesNev, hatosagi, bantalmazott), 22, oszlopok[o, 0], elsoSor + 4, 'I', 1);
+                            }
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.14", mindosszesen, 22, oszlopok[o, 0], 17, 'I', 1);
+                        }
+                        break;
+                    }
                 default:
                     break;
             }
