@@ -39,7 +39,7 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     /// Kshfalva: 9101 man (1990) and 9102 girl (2015, his family member) in a cooperation case of the service in 2024; 9103 woman (1960)
     /// once in the traffic log, 9104 boy (2008) in a case without cooperation, passed on by the centre; 9105 in another settlement;
     /// a broken case and a 2025 case that do not count; the girl abused by a parent and neglected by an adult (traffic log). Centre 2024: 9106 boy (2012) in a special service, 9107 woman (1985) with a
-    /// final authority proposal; the boy's two authority proposals of 2024. Catering fees of 2019 and home assistance of 2021.</summary>
+    /// final authority proposal; the boy's two authority proposals of 2024 and his abuse by a parent. Catering fees of 2019 and home assistance of 2021.</summary>
     async Task Seed()
     {
         await B.Get(Penzugy + "HaviKimut.aspx");   // the client database is made by the first page that opens it
@@ -70,8 +70,9 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
             INSERT INTO CsGyJForgNaplo (NaploID, NaploDatum, UgyfelId, SzolgalatVagyKozpont, EgyszeriAlk, KozpAltTovErkezett, Rontott) VALUES
              (9401, '2024-03-03 00:00:00.000', 9103, 1, 1, 0, 0), (9402, '2024-05-05 00:00:00.000', 9104, 1, 0, 1, 0),
              (9403, '2024-06-06 00:00:00.000', 9106, 2, 0, 0, 0), (9404, '2024-07-07 00:00:00.000', 9107, 2, 0, 0, 0), (9405, '2023-07-07 00:00:00.000', 9107, 2, 0, 0, 0),
-             (9406, '2024-06-10 00:00:00.000', 9106, 2, 0, 0, 0), (9407, '2024-08-10 00:00:00.000', 9102, 1, 0, 0, 0);
-            INSERT INTO CsGyJFNBantalmazas (NaploID, CsalBel, Bantalmazott, TipusID, ElkovetoID) VALUES (9407, 1, 1, 1, 1), (9407, 0, 0, 2, 5);
+             (9406, '2024-06-10 00:00:00.000', 9106, 2, 0, 0, 0), (9407, '2024-08-10 00:00:00.000', 9102, 1, 0, 0, 0),
+             (9408, '2024-08-12 00:00:00.000', 9106, 2, 0, 0, 0);
+            INSERT INTO CsGyJFNBantalmazas (NaploID, CsalBel, Bantalmazott, TipusID, ElkovetoID) VALUES (9407, 1, 1, 1, 1), (9407, 0, 0, 2, 5), (9408, 1, 1, 1, 1);
             INSERT INTO CsGyTCssEsetkezeles (ID, Megnevezes, SzolgalatVagyKozpont, Aktiv, SpecSzolg) VALUES (9901, 'kapcsolattartási ügyelet', 2, 1, 1), (9902, 'esetmenedzselés', 2, 1, 0);
             INSERT INTO CsGyJForgNaploEsetKezAdatok (ForgNaploID, EsetkezelesID, Rontott) VALUES (9403, 9901, 0), (9404, 9902, 0), (9405, 9901, 0);
             INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatAllapota) VALUES (9404, 1);
@@ -94,11 +95,11 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         DELETE FROM PuKesFelsz WHERE PuKesedelmek BETWEEN 9101 AND 9107;
         DELETE FROM TerDijHavi WHERE UgyfelID BETWEEN 9101 AND 9107;
         DELETE FROM HSNYFelvetel WHERE UgyfelID BETWEEN 9101 AND 9107;
-        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9407;
-        DELETE FROM CsGyJFNBantalmazas WHERE NaploID BETWEEN 9401 AND 9407;
+        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9408;
+        DELETE FROM CsGyJFNBantalmazas WHERE NaploID BETWEEN 9401 AND 9408;
         DELETE FROM CsGyJForgNaploEsetKezAdatok WHERE ForgNaploID BETWEEN 9401 AND 9405;
         DELETE FROM CsGyTCssEsetkezeles WHERE ID BETWEEN 9901 AND 9902;
-        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9407;
+        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9408;
         DELETE FROM CsGyJEsetNaploCsalTagokAdat WHERE EsetNaploID BETWEEN 9301 AND 9305;
         DELETE FROM CsGyJEsetnaplo WHERE EsetNaploID BETWEEN 9301 AND 9305;
         DELETE FROM SzeCsaladTag WHERE UgyfelID BETWEEN 9101 AND 9107;
@@ -248,6 +249,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         Assert.Equal(new[] { "1", "0", "1", "1", "1", "1" }, new[] { "C6", "D6", "E6", "G6", "I6", "C25" }.Select(c => Cell(x, 10, c)));
         // 2.3 (11th sheet): the boy's rejected protection proposal; his negative care proposal the authority acted on anyway
         Assert.Equal(new[] { "1", "1", "1", "1", "1", "2" }, new[] { "C5", "D5", "C8", "F8", "G8", "C14" }.Select(c => Cell(x, 11, c)));
+        // 2.7 (15th sheet): the boy abused physically by a parent, not passed on by the service, no girl
+        Assert.Equal(new[] { "1", "1", "0", "0", "1" }, new[] { "D6", "D9", "D10", "D11", "D18" }.Select(c => Cell(x, 15, c)));
     }
 
     [Fact]

@@ -670,6 +670,33 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         }
                         break;
                     }
+                case "2.7":
+                    {
+                        //sorok: családon belül szülő, testvér, egyéb rokon (01-03), 04 összesen, 05 ebből a szolgálat továbbította, 06 ebből lány;
+                        //családon kívül gyermek, felnőtt, intézmény munkatársa (07-09), 10 összesen, 11-12 ugyanígy; 99 = 04 + 10
+                        //oszlopok: bántalmazott fizikai, lelki, szexuális; elhanyagolt fizikai, lelki
+                        string[,] bantalmazok = { { "Szülő", "Testvér", "Egyéb rokon, hozzátartozó" }, { "Gyermek", "Felnőtt", "Intézmény munkatársa" } };
+                        string[,] oszlopok = { { "D", "Fizikai", "1" }, { "E", "Lelki", "1" }, { "F", "Szexuális", "1" }, { "G", "Fizikai", "0" }, { "H", "Lelki", "0" } };
+                        for (int o = 0; o < oszlopok.GetLength(0); o++)
+                        {
+                            int bantalmazott = Int32.Parse(oszlopok[o, 2]);
+                            int mindosszesen = 0;
+                            for (int kivul = 0; kivul < 2; kivul++)
+                            {
+                                int csaladonBelul = kivul == 0 ? 1 : 0;
+                                int elsoSor = kivul == 0 ? 6 : 12;
+                                for (int k = 0; k < 3; k++)
+                                    stat.Stat_CSGYJBeiro(ev, "", "2.7", stat.CSGYJStatTableKozp7(2, tol, ig, bantalmazok[kivul, k], oszlopok[o, 1], csaladonBelul, 0, 99, bantalmazott), 15, oszlopok[o, 0], elsoSor + k, 'I', 2);
+                                int osszesen = stat.CSGYJStatTableKozp7(2, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 0, 99, bantalmazott);
+                                mindosszesen += osszesen;
+                                stat.Stat_CSGYJBeiro(ev, "", "2.7", osszesen, 15, oszlopok[o, 0], elsoSor + 3, 'I', 2);
+                                stat.Stat_CSGYJBeiro(ev, "", "2.7", stat.CSGYJStatTableKozp7(2, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 0, 1, bantalmazott), 15, oszlopok[o, 0], elsoSor + 4, 'I', 2);
+                                stat.Stat_CSGYJBeiro(ev, "", "2.7", stat.CSGYJStatTableKozp7(2, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 1, 99, bantalmazott), 15, oszlopok[o, 0], elsoSor + 5, 'I', 2);
+                            }
+                            stat.Stat_CSGYJBeiro(ev, "", "2.7", mindosszesen, 15, oszlopok[o, 0], 18, 'I', 2);
+                        }
+                        break;
+                    }
                 default:
                     break;
             }
