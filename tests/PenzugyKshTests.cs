@@ -67,6 +67,7 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
              (9301, '2024-02-01 00:00:00.000', 1, 1, 9101, 0, 1), (9302, '2024-04-01 00:00:00.000', 0, 1, 9104, 0, NULL),
              (9303, '2024-04-01 00:00:00.000', 1, 1, 9105, 0, 1), (9304, '2024-05-01 00:00:00.000', 1, 1, 9103, 1, 1), (9305, '2025-02-01 00:00:00.000', 1, 1, 9104, 0, 1);
             INSERT INTO CsGyJEsetNaploCsalTagokAdat (EsetNaploID, CsalTagID, SzocSegID) VALUES (9301, 9102, 1);
+            UPDATE CsGyJEsetnaplo SET KapcsFelvModID = 6, TorzslapKitMegt = 1 WHERE EsetNaploID = 9301;
             INSERT INTO CsGyJForgNaplo (NaploID, NaploDatum, UgyfelId, SzolgalatVagyKozpont, EgyszeriAlk, KozpAltTovErkezett, Rontott) VALUES
              (9401, '2024-03-03 00:00:00.000', 9103, 1, 1, 0, 0), (9402, '2024-05-05 00:00:00.000', 9104, 1, 0, 1, 0),
              (9403, '2024-06-06 00:00:00.000', 9106, 2, 0, 0, 0), (9404, '2024-07-07 00:00:00.000', 9107, 2, 0, 0, 0), (9405, '2023-07-07 00:00:00.000', 9107, 2, 0, 0, 0),
@@ -221,6 +222,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         Assert.Equal(new[] { "1", "1" }, new[] { "C6", "C11" }.Select(c => Cell(x, 13, c)));
         // 1.8: both took the social help in the service's own scope
         Assert.Equal(new[] { "2", "0", "2" }, new[] { "C4", "C5", "C7" }.Select(c => Cell(x, 16, c)));
+        // 1.12: the girl, new in the year on her parent's initiative, her child protection sheet filled in
+        Assert.Equal(new[] { "1", "1", "0", "1", "1" }, new[] { "C5", "D5", "C6", "C11", "D11" }.Select(c => Cell(x, 20, c)));
         // 1.14: the girl abused physically by a parent (in the family, a girl) and neglected emotionally by an adult outside it
         Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "0" }, new[] { "D7", "D11", "K13", "K16", "D17", "K17", "E7" }.Select(c => Cell(x, 22, c)));
         Assert.Equal(Q("SELECT TRIM(IrSzam) FROM CimTelepules WHERE TelepulesID = (SELECT TelepulesID FROM Intezmeny WHERE ModulAzon = 'Szolgalat' ORDER BY IntezmenyID LIMIT 1)")?.ToString() ?? "", Cell(x, 1, "A13"));

@@ -563,6 +563,27 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n1 + n2 + n3, 16, "C", 7, 'I', 1);
                         break;
                     }
+                case "1.12":
+                    {
+                        stat.CSGYJStatTable12(1, tol, ig, telepulesNev, dt);
+                        //a sorok (01-06) kapcsolatfelvételi módjai a Szoveg.CsGyJKapcsolatfelvetelModja kódjaival: szülő, gyermek kezdeményezte,
+                        //szülővel közösen, más szolgálat/központ, jelzőrendszer, gyámhatóság; 99 a 01-06 sorok összege; b) a törzslapot kitöltötték
+                        int[] modok = { 6, 5, 7, 3, 2, 1 };
+                        int gyermekek = 0, torzslap = 0;
+                        for (int i = 0; i < modok.Length; i++)
+                        {
+                            var mod = dt.AsEnumerable().Where(r => r["KapcsFelvModID"] != DBNull.Value && Convert.ToInt32(r["KapcsFelvModID"]) == modok[i]);
+                            int db = mod.Select(r => r["UgyfelID"]).Distinct().Count();
+                            int dbTorzslap = mod.Where(r => r["TorzslapKitMegt"] != DBNull.Value && Convert.ToBoolean(r["TorzslapKitMegt"])).Select(r => r["UgyfelID"]).Distinct().Count();
+                            gyermekek += db;
+                            torzslap += dbTorzslap;
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", db, 20, "C", 5 + i, 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", dbTorzslap, 20, "D", 5 + i, 'I', 1);
+                        }
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", gyermekek, 20, "C", 11, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", torzslap, 20, "D", 11, 'I', 1);
+                        break;
+                    }
                 case "1.14":
                     {
                         //sorok: családon belül szülő, testvér, egyéb rokon (01-03), 04 összesen, 05 ebből lány; családon kívül gyermek, felnőtt,
