@@ -132,6 +132,10 @@ sealed class Engine : IDisposable
                     var head = TSql.Rewrite(tree.Take(g).ToList(), tableVars);
                     head.Add(new Group(TSql.ColumnDefs(((Group)tree[g]).Items, tableVars)));
                     Exec(TSql.Emit(head));
+                    var defs = ((Group)tree[g]).Items;             // IDENTITY(seed, step): the first key is the seed
+                    int ida = defs.FindIndex(n => TSql.IsWord(n, "IDENTITY"));
+                    if (ida >= 0 && ida + 1 < defs.Count && defs[ida + 1] is Group sg && long.TryParse(TSql.Emit(sg.Items).Split(',')[0].Trim(), out long seed) && seed > 1)
+                        Exec($"INSERT INTO sqlite_sequence (name, seq) VALUES ('{s[2].S.Replace("'", "''")}', {seed - 1})");
                 }
                 else Exec(Sql(tree.Where(n => !TSql.IsWord(n, "CLUSTERED") && !TSql.IsWord(n, "NONCLUSTERED")).ToList()));
                 columns.Clear();
@@ -241,7 +245,9 @@ sealed class Engine : IDisposable
     {
         if (columns.TryGetValue(table, out var c)) return c;
         c = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        var r = Run($"PRAGMA table_info(\"{table.Replace("\"", "\"\"")}\")", true, out _);
+        Result r;
+        try { r = Run($"PRAGMA table_info(\"{table.Replace("\"", "\"\"")}\")", true, out _); }
+        catch (SqlError) { return null; }   // a view over a table the script creates further on: its types are not known yet
         foreach (var row in r.Rows) c[(string)row[1]] = (string)row[2];
         if (c.Count > 0 && c.Values.Any(string.IsNullOrEmpty) && HasViewTypes())
             foreach (var row in Query("SELECT col, type FROM _standin_viewtypes WHERE view = @v", ("@v", table)))

@@ -15,6 +15,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class JelzorJelzes
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
 
         public JelzorJelzes(int id, SqlConnection con)
@@ -126,6 +127,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class Forgalmak
     {
         public DataTable DataTable;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
 
         public void AddForgalom(int EsetID, int ForgID, SqlConnection con)
@@ -377,6 +379,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
     public class EsetNaploIntezkedesek
     {
         public DataTable Table;
+        public DataTable rontottTable;
         public SqlDataAdapter DataAdapter;
         public EsetNaploIntezkedesek(int id, SqlConnection con)
         {
