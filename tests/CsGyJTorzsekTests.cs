@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace synoro.Tests;
@@ -14,38 +15,57 @@ public class CsGyJTorzsekTests(SiteFixture site)
     Task<WebPage> Post(WebPage page, string button, params (string Key, string Value)[] values) =>
         site.Client.Post(page, values.ToDictionary(v => v.Key, v => v.Value), button);
 
+    async Task<WebPage> Filter(string list, string field, string text) => await Post(await Get(list), "SzukitButtonFind", (field, text));
+
+    /// <summary>Rows the first commit has no page to write (employees, causes of endangerment), straight into the client database.</summary>
+    async Task Sql(string sql)
+    {
+        await Get(Dir + "CsGyJToltsdKi.aspx");                              // the client database comes with the first page
+        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
+        con.Open();
+        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
+        var cmd = con.CreateCommand();
+        cmd.CommandText = sql;
+        cmd.ExecuteNonQuery();
+    }
+
     Task<WebPage> AutoPostBack(WebPage page, string control, string value)
     {
         page.Fields[page.Name(control)] = value;
         return site.Client.Post(page, eventTarget: page.Name(control));
     }
 
-    /// <summary>A settlement to choose (the Common code tables: a country, then a settlement in it).</summary>
-    async Task EnsureSettlement()
+    /// <summary>The address parts to choose (the Common code tables' rows, as their own tests make them).</summary>
+    Task EnsureAddressParts() => Sql(@"INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Szentes', '6600' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Szentes');
+INSERT INTO CimKozterulet (KozteruletNev) SELECT 'Kossuth Lajos' WHERE NOT EXISTS (SELECT 1 FROM CimKozterulet WHERE KozteruletNev = 'Kossuth Lajos');
+INSERT INTO CimKozterJellege (Megnevezes) SELECT 'utca' WHERE NOT EXISTS (SELECT 1 FROM CimKozterJellege WHERE Megnevezes = 'utca');");
+
+    /// <summary>Chooses a row in one of the page's code-table popups, its list narrowed by name.</summary>
+    async Task<WebPage> Choose(WebPage page, string popupButtons, string filterField, string name)
     {
-        const string list = "Pages/Common/kodtarak/CimTelepules_select.aspx?MODUL=2&Iframe=M101011";
-        if ((await Get(list)).Text.Contains("Szeged")) return;
-        var countries = await Get("Pages/Common/kodtarak/CimOrszag_Select.aspx?MODUL=2&Iframe=M101010");
-        if (!countries.Text.Contains("Magyarország"))
-            await Post(await Post(countries, "SzBCButtonNew"), "SzBCButtonSave", ("OrszagNevTextBoxLabel$TBLTextBox", "Magyarország"));
-        var form = await Post(await Get(list), "SzBCButtonNew");
-        string orszag = Regex.Match(form.Html, "<option[^>]*value=\"(\\d+)\"[^>]*>Magyarorsz").Groups[1].Value;
-        await Post(form, "SzBCButtonSave", ("OrszagDropDownDataBase$mainDropDownList", orszag),
-            ("IrszamTextBoxLabel$TBLTextBox", "6720"), ("TelepulesNevTextBoxLabel$TBLTextBox", "Szeged"));
+        page = await Post(page, popupButtons + "$PopupSearchButton");
+        page = await Post(page, "SelectMindenSzTC$SzukitButtonFind", ("SelectMindenSzTC$" + filterField, name));
+        return await Post(page, "SelectMindenSzTC$S0");
+    }
+
+    /// <summary>Szentes, Kossuth Lajos utca in the page's address popups.</summary>
+    async Task<WebPage> ChooseStreet(WebPage page, string telepules, string kozter, string jelleg)
+    {
+        page = await Choose(page, telepules, "TBTelepulesNev", "Szentes");
+        page = await Choose(page, kozter, "TBKozteruletNev", "Kossuth Lajos");
+        return await Choose(page, jelleg, "TBMegnevezes", "utca");
     }
 
     /// <summary>The institution's data (the menu's Intézmény adatok) with a settlement, which the registers ask for first.</summary>
-    async Task<WebPage> EnsureInstitution(string modul)
+    async Task<WebPage> EnsureInstitution(string modul, bool save = false)
     {
         string url = Dir + $"CsGyJIntezmenyAdat_Insert.aspx?MODUL={modul}&Iframe=M1{(modul == "3" ? "619" : "117")}10";
         var page = await Get(url);
-        if (page["IIrSzamTextBoxLabel$TBLTextBox"] == "6720") return page;
-        await EnsureSettlement();
-        page = await Post(await Get(url), "ISzerkButton");
-        page = await Post(await Post(page, "CimTelPopupButtons$PopupSearchButton"), "SelectMindenSzTC$S0");
-        page = await AutoPostBack(page, "IHSZvHRSZCimMegadasa$megadDropDownList", "1");
+        if (!save && !string.IsNullOrWhiteSpace(page["IIrSzamTextBoxLabel$TBLTextBox"])) return page;
+        await EnsureAddressParts();
+        page = await ChooseStreet(await Post(await Get(url), "ISzerkButton"), "CimTelPopupButtons", "CimKozterPopupButtons", "CimKozterJellegPopupButtons");
         page = await Post(page, "ISzerkButton", ("TBLblIntNev$TBLTextBox", $"Család- és Gyermekjóléti {(modul == "3" ? "Szolgálat" : "Központ")}"),
-            ("TBLblTorzsszam$TBLTextBox", "123456"), ("TBLblStatFotev$TBLTextBox", "8899"), ("IHelyrajziszamTextBoxLabel$TBLTextBox", "1234/5"));
+            ("TBLblTorzsszam$TBLTextBox", "123456"), ("TBLblStatFotev$TBLTextBox", "8899"), ("IHazszamTextBoxLabel$TBLTextBox", "3"));
         Assert.Equal("Szerkeszt", page.Buttons[page.Name("ISzerkButton")]);
         return await Get(url);
     }
@@ -69,11 +89,12 @@ public class CsGyJTorzsekTests(SiteFixture site)
             var back = await Post(form, "SzBCButtonSave", (nameField + "$TBLTextBox", $"{table} {name}"));
             Assert.Contains($"{table}_Select.aspx", back.Url.AbsolutePath);
         }
-        // edit the first (the list is ordered by name): renamed, and no longer active
-        var edit = await Post(await Get(list), table + "SzTC$E0");
+        // edit the first (the list, narrowed to this test's entries, is ordered by name): renamed, and no longer active
+        var edit = await Post(await Filter(list, "TBMegnevezes", table), table + "SzTC$E0");
         Assert.Equal($"{table} első", edit[nameField + "$TBLTextBox"]);
         edit.Fields.Remove(edit.Name("ChkBxAktiv$myCheckBox"));
-        var page = await Post(edit, "SzBCButtonSave", (nameField + "$TBLTextBox", $"{table} első javítva"));
+        await Post(edit, "SzBCButtonSave", (nameField + "$TBLTextBox", $"{table} első javítva"));
+        var page = await Filter(list, "TBMegnevezes", table);
         Assert.Contains($"{table} első javítva Nem", page.Text);
         Assert.Contains($"{table} második Igen", page.Text);
     }
@@ -113,17 +134,17 @@ public class CsGyJTorzsekTests(SiteFixture site)
     [Fact]
     public async Task Institution_data_are_saved_with_a_site_and_shown_on_every_institution_page()
     {
-        var page = await EnsureInstitution("4");
+        var page = await EnsureInstitution("4", save: true);
         Assert.Equal("Család- és Gyermekjóléti Központ", page["TBLblIntNev$TBLTextBox"]);
-        Assert.Equal("Szeged", page["CimTelPopupButtons$TargetNameTextBoxLabel$TBLTextBox"]);
+        Assert.Equal("Szentes", page["CimTelPopupButtons$TargetNameTextBoxLabel$TBLTextBox"]);
 
         // a site of the institution, given by its lot number
         page = await Post(page, "TelephelySzGC$SzukButtonPC$BPButtonNew");
-        page = await Post(await Post(page, "TelepulesIDPopupButtons$PopupSearchButton"), "SelectMindenSzTC$S0");
+        page = await Choose(page, "TelepulesIDPopupButtons", "TBTelepulesNev", "Szentes");
         page = await AutoPostBack(page, "HSZvHRSZCimMegadasa$megadDropDownList", "1");
         page = await Post(page, "TelephelySzBC$SzBCButtonSave", ("TelephelyNevTextBoxLabel$TBLTextBox", "Fiókiroda"),
             ("TelephelyAzonositoTextBoxLabel$TBLTextBox", "T-01"), ("HelyrajziszamTextBoxLabel$TBLTextBox", "99/1"));
-        Assert.Contains("Fiókiroda T-01 6720 Szeged, Helyrajzi szám: 99/1", page.Text);
+        Assert.Contains("Fiókiroda T-01 6600 Szentes, Helyrajzi szám: 99/1", page.Text);
 
         foreach (var other in new[] { "CsGyJIntezmenyAdat_Select.aspx", "CsGyJIntezmenyAdat.aspx" })
             Assert.Equal("Család- és Gyermekjóléti Központ", (await Get(Dir + other + "?MODUL=4&Iframe=X" + other.Length))["TBLblIntNev$TBLTextBox"]);
@@ -146,33 +167,71 @@ public class CsGyJTorzsekTests(SiteFixture site)
                      ("Szegedi Általános Iskola", "15555555-2-06") })
         {
             var form = await Post(await Get(list), "SzBCButtonNew");
-            form = await Post(await Post(form, "CimTelPopupButtons$PopupSearchButton"), "SelectMindenSzTC$S0");
-            form = await AutoPostBack(form, "DDDBHSzVHRSz$mainDropDownList", "1");
+            form = await ChooseStreet(form, "CimTelPopupButtons", "CimKozterPopupButtons", "CimKozterJellegPopupButtons");
             page = await Post(form, "JogiSzemelyekSzBC$SzBCButtonSave", ("TBLblNev$TBLTextBox", nev), ("TBLblAdoszam$TBLTextBox", adoszam),
-                ("HelyrajziszamTextBoxLabel$TBLTextBox", "77/2"));
+                ("HazszamTextBoxLabel$TBLTextBox", "7"));
         }
         Assert.Contains("Ezt a jogi személyt már rögzítették!", page.Text);
         await Post(page, "ErrorOKButton");
 
-        page = await Get(list);
-        Assert.Contains("Kovács Háziorvosi Rendelő 18888888-1-06", page.Text);
-        Assert.Single(Regex.Matches(page.Text, "Szegedi Általános Iskola 15555555-2-06 .{0,20}6720 Szeged, Helyrajzi szám: 77/2"));
+        Assert.Contains("Kovács Háziorvosi Rendelő 18888888-1-06", (await Filter(list, "TBNev", "Kovács Háziorvosi")).Text);
+        page = await Filter(list, "TBNev", "Szegedi Általános");
+        Assert.Single(Regex.Matches(page.Text, "Szegedi Általános Iskola 15555555-2-06 .{0,20}6600 Szentes, Kossuth Lajos utca 7\\."));
     }
 
     [Fact]
-    public async Task Employees_are_listed_once_the_institution_is_given()
+    public async Task Employees_of_the_service_are_listed_and_the_struck_off_ones_apart()
     {
         await EnsureInstitution("3");
-        var page = await Get(Dir + "CsGyJDolgozo_Select.aspx?TIPUS=1&MODUL=3&Iframe=M161919");
-        Assert.Contains("CsGyJDolgozo_Select.aspx", page.Url.AbsolutePath);
-        Assert.Contains("Intézmény/Foglalkoztatottak", page.Text);
+        await Sql(@"INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID, JogviszonyID, MunkaKezdete) VALUES ('Torzsek Éva', 1, 4, 1, '2020-01-01 00:00:00.000');
+INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID, rontott) VALUES ('Torzsek Ádám', 1, 3, 1);
+INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2, 5);");
+        string list = Dir + "CsGyJDolgozo_Select.aspx?TIPUS=1&MODUL=3&Iframe=M161919";
+        var page = await Filter(list, "TBDolgozoNeveTit", "Torzsek");
+        Assert.Contains("Torzsek Éva közalkalmazott Családsegítő 2020.01.01 Igen", page.Text);
+        Assert.DoesNotContain("Torzsek Ádám", page.Text);
+        Assert.DoesNotContain("Torzsek Kata", page.Text);                  // the centre's
+        page = await AutoPostBack(page, "RontSzurCheckBox", "on");
+        Assert.Contains("Torzsek Ádám", page.Text);
+        Assert.DoesNotContain("Torzsek Éva", page.Text);
     }
 
     [Fact]
-    public async Task Causes_of_endangerment_open_as_a_selection_list()
+    public async Task Causes_of_endangerment_are_listed_for_selection_by_main_group()
     {
+        await Sql("INSERT INTO GYJVeszOka (Megnevezes, Focsoport) VALUES ('Lakhatási gondok', 'A'); INSERT INTO GYJVeszOka (Megnevezes, Focsoport) VALUES ('Szenvedélybetegség', 'M');");
         var page = await Get(Dir + "VeszelyeztetettsegOkai.aspx?POPUP=1&MODUL=3&Iframe=X1");
-        Assert.Contains("Kiválaszt Megnevezés Főcsoport", page.Text);
+        Assert.Contains("Lakhatási gondok Anyagi", page.Text);
+        Assert.Contains("Szenvedélybetegség Magatartási", page.Text);
+        Assert.Contains("Kiválaszt", page.Buttons.Values);
+    }
+
+    [Fact]
+    public async Task Complaints_are_recorded_for_a_person_and_the_spoiled_ones_listed_apart()
+    {
+        await EnsureInstitution("3");
+        await Sql("INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo) VALUES ('Panaszos', 'Piroska', '1980-04-05 00:00:00.000');");
+        string list = Dir + "SzemelyiPanasztetel_Select.aspx?Iframe=M1620&MODUL=3";
+        foreach (var targy in new[] { "Késedelmes ügyintézés", "Udvariatlan hangnem" })
+        {
+            var form = await Choose(await Post(await Get(list), "SzBCButtonNew"), "UgyfelPopupButtons", "TBTitulusNelkuliNev", "Panaszos Piroska");
+            var back = await Post(form, "SzemelyiPanasztetelSzBC$SzBCButtonSave", ("TBLblNev$TBLTextBox", targy),
+                ("InputDatePanaszDatuma$InputDateTextBox", "2026.12.01"), ("TBLEredmeny$TBLTextBox", "kivizsgálva"));
+            Assert.Contains("SzemelyiPanasztetel_Select.aspx", back.Url.AbsolutePath);
+        }
+        var page = await Filter(list, "TBUgyfelNev", "Panaszos");
+        Assert.Contains("Panaszos Piroska 1980.04.05", page.Text);
+        Assert.Contains("Udvariatlan hangnem kivizsgálva", page.Text);
+
+        // the newest first; what was recorded stays, only spoiled can be set
+        var edit = await Post(page, "SzemelyiPanasztetelSzTC$E0");
+        Assert.Equal("Udvariatlan hangnem", edit["TBLblNev$TBLTextBox"]);
+        page = await Post(edit, "SzemelyiPanasztetelSzBC$SzBCButtonSave", ("CheckBoxDBRontott$myCheckBox", "on"));
+        Assert.Contains("Késedelmes ügyintézés", page.Text);
+        Assert.DoesNotContain("Udvariatlan hangnem", page.Text);
+        page = await AutoPostBack(page, "CheckBoxEnRontott", "on");
+        Assert.Contains("Udvariatlan hangnem", page.Text);
+        Assert.DoesNotContain("Késedelmes ügyintézés", page.Text);
     }
 
     [Fact]
