@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 using Xunit;
@@ -28,6 +29,10 @@ public class CsGyJTorzsekTests(SiteFixture site)
         cmd.CommandText = sql;
         cmd.ExecuteNonQuery();
     }
+
+    /// <summary>What a field shows, disabled ones included (a browser posts no disabled field).</summary>
+    static string Shown(WebPage page, string id) => WebUtility.HtmlDecode(Regex.Match(Regex.Match(page.Html,
+        "<input[^>]*name=\"[^\"]*\\$" + Regex.Escape(id) + "\"[^>]*>").Value, "value=\"([^\"]*)\"").Groups[1].Value);
 
     Task<WebPage> AutoPostBack(WebPage page, string control, string value)
     {
@@ -61,7 +66,7 @@ INSERT INTO CimKozterJellege (Megnevezes) SELECT 'utca' WHERE NOT EXISTS (SELECT
     {
         string url = Dir + $"CsGyJIntezmenyAdat_Insert.aspx?MODUL={modul}&Iframe=M1{(modul == "3" ? "619" : "117")}10";
         var page = await Get(url);
-        if (!save && !string.IsNullOrWhiteSpace(page["IIrSzamTextBoxLabel$TBLTextBox"])) return page;
+        if (!save && Shown(page, "IIrSzamTextBoxLabel$TBLTextBox") != "") return page;
         await EnsureAddressParts();
         page = await ChooseStreet(await Post(await Get(url), "ISzerkButton"), "CimTelPopupButtons", "CimKozterPopupButtons", "CimKozterJellegPopupButtons");
         page = await Post(page, "ISzerkButton", ("TBLblIntNev$TBLTextBox", $"Család- és Gyermekjóléti {(modul == "3" ? "Szolgálat" : "Központ")}"),
@@ -135,8 +140,8 @@ INSERT INTO CimKozterJellege (Megnevezes) SELECT 'utca' WHERE NOT EXISTS (SELECT
     public async Task Institution_data_are_saved_with_a_site_and_shown_on_every_institution_page()
     {
         var page = await EnsureInstitution("4", save: true);
-        Assert.Equal("Család- és Gyermekjóléti Központ", page["TBLblIntNev$TBLTextBox"]);
-        Assert.Equal("Szentes", page["CimTelPopupButtons$TargetNameTextBoxLabel$TBLTextBox"]);
+        Assert.Equal("Család- és Gyermekjóléti Központ", Shown(page, "TBLblIntNev$TBLTextBox"));
+        Assert.Equal("Szentes", Shown(page, "CimTelPopupButtons$TargetNameTextBoxLabel$TBLTextBox"));
 
         // a site of the institution, given by its lot number
         page = await Post(page, "TelephelySzGC$SzukButtonPC$BPButtonNew");
@@ -147,7 +152,7 @@ INSERT INTO CimKozterJellege (Megnevezes) SELECT 'utca' WHERE NOT EXISTS (SELECT
         Assert.Contains("Fiókiroda T-01 6600 Szentes, Helyrajzi szám: 99/1", page.Text);
 
         foreach (var other in new[] { "CsGyJIntezmenyAdat_Select.aspx", "CsGyJIntezmenyAdat.aspx" })
-            Assert.Equal("Család- és Gyermekjóléti Központ", (await Get(Dir + other + "?MODUL=4&Iframe=X" + other.Length))["TBLblIntNev$TBLTextBox"]);
+            Assert.Equal("Család- és Gyermekjóléti Központ", Shown(await Get(Dir + other + "?MODUL=4&Iframe=X" + other.Length), "TBLblIntNev$TBLTextBox"));
     }
 
     [Fact]
@@ -191,7 +196,7 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2
         Assert.Contains("Torzsek Éva közalkalmazott Családsegítő 2020.01.01 Igen", page.Text);
         Assert.DoesNotContain("Torzsek Ádám", page.Text);
         Assert.DoesNotContain("Torzsek Kata", page.Text);                  // the centre's
-        page = await AutoPostBack(page, "RontSzurCheckBox", "on");
+        page = await AutoPostBack(page, "ctl00$MainContent$RontSzurCheckBox", "on");
         Assert.Contains("Torzsek Ádám", page.Text);
         Assert.DoesNotContain("Torzsek Éva", page.Text);
     }
@@ -225,11 +230,12 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2
 
         // the newest first; what was recorded stays, only spoiled can be set
         var edit = await Post(page, "SzemelyiPanasztetelSzTC$E0");
-        Assert.Equal("Udvariatlan hangnem", edit["TBLblNev$TBLTextBox"]);
-        page = await Post(edit, "SzemelyiPanasztetelSzBC$SzBCButtonSave", ("CheckBoxDBRontott$myCheckBox", "on"));
+        Assert.Equal("Udvariatlan hangnem", Shown(edit, "TBLblNev$TBLTextBox"));
+        Assert.Null(edit["TBLblNev$TBLTextBox"]);
+        page = await Post(edit, "SzemelyiPanasztetelSzBC$SzBCButtonSave", ("ctl00$MainContent$CheckBoxDBRontott$myCheckBox", "on"));
         Assert.Contains("Késedelmes ügyintézés", page.Text);
         Assert.DoesNotContain("Udvariatlan hangnem", page.Text);
-        page = await AutoPostBack(page, "CheckBoxEnRontott", "on");
+        page = await AutoPostBack(page, "ctl00$MainContent$CheckBoxEnRontott", "on");
         Assert.Contains("Udvariatlan hangnem", page.Text);
         Assert.DoesNotContain("Késedelmes ügyintézés", page.Text);
     }
