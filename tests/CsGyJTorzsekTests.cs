@@ -166,6 +166,7 @@ INSERT INTO CimKozterJellege (Megnevezes) SELECT 'utca' WHERE NOT EXISTS (SELECT
     public async Task Legal_persons_of_the_signalling_system_are_recorded_once_with_their_address()
     {
         await EnsureInstitution("3");
+        await EnsureAddressParts();
         string list = Dir + "JogiSzemelyek_Select.aspx?MODUL=3&Iframe=M1611";
         WebPage page = null;
         foreach (var (nev, adoszam) in new[] { ("Szegedi Általános Iskola", "15555555-2-06"), ("Kovács Háziorvosi Rendelő", "18888888-1-06"),
