@@ -36,7 +36,24 @@ namespace synoro.Admin
         {
             con = synoro.Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
             //*******************  SetCsGyJDolgozo *********************
-            
+            dolgozoDS = new SqlDataSource();
+            dolgozoDS.SelectCommand = "SELECT DolgozoID,DolgozoNev,SzolgVagyKp,UserName FROM Dolgozo WHERE rontott=0 ORDER BY DolgozoNev";
+            dolgozoDS.ConnectionString = con.ConnectionString;
+
+            dolgozoreszlDS = new SqlDataSource();
+            dolgozoreszlDS.SelectCommand = "SELECT DolgozoID,DolgozoNev,SzolgVagyKp,UserName FROM Dolgozo WHERE rontott=0 ORDER BY DolgozoNev";
+            dolgozoreszlDS.UpdateCommand = "Dolgozo,DolgozoID,UserName";
+            dolgozoreszlDS.ConnectionString = con.ConnectionString;
+
+            if (!IsPostBack)
+            {
+                SzolgVagyKpDDB.FillFromArray(new string[,] { { "Szolgálat", "1" }, { "Központ", "2" } }, true);
+            }
+            DolgozoSzGC.InitSzukitoControl(DolgozoPanel, DolgozoReszletesAdatokPanel, "DolgozoID", "DolgozoNev",
+                                           dolgozoDS, dolgozoreszlDS, 0, IsPostBack, null, false);
+            SzukitoButtonsControl1.BtnSave_Click += delegate { DolgozoSzGC.SaveButton_Click(null, null); };
+            SzukitoButtonsControl1.BtnCancel_Click += delegate { DolgozoSzGC.CancelButton_Click(null, null); };
+
             ((HtmlGenericControl)this.Master.FindControl("MenuNameHolder")).InnerText = "Admin/CsGyJFoglalkoztatottak";
 
         } 
