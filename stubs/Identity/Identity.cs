@@ -9,6 +9,7 @@ using System.Security.Principal;
 using System.Text;
 using System.Threading.Tasks;
 using System.Web;
+using System.Web.Security;
 using Microsoft.AspNet.Identity.EntityFramework;
 using Microsoft.Owin;
 
@@ -130,14 +131,18 @@ namespace Microsoft.AspNet.Identity
 
     public static class IdentityExtensions
     {
-        // The user's id claim, or null when the identity has none (as a forms-authentication identity).
+        // The user's id claim; for a forms-authentication identity, which has none, the signed-in Membership user's key.
         public static string GetUserId(this IIdentity identity)
         {
             if (identity == null)
                 throw new ArgumentNullException("identity");
             ClaimsIdentity claims = identity as ClaimsIdentity;
             Claim id = claims != null ? claims.FindFirst(ClaimTypes.NameIdentifier) : null;
-            return id != null ? id.Value : null;
+            if (id != null)
+                return id.Value;
+            // a forms-authentication identity (the site signs in through Membership) carries only the name: its Membership key
+            MembershipUser member = identity.IsAuthenticated ? Membership.GetUser(identity.Name, false) : null;
+            return member != null ? member.ProviderUserKey.ToString() : null;
         }
     }
 
