@@ -72,8 +72,7 @@ namespace synoro.Admin
             {
                 con.Open();
             }
-            object binData = cmd.ExecuteScalar();
-            AktivLocalTextBoxLabel.Text = binData is byte[] ? crypt.dekodol((byte[])binData) : "";
+            AktivLocalTextBoxLabel.Text = crypt.dekodol((byte[])cmd.ExecuteScalar());
             con.Close();
             //***************************************************
         }
