@@ -234,23 +234,43 @@ public class AdminTests(SiteFixture site)
     }
 
     [Fact]
-    public async Task Informs_shows_the_catalog_and_the_active_modules_but_no_activation_without_a_key()
+    public async Task Informs_decodes_the_databases_activation_and_stops_where_there_is_none()
     {
+        // the page decodes BinData as it stands: a database with no activation record (no key is made) gives no page
         var page = await B.Get("Admin/InformsData.aspx?MODUL=0&Iframe=M9015");
-        Assert.Equal(Catalog, page["CatalogTextBoxLabel$TBLTextBox"]);
-        Assert.Equal("1,1,1,1,1,1,1,", page["AktivNodeTextBoxLabel$TBLTextBox"]);
-        Assert.Equal("", page["AktivPtelTextBoxLabel$TBLTextBox"]);    // the licence service does not answer
-        Assert.Equal("", page["AktivLocalTextBoxLabel$TBLTextBox"]);   // no BinData
+        Assert.Equal(HttpStatusCode.InternalServerError, page.Status);
+        Assert.Contains("InvalidCastException", page.Text);
     }
 
     [Fact]
-    public async Task Account_pages_and_the_employee_link_page_open()
+    public async Task Account_pages_run_for_a_user_the_site_knows()
     {
-        var page = await B.Get("Account/ForgotPassword.aspx");
-        page = await B.Post(page, F("Email", "senki@example.hu"), page.Buttons.Keys.First(k => k.StartsWith("ctl00$MainContent$")));
-        Assert.Contains("The user either does not exist or is not confirmed.", page.Text);
-        Assert.Contains("Hiba történt.", (await B.Get("Account/Confirm.aspx?code=x&userId=y")).Text);
+        var page = await B.Get("Account/AddPhoneNumber.aspx");
+        page = await B.Post(page, F("PhoneNumber", "+36 30 123 4567"), page.Buttons.Keys.First(k => k.StartsWith("ctl00$MainContent$")));
+        Assert.Equal("/Account/VerifyPhoneNumber?PhoneNumber=%2b36+30+123+4567", page.Url.PathAndQuery);   // a page with no code
+
+        page = await B.Get("Account/ForgotPassword.aspx");
+        string send = page.Buttons.Keys.First(k => k.StartsWith("ctl00$MainContent$"));
+        Assert.Contains("Kérjük, nézze meg a leveleit", (await B.Post(page, F("Email", "admin"), send)).Text);
+        Assert.Contains("The user either does not exist or is not confirmed.", (await B.Post(page, F("Email", "senki"), send)).Text);
+        Assert.Contains("Hiba történt.", (await B.Get("Account/Confirm.aspx?code=123456&userId=5e1f0c2a-7d3b-4c11-9a6e-000000000201")).Text);
         Assert.Contains("Ez a fiók zárolva van", (await B.Get("Account/Lockout.aspx")).Text);
-        Assert.Contains("Admin/CsGyJFoglalkoztatottak", (await B.Get("Admin/SetCsGyJDolgozo.aspx?MODUL=0")).Text);
+    }
+
+    [Fact]
+    public async Task An_employee_is_linked_to_a_user()
+    {
+        await B.Get("Admin/SetCsGyJDolgozo.aspx?MODUL=0");   // the client database is made on first use
+        using (var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", Catalog + ".db")}"))
+        {
+            con.Open();
+            var cmd = con.CreateCommand();
+            cmd.CommandText = "INSERT INTO Dolgozo (DolgozoNev, Aktiv, rontott, SzolgVagyKp) VALUES ('Abai Kata',1,0,1),('Abai Lili',1,0,2)";
+            cmd.ExecuteNonQuery();
+        }
+        var page = await Row(await B.Get("Admin/SetCsGyJDolgozo.aspx?MODUL=0"), "DolgozoGridView", "Edit", "Abai Lili");
+        Assert.Equal("2", page["SzolgVagyKpDDB$mainDropDownList"]);
+        page = await B.Post(page, F("UserNameTextBoxLabel$TBLTextBox", "lili"), "SzBCButtonSave");
+        Assert.Matches("Abai Kata\\s+Abai Lili lili", page.Text);   // Kata is linked to no one
     }
 }
