@@ -1250,7 +1250,7 @@ CREATE TABLE CsGyJForgNaplo (
     MegszunesDatum datetime NULL,
     MegszunesOka nvarchar(400) NULL,
     SzolgalathozKihelyezett bit NOT NULL DEFAULT 0,
-    AtadottAtvett int NULL,
+    AtadottAtvett int NULL DEFAULT 0,
     HatIntKezdMiatt bit NOT NULL DEFAULT 0,
     KozpSpecSzolg bit NOT NULL DEFAULT 0,
     SulyosVesz bit NOT NULL DEFAULT 0,
@@ -2572,9 +2572,9 @@ LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = E.UgyfelId
 GO
 CREATE VIEW CsGyJForgNaploListView AS
 SELECT N.NaploID, N.NaploDatum AS FNDatum, N.NaploSorszam, N.SzolgalatVagyKozpont, N.EsetRovidLeiras, N.MegszunesDatum,
-    CASE N.RegiUjUgyfel WHEN 1 THEN 'régi' WHEN 2 THEN 'új' ELSE '' END AS RegiUj,
+    CASE N.RegiUjUgyfel WHEN 1 THEN 'új' WHEN 2 THEN 'régi' ELSE '' END AS RegiUj,
     CASE N.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS EgyeniAzonosito,
-    U.TitulusNelkuliNev, U.SzulIdoS, U.Cim, SU.CsalAllId, SU.GazdAktBesorolas, SU.VegzettsegID AS IskVegzettseg,
+    U.TitulusNelkuliNev, U.SzulIdoS, U.Cim, ISNULL(SU.CsalAllId, 0) AS CsalAllId, ISNULL(SU.GazdAktBesorolas, 0) AS GazdAktBesorolas, SU.VegzettsegID AS IskVegzettseg,
     D.DolgozoNev,
     (SELECT TOP 1 PT.Megnevezes FROM CsGyJForgNaploProblemaAdatok PA INNER JOIN CsGyTCssProblemaTipus PT ON PT.ID = PA.ProblemaID WHERE PA.ForgNaploID = N.NaploID AND PA.Elsodleges = 1) AS ProblemaTipus
 FROM CsGyJForgNaplo N

@@ -73,6 +73,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
             sb.Append(@" ELSE ' '");
             sb.Append(@" END) AS DolgozoTipus");
             sb.Append(@" FROM DolgozoView D ");
+            sb.Append(@" LEFT OUTER JOIN CsGyJDolgozoMunkakorData AS DMK ON DMK.DolgozoID = D.DolgozoID ");
             sb.Append(@" WHERE 1=1 ");
             sb.Append("AND SzolgVagyKp = " + SzolgalatVagyKozpont.ToString());
             sb.Append(@" ORDER BY DolgozoNev ");

@@ -80,7 +80,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             SQL_str.AppendLine("INSERT INTO @ugyfel2Table");
             SQL_str.AppendLine("SELECT * FROM @ugyfel1Table WHERE RegiUjUgyfel=1");
             SQL_str.AppendLine("EXCEPT");
-            SQL_str.AppendLine("SELECT * FROM @ugyfel1Table WHERE RegiUjUgyfel=2");
+            SQL_str.AppendLine("SELECT UgyfelID, 1 FROM @ugyfel1Table WHERE RegiUjUgyfel=2");
 
             SQL_str.AppendLine("DECLARE @eredTable TABLE(UgyfelID int, RegiUjUgyfel smallint, GazdAktBesorolas int, CsalAll int,Vegzettseg int);");
             SQL_str.AppendLine("INSERT INTO @eredTable");

@@ -80,8 +80,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
 
             if (!IsPostBack)
             {
-                DDDBNeme.FillFromArray(Szoveg.Neme);
-                DDDBCsalOsszetetel.FillFromArray(Szoveg.CsaladiOsszetetel);
+                DDDBNeme.FillFromArray(Szoveg.Neme, true);
+                DDDBCsalOsszetetel.FillFromArray(Szoveg.CsaladiOsszetetel, true);
 
                 string SqlSelectString = "SELECT Megnevezes,ID FROM CsGyTCssProblemaTipus WHERE SzolgalatVagyKozpont IN(" + SzolgalatVagyKozpont.ToString() + ",3) AND Aktiv = 1 ORDER BY Megnevezes";
                 SelectString SS = new SelectString(SqlSelectString, "Megnevezes");
