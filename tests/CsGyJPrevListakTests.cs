@@ -1,5 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net.Http;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
 using Xunit;
@@ -13,7 +17,56 @@ public class CsGyJPrevListakTests(SiteFixture site)
     const string Dir = "Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/";
     const string Prev = Dir + "PrevenciosEsEgyebSzolg_Select.aspx?MODUL=3&Iframe=M1615";
     const string Szun = Dir + "SzunideiEtkeztetes_Select.aspx?MODUL=3&Iframe=M1616";
+    const string Lst = Dir + "Listak/";
     WebForms B => site.Client;
+
+    string Sql(string sql)
+    {
+        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
+        con.Open();
+        con.CreateCollation("CI", (a, b) => string.Compare(a, b, System.StringComparison.OrdinalIgnoreCase));   // the stand-in's text collation
+        var cmd = con.CreateCommand();
+        cmd.CommandText = sql;
+        return cmd.ExecuteScalar()?.ToString();
+    }
+
+    /// <summary>The list page's Excel export for the period (and other fields): its cells in order, " | " between them.</summary>
+    async Task<string> Excel(string page, string range, string tol, string ig, Dictionary<string, string> values = null)
+    {
+        var form = await B.Get(Lst + page);
+        var fields = new Dictionary<string, string>(form.Fields) { [form.Name("ListButton")] = "Lista", ["__EVENTTARGET"] = "", ["__EVENTARGUMENT"] = "",
+            [form.Name(range + "$InputDateTol")] = tol, [form.Name(range + "$InputDateIg")] = ig };
+        foreach (var (k, v) in values ?? new()) fields[form.Name(k)] = v;
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = B.Cookies });
+        using var zip = new ZipArchive(new MemoryStream(await (await http.PostAsync(form.Url, new FormUrlEncodedContent(fields))).Content.ReadAsByteArrayAsync()));
+        string Part(string name) => new StreamReader(zip.GetEntry(name).Open()).ReadToEnd();
+        var strings = Regex.Matches(Part("xl/sharedStrings.xml"), "<si>(.*?)</si>", RegexOptions.Singleline).Select(m => string.Concat(Regex.Matches(m.Value, "<t[^>]*>([^<]*)</t>").Select(t => t.Groups[1].Value))).ToList();
+        return System.Net.WebUtility.HtmlDecode(string.Join(" | ", Regex.Matches(Part("xl/worksheets/sheet1.xml"), "<c ([^>]*?)>\\s*<v>([^<]*)</v>")
+            .Select(c => c.Groups[1].Value.Contains("t=\"s\"") ? strings[int.Parse(c.Groups[2].Value)] : c.Groups[2].Value)));
+    }
+
+    /// <summary>What the client, staff, traffic-log and case-log pages record, in 2024: two staff members (family helper, social
+    /// assistant), children Anna (new on 03.05, with a case, old on 03.20) and Bence (new, 03.10), adult Cecília (old on 03.09 with a
+    /// signal, and on 2023.12.01).</summary>
+    async Task SeedLog()
+    {
+        await Seed();
+        if (Sql("SELECT COUNT(*) FROM Dolgozo WHERE DolgozoNev = 'Tlista Erika'") != "0") return;
+        const string T = " 00:00:00.000";
+        string U(string n) => $"(SELECT UgyfelID FROM SzeUgyfel WHERE Vez_Nev || ' ' || Uto_Nev = '{n}')";
+        string D(string n) => $"(SELECT DolgozoID FROM Dolgozo WHERE DolgozoNev = '{n}')";
+        string Fn(string u, string d, string date, int regiUj) =>
+            $"INSERT INTO CsGyJForgNaplo (NaploDatum, RogzitesDatuma, NaploSorszam, UgyfelId, DolgozoId, RegiUjUgyfel, SzolgalatVagyKozpont, EsetRovidLeiras) VALUES ('{date}{T}', '{date}{T}', 1, {U(u)}, {D(d)}, {regiUj}, 1, 'Tájékoztatás');";
+        Sql($@"INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo, TipusID, Aktiv, AnyjaVezNev, AnyjaUtoNev, GazdAktBesorolas) VALUES
+  ('Tlista', 'Anna', '2014-03-04{T}', 1, 1, 'Nagy', 'Éva', 1), ('Tlista', 'Bence', '2015-05-06{T}', 1, 1, 'Nagy', 'Éva', 1), ('Tlista', 'Cecília', '1985-01-02{T}', 3, 1, 'Kiss', 'Ida', 2);
+INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp, TipusID) VALUES ('Tlista Erika', 1, 1, 4), ('Tlista Márta', 1, 1, 7);
+INSERT INTO CsGyJDolgozoMunkakorData (DolgozoID, MunkakorID) VALUES ({D("Tlista Erika")}, 4), ({D("Tlista Márta")}, 7);
+{Fn("Tlista Anna", "Tlista Erika", "2024-03-05", 1)} {Fn("Tlista Cecília", "Tlista Erika", "2024-03-09", 2)} {Fn("Tlista Bence", "Tlista Márta", "2024-03-10", 1)}
+{Fn("Tlista Anna", "Tlista Erika", "2024-03-20", 2)} {Fn("Tlista Cecília", "Tlista Márta", "2023-12-01", 2)}
+INSERT INTO CsGyJEsetnaplo (NaploSorszam, NyilvTartKezd, Egyuttmukodesi, SzolgalatVagyKozpont, ForgNaploID, UgyfelId) SELECT 1, NaploDatum, 1, 1, NaploID, UgyfelId FROM CsGyJForgNaplo WHERE UgyfelId = {U("Tlista Anna")} AND NaploDatum LIKE '2024-03-05%';
+UPDATE CsGyJForgNaplo SET EsetnaploID = (SELECT MAX(EsetNaploID) FROM CsGyJEsetnaplo) WHERE UgyfelId = {U("Tlista Anna")} AND NaploDatum LIKE '2024-03-05%';
+INSERT INTO CsGyJJelzorJelz (NaploID, JelzoRTipusa, JelzoAdatai, Jelzidopontja, JelzTart) SELECT NaploID, 1, 'Tlista Sára', NaploDatum, 'Jelzés' FROM CsGyJForgNaplo WHERE UgyfelId = {U("Tlista Cecília")} AND NaploDatum LIKE '2024%';");
+    }
 
 
     /// <summary>What the institution and client pages would have recorded: the service's seat, a child with an address, a staff member.</summary>
@@ -78,9 +131,10 @@ INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp) SELECT 'Prevvarga Júlia', 
         Assert.Contains("PrevenciosEsEgyebSzolg_Select.aspx", list.Url.AbsolutePath);
         Assert.Contains("Prevenciós szülői klub 2026.03.02 2026.03.20 Klub", list.Text);
 
-        var lst = await B.Get(Dir + "Listak/PrevStatLst.aspx?MODUL=3&Iframe=M161816");
-        var xlsx = await B.Post(lst, new Dictionary<string, string> { ["IdoszakRange$InputDateTol"] = "2026.01.01", ["IdoszakRange$InputDateIg"] = "2026.12.31" }, "ListButton");
-        Assert.StartsWith("PK", xlsx.Html);
+        var lst = await Excel("PrevStatLst.aspx?MODUL=3&Iframe=M161816", "IdoszakRange", "2026.03.01", "2026.03.31");
+        Assert.Matches("Prevenciós szülői klub \\| Klub \\|[^|]*\\| 2026.03.02-2026.03.20 .*Prevvarga Júlia", lst);
+        Assert.Matches("Prevenciós szülői klub \\| Klub \\|[^|]*\\| 2026.03.02-2026.03.20 \\| Prevkiss Anna \\| 2012.03.04",
+            await Excel("PrevSzolgResztvevoLst.aspx?MODUL=3&Iframe=M161816", "IdoszakRange", "2026.03.01", "2026.03.31"));
     }
 
     [Fact]
@@ -109,5 +163,50 @@ INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp) SELECT 'Prevvarga Júlia', 
         Assert.Contains("SzunideiEtkeztetes_Select.aspx", list.Url.AbsolutePath);
         Assert.Contains("Prevkiss Anna", list.Text);
         Assert.Contains("2026.06.22 2026.08.28", list.Text);
+    }
+
+    [Fact]
+    public async Task Lists_export_the_period_s_records()
+    {
+        await SeedLog();
+        string child = await Excel("UgyfelAdatokLST.aspx?MODUL=3&Iframe=M161811", "JelzesIdoszakRange", "2024.01.01", "2024.12.31", new() { ["DDDBUgyfelListaTipus$mainDropDownList"] = "1" });
+        Assert.Contains("Tlista Anna", child);                                                       // children with a case opened in the period
+        Assert.DoesNotContain("Tlista Bence", child);
+        Assert.Contains("Tlista Sára", await Excel("JelzorendszLst.aspx?MODUL=3&Iframe=M161812", "JelzesIdoszakRange", "2024.01.01", "2024.12.31"));
+        string log = await Excel("ForgNaploEsetekNelkulLst.aspx?MODUL=3&Iframe=M161814", "IdoszakRange", "2024.03.10", "2024.03.31");
+        Assert.Contains("Tlista Bence\n(2015.05.06) | új", log);                                   // entries without a case, in the period
+        Assert.Contains("Tlista Anna\n(2014.03.04) | régi", log);
+        Assert.DoesNotContain("Tlista Cecília", log);
+    }
+
+    [Theory]
+    [InlineData("Tlista Erika", "2024.01.01", "0 | 2 | 2")]     // Anna new and then old counts once, as old; Cecília old
+    [InlineData("Tlista Márta", "2024.01.01", "1 | 0 | 1")]     // Bence new
+    [InlineData("Tlista Márta", "2023.01.01", "1 | 1 | 2")]     // and Cecília's 2023 entry
+    public async Task Dolgstat_counts_each_client_once_per_staff_member_in_the_period(string staff, string tol, string counts)
+    {
+        await SeedLog();
+        var form = await B.Get(Lst + "Dolgstat.aspx?MODUL=3&Iframe=M161810");
+        string id = Regex.Match(form.Html, "value=\"(\\d+)\">" + Regex.Escape(System.Net.WebUtility.HtmlEncode(staff))).Groups[1].Value;
+        string xlsx = await Excel("Dolgstat.aspx?MODUL=3&Iframe=M161810", "JelzesIdoszakRange", tol, "2024.12.31", new() { ["DolgozoIdDDDB$mainDropDownList"] = id });
+        Assert.Contains("Új ellátottak | Régi ellátottak | Összesen | " + counts, xlsx);
+    }
+
+    [Fact]
+    public async Task Group_admission_gives_holiday_meals_to_the_disadvantaged_children_once()
+    {
+        await SeedLog();
+        Sql("INSERT INTO SzeUgyfelHHH (UgyfelID, ErvenyessegKezdete, ErvenyessegVege) SELECT UgyfelID, '2024-01-01 00:00:00.000', '2024-12-31 00:00:00.000' FROM SzeUgyfel WHERE Vez_Nev = 'Tlista' AND TipusID = 1");
+        var meal = new Dictionary<string, string> { ["SzunetTipusDDDB$mainDropDownList"] = "4", ["SzunIdoRange$InputDateTol"] = "2024.06.24", ["SzunIdoRange$InputDateIg"] = "2024.06.28" };
+        for (int i = 0; i < 2; i++)
+        {
+            var form = await Pick(await B.Post(await B.Get(Szun), button: "SzBCButtonNew"), "CsGyJUgyfelPopupButtons", "TBTitulusNelkuliNev", "Tlista Anna");
+            form = await Pick(await Pick(form, "TelepulesPopupButtons", "TBTelepulesNev", "Prevfalva"), "DolgozoPopupButtons", "TBDolgozoNeveTit", "Prevvarga");
+            Assert.Contains("SzunideiEtkeztetes_Select.aspx", (await B.Post(form, meal, "BtnCsoportosFelvetel")).Url.AbsolutePath);
+        }
+        string list = await Excel("SzunideiEtkLst.aspx?MODUL=3&Iframe=M161813", "IdoszakRange", "2024.06.01", "2024.06.30");
+        Assert.Single(Regex.Matches(list, Regex.Escape("Tlista Anna | 2014.03.04 | Nagy Éva | HH | Nyári | 2024.06.24 | 2024.06.28")));
+        Assert.Single(Regex.Matches(list, "Tlista Bence"));
+        Assert.DoesNotContain("Tlista Cecília", list);
     }
 }
