@@ -387,7 +387,9 @@ static class TSql
     public static List<SqlType> SelectTypes(List<Node> level, Func<string, Dictionary<string, string>> columnsOf, Func<string, SqlType> varType)
     {
         var items = SelectItems(level, out int from);
-        if (items == null) return null;
+        if (items == null)  // SELECT * FROM (SELECT ...) alias: the derived table's select list
+            return from >= 0 && from + 1 < level.Count && level[from + 1] is Group d && d.Items.Count > 0 && IsWord(d.Items[0], "SELECT")
+                ? SelectTypes(d.Items, columnsOf, varType) : null;
         var inf = new Infer(Scope(level, from, columnsOf), columnsOf, varType);
         return items.Select(it => inf.Item(it)).ToList();
     }
