@@ -177,6 +177,7 @@ INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp) SELECT 'Prevvarga Júlia', 
         Assert.Contains("Tlista Bence\n(2015.05.06) | új", log);                                   // entries without a case, in the period
         Assert.Contains("Tlista Anna\n(2014.03.04) | régi", log);
         Assert.DoesNotContain("Tlista Cecília", log);
+        Assert.Contains("Tlista Anna", await Excel("EsetnaploLst_Select.aspx?MODUL=3&Iframe=M161815", "FelvetelDatumaInputDateRange", "2024.03.01", "2024.03.31"));
     }
 
     [Theory]

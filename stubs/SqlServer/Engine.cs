@@ -207,7 +207,7 @@ sealed class Engine : IDisposable
         emit(new Done(Select, r.Rows.Count, true));
     }
 
-    string Sql(List<Node> tree) => TSql.Emit(TSql.Rewrite(tree, tableVars));
+    string Sql(List<Node> tree) => TSql.Emit(TSql.Rewrite(tree, tableVars, ColumnsOf));
 
     object Scalar(List<Tok> expr) => ScalarNodes(TSql.Tree(expr));
 

@@ -225,9 +225,12 @@ static class TSql
 
     // ---------------------------------------------------------------- rewriting
     /// <summary>Rewrites one level of a statement (and, recursively, its parentheses and CASEs) into SQLite.</summary>
-    public static List<Node> Rewrite(List<Node> items, ISet<string> tableVars)
+    public static List<Node> Rewrite(List<Node> items, ISet<string> tableVars,
+        Func<string, Dictionary<string, string>> columnsOf = null, List<(string, string)> outer = null)
     {
         var o = new List<Node>();
+        int from = items.FindIndex(x => IsWord(x, "FROM"));
+        var scope = columnsOf != null && from >= 0 ? Scope(items, from, columnsOf) : outer;
         for (int i = 0; i < items.Count; i++)
         {
             var n = items[i];
@@ -236,7 +239,7 @@ static class TSql
                 var t = tn.T;
                 if ((t.K is TK.Word or TK.QIdent) && t.S.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 1 < items.Count && IsSym(items[i + 1], ".")) { i++; continue; }
                 if (t.K == TK.Var && tableVars.Contains(t.S)) { o.Add(new TokNode(new Tok(TK.QIdent, t.S))); continue; }
-                if (t.K == TK.Str) { o.Add(Str(Values.NormalizeText(t.S))); continue; }
+                if (t.K == TK.Str) { o.Add(Str(scope != null && ComparedWithText(items, i, scope, columnsOf) ? t.S : Values.NormalizeText(t.S))); continue; }
                 if (t.K == TK.Word && !Keywords.Contains(t.S) && i + 1 < items.Count && items[i + 1] is Group g)
                 {
                     o.AddRange(Function(t.S, g, tableVars));
@@ -245,12 +248,25 @@ static class TSql
                 }
                 o.Add(n);
             }
-            else if (n is Group g) o.Add(new Group(Rewrite(g.Items, tableVars)));
-            else if (n is CaseNode c) o.Add(new CaseNode(Rewrite(c.Items, tableVars)));
+            else if (n is Group g) o.Add(new Group(Rewrite(g.Items, tableVars, columnsOf, scope)));
+            else if (n is CaseNode c) o.Add(new CaseNode(Rewrite(c.Items, tableVars, columnsOf, scope)));
         }
         Top(o);
         Offset(o);
         return Plus(o);
+    }
+
+    /// <summary>A literal compared with a text column ("E.KezdS BETWEEN '2024.03.01' AND '2024.03.31'") stays as written:
+    /// SQL Server compares text with text; only against a date column is it a date.</summary>
+    static bool ComparedWithText(List<Node> items, int i, List<(string, string)> scope, Func<string, Dictionary<string, string>> columnsOf)
+    {
+        int j = i - 1;
+        if (j >= 2 && IsWord(items[j], "AND") && items[j - 1] is TokNode { T.K: TK.Str } && IsWord(items[j - 2], "BETWEEN")) j -= 2;
+        if (j < 1 || !(IsWord(items[j], "BETWEEN") || items[j] is TokNode { T.K: TK.Sym, T.S: "=" or "<" or ">" or "<=" or ">=" or "<>" or "!=" })) return false;
+        int k = j - 1;
+        if (items[k] is not TokNode { T.K: TK.Word or TK.QIdent }) return false;
+        if (k >= 2 && IsSym(items[k - 1], ".") && items[k - 2] is TokNode { T.K: TK.Word or TK.QIdent }) k -= 2;
+        return new Infer(scope, columnsOf, _ => null).Item(items.GetRange(k, j - k)) is { IsText: true };
     }
 
     static List<Node> Function(string name, Group g, ISet<string> tv)
