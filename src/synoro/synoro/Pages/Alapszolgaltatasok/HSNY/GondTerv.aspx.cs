@@ -181,7 +181,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             }
             if (!hibaVolt)
             {
-                Response.Redirect("~/Pages/Default");
+                Response.Redirect("~/Default.aspx");
             }
         }
     }
