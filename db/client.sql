@@ -1975,7 +1975,8 @@ CREATE TABLE HSNYDolgozo (
     Aktiv bit NOT NULL DEFAULT 1,
     rontott bit NOT NULL DEFAULT 0,
     RogzitoUser nvarchar(50) NULL,
-    RogzitesDatuma datetime NULL
+    RogzitesDatuma datetime NULL,
+    DolgozoNev AS (CONCAT(Vez_Nev, ' ', Uto_Nev))
 )
 GO
 CREATE TABLE HSNYDolgozoMunkakorData (

@@ -2,7 +2,7 @@
 // lacks. Every rule answers a statement of the code: [name] quoting, TOP n, ISNULL, GETDATE()/SYSDATETIME(), NEWID(),
 // CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, string +,
 // SCOPE_IDENTITY(), DECLARE'd variables and table variables (KSH statistics), batches with or without ';',
-// IF EXISTS(...) ... ELSE ... (KSH Osap tables), and the declared type of every result column.
+// IF EXISTS(...) ... ELSE ... (KSH Osap tables), computed columns (HSNYDolgozo.DolgozoNev), and the declared type of every result column.
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -609,6 +609,11 @@ static class TSql
             if (IsWord(p[0], "CONSTRAINT") || IsWord(p[0], "PRIMARY") || IsWord(p[0], "UNIQUE") || IsWord(p[0], "FOREIGN") || IsWord(p[0], "CHECK"))
             {
                 outParts.Add(p);
+                continue;
+            }
+            if (p.Count == 3 && IsWord(p[1], "AS") && p[2] is Group cg)   // computed column: name AS (expression)
+            {
+                outParts.Add(new List<Node> { p[0], W("GENERATED ALWAYS AS"), new Group(Rewrite(cg.Items, tv)) });
                 continue;
             }
             var col = new List<Node> { p[0] };
