@@ -275,6 +275,10 @@ public class SzocEtkTests(SiteFixture site) : IDisposable
         page = await Post(page, F("EtkezFelulvizsgRendHavJov$IncomeRetiredTextBoxLabel$TBLTextBox", "150000"), "EtkezFelulvizsgRendHavJov$SzamolButton");
         page = await B.Post(page, button: "SzamitasButton");
         Assert.Equal("600", Fee(page, "FVSzemTerDijTextBoxLabel$TBLTextBox"));
+        Sql("INSERT INTO HSNYDolgozo (Vez_Nev, Uto_Nev) VALUES ('Éberling', 'Ede')");   // staff, as the HSNY staff page records it
+        page = await B.Post(page, button: "PopupButtonsVegezte$PopupSearchButton");
+        page = await Row(await Filter(page, "SzTCSelectMinden$TBDolgozoNev", "Éberling"), "SzTCSelectMinden$S", "Éberling Ede");
+        Assert.Equal("Éberling Ede", page["PopupButtonsVegezte$TargetNameTextBoxLabel$TBLTextBox"]);   // the reviewer's name (HSNYDolgozo.DolgozoNev)
         page = await Post(page, F("DatumInputDate$InputDateTextBox", "2026.03.20", "FelvizsgTipDDDB$mainDropDownList", "1"), "ReszletesFelulvizsgBPC$BPButtonSave");
 
         page = await B.Post(page, button: "NewSzunetelButton");
@@ -321,6 +325,19 @@ public class SzocEtkTests(SiteFixture site) : IDisposable
         Assert.Equal(1800, Sql("SELECT FizetDij FROM TerDijHavi WHERE ev = 2027 AND honap = 2"));
         Assert.Contains("Ézsiás Ella", await Excel(await B.Get(E + "Listak/ListHaviTerv.aspx?MODUL=6&Iframe=M131710"), F("TargyHoSelMonth$SelMonthTextBox", "2027.02")));
         Assert.Contains("MEG-7/2026", await Excel(await B.Get(E + "Listak/EtkKimutatasok.aspx?MODUL=6&Iframe=M131712"), F("ListTipDDB$mainDropDownList", "2")));
+    }
+
+    [Fact]
+    public async Task The_fee_settings_need_the_delivery_fee_and_are_saved_back_to_the_home_page()
+    {
+        await Setup();
+        const string Beallitas = E + "kodtarak/TerDijSzamMod.aspx?MODUL=6&Iframe=M131110";
+        var page = await Post(await B.Get(Beallitas), F("SzallDijFixArTextBoxLabel$TBLTextBox", ""), "TerDijSzamModBPC$BPButtonSave");
+        Assert.Contains("TerDijSzamMod.aspx", page.Url.AbsolutePath);     // refused: stays on the page
+        page = await Post(page, F("SzallDijFixArTextBoxLabel$TBLTextBox", "150"), "TerDijSzamModBPC$BPButtonSave");
+        Assert.Equal("/Default.aspx", page.Url.AbsolutePath);
+        Assert.Contains("Főoldal", page.Text);
+        Assert.Equal("150", Fee(await B.Get(Beallitas), "SzallDijFixArTextBoxLabel$TBLTextBox"));
     }
 
     [Fact]
