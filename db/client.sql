@@ -170,6 +170,7 @@ CREATE TABLE CsGyJJavaslatHatInt (
     HatosagKozvetlenErt bit NULL,
     KozpontAltalTettNemlegesJavaslat bit NULL,
     NemlJavbolHatInt bit NULL,
+    NeveloszuloID int NULL, -- issue 04: the foster parent (a client), which the client merge moves
     Rontott bit NOT NULL DEFAULT 0
 )
 GO

@@ -70,7 +70,7 @@ namespace synoro.Class
                 }
                 if (!newID)
                 {
-                    updateIDs += dt1.Rows[i][idField].ToString() + ",";
+                    updateIDs += "'" + dt1.Rows[i][idField].ToString().Replace("'", "''") + "',";
                 }
             }
             if (updateIDs.TrimEnd(',') != "")

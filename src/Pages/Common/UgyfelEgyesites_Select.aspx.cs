@@ -333,7 +333,7 @@ namespace synoro.Pages.Common
             string updateSentence;
             try
             {
-                updateSentence = @"SELECT NyilvTartKezdS,ISNULL(ZarasDatumaS,'2099.12.31'),EsetNaploID FROM CsGyJEsetView WHERE UgyfelID = {0} AND Rontott = 0";
+                updateSentence = @"SELECT NyilvTartKezdS AS NyilvTartKezd,ISNULL(NULLIF(ZarasDatumaS,''),'2099.12.31') AS ZarasDatuma,EsetNaploID FROM CsGyJEsetView WHERE UgyfelID = {0} AND Rontott = 0";
 
                 DataTable newDataTable1 = DataBaseFuncClass.RetriveWholeTable(string.Format(updateSentence, MegmaradoUgyfelPopupButtons.IDErtek.Text), con);
                 DataTable newDataTable2 = DataBaseFuncClass.RetriveWholeTable(string.Format(updateSentence, TorlendoUgyfelPopupButtons.IDErtek.Text), con);

@@ -125,7 +125,7 @@ namespace synoro.Pages.Common
             }
             try
             {
-                sql = "SELECT NyilvTartKezdS,ISNULL(ZarasDatumaS,'2099.12.31'),EsetNaploID FROM CsGyJEsetView WHERE UgyfelID = {0} AND Rontott = 0";
+                sql = "SELECT NyilvTartKezdS AS NyilvTartKezd,ISNULL(NULLIF(ZarasDatumaS,''),'2099.12.31') AS ZarasDatuma,EsetNaploID FROM CsGyJEsetView WHERE UgyfelID = {0} AND Rontott = 0";
                 DataTable dtEset = DataBaseFuncClass.RetriveWholeTable(string.Format(sql, megmaradoId), con);
                 DataTable dtEsetAtveheto = DataBaseFuncClass.RetriveWholeTable(string.Format(sql, torlendoId), con);
 
