@@ -2,6 +2,7 @@ using System.IO.Compression;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace synoro.Tests;
@@ -152,16 +153,18 @@ public class CommonTests(SiteFixture site)
         return ms.ToArray();
     }
 
-    // Iratminta.aspx's upload: the form's fields, the template's name, the file, the Feltöltés button.
-    async Task<WebPage> Upload(WebPage page, string name, string fileName, string contentType)
+    // Iratminta.aspx's upload (or the IratmintaNyomtato control's, given its ID and $): the form's fields, the template's
+    // name, the file, the Feltöltés button.
+    async Task<WebPage> Upload(WebPage page, string name, string fileName, string contentType, string control = "")
     {
         using var http = new HttpClient(new HttpClientHandler { CookieContainer = site.Client.Cookies });
         var form = new MultipartFormDataContent();
-        var fields = new Dictionary<string, string>(page.Fields) { [page.Name("IratText")] = name, [page.Name("UploadButton")] = "Feltöltés" };
+        var fields = new Dictionary<string, string>(page.Fields) { [page.Name(control == "" ? "IratText" : control + "MegnevezesBoxLabel$TBLTextBox")] = name,
+            [page.Name(control + "UploadButton")] = "Feltöltés" };
         foreach (var (k, v) in fields) form.Add(new StringContent(v, Encoding.UTF8), k);
-        var file = new ByteArrayContent(Docx("Ügyfél: &FVHV &FVHK"));
+        var file = new ByteArrayContent(Docx("Ügyfél: &FVHV &FVHK, TAJ: &TAJH"));
         file.Headers.ContentType = new MediaTypeHeaderValue(contentType);
-        form.Add(file, "ctl00$MainContent$FileUploadControl", fileName);
+        form.Add(file, "ctl00$MainContent$" + control + "FileUploadControl", fileName);
         using var r = await http.PostAsync(page.Url, form);
         return WebPage.Parse(r, await r.Content.ReadAsStringAsync());
     }
@@ -201,5 +204,103 @@ public class CommonTests(SiteFixture site)
         var page = await site.Client.Get(K + "IratmintaValtozok.aspx?MODUL=2&Iframe=M1013");
         Assert.Contains("ÜGYFÉL VEZETÉKNEVE &FVHV", page.Text);
         Assert.Contains("ÜGYFÉL EMAIL CÍME &EMAIL", page.Text);
+    }
+
+    const string Ugyfelek = "Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Select.aspx?MODUL=3&Iframe=M161010";
+
+    // Rows the client pages need, written into the client database as the other modules' tests do; returns the last id.
+    long Sql(string sql)
+    {
+        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
+        con.Open();
+        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
+        var cmd = con.CreateCommand();
+        cmd.CommandText = sql + "; SELECT last_insert_rowid();";
+        return (long)cmd.ExecuteScalar();
+    }
+
+    long Client(string vezNev, string utoNev, string taj) => Sql($@"INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo, TipusID, Aktiv, AnyjaVezNev, AnyjaUtoNev, TAJSzam)
+        VALUES ('{vezNev}', '{utoNev}', '1980-02-03', 1, 1, 'Kovács', 'Ilona', '{taj}')");
+
+    // The grid row showing the text: its row button named like name (+ row number) clicked.
+    async Task<WebPage> Row(WebPage page, string name, string text)
+    {
+        foreach (Match tr in Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline))
+        {
+            if (!System.Net.WebUtility.HtmlDecode(tr.Value).Contains(text)) continue;
+            var m = Regex.Match(tr.Value, "name=\"([^\"]*" + Regex.Escape(name) + "\\d+)\"");
+            if (m.Success) return await site.Client.Post(page, button: m.Groups[1].Value);
+            m = Regex.Match(tr.Value, "__doPostBack\\(&#39;([^&]*" + Regex.Escape(name) + "\\d*)&#39;,&#39;(Select\\$\\d+)?&#39;\\)");
+            if (m.Success) return await site.Client.Post(page, eventTarget: m.Groups[1].Value, eventArgument: m.Groups[2].Value);
+        }
+        throw new Exception($"no {name} row with {text}");
+    }
+
+    // A client picked in the merge page's search popup, narrowed by TAJ number.
+    async Task<WebPage> PickClient(WebPage page, string popup, string taj)
+    {
+        page = await site.Client.Post(page, button: popup + "$PopupSearchButton");
+        page = await site.Client.Post(page, new Dictionary<string, string> { ["SelectMindenSzTC$TBTAJSzam"] = taj }, eventTarget: page.Name("SelectMindenSzTC$TBTAJSzam"));
+        return await Row(page, "SelectMindenSzTC$S", taj);
+    }
+
+    static string Message(WebPage page) => System.Net.WebUtility.HtmlDecode(Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value);
+
+    [Fact]
+    public async Task Merging_two_clients_moves_what_pointed_at_the_dropped_one_to_the_kept_one()
+    {
+        await site.Client.Get(Ugyfelek);
+        long keep = Client("Egyesítő", "Marad", "100000016"), drop = Client("Egyesítő", "Törlődik", "100000024");
+        Sql($"INSERT INTO SzeUgyfelCim (UgyfelID, Elsodleges, Rontott) VALUES ({drop}, 1, 0)");
+        long naplo = Sql($"INSERT INTO CsGyJForgNaplo (NaploDatum, RogzitesDatuma, UgyfelId, SzolgalatVagyKozpont) VALUES ('2024-03-01', '2024-03-01', {drop}, 1)");
+        long eset = Sql($"INSERT INTO CsGyJEsetnaplo (NaploSorszam, NyilvTartKezd, UgyfelId, SzolgalatVagyKozpont) VALUES (1, '2024-01-10', {keep}, 1)");
+        long esetDrop = Sql($"INSERT INTO CsGyJEsetnaplo (NaploSorszam, NyilvTartKezd, ZarasDatuma, UgyfelId, SzolgalatVagyKozpont) VALUES (2, '2024-02-01', '2024-05-31', {drop}, 1)");
+        long problema = Sql($"INSERT INTO CsGyJEsetnaploProblemaData (EsetnaploID, ProblemaID, ElsodlegesProblema, ProblemaKezdete) VALUES ({esetDrop}, 2, 1, '2024-02-01')");
+        long intezkedes = Sql($"INSERT INTO CsGyJForgNaploIntezkedesek (EsetnaploID, Datum, Intezkedes) VALUES ({esetDrop}, '2024-02-07', 'Tanácsadás')");
+
+        const string url = "Pages/Common/UgyfelEgyesites_Select.aspx?MODUL=3&Iframe=M1622";
+        var page = await PickClient(await PickClient(await site.Client.Get(url), "MegmaradoUgyfelPopupButtons", "100000016"), "TorlendoUgyfelPopupButtons", "100000016");
+        Assert.Equal("Egy ellátott saját magával nem egyesíthető", Message(await site.Client.Post(page, button: "BtnEgyesites")));
+
+        page = await PickClient(await PickClient(await site.Client.Get(url), "MegmaradoUgyfelPopupButtons", "100000016"), "TorlendoUgyfelPopupButtons", "100000024");
+        page = await site.Client.Post(await site.Client.Post(page, button: "BtnEgyesites"), button: "BtnYes");
+        Assert.Equal("A művelet sikeresen lefutott", Message(page));
+        page = await site.Client.Post(await site.Client.Post(page, button: "ErrorOKButton"), button: "TorlendoUgyfelPopupButtons$PopupSearchButton");
+        page = await site.Client.Post(page, new Dictionary<string, string> { ["SelectMindenSzTC$TBTitulusNelkuliNev"] = "Egyesítő" }, eventTarget: page.Name("SelectMindenSzTC$TBTitulusNelkuliNev"));
+        Assert.Contains("Egyesítő Marad", page.Text);
+        Assert.DoesNotContain("Egyesítő Törlődik", page.Text);
+        // the traffic-log entry and the case now the kept client's; the overlapping case's new problem (not primary) and measure moved into his case
+        Assert.Equal(2 * keep, Sql($"SELECT (SELECT UgyfelId FROM CsGyJForgNaplo WHERE NaploID = {naplo}) + (SELECT UgyfelId FROM CsGyJEsetnaplo WHERE EsetNaploID = {esetDrop})"));
+        Assert.Equal(eset * 10, Sql($"SELECT EsetnaploID * 10 + ElsodlegesProblema FROM CsGyJEsetnaploProblemaData WHERE ProblemaDataID = {problema}"));
+        Assert.Equal(eset, Sql($"SELECT EsetnaploID FROM CsGyJForgNaploIntezkedesek WHERE IntezkedesID = {intezkedes}"));
+        Assert.Equal(0L, Sql($"SELECT (SELECT COUNT(*) FROM SzeUgyfel WHERE UgyfelID = {drop}) + (SELECT COUNT(*) FROM SzeUgyfelCim WHERE UgyfelID = {drop})"));
+    }
+
+    [Fact]
+    public async Task A_template_uploaded_on_the_client_card_is_printed_with_his_data()
+    {
+        await site.Client.Get(Ugyfelek);
+        Sql(@"INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Abaliget', '7678' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Abaliget');
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID) SELECT 'Családsegítő Szolgálat', 'Szolgalat', TelepulesID FROM CimTelepules
+                WHERE TelepulesNev = 'Abaliget' AND NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Szolgalat')");
+        Client("Mintás", "Irén", "100000032");
+        var list = await site.Client.Get(Ugyfelek);
+        list = await site.Client.Post(list, new Dictionary<string, string> { ["CsGyJUgyfelSzTC$TBTAJSzam"] = "100000032" }, eventTarget: list.Name("CsGyJUgyfelSzTC$TBTAJSzam"));
+        var card = await site.Client.Post(await Row(list, "CsGyJUgyfelSzTC$E", "100000032"), button: "IratFeltoltButton");
+        const string docx = "application/vnd.openxmlformats-officedocument.wordprocessingml.document";
+        card = await Upload(card, "", "level.docx", docx, "UgyfelINy$");
+        Assert.Contains("Iratminta nevének megadása kötelező", card.Text);
+        card = await Upload(card, "Kártyalevél", "level.docx", docx, "UgyfelINy$");
+        Assert.Contains("Fájl sikeresen feltöltve", card.Text);
+
+        card = await site.Client.Post(await site.Client.Post(card, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
+        var row = Regex.Matches(card.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(m => System.Net.WebUtility.HtmlDecode(m.Value).Contains("Kártyalevél")).Value;
+        var fields = new Dictionary<string, string>(card.Fields) { ["__EVENTTARGET"] = "ctl00$MainContent$UgyfelINy$IratmintaGridView",
+            ["__EVENTARGUMENT"] = Regex.Match(row, "Select\\$\\d+").Value };
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = site.Client.Cookies });
+        using var r = await http.PostAsync(card.Url, new FormUrlEncodedContent(fields));
+        using var zip = new ZipArchive(new MemoryStream(await r.Content.ReadAsByteArrayAsync()));
+        var text = Regex.Replace(new StreamReader(zip.GetEntry("word/document.xml").Open()).ReadToEnd(), "<[^>]+>", "");
+        Assert.Equal("Ügyfél: Mintás Irén, TAJ: 100000032", text);
     }
 }
