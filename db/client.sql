@@ -532,7 +532,7 @@ CREATE TABLE Intezmeny (
     TelepulesID int NULL,
     KozterID int NULL,
     KoztJellegeID int NULL,
-    HSzVHRSz bit NULL,
+    HSzVHRSz bit NULL DEFAULT 0, -- issue 04: an institution saved on Pages/Common/IntezmenyAdat (no address) reads as a street address
     Hazszam varchar(20) NULL,
     Helyrajziszam varchar(30) NULL,
     Epulet varchar(10) NULL,

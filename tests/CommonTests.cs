@@ -219,6 +219,15 @@ public class CommonTests(SiteFixture site)
         return (long)cmd.ExecuteScalar();
     }
 
+    // The service's institution with its settlement, which the client pages ask for first.
+    async Task Szolgalat()
+    {
+        await site.Client.Get(Ugyfelek);
+        Sql(@"INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Abaliget', '7678' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Abaliget');
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID) SELECT 'Családsegítő Szolgálat', 'Szolgalat', TelepulesID FROM CimTelepules
+                WHERE TelepulesNev = 'Abaliget' AND NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Szolgalat')");
+    }
+
     long Client(string vezNev, string utoNev, string taj) => Sql($@"INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo, TipusID, Aktiv, AnyjaVezNev, AnyjaUtoNev, TAJSzam)
         VALUES ('{vezNev}', '{utoNev}', '1980-02-03', 1, 1, 'Kovács', 'Ilona', '{taj}')");
 
@@ -279,10 +288,7 @@ public class CommonTests(SiteFixture site)
     [Fact]
     public async Task A_template_uploaded_on_the_client_card_is_printed_with_his_data()
     {
-        await site.Client.Get(Ugyfelek);
-        Sql(@"INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Abaliget', '7678' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Abaliget');
-            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID) SELECT 'Családsegítő Szolgálat', 'Szolgalat', TelepulesID FROM CimTelepules
-                WHERE TelepulesNev = 'Abaliget' AND NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Szolgalat')");
+        await Szolgalat();
         Client("Mintás", "Irén", "100000032");
         var list = await site.Client.Get(Ugyfelek);
         list = await site.Client.Post(list, new Dictionary<string, string> { ["CsGyJUgyfelSzTC$TBTAJSzam"] = "100000032" }, eventTarget: list.Name("CsGyJUgyfelSzTC$TBTAJSzam"));
@@ -302,5 +308,22 @@ public class CommonTests(SiteFixture site)
         using var zip = new ZipArchive(new MemoryStream(await r.Content.ReadAsByteArrayAsync()));
         var text = Regex.Replace(new StreamReader(zip.GetEntry("word/document.xml").Open()).ReadToEnd(), "<[^>]+>", "");
         Assert.Equal("Ügyfél: Mintás Irén, TAJ: 100000032", text);
+    }
+
+    [Fact]
+    public async Task The_CsGyJ_service_institution_lists_its_gesztor_settlements()
+    {
+        await Szolgalat();
+        Sql(@"INSERT INTO CimTelepules (TelepulesNev, IrSzam) VALUES ('Gesztorfalva', '7602');
+            INSERT INTO CsGyJGesztorTel (IntezmenyID, TelepulesID, TelepulesAzonosito) SELECT (SELECT MIN(IntezmenyID) FROM Intezmeny WHERE ModulAzon = 'Szolgalat'),
+                (SELECT MAX(TelepulesID) FROM CimTelepules WHERE TelepulesNev = 'Gesztorfalva'), '17'");
+        const string url = "Pages/Common/IntezmenyAdat.aspx?MODUL=CSGYJ&Iframe=M161910";
+        Assert.Matches("Gesztor települések.*17 Gesztorfalva 7602", (await site.Client.Get(url)).Text);
+        Assert.DoesNotContain("Gesztor települések", (await site.Client.Get("Pages/Common/IntezmenyAdat.aspx?MODUL=3&Iframe=M161910")).Text);
+        // opened for editing; its own Save stays hidden: the page's MODUL names the module, no licence node
+        var page = await Row(await site.Client.Post(await site.Client.Get(url), button: "BtnEdit"), "GesztorGridView", "Gesztorfalva");
+        Assert.Equal("17", page["TBLblTelepAzon$TBLTextBox"]);
+        Assert.Equal("7602", page["TBLblGesztorIrSzam$TBLTextBox"]);
+        Assert.DoesNotContain(page.Name("GesztorReszletesBPC$BPButtonSave"), page.Buttons.Keys);
     }
 }
