@@ -170,6 +170,7 @@ CREATE TABLE CsGyJJavaslatHatInt (
     HatosagKozvetlenErt bit NULL,
     KozpontAltalTettNemlegesJavaslat bit NULL,
     NemlJavbolHatInt bit NULL,
+    NeveloszuloID int NULL, -- issue 04: the foster parent (a client), which the client merge moves
     Rontott bit NOT NULL DEFAULT 0
 )
 GO
@@ -531,7 +532,7 @@ CREATE TABLE Intezmeny (
     TelepulesID int NULL,
     KozterID int NULL,
     KoztJellegeID int NULL,
-    HSzVHRSz bit NULL,
+    HSzVHRSz bit NULL DEFAULT 0, -- issue 04: an institution saved on Pages/Common/IntezmenyAdat (no address) reads as a street address
     Hazszam varchar(20) NULL,
     Helyrajziszam varchar(30) NULL,
     Epulet varchar(10) NULL,
