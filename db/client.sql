@@ -1913,6 +1913,16 @@ CREATE TABLE HSNYCsaladTag (
     Oka nvarchar(50) NULL
 )
 GO
+CREATE TABLE SzeSzulTelepules (
+    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TelepulesNev varchar(100) NULL,
+    Kerulet varchar(10) NULL,
+    OrszagID int NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    hasznalt bit NOT NULL DEFAULT 0,
+    HaszDate datetime NULL
+)
+GO
 CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
     CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
@@ -2096,16 +2106,6 @@ CREATE TABLE SzeSzakkepzettseg (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes varchar(200) NULL,
     Aktiv bit NOT NULL DEFAULT 1
-)
-GO
-CREATE TABLE SzeSzulTelepules (
-    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    TelepulesNev varchar(100) NULL,
-    Kerulet varchar(10) NULL,
-    OrszagID int NULL,
-    Aktiv bit NOT NULL DEFAULT 1,
-    hasznalt bit NOT NULL DEFAULT 0,
-    HaszDate datetime NULL
 )
 GO
 CREATE TABLE Iratminta (
