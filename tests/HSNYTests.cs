@@ -331,7 +331,7 @@ public class HSNYTests(SiteFixture site)
         var page = await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew");
         Assert.Contains("SetTelephely.aspx", page.Url.AbsolutePath);
         Assert.Contains("Gondozasi Kozpont", page.Text);
-        Assert.Equal("/Default.aspx", (await Post(page, F("TelephelyIdDDDB$mainDropDownList", "0"), "SetTelephelyButton")).Url.AbsolutePath);
+        Assert.Equal("/Pages/Default", (await Post(page, F("TelephelyIdDDDB$mainDropDownList", "0"), "SetTelephelyButton")).Url.AbsolutePath);
         Assert.StartsWith("TelephelyID=0", SiteCookie.Value);
         page = await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew");
         Assert.Contains("HSNYKerelem_Insert.aspx", page.Url.AbsolutePath);

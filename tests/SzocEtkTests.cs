@@ -335,7 +335,7 @@ public class SzocEtkTests(SiteFixture site) : IDisposable
         var page = await Post(await B.Get(Beallitas), F("SzallDijFixArTextBoxLabel$TBLTextBox", ""), "TerDijSzamModBPC$BPButtonSave");
         Assert.Contains("TerDijSzamMod.aspx", page.Url.AbsolutePath);     // refused: stays on the page
         page = await Post(page, F("SzallDijFixArTextBoxLabel$TBLTextBox", "150"), "TerDijSzamModBPC$BPButtonSave");
-        Assert.Equal("/Default.aspx", page.Url.AbsolutePath);
+        Assert.Equal("/Pages/Default", page.Url.AbsolutePath);
         Assert.Contains("Főoldal", page.Text);
         Assert.Equal("150", Fee(await B.Get(Beallitas), "SzallDijFixArTextBoxLabel$TBLTextBox"));
     }

@@ -115,7 +115,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             telephelyCookie.Domain = System.Web.HttpContext.Current.Request.Url.Host;
             Response.Cookies.Add(telephelyCookie);
 
-            Response.Redirect("~/Default.aspx");
+            Response.Redirect("~/Pages/Default");
 
         }
 

@@ -72,7 +72,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
         protected void CancelButton_Click(object sender, EventArgs e)
         {
             Session.Abandon();
-            Response.Redirect("~/Default.aspx");
+            Response.Redirect("~/Pages/Default");
         }
 
         protected void SaveButton_Click(object sender, EventArgs e)
@@ -113,7 +113,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             
             TTerDijSzamMod.Update_Dij();
             Session.Abandon();
-            Response.Redirect("~/Default.aspx");
+            Response.Redirect("~/Pages/Default");
         }
         private string TEtkLog_DDL_naplo(int mit, Char miben)
         {

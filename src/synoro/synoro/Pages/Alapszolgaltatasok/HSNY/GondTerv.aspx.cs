@@ -181,7 +181,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             }
             if (!hibaVolt)
             {
-                Response.Redirect("~/Default.aspx");
+                Response.Redirect("~/Pages/Default");
             }
         }
     }
