@@ -13,8 +13,8 @@
     <uc:TextBoxLabel ID="TBLblTorzsszam" runat="server" />
     <uc:TextBoxLabel ID="TBLblStatFotev" runat="server" />
     <uc:TextBoxLabel ID="TBLblMegyekod" runat="server" />
-    <uc:TextBoxLabel ID="TBLblSzekhelyTelepulesAzon" runat="server" />
-    <uc:TextBoxLabel ID="TBLblSzekhelyTelephelyAzon" runat="server" />
+    <uc:TextBoxLabel ID="TBLblSzekhelyTelepulesAzon" runat="server" Field="IntTelepAzon" />
+    <uc:TextBoxLabel ID="TBLblSzekhelyTelephelyAzon" runat="server" Field="IntTelephelyAzon" />
     <uc:TextBoxLabel ID="TBLblTelefon" runat="server" />
     <uc:TextBoxLabel ID="TBLblEmail" runat="server" />
     <uc:TextBoxLabel ID="TBLblHonlap" runat="server" />
@@ -41,7 +41,17 @@
     <asp:Panel ID="SzurokPanel" runat="server" />
     <uc:CheckBoxDB ID="AktivSzurCheckBoxDB" runat="server" />
     <uc:LineBreak ID="SzurokLB" runat="server" />
-    <uc:SzukitoGridControl ID="TelephelySzGC" runat="server" />
+    <uc:SzukitoGridControl ID="TelephelySzGC" runat="server" Szerkesztheto="true" VanUjGomb="true">
+        <ContentTemplate>
+            <asp:GridView ID="TelephelyGridView" runat="server" AutoGenerateColumns="false" AllowPaging="true" AllowSorting="true" PageSize="10">
+                <Columns>
+                    <asp:BoundField DataField="TelephelyNev" HeaderText="Telephely neve" SortExpression="TelephelyNev" />
+                    <asp:BoundField DataField="TelephelyAzonosito" HeaderText="Telephely azonosító" SortExpression="TelephelyAzonosito" />
+                    <asp:BoundField DataField="Cim" HeaderText="Cím" />
+                </Columns>
+            </asp:GridView>
+        </ContentTemplate>
+    </uc:SzukitoGridControl>
     <asp:Panel ID="TelephelyReszletesAdatokPanel" runat="server" />
     <asp:UpdatePanel ID="AlapadatokUpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <uc:TextBoxLabel ID="IntezmenyIDTextBoxLabel" runat="server" />

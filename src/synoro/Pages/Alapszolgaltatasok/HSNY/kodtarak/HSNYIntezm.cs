@@ -45,7 +45,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
             insertCommand.Parameters.Add("@myTelepulesID", SqlDbType.Int, 0, "TelepulesID");
             insertCommand.Parameters.Add("@myKozterID", SqlDbType.Int, 0, "KozterID");
             insertCommand.Parameters.Add("@myKoztJellegeID", SqlDbType.Int, 0, "KoztJellegeID");
-            insertCommand.Parameters.Add("@myHSZvHRSZ", SqlDbType.Bit, 1, "HSZvHRSZ");
+            insertCommand.Parameters.Add("@myHSZvHRSZ", SqlDbType.Bit, 1, "HSzVHRSz");
             insertCommand.Parameters.Add("@myHazszam", SqlDbType.VarChar, 20, "Hazszam");
             insertCommand.Parameters.Add("@myHelyrajziszam", SqlDbType.VarChar, 30, "Helyrajziszam");
             insertCommand.Parameters.Add("@myEpulet", SqlDbType.VarChar, 10, "Epulet");
@@ -77,7 +77,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
             updateCommand.Parameters.Add("@myTelepulesID", SqlDbType.Int, 0, "TelepulesID");
             updateCommand.Parameters.Add("@myKozterID", SqlDbType.Int, 0, "KozterID");
             updateCommand.Parameters.Add("@myKoztJellegeID", SqlDbType.Int, 0, "KoztJellegeID");
-            updateCommand.Parameters.Add("@myHSZvHRSZ", SqlDbType.Bit, 1, "HSZvHRSZ");
+            updateCommand.Parameters.Add("@myHSZvHRSZ", SqlDbType.Bit, 1, "HSzVHRSz");
             updateCommand.Parameters.Add("@myHazszam", SqlDbType.VarChar, 20, "Hazszam");
             updateCommand.Parameters.Add("@myHelyrajziszam", SqlDbType.VarChar, 30, "Helyrajziszam");
             updateCommand.Parameters.Add("@myEpulet", SqlDbType.VarChar, 10, "Epulet");
@@ -99,7 +99,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
                 _newRow["TelepulesID"] = 0;
                 _newRow["KozterID"] = 0;
                 _newRow["KoztJellegeID"] = 0;
-                _newRow["HSZvHRSZ"] = 0;
+                _newRow["HSzVHRSz"] = 0;
                 _newRow["ModulAzon"] = modulka;
 
                 IntezDataTable.Rows.Add(_newRow);
