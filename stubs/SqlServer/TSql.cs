@@ -250,6 +250,7 @@ static class TSql
         }
         Top(o);
         Offset(o);
+        OrderByName(o);
         return Plus(o);
     }
 
@@ -302,6 +303,23 @@ static class TSql
                 o.AddRange(count);
                 return;
             }
+        }
+    }
+
+    /// <summary>ORDER BY Name, where the select list has T.Name: SQL Server sorts by that output column (HSNY's
+    /// ClsHSNYUgyfel: SELECT EUA.UgyfelID ... JOIN ... ORDER BY UgyfelID); SQLite would find Name ambiguous, so it becomes T.Name.</summary>
+    static void OrderByName(List<Node> o)
+    {
+        int ob = o.FindIndex(x => IsWord(x, "ORDER"));
+        if (ob < 0 || o.Any(x => IsWord(x, "UNION"))) return;
+        var items = SelectItems(o, out _);
+        if (items == null) return;
+        for (int i = ob + 2; i < o.Count; i++)
+        {
+            if (!(o[i] is TokNode t && t.T.K is TK.Word or TK.QIdent) || Keywords.Contains(t.T.S)) continue;
+            if (IsSym(o[i - 1], ".") || (i + 1 < o.Count && IsSym(o[i + 1], "."))) continue;
+            var col = items.FirstOrDefault(it => it.Count == 3 && IsSym(it[1], ".") && it[2] is TokNode c && string.Equals(c.T.S, t.T.S, StringComparison.OrdinalIgnoreCase));
+            if (col != null) { o.RemoveAt(i); o.InsertRange(i, col); i += 2; }
         }
     }
 
