@@ -2,13 +2,13 @@
 <asp:Content ID="MainContent" ContentPlaceHolderID="MainContent" runat="server">
     <asp:UpdatePanel ID="UPkerelem" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <asp:Panel ID="HSNYKerelemReszletesAdatokPanel" runat="server" />
-    <uc:InputDateRange ID="IDRlekerd" runat="server" />
-    <uc:PopupButtons ID="UgyfelPopupButtons" runat="server" />
+    <uc:InputDateRange ID="IDRlekerd" runat="server" Label="Időszak" />
+    <uc:PopupButtons ID="UgyfelPopupButtons" runat="server" Label="Ellátott" />
     <uc:TextBoxLabel ID="FizetTelTextBoxLabel" runat="server" />
     <uc:TextBoxLabel ID="TBLmobil" runat="server" />
     <uc:TextBoxLabel ID="FizetoEMailTextBoxLabel" runat="server" />
     <uc:TextBoxLabel ID="FizetoCimeTextBoxLabel" runat="server" />
-    <asp:Button ID="ListButton" runat="server" Text="ListButton" OnClick="ListButton_Click" />
+    <asp:Button ID="ListButton" runat="server" Text="Lista (Excel)" CssClass="myButton" CausesValidation="false" OnClick="ListButton_Click" />
     <asp:Panel ID="SelectMindenPanel" runat="server">
     <asp:UpdatePanel ID="SelectMindenUpdatePanel" runat="server"><ContentTemplate></ContentTemplate></asp:UpdatePanel>
     <asp:Button ID="KamuButton10" runat="server" Text="KamuButton10" />

@@ -240,7 +240,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
 
         protected void Fill_Excel(DataTable DTadatok, ExcelPackage excel)
         {
-            ExcelWorksheet workSheet = excel.Workbook.Worksheets[0];
+            ExcelWorksheet workSheet = excel.Workbook.Worksheets[1];
             int i = 3;
             foreach (DataRow rew in DTadatok.Rows)
             {

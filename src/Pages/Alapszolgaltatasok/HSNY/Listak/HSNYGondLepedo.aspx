@@ -2,6 +2,6 @@
 <asp:Content ID="MainContent" ContentPlaceHolderID="MainContent" runat="server">
     <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
     <asp:Panel ID="PanelMain" runat="server" />
-    <uc:SelMonth ID="TargyHoSelMonth" runat="server" />
-    <asp:Button ID="ListButton" runat="server" Text="ListButton" OnClick="ListButton_Click" />
+    <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="Hónap" />
+    <asp:Button ID="ListButton" runat="server" Text="Lista (Excel)" CssClass="myButton" CausesValidation="false" OnClick="ListButton_Click" />
 </asp:Content>

@@ -9,6 +9,6 @@
                 <asp:Label ID="LabelKamu" runat="server" />
             </ContentTemplate>
         </asp:UpdatePanel>
-        <asp:UpdateProgress ID="UpdateProgress1" runat="server" AssociatedUpdatePanelID="UpdatePanel1" />
+        <asp:UpdateProgress ID="UpdateProgress1" runat="server" AssociatedUpdatePanelID="UpdatePanel1"><ProgressTemplate>Számolás folyamatban...</ProgressTemplate></asp:UpdateProgress>
     </asp:Panel>
 </asp:Content>
