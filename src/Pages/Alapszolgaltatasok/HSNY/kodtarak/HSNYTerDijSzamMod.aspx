@@ -15,6 +15,6 @@
     <ajaxToolkit:ValidatorCalloutExtender ID="VCESzamolasModja" runat="server" TargetControlID="RFVSzamolasModja" />
     <uc:TextBoxLabel ID="TBLmiota" runat="server" Label="Mikortól" Enabled="false" />
     <uc:CheckBoxDB ID="rontottCheckBoxDB" runat="server" Text="Rontott" />
-    <uc:SzukitoButtonsControl ID="HSNYTerDijSzukButCont" runat="server" />
+    <uc:SzukitoButtonsControl ID="HSNYTerDijSzukButCont" runat="server" NewEnable="true" />
     <asp:Button ID="BtnExcelExport" runat="server" Text="Excel" />
 </asp:Content>
