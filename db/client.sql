@@ -170,6 +170,7 @@ CREATE TABLE CsGyJJavaslatHatInt (
     HatosagKozvetlenErt bit NULL,
     KozpontAltalTettNemlegesJavaslat bit NULL,
     NemlJavbolHatInt bit NULL,
+    NeveloszuloID int NULL, -- issue 04: the foster parent (a client), which the client merge moves
     Rontott bit NOT NULL DEFAULT 0
 )
 GO
@@ -531,7 +532,7 @@ CREATE TABLE Intezmeny (
     TelepulesID int NULL,
     KozterID int NULL,
     KoztJellegeID int NULL,
-    HSzVHRSz bit NULL,
+    HSzVHRSz bit NULL DEFAULT 0, -- issue 04: an institution saved on Pages/Common/IntezmenyAdat (no address) reads as a street address
     Hazszam varchar(20) NULL,
     Helyrajziszam varchar(30) NULL,
     Epulet varchar(10) NULL,
@@ -1912,6 +1913,16 @@ CREATE TABLE HSNYCsaladTag (
     Oka nvarchar(50) NULL
 )
 GO
+CREATE TABLE SzeSzulTelepules (
+    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TelepulesNev varchar(100) NULL,
+    Kerulet varchar(10) NULL,
+    OrszagID int NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    hasznalt bit NOT NULL DEFAULT 0,
+    HaszDate datetime NULL
+)
+GO
 CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
     CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
@@ -1975,7 +1986,8 @@ CREATE TABLE HSNYDolgozo (
     Aktiv bit NOT NULL DEFAULT 1,
     rontott bit NOT NULL DEFAULT 0,
     RogzitoUser nvarchar(50) NULL,
-    RogzitesDatuma datetime NULL
+    RogzitesDatuma datetime NULL,
+    DolgozoNev AS (CONCAT(Vez_Nev, ' ', Uto_Nev))
 )
 GO
 CREATE TABLE HSNYDolgozoMunkakorData (
@@ -2094,16 +2106,6 @@ CREATE TABLE SzeSzakkepzettseg (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes varchar(200) NULL,
     Aktiv bit NOT NULL DEFAULT 1
-)
-GO
-CREATE TABLE SzeSzulTelepules (
-    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    TelepulesNev varchar(100) NULL,
-    Kerulet varchar(10) NULL,
-    OrszagID int NULL,
-    Aktiv bit NOT NULL DEFAULT 1,
-    hasznalt bit NOT NULL DEFAULT 0,
-    HaszDate datetime NULL
 )
 GO
 CREATE TABLE Iratminta (
