@@ -170,6 +170,7 @@ CREATE TABLE CsGyJJavaslatHatInt (
     HatosagKozvetlenErt bit NULL,
     KozpontAltalTettNemlegesJavaslat bit NULL,
     NemlJavbolHatInt bit NULL,
+    NeveloszuloID int NULL, -- issue 04: the foster parent (a client), which the client merge moves
     Rontott bit NOT NULL DEFAULT 0
 )
 GO
@@ -531,7 +532,7 @@ CREATE TABLE Intezmeny (
     TelepulesID int NULL,
     KozterID int NULL,
     KoztJellegeID int NULL,
-    HSzVHRSz bit NULL,
+    HSzVHRSz bit NULL DEFAULT 0, -- issue 04: an institution saved on Pages/Common/IntezmenyAdat (no address) reads as a street address
     Hazszam varchar(20) NULL,
     Helyrajziszam varchar(30) NULL,
     Epulet varchar(10) NULL,
@@ -1250,7 +1251,7 @@ CREATE TABLE CsGyJForgNaplo (
     MegszunesDatum datetime NULL,
     MegszunesOka nvarchar(400) NULL,
     SzolgalathozKihelyezett bit NOT NULL DEFAULT 0,
-    AtadottAtvett int NULL,
+    AtadottAtvett int NULL DEFAULT 0,
     HatIntKezdMiatt bit NOT NULL DEFAULT 0,
     KozpSpecSzolg bit NOT NULL DEFAULT 0,
     SulyosVesz bit NOT NULL DEFAULT 0,
@@ -1914,6 +1915,16 @@ CREATE TABLE HSNYCsaladTag (
     Oka nvarchar(50) NULL
 )
 GO
+CREATE TABLE SzeSzulTelepules (
+    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TelepulesNev varchar(100) NULL,
+    Kerulet varchar(10) NULL,
+    OrszagID int NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    hasznalt bit NOT NULL DEFAULT 0,
+    HaszDate datetime NULL
+)
+GO
 CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
     CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
@@ -1977,7 +1988,8 @@ CREATE TABLE HSNYDolgozo (
     Aktiv bit NOT NULL DEFAULT 1,
     rontott bit NOT NULL DEFAULT 0,
     RogzitoUser nvarchar(50) NULL,
-    RogzitesDatuma datetime NULL
+    RogzitesDatuma datetime NULL,
+    DolgozoNev AS (CONCAT(Vez_Nev, ' ', Uto_Nev))
 )
 GO
 CREATE TABLE HSNYDolgozoMunkakorData (
@@ -2096,16 +2108,6 @@ CREATE TABLE SzeSzakkepzettseg (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes varchar(200) NULL,
     Aktiv bit NOT NULL DEFAULT 1
-)
-GO
-CREATE TABLE SzeSzulTelepules (
-    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    TelepulesNev varchar(100) NULL,
-    Kerulet varchar(10) NULL,
-    OrszagID int NULL,
-    Aktiv bit NOT NULL DEFAULT 1,
-    hasznalt bit NOT NULL DEFAULT 0,
-    HaszDate datetime NULL
 )
 GO
 CREATE TABLE Iratminta (
@@ -2574,9 +2576,9 @@ LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = E.UgyfelId
 GO
 CREATE VIEW CsGyJForgNaploListView AS
 SELECT N.NaploID, N.NaploDatum AS FNDatum, N.NaploSorszam, N.SzolgalatVagyKozpont, N.EsetRovidLeiras, N.MegszunesDatum,
-    CASE N.RegiUjUgyfel WHEN 1 THEN 'régi' WHEN 2 THEN 'új' ELSE '' END AS RegiUj,
+    CASE N.RegiUjUgyfel WHEN 1 THEN 'új' WHEN 2 THEN 'régi' ELSE '' END AS RegiUj,
     CASE N.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS EgyeniAzonosito,
-    U.TitulusNelkuliNev, U.SzulIdoS, U.Cim, SU.CsalAllId, SU.GazdAktBesorolas, SU.VegzettsegID AS IskVegzettseg,
+    U.TitulusNelkuliNev, U.SzulIdoS, U.Cim, ISNULL(SU.CsalAllId, 0) AS CsalAllId, ISNULL(SU.GazdAktBesorolas, 0) AS GazdAktBesorolas, SU.VegzettsegID AS IskVegzettseg,
     D.DolgozoNev,
     (SELECT TOP 1 PT.Megnevezes FROM CsGyJForgNaploProblemaAdatok PA INNER JOIN CsGyTCssProblemaTipus PT ON PT.ID = PA.ProblemaID WHERE PA.ForgNaploID = N.NaploID AND PA.Elsodleges = 1) AS ProblemaTipus
 FROM CsGyJForgNaplo N
