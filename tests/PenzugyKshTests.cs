@@ -75,7 +75,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
              (9408, '2024-08-12 00:00:00.000', 9106, 2, 0, 0, 0);
             INSERT INTO CsGyJFNBantalmazas (NaploID, CsalBel, Bantalmazott, TipusID, ElkovetoID) VALUES (9407, 1, 1, 1, 1), (9407, 0, 0, 2, 5), (9408, 1, 1, 1, 1);
             INSERT INTO CsGyTCssEsetkezeles (ID, Megnevezes, SzolgalatVagyKozpont, Aktiv, SpecSzolg) VALUES (9901, 'kapcsolattartási ügyelet', 2, 1, 1), (9902, 'esetmenedzselés', 2, 1, 0);
-            INSERT INTO CsGyJForgNaploEsetKezAdatok (ForgNaploID, EsetkezelesID, Rontott) VALUES (9403, 9901, 0), (9404, 9902, 0), (9405, 9901, 0);
+            INSERT INTO CsGyJForgNaploEsetKezAdatok (ForgNaploID, EsetkezelesID, Rontott) VALUES (9403, 9901, 0), (9404, 9902, 0), (9405, 9901, 0),
+             (9401, (SELECT MIN(ID) FROM CsGyTCssEsetkezeles WHERE Megnevezes = 'információnyújtás'), 0), (9402, (SELECT MIN(ID) FROM CsGyTCssEsetkezeles WHERE Megnevezes = 'tanácsadás'), 0);
             INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatAllapota) VALUES (9404, 1);
             INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatID, JavaslatIdopontja, JavaslatAllapota, KozpontAltalTettNemlegesJavaslat, NemlJavbolHatInt) VALUES
              (9406, (SELECT JavaslatID FROM CsGyJJavaslatTipusai WHERE Megnevezes = 'védelembe vétel'), '2024-06-10 00:00:00.000', 2, 0, 0),
@@ -98,7 +99,7 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         DELETE FROM HSNYFelvetel WHERE UgyfelID BETWEEN 9101 AND 9107;
         DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9408;
         DELETE FROM CsGyJFNBantalmazas WHERE NaploID BETWEEN 9401 AND 9408;
-        DELETE FROM CsGyJForgNaploEsetKezAdatok WHERE ForgNaploID BETWEEN 9401 AND 9405;
+        DELETE FROM CsGyJForgNaploEsetKezAdatok WHERE ForgNaploID BETWEEN 9401 AND 9408;
         DELETE FROM CsGyTCssEsetkezeles WHERE ID BETWEEN 9901 AND 9902;
         DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9408;
         DELETE FROM CsGyJEsetNaploCsalTagokAdat WHERE EsetNaploID BETWEEN 9301 AND 9305;
@@ -220,6 +221,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         Assert.Equal(new[] { "1", "1", "1", "2", "1" }, new[] { "C5", "C10", "D10", "C11", "D11" }.Select(c => Cell(x, 11, c)));
         Assert.Equal(new[] { "1", "1", "2", "1", "1" }, new[] { "C5", "C6", "C12", "D12", "E12" }.Select(c => Cell(x, 12, c)));
         Assert.Equal(new[] { "1", "1" }, new[] { "C6", "C11" }.Select(c => Cell(x, 13, c)));
+        // 1.7 (15th sheet): the woman informed, the boy advised, once each
+        Assert.Equal(new[] { "1", "1", "1", "1", "2", "2" }, new[] { "D5", "E5", "D7", "E7", "D34", "E34" }.Select(c => Cell(x, 15, c)));
         // 1.8: both took the social help in the service's own scope
         Assert.Equal(new[] { "2", "0", "2" }, new[] { "C4", "C5", "C7" }.Select(c => Cell(x, 16, c)));
         // 1.12: the girl, new in the year on her parent's initiative, her child protection sheet filled in

@@ -18,6 +18,13 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
 {
     public partial class csalgyjKSH : System.Web.UI.Page
     {
+        // az 1.7 tábla sorai (01-06, 11-29), a kiírás és a számolás ugyanebben a sorrendben
+        static readonly string[] bagger = new string[6] { "Információnyújtás", "Segítő beszélgetés", "Tanácsadás","Ügyintézéshez segítségnyújtás","Konfliktuskezelés","Kríziskezelés"};
+        static readonly string[] bagger2 = new string[18] { "Esetkonferencia", "Esetmegbeszélés", "Esetkonzultáció", "Szakmaközi megbeszélés",
+            "Szociális és mentálhigiénés csoportmunka", "Egyéni és csoportos készségfejlesztés", "Közösségfejlesztés",
+            "Környezettanulmány elkészítésében való közreműködés", "Családlátogatás", "Adományközvetítés","Hátralékkezelési tanácsadás",
+            "Munkavállalási, pályaválasztási tanácsadás","Mediáció","Kapcsolattartási ügyelet","Családterápia",
+            "Pszichológiai tanácsadás","Jogi tanácsadás","A nevelési-oktatási intézmény gyermekvédelmi feladatainak segítése" };
         protected void Create_Szolg_Excel(ExcelPackage excel)
         {
             #region Előlap
@@ -1023,12 +1030,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             excel.Workbook.Worksheets["Tábla 7."].PrinterSettings.TopMargin = (decimal)(1.2);
             excel.Workbook.Worksheets["Tábla 7."].HeaderFooter.OddHeader.LeftAlignedText = _yellowString;
             ExcelExportClass.fullborder(excel.Workbook.Worksheets["Tábla 7."], 34, 5);
-            string[] bagger = new string[6] { "Információnyújtás", "Segítő beszélgetés", "Tanácsadás","Ügyintézéshez segítségnyújtás","Konfliktuskezelés","Kríziskezelés"};
-            string[] bagger2 = new string[18] { "Esetkonferencia", "Esetmegbeszélés", "Esetkonzultáció", "Szakmaközi megbeszélés", 
-                "Szociális és mentálhigiénés csoportmunka", "Egyéni és csoportos készségfejlesztés", "Közösségfejlesztés", 
-                "Környezettanulmány elkészítésében való közreműködés", "Családlátogatás", "Adományközvetítés","Hátralékkezelési tanácsadás",
-                "Munkavállalási, pályaválasztási tanácsadás","Mediáció","Kapcsolattartási ügyelet","Családterápia",
-                "Pszichológiai tanácsadás","Jogi tanácsadás","A nevelési-oktatási intézmény gyermekvédelmi feladatainak segítése" };
             excel.Workbook.Worksheets["Tábla 7."].Column(1).Width = 4.28;
             excel.Workbook.Worksheets["Tábla 7."].Column(2).Width = 30;
             excel.Workbook.Worksheets["Tábla 7."].Column(3).Width = 28.5;

@@ -552,6 +552,28 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         }
                         break;
                     }
+                case "1.7":
+                    {
+                        DataTable esetkezelesek = new DataTable();
+                        stat.CSGYJStatTable7(1, tol, ig, telepulesNev, dt, esetkezelesek);
+                        //az esetkezelések a bagger (01-06) és a bagger2 (11-29) sorai szerint; a) halmozott szám, b) részesülők; 99 ezek összege
+                        string[] sorNevek = bagger.Concat(bagger2).ToArray();
+                        int tevekenysegek = 0;
+                        var reszesulok = new System.Collections.Generic.HashSet<string>();
+                        for (int i = 0; i < sorNevek.Length; i++)
+                        {
+                            var tevek = dt.AsEnumerable().Where(r => esetkezelesek.AsEnumerable().Any(t => Convert.ToInt32(t["ID"]) == Convert.ToInt32(r["EsetKezelesID"]) &&
+                                string.Equals(t["Megnevezes"].ToString().Trim(), sorNevek[i], StringComparison.OrdinalIgnoreCase))).ToList();
+                            int sor = i < bagger.Length ? 5 + i : 16 + i - bagger.Length;
+                            tevekenysegek += tevek.Count;
+                            foreach (DataRow r in tevek) reszesulok.Add(r["UgyfelId"].ToString());
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.7", tevek.Count, 15, "D", sor, 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.7", tevek.Select(r => r["UgyfelId"]).Distinct().Count(), 15, "E", sor, 'I', 1);
+                        }
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.7", tevekenysegek, 15, "D", 34, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.7", reszesulok.Count, 15, "E", 34, 'I', 1);
+                        break;
+                    }
                 case "1.8":
                     {
                         int n1 = 0, n2 = 0, n3 = 0;
