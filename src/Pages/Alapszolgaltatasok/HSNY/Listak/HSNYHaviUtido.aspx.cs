@@ -52,7 +52,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
 
 
             var mit = new StringBuilder();
-            mit.Append("SELECT DolgozoID,DolgozoNev FROM HSNYDolgozoView");
+            mit.Append("SELECT DolgozoID,DolgozoNev FROM HSNYDolgozo");
             mit.Append(" WHERE DolgozoID IN (SELECT DolgozoID FROM HSNYDolgUtaz");
             mit.Append($" WHERE YEAR(UtazasDatuma)={year} AND MONTH(UtazasDatuma)={month}");
             mit.Append(" GROUP BY DolgozoID) ORDER BY DolgozoNev");
