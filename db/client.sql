@@ -2155,6 +2155,14 @@ CREATE TABLE CSGYJOsap (
     SzolgalatVagyKozpont int NULL
 )
 GO
+-- the KSH 1696 statistics (StatCsJClass, StatCSGYJ, CsGyJClass2): 1 when the text is LIKE one of the separator-split patterns
+CREATE FUNCTION dbo.StrContains (@Text nvarchar(max), @Patterns nvarchar(max), @Separator nvarchar(1))
+RETURNS bit
+AS
+BEGIN
+    RETURN CASE WHEN EXISTS (SELECT 1 FROM STRING_SPLIT(@Patterns, @Separator) AS P WHERE @Text LIKE P.value) THEN 1 ELSE 0 END
+END
+GO
 CREATE TABLE Osap1207 (
     Osap1207ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Ev int NULL,

@@ -125,6 +125,7 @@ sealed class Engine : IDisposable
                 emit(new Done(cmd == "INSERT" ? Insert : cmd == "UPDATE" ? Update : Delete, changes, true));
                 return;
             case "CREATE":
+                if (s.Count > 2 && s[1].Is("FUNCTION")) { CreateFunction(TSql.Tree(s)); return; }
                 var tree = TSql.Tree(s);
                 int g = tree.FindIndex(n => n is Group);
                 if (s.Count > 1 && s[1].Is("TABLE") && g > 0)
@@ -207,7 +208,34 @@ sealed class Engine : IDisposable
         emit(new Done(Select, r.Rows.Count, true));
     }
 
-    string Sql(List<Node> tree) => TSql.Emit(TSql.Rewrite(tree, tableVars, ColumnsOf));
+    string Sql(List<Node> tree) => TSql.Emit(TSql.Rewrite(TSql.Inline(tree, Function), tableVars, ColumnsOf));
+
+    /// <summary>CREATE FUNCTION name (@p type, ...) RETURNS type AS BEGIN RETURN expression END: kept in a side table
+    /// and inlined where it is called (TSql.Inline).</summary>
+    void CreateFunction(List<Node> tree)
+    {
+        int g = tree.FindIndex(n => n is Group), ret = tree.FindIndex(n => TSql.IsWord(n, "RETURN")), end = tree.FindLastIndex(n => TSql.IsWord(n, "END"));
+        if (g < 0 || ret < g || end < ret) throw new SqlError(102, "Incorrect syntax near 'FUNCTION'.");
+        var pars = TSql.SplitComma(((Group)tree[g]).Items).Where(p => p.Count > 0).Select(p => ((TokNode)p[0]).T.S);
+        Exec("CREATE TABLE IF NOT EXISTS _standin_functions (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT)");
+        Run("INSERT OR REPLACE INTO _standin_functions VALUES (@n, @p, @b)", false, out _, null, false, new Dictionary<string, object>
+            { ["@n"] = ((TokNode)tree[g - 1]).T.S, ["@p"] = string.Join(",", pars), ["@b"] = TSql.Emit(tree.GetRange(ret + 1, end - ret - 1)) });
+        functions = null;
+    }
+
+    Dictionary<string, (List<string>, string)> functions;
+
+    (List<string> Params, string Body)? Function(string name)
+    {
+        if (functions == null)
+        {
+            functions = new(StringComparer.OrdinalIgnoreCase);
+            if (Query("SELECT 1 FROM sqlite_master WHERE name = '_standin_functions'").Count > 0)
+                foreach (var r in Query("SELECT name, params, body FROM _standin_functions"))
+                    functions[(string)r[0]] = (((string)r[1]).Split(',', StringSplitOptions.RemoveEmptyEntries).ToList(), (string)r[2]);
+        }
+        return functions.TryGetValue(name, out var f) ? f : null;
+    }
 
     object Scalar(List<Tok> expr) => ScalarNodes(TSql.Tree(expr));
 

@@ -2,7 +2,7 @@
 // lacks. Every rule answers a statement of the code: [name] quoting, TOP n, ISNULL, GETDATE()/SYSDATETIME(), NEWID(),
 // CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, string +,
 // SCOPE_IDENTITY(), DECLARE'd variables and table variables (KSH statistics), batches with or without ';',
-// IF EXISTS(...) ... ELSE ... (KSH Osap tables), computed columns (HSNYDolgozo.DolgozoNev), and the declared type of every result column.
+// IF EXISTS(...) ... ELSE ... (KSH Osap tables), STRING_SPLIT and scalar functions of one RETURN (KSH's dbo.StrContains), computed columns (HSNYDolgozo.DolgozoNev), and the declared type of every result column.
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -299,9 +299,45 @@ static class TSql
             case "CAST":
                 int asAt = g.Items.FindLastIndex(x => IsWord(x, "AS"));
                 return Call("tsql_convert", new List<Node> { Str(Emit(g.Items.Skip(asAt + 1)).Trim()) }, Rw(g.Items.Take(asAt).ToList()));
+            case "STRING_SPLIT":   // a table source: FROM STRING_SPLIT(text, separator) AS P gives P.value
+                string text = Emit(Rw(args[0])), sep = Emit(Rw(args[1]));
+                return new List<Node> { new Group(Tree(Lex($"WITH RECURSIVE _split(value, rest) AS (SELECT NULL, {text} || {sep} UNION ALL " +
+                    $"SELECT substr(rest, 1, instr(rest, {sep}) - 1), substr(rest, instr(rest, {sep}) + length({sep})) FROM _split WHERE rest <> '') " +
+                    "SELECT value FROM _split WHERE value IS NOT NULL"))) };
         }
         return new List<Node> { W(name), new Group(Rewrite(g.Items, tv)) };
     }
+
+    /// <summary>A call of a scalar function made by CREATE FUNCTION ... RETURN expression (Engine.cs keeps them) becomes that
+    /// expression, its parameters replaced by the call's arguments.</summary>
+    public static List<Node> Inline(List<Node> items, Func<string, (List<string> Params, string Body)?> function)
+    {
+        var o = new List<Node>();
+        for (int i = 0; i < items.Count; i++)
+        {
+            var n = items[i];
+            if (n is TokNode { T.K: TK.Word or TK.QIdent } t && i + 1 < items.Count && items[i + 1] is Group g && function(t.T.S) is { } f)
+            {
+                if (o.Count >= 2 && IsSym(o[^1], ".") && o[^2] is TokNode { T.S: var owner } && owner.Equals("dbo", StringComparison.OrdinalIgnoreCase)) o.RemoveRange(o.Count - 2, 2);
+                var args = SplitComma(g.Items);
+                var map = f.Params.Select((p, k) => (p, k)).ToDictionary(x => x.p, x => x.k < args.Count ? (Node)new Group(args[x.k]) : W("NULL"));
+                o.Add(new Group(Inline(Substitute(Tree(Lex(f.Body)), map), function)));
+                i++;
+            }
+            else if (n is Group gr) o.Add(new Group(Inline(gr.Items, function)));
+            else if (n is CaseNode c) o.Add(new CaseNode(Inline(c.Items, function)));
+            else o.Add(n);
+        }
+        return o;
+    }
+
+    static List<Node> Substitute(List<Node> items, Dictionary<string, Node> map) => items.Select(n => n switch
+    {
+        TokNode { T.K: TK.Var } v when map.TryGetValue(v.T.S, out var a) => a,
+        Group g => new Group(Substitute(g.Items, map)),
+        CaseNode c => new CaseNode(Substitute(c.Items, map)),
+        _ => n
+    }).ToList();
 
     /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT [DISTINCT] ... LIMIT n at this level.</summary>
     static void Top(List<Node> o)

@@ -585,6 +585,38 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n1 + n2 + n3, 16, "C", 7, 'I', 1);
                         break;
                     }
+                case "1.9":
+                    {
+                        //01 érintett gyermekek (átmeneti gondozás a forgalmi naplóban), 02 ebből védelembe vettek, 03 érintett családok
+                        int a = 0, b = 0, c = 0;
+                        stat.CSGYJStatTable9(1, tol, ig, telepulesNev, ref a, ref b, ref c);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.9", a, 17, "C", 4, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.9", b, 17, "C", 5, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.9", c, 17, "C", 6, 'I', 1);
+                        break;
+                    }
+                case "1.10":
+                    {
+                        //a sorok (01-08) a CSGYJStatTable10 szolgáltatás-típusai; a 03 (csoport) a 04-et (ebből tematikus csoport) is tartalmazza;
+                        //a) tevékenységek, b) részesülők, c) ebből 0-17 évesek, d) ebből együttműködéssel; 99 = 01 + 02 + 03 + 05-08; 01 b-d szürke
+                        string[] tipusok = { "Játszóház (csak gyermekeknek)", "Klub", "Csoport|tematikus csoport", "tematikus csoport", "Korrepetálás, fejlesztő foglalkozás",
+                            "Szabadidős rendezvény", "Iskolai szünidős táborok", "Ifjúsági információs és tanácsadó szolgáltatás" };
+                        int[] ossz = new int[4];
+                        for (int i = 0; i < tipusok.Length; i++)
+                        {
+                            int[] o = new int[4];
+                            stat.CSGYJStatTable10(tipusok[i], tol, ig, telepulesNev, ref o[0], ref o[1], ref o[2], ref o[3]);
+                            for (int k = 0; k < 4; k++)
+                            {
+                                if (i != 3) ossz[k] += o[k];
+                                if (i > 0 || k == 0)
+                                    stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.10", o[k], 18, ((char)('C' + k)).ToString(), 5 + i, 'I', 1);
+                            }
+                        }
+                        for (int k = 0; k < 4; k++)
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.10", ossz[k], 18, ((char)('C' + k)).ToString(), 13, 'I', 1);
+                        break;
+                    }
                 case "1.12":
                     {
                         stat.CSGYJStatTable12(1, tol, ig, telepulesNev, dt);
