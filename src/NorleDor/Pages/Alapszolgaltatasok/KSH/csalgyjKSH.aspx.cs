@@ -617,6 +617,9 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                             stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.10", ossz[k], 18, ((char)('C' + k)).ToString(), 13, 'I', 1);
                         break;
                     }
+                case "1.11":
+                    Jelzesek_Beiro(stat, ev, telepulesNev, "1.11", 19, 5, 1, tol, ig);
+                    break;
                 case "1.12":
                     {
                         stat.CSGYJStatTable12(1, tol, ig, telepulesNev, dt);
@@ -745,6 +748,82 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         }
                         break;
                     }
+                case "2.4":
+                    {
+                        //a sorok a tev1 (01-06) és a tev2 (09-14) tevékenységei; a) esetszám, b) érintettek; 99: a) összeg, b) az összes tevékenységre egyszer.
+                        //A 07-08 (felülvizsgálati tárgyalás nevelésbe / védelembe vételnél) lekérdezése a javaslat fajtáját átveszi, de nem szűr rá: üresen marad.
+                        string[] tev = tev1.Concat(tev2).ToArray();
+                        int osszes = 0, esetek = 0, ellatottak = 0;
+                        for (int i = 0; i < tev.Length; i++)
+                        {
+                            stat.CSGYJStatTableKozp4(2, tol, ig, tev[i], 0, "", ref esetek, ref ellatottak);
+                            osszes += esetek;
+                            int sor = (i < 6 ? 4 : 6) + i;
+                            stat.Stat_CSGYJBeiro(ev, "", "2.4", esetek, 12, "D", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.4", ellatottak, 12, "E", sor, 'I', 2);
+                        }
+                        stat.CSGYJStatTableKozp4(2, tol, ig, string.Join("|", tev), 0, "", ref esetek, ref ellatottak);
+                        stat.Stat_CSGYJBeiro(ev, "", "2.4", osszes, 12, "D", 18, 'I', 2);
+                        stat.Stat_CSGYJBeiro(ev, "", "2.4", ellatottak, 12, "E", 18, 'I', 2);
+                        break;
+                    }
+                case "2.5":
+                case "2.6":
+                    {
+                        //a gondozottak az utolsó javaslatuk fajtája szerint: a) védelembe vett, b) ideiglenes hatállyal elhelyezett, c) nevelésbe vett,
+                        //d) utógondozás; e) összesen (a-d), f) ebből lány
+                        DataTable tipusok = new DataTable();
+                        if (tablaNev == "2.5")
+                            stat.CSGYJStatTableKozp5(2, tol, ig, dt, tipusok);
+                        else
+                            stat.CSGYJStatTableKozp6(2, tol, ig, dt, tipusok);
+                        string[] fajtak = { "védelembe", "ideiglenes", "nevelésbe", "utógondozás" };
+                        Func<DataRow, int> fajta = r => r["JavaslatID"] == DBNull.Value ? -1 : Array.FindIndex(fajtak, f => tipusok.AsEnumerable().Any(t =>
+                            Convert.ToInt32(t["JavaslatID"]) == Convert.ToInt32(r["JavaslatID"]) && t["Megnevezes"].ToString().Trim().StartsWith(f, StringComparison.OrdinalIgnoreCase)));
+                        var gondozottak = dt.AsEnumerable().Where(r => fajta(r) >= 0).ToList();
+                        Func<DataRow, bool> lany = r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2;
+                        if (tablaNev == "2.5")
+                        {
+                            //99 (4. sor) összes, 5-9. sor korcsoportok (0-2, 3-5, 6-13, 14-17, 18-), 10. ebből lány, 11-12. hátrányos / halmozottan hátrányos
+                            //helyzetű (csak az e oszlop); a szürke cellák (9. sor b-d, 10-12. sor f) üresen
+                            int[] also = { 0, 3, 6, 14, 18 }, felso = { 2, 5, 13, 17, int.MaxValue };
+                            for (int sor = 4; sor <= 12; sor++)
+                            {
+                                var sorban = gondozottak.Where(r => sor == 4 || (sor == 10 && lany(r)) || (sor >= 11 && Convert.ToInt32(r["HHHFeltetel"]) == 1 && Convert.ToInt32(r["HHHErtek"]) == sor - 11)
+                                    || (sor < 10 && r["szulev"] != DBNull.Value && ev - Convert.ToInt32(r["szulev"]) >= also[sor - 5] && ev - Convert.ToInt32(r["szulev"]) <= felso[sor - 5])).ToList();
+                                for (int k = 0; k < 6; k++)
+                                    if ((k == 4 || sor <= 10) && !(sor == 9 && k >= 1 && k <= 3) && !(sor >= 10 && k == 5))
+                                        stat.Stat_CSGYJBeiro(ev, "", "2.5", k < 4 ? sorban.Count(r => fajta(r) == k) : k == 4 ? sorban.Count : sorban.Count(lany), 13, ((char)('E' + k)).ToString(), sor, 'I', 2);
+                            }
+                        }
+                        else
+                        {
+                            //települések szerint (4-15. sor): a központ települése, utána a gesztor települések, mint az 1.1 táblában
+                            StringBuilder sb = new StringBuilder();
+                            sb.Append("SELECT CT.TelepulesNev, ISNULL(I.IntTelepAzon, '') AS Azonosito, 0 AS Sorrend FROM Intezmeny AS I");
+                            sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = I.TelepulesID WHERE I.IntezmenyID = " + Akt_Ind());
+                            sb.Append(" UNION SELECT CT.TelepulesNev, ISNULL(G.TelepulesAzonosito, ''), 1 FROM CsGyJGesztorTel AS G");
+                            sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = G.TelepulesID WHERE G.IntezmenyID = " + Akt_Ind());
+                            sb.Append(" AND G.TelepulesID NOT IN (SELECT TelepulesID FROM Intezmeny WHERE IntezmenyID = " + Akt_Ind() + ")");
+                            sb.Append(" ORDER BY Sorrend, TelepulesNev");
+                            int sor = 4;
+                            foreach (DataRow tr in DataBaseFuncClass.RetriveWholeTable(sb.ToString(), con).Rows)
+                            {
+                                if (sor > 15)
+                                    break;
+                                var sorban = gondozottak.Where(r => string.Equals(r["TelepulesNev"].ToString(), tr["TelepulesNev"].ToString(), StringComparison.OrdinalIgnoreCase)).ToList();
+                                stat.Stat_CSGYJBeiroStr(ev, "", "2.6", tr["Azonosito"].ToString(), 14, "A", sor, 'S', 2);
+                                stat.Stat_CSGYJBeiroStr(ev, "", "2.6", tr["TelepulesNev"].ToString(), 14, "B", sor, 'S', 2);
+                                for (int k = 0; k < 6; k++)
+                                    stat.Stat_CSGYJBeiro(ev, "", "2.6", k < 4 ? sorban.Count(r => fajta(r) == k) : k == 4 ? sorban.Count : sorban.Count(lany), 14, ((char)('C' + k)).ToString(), sor, 'I', 2);
+                                sor++;
+                            }
+                        }
+                        break;
+                    }
+                case "2.9":
+                    Jelzesek_Beiro(stat, ev, "", "2.9", 17, 4, 2, tol, ig);
+                    break;
                 case "2.7":
                     {
                         //sorok: családon belül szülő, testvér, egyéb rokon (01-03), 04 összesen, 05 ebből a szolgálat továbbította, 06 ebből lány;
@@ -774,6 +853,41 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                     }
                 default:
                     break;
+            }
+        }
+
+        // Az észlelő- és jelzőrendszer sorai (1.11 és 2.9: 01-26) a jelző típusa (JrlzoTipusaText) vagy a jelzőrendszer (CsGyTJelzorendszer) megnevezése
+        // szerint; a 01 és a 03 az "ebből" soraikat is számolja, a magánszemélyek a társadalmi szervezetek sorában (_MSZEMELY_, ahogy a lekérdezés várja)
+        static readonly string[] jelzok = { "Egészségügyi szolgáltató|védőnő%", "védőnő%",
+            "Személyes gondoskodást nyújtó szociális szolgáltató%|család- és gyermekjóléti szolgálat|család- és gyermekjóléti központ", "család- és gyermekjóléti szolgálat", "család- és gyermekjóléti központ",
+            "Kisgyermekek napközbeni ellátását nyújtó%", "Átmeneti gondozást biztosító%", "Menekülteket befogadó állomás, menekültek átmeneti szállása", "Köznevelési intézmény, szakképző intézmény%",
+            "Rendőrség", "Ügyészség, bíróság", "Pártfogó felügyelői szolgálat", "Egyesület, alapítvány, egyházi jogi személy", "Áldozatsegítés és kárenyhítés feladatait ellátó szervezet",
+            "Országos Kríziskezelő és Információs Telefonszolgálat", "_MSZEMELY_", "Önkormányzat, jegyző", "Foglalkoztatás-felügyeleti hatóság", "Katasztrófavédelem", "Közüzemi szolgáltató%",
+            "Gyermekjogi%képviselő%", "Hivatásos gondnok", "Javítóintézet", "Gyermekvédelmi és gyámügyi feladatkörében eljáró fővárosi és %megyei kormányhivatal",
+            "%állam fenntartói feladatainak ellátására a Kormány rendeletében kijelölt szerv", "Büntetés-végrehajtási intézet, büntetés-végrehajtási pártfogó felügyelő" };
+
+        // a) 0-17 évesekről, b) nagykorúakról küldött jelzések, c) ebből továbbított; 99 = 01 + 03 + 06-26, 27 az érintett személyek (nem halmozott)
+        private void Jelzesek_Beiro(StatCsJClass stat, int ev, string telepulesNev, string neve, int munkalap, int elsoSor, int szolgalatVagyKozpont, string tol, string ig)
+        {
+            int[] ossz = new int[3], us = new int[3];
+            for (int i = 0; i <= jelzok.Length; i++)
+            {
+                int[] o = new int[3];
+                string jelzo = i < jelzok.Length ? jelzok[i] : string.Join("|", jelzok);
+                if (szolgalatVagyKozpont == 1 && i < jelzok.Length) stat.CSGYJStatTable11(1, tol, ig, jelzo, telepulesNev, ref o[0], ref o[1], ref o[2]);
+                else if (szolgalatVagyKozpont == 1) stat.CSGYJStatTable11_US(1, tol, ig, jelzo, telepulesNev, ref us[0], ref us[1], ref us[2]);
+                else if (i < jelzok.Length) stat.CSGYJStatTableKozp9(2, tol, ig, jelzo, ref o[0], ref o[1], ref o[2]);
+                else stat.CSGYJStatTableKozp9_US(2, tol, ig, jelzo, ref us[0], ref us[1], ref us[2]);
+                for (int k = 0; k < 3 && i < jelzok.Length; k++)
+                {
+                    if (i != 1 && i != 3 && i != 4) ossz[k] += o[k];
+                    stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, o[k], munkalap, ((char)('C' + k)).ToString(), elsoSor + i, 'I', szolgalatVagyKozpont);
+                }
+            }
+            for (int k = 0; k < 3; k++)
+            {
+                stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, ossz[k], munkalap, ((char)('C' + k)).ToString(), elsoSor + 26, 'I', szolgalatVagyKozpont);
+                stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, us[k], munkalap, ((char)('C' + k)).ToString(), elsoSor + 27, 'I', szolgalatVagyKozpont);
             }
         }
 

@@ -17,6 +17,9 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
         // a 2.2 tábla sorai (tevékenységek), a kiírás és a számolás ugyanebben a sorrendben
         static readonly string[] tevekenyseg = new string[19]{"Kapcsolattartási ügyelet", "Utcai (lakótelepi) szociális munka", "Kórházi szociális munka", "Óvodai és iskolai szociális segítő tevékenység", "Szociális diagnózis felvétele", "Készenléti szolgálat", "Fogyatékosságügyi tanácsadás", "Jogi tanácsadás", "Pszichológiai tanácsadás",
         "Munkavállalási, pályaválasztási tanácsadás", "Mediáció", "Családkonzultáció", "Család- és párterápia", "Konfliktuskezelés", "Fejlesztőpedagógiai ellátás", "Menekültekkel, oltalmazottakkal végzett tevékenység", "Hátralékkezelési tanácsadás", "Csoportmunka", "Egyéb"};
+        // a 2.4 tábla sorai (01-06 és 09-14), a kiírás és a számolás ugyanebben a sorrendben
+        static readonly string[] tev1 = new string[6] { "Szociális segítő tevékenység", "Esetkonferencia szervezése, azon való részvéte", "Esetkonzultáció", "Esetmegbeszélés", "Egyéni gondozási-nevelési terv készítése", "Első védelembe vételi tárgyaláson való részvétel" };
+        static readonly string[] tev2 = new string[6] { "Elhelyezési értekezleten, illetve tárgyaláson való részvétel", "Egyéb hatósági tárgyaláson való részvétel", "Családlátogatás", "Környezettanulmány készítésében való közreműködés", "Környezettanulmány készítése önállóan", "Egyéb" };
         // a 2.3 tábla sorai (hatósági intézkedések), a kiírás és a számolás ugyanebben a sorrendben
         static readonly string[] javaslatok = new string[9] { "Védelembe vétel", "Megelőző pártfogás", "Ideiglenes hatályú elhelyezés", "Nevelésbe vétel", "Családba fogadás", "Harmadik személynél történő elhelyezés kezdeményezése",
         "Külön élő szülőnél történő ideiglenes hatályú elhelyezés kezdeményezése", "A gyermek gondozási helyének megváltoztatása", "A gyermek után járó családi pótlék természetbeni formában történő nyújtása"};
@@ -816,8 +819,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             ExcelWorksheet t24Sheet = excel.Workbook.Worksheets.Add("Tábla 2.4");
             t24Sheet.PrinterSettings.TopMargin = 0.12M;
             t24Sheet.HeaderFooter.OddHeader.LeftAlignedText = headerTv;
-            string[] tev1 = new string[6] { "Szociális segítő tevékenység", "Esetkonferencia szervezése, azon való részvéte", "Esetkonzultáció", "Esetmegbeszélés", "Egyéni gondozási-nevelési terv készítése", "Első védelembe vételi tárgyaláson való részvétel" };
-            string[] tev2 = new string[6] { "Elhelyezési értekezleten, illetve tárgyaláson való részvétel", "Egyéb hatósági tárgyaláson való részvétel", "Családlátogatás", "Környezettanulmány készítésében való közreműködés", "Környezettanulmány készítése önállóan", "Egyéb" };
 
             t24Sheet.fullborder(18, 5);
             using (ExcelRange cell = t24Sheet.Cells[1, 1])
