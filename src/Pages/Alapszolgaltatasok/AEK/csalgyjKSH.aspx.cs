@@ -25,6 +25,13 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             "Környezettanulmány elkészítésében való közreműködés", "Családlátogatás", "Adományközvetítés","Hátralékkezelési tanácsadás",
             "Munkavállalási, pályaválasztási tanácsadás","Mediáció","Kapcsolattartási ügyelet","Családterápia",
             "Pszichológiai tanácsadás","Jogi tanácsadás","A nevelési-oktatási intézmény gyermekvédelmi feladatainak segítése" };
+        // az 1.6 tábla sorai (problématípusok), a kiírás és a számolás ugyanebben a sorrendben
+        static readonly string[] skalak5 = new string[18] {"Életviteli", "Családi - kapcsolati konfliktus", "Családon belüli bántalmazás",
+            "Elhanyagolás", "     Ebből (04- ből): oktatási, nevelési elhanyagolás",
+            "     Ebből (04- ből): felnőttre vonatkozóan (családi, intézményi)", "Gyermeknevelési", "Gyermekintézménybe való beilleszkedési nehézség",
+            "Magatartászavar.teljesítményzavar", "Fogyatékosság, retardáció", "Lelki - mentális, pszichiátriai betegség",
+            "Szenvedélybetegség", "Egészségi probléma, egészségkárosodás következménye", "Foglalkoztatással kapcsolatos",
+            "Anyagi(megélhetési, lakhatással összefüggő)", "Ügyintézéssel kapcsolatos", "Információkéréssel kapcsolatos", "Egyéb" };
         protected void Create_Szolg_Excel(ExcelPackage excel)
         {
             #region Előlap
@@ -947,12 +954,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             excel.Workbook.Worksheets.Add("Tábla 6.");
             excel.Workbook.Worksheets["Tábla 6."].PrinterSettings.TopMargin = (decimal)(1.2);
             excel.Workbook.Worksheets["Tábla 6."].HeaderFooter.OddHeader.LeftAlignedText = _yellowString;
-            string[] skalak5 = new string[18] {"Életviteli", "Családi - kapcsolati konfliktus", "Családon belüli bántalmazás", 
-                "Elhanyagolás", "     Ebből (04- ből): oktatási, nevelési elhanyagolás", 
-                "     Ebből (04- ből): felnőttre vonatkozóan (családi, intézményi)", "Gyermeknevelési", "Gyermekintézménybe való beilleszkedési nehézség", 
-                "Magatartászavar.teljesítményzavar", "Fogyatékosság, retardáció", "Lelki - mentális, pszichiátriai betegség", 
-                "Szenvedélybetegség", "Egészségi probléma, egészségkárosodás következménye", "Foglalkoztatással kapcsolatos", 
-                "Anyagi(megélhetési, lakhatással összefüggő)", "Ügyintézéssel kapcsolatos", "Információkéréssel kapcsolatos", "Egyéb" };
             excel.Workbook.Worksheets["Tábla 6."].Column(1).Width = 4.28;
             excel.Workbook.Worksheets["Tábla 6."].Column(2).Width = 45;
             for (int i = 3; i < 7; i++)

@@ -552,6 +552,28 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         }
                         break;
                     }
+                case "1.6":
+                    {
+                        //a) családok az utolsó elsődleges problémájuk szerint, b) a problémák halmozott száma, a skalak5 sorai (01-18) szerint, a típus
+                        //(CsGyTCssProblemaTipus) megnevezésével egyezően; 99 = 01-04 + 07-18 (a 05-06 a 04 "ebből" sorai)
+                        DataTable halmozott = new DataTable();
+                        stat.CSGYJStatTable6(1, tol, ig, telepulesNev, dt);
+                        stat.CSGYJStatTable6B(1, tol, ig, telepulesNev, halmozott);
+                        int csaladok = 0, problemak = 0;
+                        for (int i = 0; i < skalak5.Length; i++)
+                        {
+                            string nev = skalak5[i].Trim();
+                            if (nev.StartsWith("Ebből")) nev = nev.Substring(nev.IndexOf(':') + 1).Trim();
+                            int a = dt.AsEnumerable().Count(r => string.Equals(r["problema"].ToString().Trim(), nev, StringComparison.OrdinalIgnoreCase));
+                            int b = halmozott.AsEnumerable().Count(r => string.Equals(r["problema"].ToString().Trim(), nev, StringComparison.OrdinalIgnoreCase));
+                            if (i != 4 && i != 5) { csaladok += a; problemak += b; }
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.6", a, 14, "C", 7 + i, 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.6", b, 14, "E", 7 + i, 'I', 1);
+                        }
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.6", csaladok, 14, "C", 25, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.6", problemak, 14, "E", 25, 'I', 1);
+                        break;
+                    }
                 case "1.7":
                     {
                         DataTable esetkezelesek = new DataTable();
