@@ -81,6 +81,21 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
             INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatID, JavaslatIdopontja, JavaslatAllapota, KozpontAltalTettNemlegesJavaslat, NemlJavbolHatInt) VALUES
              (9406, (SELECT JavaslatID FROM CsGyJJavaslatTipusai WHERE Megnevezes = 'védelembe vétel'), '2024-06-10 00:00:00.000', 2, 0, 0),
              (9406, (SELECT JavaslatID FROM CsGyJJavaslatTipusai WHERE Megnevezes = 'nevelésbe vétel'), '2024-06-11 00:00:00.000', 1, 1, 1);
+            INSERT INTO CsGyTCssEsetkezeles (ID, Megnevezes, SzolgalatVagyKozpont, Aktiv, SpecSzolg) VALUES (9903, 'gyermekek átmeneti otthonában elhelyezés', 1, 1, 0), (9904, 'Családlátogatás', 2, 1, 0);
+            INSERT INTO CsGyJForgNaplo (NaploID, NaploDatum, UgyfelId, SzolgalatVagyKozpont, EgyszeriAlk, KozpAltTovErkezett, Rontott) VALUES
+             (9409, '2024-09-01 00:00:00.000', 9102, 1, 0, 0, 0), (9410, '2024-09-02 00:00:00.000', 9102, 1, 0, 0, 0), (9411, '2024-10-01 00:00:00.000', 9106, 2, 0, 0, 0);
+            INSERT INTO CsGyJForgNaploEsetKezAdatok (ForgNaploID, EsetkezelesID, Rontott) VALUES (9409, 9903, 0), (9410, 9903, 0), (9411, 9904, 0), (9411, 9902, 0);
+            INSERT INTO CsGyJForgJavaslat (ForgnaploID, JavaslatID, JavaslatIdopontja, JavaslatAllapota) VALUES
+             (9409, (SELECT JavaslatID FROM CsGyJJavaslatTipusai WHERE Megnevezes = 'védelembe vétel'), '2024-09-01 00:00:00.000', 1),
+             (9411, (SELECT JavaslatID FROM CsGyJJavaslatTipusai WHERE Megnevezes = 'nevelésbe vétel'), '2024-10-01 00:00:00.000', 1);
+            INSERT INTO CsGyJPrevenciosEsEgyebSzolg (SzolgaltatasID, Megnevezes, Kezdete, Vege, SzolgTipusaID, TelepulesID, SzolgVegzi, Rontott) VALUES
+             (9501, 'Kshklub', '2024-03-01 00:00:00.000', '2024-06-30 00:00:00.000', 2, (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, 0),
+             (9502, 'Kshcsoport', '2024-10-01 00:00:00.000', NULL, 4, (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, 0);
+            INSERT INTO CsGyJPrevenciosResztvevok (SzolgaltatasID, UgyfelID, Rontott) VALUES (9501, 9101, 0), (9501, 9102, 0), (9502, 9102, 0);
+            INSERT INTO CsGyJJelzorJelz (NaploID, JelzoRTipusa, JrlzoTipusaText, NemKozvetlenJelzes, Rontott) VALUES (9407, 2, 'Rendőrség', 1, 0), (9406, 2, 'védőnői jelzés', 1, 0);
+            INSERT INTO CsGyTCssProblemaTipus (ID, Megnevezes, SzolgalatVagyKozpont, Aktiv) VALUES (9601, 'Életviteli', 1, 1), (9602, 'Gyermeknevelési', 1, 1);
+            INSERT INTO CsGyJEsetnaploProblemaData (EsetnaploID, ProblemaID, ElsodlegesProblema, ProblemaKezdete, Rontott) VALUES
+             (9301, 9601, 1, '2024-02-01 00:00:00.000', 0), (9301, 9602, 0, '2024-02-01 00:00:00.000', 0);
             INSERT INTO TerDijHavi (UgyfelID, MasFizetDijatID, ev, honap, HatarIdo, HaviEtkDij, FizetDij, Hatralek, FizetMikor, Elengedett) VALUES
              (9101, 9101, 2019, 3, '2019-04-10 00:00:00.000', 12000, 12000, 12000, NULL, 0), (9102, 9101, 2019, 4, '2019-05-10 00:00:00.000', 9100, 9100, 9100, NULL, 0),
              (9103, 9103, 2019, 5, '2019-06-10 00:00:00.000', 5300, 5300, 5300, NULL, 0), (9104, 9104, 2019, 6, '2019-07-10 00:00:00.000', 4400, 4400, 0, '2019-07-03 00:00:00.000', 0),
@@ -97,11 +112,16 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         DELETE FROM PuKesFelsz WHERE PuKesedelmek BETWEEN 9101 AND 9107;
         DELETE FROM TerDijHavi WHERE UgyfelID BETWEEN 9101 AND 9107;
         DELETE FROM HSNYFelvetel WHERE UgyfelID BETWEEN 9101 AND 9107;
-        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9408;
+        DELETE FROM CsGyJEsetnaploProblemaData WHERE EsetnaploID BETWEEN 9301 AND 9305;
+        DELETE FROM CsGyTCssProblemaTipus WHERE ID BETWEEN 9601 AND 9602;
+        DELETE FROM CsGyJJelzorJelz WHERE NaploID BETWEEN 9401 AND 9411;
+        DELETE FROM CsGyJPrevenciosResztvevok WHERE SzolgaltatasID BETWEEN 9501 AND 9502;
+        DELETE FROM CsGyJPrevenciosEsEgyebSzolg WHERE SzolgaltatasID BETWEEN 9501 AND 9502;
+        DELETE FROM CsGyJForgJavaslat WHERE ForgnaploID BETWEEN 9401 AND 9411;
         DELETE FROM CsGyJFNBantalmazas WHERE NaploID BETWEEN 9401 AND 9408;
-        DELETE FROM CsGyJForgNaploEsetKezAdatok WHERE ForgNaploID BETWEEN 9401 AND 9408;
-        DELETE FROM CsGyTCssEsetkezeles WHERE ID BETWEEN 9901 AND 9902;
-        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9408;
+        DELETE FROM CsGyJForgNaploEsetKezAdatok WHERE ForgNaploID BETWEEN 9401 AND 9411;
+        DELETE FROM CsGyTCssEsetkezeles WHERE ID BETWEEN 9901 AND 9904;
+        DELETE FROM CsGyJForgNaplo WHERE NaploID BETWEEN 9401 AND 9411;
         DELETE FROM CsGyJEsetNaploCsalTagokAdat WHERE EsetNaploID BETWEEN 9301 AND 9305;
         DELETE FROM CsGyJEsetnaplo WHERE EsetNaploID BETWEEN 9301 AND 9305;
         DELETE FROM SzeCsaladTag WHERE UgyfelID BETWEEN 9101 AND 9107;
@@ -229,6 +249,14 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         Assert.Equal(new[] { "1", "1", "0", "1", "1" }, new[] { "C5", "D5", "C6", "C11", "D11" }.Select(c => Cell(x, 20, c)));
         // 1.14: the girl abused physically by a parent (in the family, a girl) and neglected emotionally by an adult outside it
         Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "0" }, new[] { "D7", "D11", "K13", "K16", "D17", "K17", "E7" }.Select(c => Cell(x, 22, c)));
+        // 1.6 (14th sheet): the family's primary problem (a) and both of its problems (b), by the problem types named as the sheet's rows
+        Assert.Equal(new[] { "1", "1", "1", "1", "2" }, new[] { "C7", "E7", "E13", "C25", "E25" }.Select(c => Cell(x, 14, c)));
+        // 1.9: the girl twice in temporary care, once proposed for protection, one family; 1.10: a club of two, one of them a child,
+        // a thematic group (so a group too) of the girl; 99 counts the group once
+        Assert.Equal(new[] { "2", "1", "1" }, new[] { "C4", "C5", "C6" }.Select(c => Cell(x, 17, c)));
+        Assert.Equal(new[] { "1", "2", "1", "1", "1", "1", "2", "3", "2" }, new[] { "C6", "D6", "E6", "C7", "D7", "C8", "C13", "D13", "E13" }.Select(c => Cell(x, 18, c)));
+        // 1.11: the police's signal about the girl (row 10), in the total and the persons
+        Assert.Equal(new[] { "1", "0", "1", "1" }, new[] { "C14", "D14", "C31", "C32" }.Select(c => Cell(x, 19, c)));
         Assert.Equal(Q("SELECT TRIM(IrSzam) FROM CimTelepules WHERE TelepulesID = (SELECT TelepulesID FROM Intezmeny WHERE ModulAzon = 'Szolgalat' ORDER BY IntezmenyID LIMIT 1)")?.ToString() ?? "", Cell(x, 1, "A13"));
     }
 
@@ -249,14 +277,20 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         Assert.DoesNotContain("Hibalista", page.Text);
         var start = F("JelentesEveDDDB$mainDropDownList", "3", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
         var x = await Export(await B.Post(page, start, "BtnStart"), start);
-        // 2.1 (9th sheet): 01 the boy of 6-13 in a special service, 03 total; 07 the woman of 35-49 with a final proposal, 08 total
-        Assert.Equal(new[] { "1", "1", "1", "1", "1", "0" }, new[] { "F5", "M5", "M7", "J11", "M12", "M13" }.Select(c => Cell(x, 9, c)));
+        // 2.1 (9th sheet): 01 the boy of 6-13 in a special service, 03 total; 07 the woman of 35-49 with a final proposal, 08 total with the boy's care proposal
+        Assert.Equal(new[] { "1", "1", "1", "1", "2", "0" }, new[] { "F5", "M5", "M7", "J11", "M12", "M13" }.Select(c => Cell(x, 9, c)));
         // 2.2 (10th sheet): the contact duty once, done in the centre, for one person; the same in the total row
         Assert.Equal(new[] { "1", "0", "1", "1", "1", "1" }, new[] { "C6", "D6", "E6", "G6", "I6", "C25" }.Select(c => Cell(x, 10, c)));
-        // 2.3 (11th sheet): the boy's rejected protection proposal; his negative care proposal the authority acted on anyway
-        Assert.Equal(new[] { "1", "1", "1", "1", "1", "2" }, new[] { "C5", "D5", "C8", "F8", "G8", "C14" }.Select(c => Cell(x, 11, c)));
+        // 2.3 (11th sheet): the boy's rejected protection proposal; his negative care proposal the authority acted on anyway, and his later one
+        Assert.Equal(new[] { "1", "1", "2", "1", "1", "3" }, new[] { "C5", "D5", "C8", "F8", "G8", "C14" }.Select(c => Cell(x, 11, c)));
         // 2.7 (15th sheet): the boy abused physically by a parent, not passed on by the service, no girl
         Assert.Equal(new[] { "1", "1", "0", "0", "1" }, new[] { "D6", "D9", "D10", "D11", "D18" }.Select(c => Cell(x, 15, c)));
+        // 2.4 (12th sheet): the boy's family visit for his care proposal; 2.5-2.6: he is case-managed towards care, 6-13, in Kshfalva;
+        // 2.9 (17th sheet): the health visitor's signal about him, as health provider (01) and health visitor (02), once in the total
+        Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { "D14", "E14", "D18", "E18" }.Select(c => Cell(x, 12, c)));
+        Assert.Equal(new[] { "1", "1", "1", "0", "0" }, new[] { "G4", "I4", "G7", "J4", "E4" }.Select(c => Cell(x, 13, c)));
+        Assert.Equal(new[] { "Kshfalva", "1", "1" }, new[] { "B4", "E4", "G4" }.Select(c => Cell(x, 14, c)));
+        Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { "C4", "C5", "C30", "C31" }.Select(c => Cell(x, 17, c)));
     }
 
     [Fact]
