@@ -2163,6 +2163,18 @@ BEGIN
     RETURN CASE WHEN EXISTS (SELECT 1 FROM STRING_SPLIT(@Patterns, @Separator) AS P WHERE @Text LIKE P.value) THEN 1 ELSE 0 END
 END
 GO
+-- KSH 1207 table 5 (szocetkKSH): the home-assistance workers of a kind (HSNYDolgozoMunkakorData.MunkakorID, Szoveg.CsGyJDolgozo4Tipus)
+-- at the site during the year, and their hours
+CREATE PROCEDURE dbo.Osap1207Table5 @EV int, @telephelyID int, @TipusID int, @Fo int OUTPUT, @Ora int OUTPUT
+AS
+BEGIN
+    SELECT @Fo = COUNT(DISTINCT MD.DolgozoID), @Ora = ISNULL(SUM(MD.MunkaorakSzama), 0)
+    FROM HSNYDolgozoMunkakorData AS MD
+    INNER JOIN HSNYDolgozo AS D ON D.DolgozoID = MD.DolgozoID AND D.rontott = 0
+    WHERE MD.TelephelyID = @telephelyID AND MD.MunkakorID = @TipusID
+    AND YEAR(ISNULL(D.MunkaKezdete, '1900.01.01')) <= @EV AND YEAR(ISNULL(D.MunkaVege, '9999.12.31')) >= @EV
+END
+GO
 CREATE TABLE Osap1207 (
     Osap1207ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Ev int NULL,

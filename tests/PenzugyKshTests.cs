@@ -302,21 +302,27 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
             INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '12' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'HSNySzoc');
             INSERT INTO HSNYTerDijSzamMod (SzamolasModja, IntezmenyiTerDij, SzemélyiTerDij, OregsegiNyugMin, FixDij, Mikortol, rontott)
                 SELECT 2, 1200, 0, 28500, 1200, '2024-01-01 00:00:00.000', 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
+            INSERT INTO HSNYDolgozo (DolgozoID, Vez_Nev, Uto_Nev, MunkaKezdete, MunkaVege, rontott) VALUES (9701, 'Kshgondozo', 'Ilona', '2019-01-01 00:00:00.000', NULL, 0),
+             (9702, 'Kshonkentes', 'Pál', '2021-03-01 00:00:00.000', '2021-06-30 00:00:00.000', 0), (9703, 'Kshregi', 'Ida', '2018-01-01 00:00:00.000', '2020-12-31 00:00:00.000', 0);
+            INSERT INTO HSNYDolgozoMunkakorData (DolgozoID, MunkakorID, Munkarend, MunkaorakSzama, TelephelyID) VALUES (9701, 50, 2, 20, 0), (9702, 51, 2, 8, 0), (9703, 50, 2, 40, 0), (9702, 50, 2, 4, 0);
             """);
         try
         {
             var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
             var start = F("JelentesEveDDDB$mainDropDownList", "1", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
-            foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLstSzocEtkKSH\\$[2-8]$")).ToList()) page.Fields.Remove(n);   // tables 1 and 2
+            foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLstSzocEtkKSH\\$[235-8]$")).ToList()) page.Fields.Remove(n);   // tables 1, 2 and 5
             var x = await Export(await B.Post(page, start, "StartButton"), start);
             // table 1: one from before the year, one started and ended in it, one at the year's end (woman of 60-64), one paying, one free
             Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "1", "1" }, new[] { "F14", "F15", "F16", "F17", "F39", "F46", "F48", "F51" }.Select(c => Cell(x, 2, c)));
             // table 2: her care need 2 (column D), in total and as a psychiatric client
             Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { "D25", "G25", "H25", "G32" }.Select(c => Cell(x, 3, c)));
+            // table 5 (Osap1207Table5): two social carers in 2021 (one of them also a volunteer) for 24 hours, the volunteer's 8; the one gone in 2020 not
+            Assert.Equal(new[] { "2", "24", "1", "8", "3", "32" }, new[] { "C7", "D7", "C8", "D8", "C13", "D13" }.Select(c => Cell(x, 6, c)));
         }
         finally
         {
             if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
+            Sql("DELETE FROM HSNYDolgozoMunkakorData WHERE DolgozoID BETWEEN 9701 AND 9703; DELETE FROM HSNYDolgozo WHERE DolgozoID BETWEEN 9701 AND 9703;");
         }
     }
 

@@ -78,7 +78,9 @@ sealed class Engine : IDisposable
         vars = parameters ?? new Dictionary<string, Var>();
         try
         {
-            var st = TSql.Split(TSql.Lex(sql));
+            var toks = TSql.Lex(sql);
+            if (toks.Count > 2 && toks[0].Is("CREATE") && (toks[1].Is("PROCEDURE") || toks[1].Is("PROC"))) { CreateProcedure(toks); return; }
+            var st = TSql.Split(toks);
             for (int i = 0; i < st.Count; i++)
             {
                 var s = st[i];
@@ -221,6 +223,34 @@ sealed class Engine : IDisposable
         Run("INSERT OR REPLACE INTO _standin_functions VALUES (@n, @p, @b)", false, out _, null, false, new Dictionary<string, object>
             { ["@n"] = ((TokNode)tree[g - 1]).T.S, ["@p"] = string.Join(",", pars), ["@b"] = TSql.Emit(tree.GetRange(ret + 1, end - ret - 1)) });
         functions = null;
+    }
+
+    /// <summary>CREATE PROCEDURE name @p type [OUTPUT], ... AS [BEGIN] statements [END] (the whole batch, as SQL Server wants it):
+    /// kept in a side table; an RPC call of it runs the statements with the parameters as variables (Program.cs).</summary>
+    void CreateProcedure(List<Tok> toks)
+    {
+        int nameAt = toks.Count > 4 && toks[3].IsSym(".") ? 4 : 2;
+        int asAt = toks.FindIndex(nameAt, t => t.Is("AS"));
+        if (asAt < 0) throw new SqlError(102, "Incorrect syntax near 'PROCEDURE'.");
+        var pars = TSql.SplitComma(TSql.Tree(toks.GetRange(nameAt + 1, asAt - nameAt - 1)))
+            .Where(p => p.Count > 1 && p[0] is TokNode { T.K: TK.Var })
+            .Select(p => ((TokNode)p[0]).T.S + " " + TSql.Emit(p.Skip(1).TakeWhile(n => !TSql.IsWord(n, "OUTPUT") && !TSql.IsWord(n, "OUT") && !TSql.IsSym(n, "="))).Trim());
+        var body = toks.Skip(asAt + 1).ToList();
+        if (body.Count > 1 && body[0].Is("BEGIN") && body[^1].Is("END")) body = body.GetRange(1, body.Count - 2);
+        Exec("CREATE TABLE IF NOT EXISTS _standin_procedures (name TEXT PRIMARY KEY COLLATE NOCASE, params TEXT, body TEXT)");
+        Run("INSERT OR REPLACE INTO _standin_procedures VALUES (@n, @p, @b)", false, out _, null, false, new Dictionary<string, object>
+            { ["@n"] = toks[nameAt].S, ["@p"] = string.Join(";", pars), ["@b"] = TSql.Emit(TSql.Tree(body)) });
+    }
+
+    /// <summary>A procedure made by CREATE PROCEDURE: its parameters (name, declared type) and statements.</summary>
+    public (List<(string Name, SqlType Type)> Params, string Body)? Procedure(string name)
+    {
+        if (Query("SELECT 1 FROM sqlite_master WHERE name = '_standin_procedures'").Count == 0) return null;
+        var r = Query("SELECT params, body FROM _standin_procedures WHERE name = @n", ("@n", name));
+        if (r.Count == 0) return null;
+        var pars = ((string)r[0][0]).Split(';', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split(' ', 2))
+            .Select(p => (p[0], SqlType.Parse(p.Length > 1 ? p[1] : "") ?? SqlType.NVarChar)).ToList();
+        return (pars, (string)r[0][1]);
     }
 
     Dictionary<string, (List<string>, string)> functions;

@@ -1,7 +1,7 @@
 // Stands in for Microsoft SQL Server, which cannot be had here: a TDS listener on 127.0.0.1 that keeps each
 // database in a SQLite file. Mono's System.Data.SqlClient talks to it as to SQL Server: PRELOGIN (no encryption),
 // LOGIN7 (Initial Catalog names the database; any login is accepted), SQL batches, RPC (sp_executesql with typed
-// parameters, the aspnet_* procedures of the membership and role providers) and attention.
+// parameters, the aspnet_* procedures of the membership and role providers, procedures made by CREATE PROCEDURE) and attention.
 //   dotnet run --project stubs/SqlServer -- [port=1433] [dataFolder=./data] [dbScriptsFolder=the repo's db/]
 using System.Buffers.Binary;
 using System.Net;
@@ -204,6 +204,15 @@ sealed class Session
                 vars[x.name.ToLowerInvariant()] = new Var(x.type, Values.Store(x.value));
             ok = Run(() => engine.Execute((string)pars[0].value, vars, Emit(0xFF)), 0xFE);
             foreach (var x in pars.Skip(2).Where(x => x.output))
+                outputs[x.name] = vars[x.name.ToLowerInvariant()].Value;
+        }
+        else if (engine.Procedure(proc) is { } sp)
+        {   // a procedure of the database's script: its parameters are the statements' variables
+            var vars = sp.Params.ToDictionary(x => x.Name, x => new Var(x.Type, null));
+            foreach (var x in pars)
+                vars[x.name.ToLowerInvariant()] = new Var(vars.TryGetValue(x.name.ToLowerInvariant(), out var d) ? d.Type : x.type, Values.Store(x.value));
+            ok = Run(() => engine.Execute(sp.Body, vars, Emit(0xFF)), 0xFE);
+            foreach (var x in pars.Where(x => x.output))
                 outputs[x.name] = vars[x.name.ToLowerInvariant()].Value;
         }
         else
