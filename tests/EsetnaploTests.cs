@@ -1,4 +1,7 @@
+using System.IO.Compression;
 using System.Net;
+using System.Net.Http.Headers;
+using System.Text;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 using Xunit;
@@ -17,21 +20,31 @@ public class EsetnaploTests(SiteFixture site)
     static Dictionary<string, string> F(params string[] kv) =>
         Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
+    /// <summary>The first choice of a drop-down (the empty one skipped).</summary>
+    static string Option(WebPage page, string id) =>
+        Regex.Matches(Regex.Match(page.Html, "<select[^>]*" + id + ".*?</select>", RegexOptions.Singleline).Value, "value=\"([^\"]+)\"").First(m => m.Groups[1].Value != "0").Groups[1].Value;
+
     static string Error(WebPage page) => WebUtility.HtmlDecode(Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value);
 
     /// <summary>A client with a traffic-log entry (10 January 2025, one primary problem) in a family of its own (or the previous
     /// client's), as the client, family and traffic-log pages would have recorded them; the service and the logged-in user as a
     /// case worker. The names sort after the other tests' clients, whose name-ordered lists they would push off the first page.</summary>
-    async Task Client(string vez, string uto, bool sameFamily = false)
+    void Sql(string sql)
     {
-        await B.Get(List);   // the client database is made by the first page that opens it
         using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
         con.Open();
         con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));   // the stand-in's text columns
         con.CreateFunction("tsql_getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));   // the entry's recording time default
         var cmd = con.CreateCommand();
-        cmd.CommandText = $"""
-            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID) SELECT 'Szolgálat', 'Szolgalat', 1 WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Szolgalat');
+        cmd.CommandText = sql;
+        cmd.ExecuteNonQuery();
+    }
+
+    async Task Client(string vez, string uto, bool sameFamily = false)
+    {
+        await B.Get(List);   // the client database is made by the first page that opens it
+        Sql($"""
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'Szolgálat', 'Szolgalat', 1, 0, '1' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'Szolgalat');
             INSERT INTO Dolgozo (DolgozoNev, UserName, Aktiv, rontott, SzolgVagyKp, TipusID) SELECT 'Admin Anna', 'admin', 1, 0, 1, 103 WHERE NOT EXISTS (SELECT 1 FROM Dolgozo WHERE UserName = 'admin');
             INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo, AnyjaVezNev, AnyjaUtoNev, TipusID) VALUES ('{vez}', '{uto}', '2015-03-04 00:00:00.000', 'Kiss', 'Mária', 1);
             {(sameFamily ? "" : "INSERT INTO SzeCsalad (SzobakSzama) VALUES (2);")}
@@ -39,8 +52,7 @@ public class EsetnaploTests(SiteFixture site)
             INSERT INTO CsGyJForgNaplo (UgyfelId, CsaladID, NaploDatum, NaploSorszam, SzolgalatVagyKozpont, Rontott, DolgozoId, EsetRovidLeiras, EgyszeriAlk)
                 SELECT MAX(UgyfelID), (SELECT MAX(CsaladID) FROM SzeCsalad), '2025-01-10 00:00:00.000', 1, 1, 0, (SELECT DolgozoID FROM Dolgozo WHERE UserName = 'admin'), 'megkeresés', 1 FROM SzeUgyfel;
             INSERT INTO CsGyJForgNaploProblemaAdatok (ForgNaploID, ProblemaID, Elsodleges, Rontott) SELECT MAX(NaploID), 2, 1, 0 FROM CsGyJForgNaplo;
-            """;
-        cmd.ExecuteNonQuery();
+            """);
     }
 
     /// <summary>Clicks the row button named like <paramref name="name"/> (+ row number), or a grid's link, in the row showing the text.</summary>
@@ -55,6 +67,51 @@ public class EsetnaploTests(SiteFixture site)
             if (m.Success) return await B.Post(page, button: m.Groups[1].Value);
         }
         throw new Exception($"no {name} row with {text}: {page.Text}");
+    }
+
+    /// <summary>Posts the page's form with a file in the named file input and the pressed button, as a browser uploads.</summary>
+    async Task<WebPage> Upload(WebPage page, string button, string input, string fileName, byte[] data, string contentType, Dictionary<string, string> values = null)
+    {
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = B.Cookies });
+        var form = new MultipartFormDataContent();
+        var fields = new Dictionary<string, string>(page.Fields) { [page.Name(button)] = "" };
+        foreach (var (k, v) in values ?? new()) fields[page.Name(k)] = v;
+        foreach (var (k, v) in fields) form.Add(new StringContent(v, Encoding.UTF8), k);
+        var file = new ByteArrayContent(data);
+        file.Headers.ContentType = new MediaTypeHeaderValue(contentType);
+        form.Add(file, "ctl00$MainContent$" + input, fileName);
+        using var r = await http.PostAsync(page.Url, form);
+        return WebPage.Parse(r, await r.Content.ReadAsStringAsync());
+    }
+
+    /// <summary>The file a grid's link sends back (a postback answered with a download).</summary>
+    async Task<byte[]> Download(WebPage page, string grid, string argument)
+    {
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = B.Cookies });
+        var fields = new Dictionary<string, string>(page.Fields) { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = argument };
+        using var r = await http.PostAsync(page.Url, new FormUrlEncodedContent(fields));
+        return await r.Content.ReadAsByteArrayAsync();
+    }
+
+    static byte[] Docx(params string[] lines)
+    {
+        var ms = new MemoryStream();
+        using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+            foreach (var (name, xml) in new[] {
+                ("[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\"><Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/><Default Extension=\"xml\" ContentType=\"application/xml\"/><Override PartName=\"/word/document.xml\" ContentType=\"application/vnd.openxmlformats-officedocument.wordprocessingml.document.main+xml\"/></Types>"),
+                ("_rels/.rels", "<Relationships xmlns=\"http://schemas.openxmlformats.org/package/2006/relationships\"><Relationship Id=\"rId1\" Type=\"http://schemas.openxmlformats.org/officeDocument/2006/relationships/officeDocument\" Target=\"word/document.xml\"/></Relationships>"),
+                ("word/document.xml", "<w:document xmlns:w=\"http://schemas.openxmlformats.org/wordprocessingml/2006/main\"><w:body>" +
+                    string.Concat(lines.Select(l => "<w:p><w:r><w:t xml:space=\"preserve\">" + System.Security.SecurityElement.Escape(l) + "</w:t></w:r></w:p>")) + "</w:body></w:document>") })
+                using (var w = new StreamWriter(zip.CreateEntry(name).Open())) w.Write(xml);
+        return ms.ToArray();
+    }
+
+    /// <summary>The text of a .docx (its paragraphs' runs).</summary>
+    static string DocxText(byte[] docx)
+    {
+        using var zip = new ZipArchive(new MemoryStream(docx));
+        using var r = new StreamReader(zip.GetEntry("word/document.xml").Open());
+        return string.Join(" ", Regex.Matches(r.ReadToEnd(), "<w:t[^>]*>([^<]*)</w:t>").Select(m => WebUtility.HtmlDecode(m.Groups[1].Value)));
     }
 
     /// <summary>New case: the client's traffic-log entry from the picker, opening date and how contact was made.</summary>
@@ -160,6 +217,105 @@ public class EsetnaploTests(SiteFixture site)
         page = await B.Post(page, F("TBLblAtadasOka$TBLTextBox", "költözés"), "BPCAtadas$BPButtonSave");
         Assert.Contains("Átadott eset letöltése", page.Text);
         Assert.StartsWith("PK", (await B.Post(page, eventTarget: "ctl00$MainContent$LinkButtonDownloadEsetatadoLap")).Html);
+    }
+
+    [Fact]
+    public async Task An_action_plan_is_reviewed_and_a_cooperation_agreement_is_made_and_reviewed()
+    {
+        await Client("Bíró", "Benedek");
+        Sql("INSERT INTO CsGsJKapcsTartRendszTipus (Megnevezes) SELECT 'kéthetente' WHERE NOT EXISTS (SELECT 1 FROM CsGsJKapcsTartRendszTipus WHERE Megnevezes = 'kéthetente')");
+        await Save(await NewCase("Bíró Benedek"));
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Bíró Benedek");
+        page = await B.Post(page, button: "BtnNewProblema");
+        page = await B.Post(page, F("DDDBProbMegnev$mainDropDownList", "1"), eventTarget: page.Name("DDDBProbMegnev$mainDropDownList"));
+        page = await B.Post(page, F("InputDateProblemaRange$InputDateTol", "2025.01.20"), "BPCProblema$BPButtonSave");
+        page = await B.Post(page, button: "BtnNewCselekvesiTerv");
+        page = await B.Post(page, F("InputDateCselTerv$InputDateTextBox", "2025.01.21", "DDDBCselTervProblema$mainDropDownList", Option(page, "DDDBCselTervProblema"),
+            "TBLblElerendoCel$TBLTextBox", "rendszeres iskolába járás"), "BPCCselTerv$BPButtonSave");
+        page = await B.Post(page, button: "BtnNewCselTervFelulv");
+        page = await B.Post(page, F("InputDateFelulvDatum$InputDateTextBox", "2025.03.01", "TBLBLEredmeny$TBLTextBox", "részben teljesült"), "BPCCselTervFelulv$BPButtonSave");
+
+        page.Fields.Remove(page.Name("ChkBxDBEgyuttmukodesi$NemCheckBox"));   // "Igen" ticked: the agreement's fields open
+        page = await B.Post(page, F("ctl00$MainContent$ChkBxDBEgyuttmukodesi$IgenCheckBox", "on"), eventTarget: "ctl00$MainContent$ChkBxDBEgyuttmukodesi$IgenCheckBox");
+        page = await B.Post(page, button: "BtnNewEgyMegallFelulv");
+        page = await Row(await B.Post(page, button: "KapcsolattartasRendPopupButtons$PopupSearchButton"), "SelectMindenSzTC$S", "kéthetente");
+        page = await B.Post(page, F("EMFelulvInputDate$InputDateTextBox", "2025.02.15"), "BPCEgyutmMegFelulv$BPButtonSave");
+        var refused = await B.Post(page, F("InputDateEgyMegallKezdete$InputDateTextBox", "2025.01.16"), "EsetnaploSzBC$SzBCButtonSave");
+        Assert.Contains("A szociális segítőtevékenység típusa kötelező", refused.Text);   // required with an agreement
+        var list = await B.Post(refused, F("DDDBSzocSegtev$mainDropDownList", "1"), "EsetnaploSzBC$SzBCButtonSave");
+        var row = Regex.Matches(list.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(t => WebUtility.HtmlDecode(t.Value).Contains("Bíró Benedek")).Value;
+        Assert.Contains("Igen", row);   // cooperation agreement column
+
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Bíró Benedek");
+        foreach (var saved in new[] { "rendszeres iskolába járás", "részben teljesült", "kéthetente", "2025.02.15" })
+            Assert.Contains(saved, page.Text);
+        Assert.Equal("2025.09.01", page["InputDateKovFelulvizsgDatuma$InputDateTextBox"]);   // six months after the last review
+        Assert.Equal("2025.01.16", page["InputDateEgyMegallKezdete$InputDateTextBox"]);
+    }
+
+    [Fact]
+    public async Task An_endangered_child_needs_the_record_sheet_and_a_proposal_is_accepted_and_reviewed()
+    {
+        await Client("Cserép", "Cili");
+        Sql("INSERT INTO GYJVeszOka (Megnevezes, Focsoport) SELECT 'bántalmazás', 'A' WHERE NOT EXISTS (SELECT 1 FROM GYJVeszOka WHERE Megnevezes = 'bántalmazás')");
+        await Save(await NewCase("Cserép Cili"));
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Cserép Cili");
+        page = await B.Post(page, button: "BtnNewVeszelyeztetettseg");
+        page = await Row(await B.Post(page, button: "VeszOkaPopupButtons$PopupSearchButton"), "SelectMindenSzTC$S", "bántalmazás");
+        page = await B.Post(page, F("ctl00$MainContent$CheckBoxDBFoOk$myCheckBox", "on", "InputDataVeszelyeztetettsegRange$InputDateTol", "2025.01.20"), "BPCVeszelyezt$BPButtonSave");
+        var refused = await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
+        Assert.StartsWith("A 'Törzslap(gyermekeink védelmében) kitöltése megtörtént' jelzés veszélyeztetett kiskorúnál kötelező", Error(refused));
+        page = await B.Post(refused, button: "ctl00$ErrorOKButton");
+
+        page = await B.Post(page, button: "BtnNewJavHatInt");
+        var proposal = F("DDDBJavaslatTart$mainDropDownList", "1", "InputDateJavaslatIdopontja$InputDateTextBox", "2025.02.01", "TBLblHatszam$TBLTextBox", "GY-12/2025");
+        var early = await B.Post(page, new Dictionary<string, string>(proposal) { [page.Name("InputDateHatszamKelte$InputDateTextBox")] = "2025.01.31" }, "BPCJavHatInt$BPButtonSave");
+        Assert.Contains("A határozatszám kelte nem lehet korábbi mint a javaslat időpontja", early.Text);
+        page = await B.Post(early, F("InputDateHatszamKelte$InputDateTextBox", "2025.02.10", "DDDBJavaslatAllapota$mainDropDownList", "1"), eventTarget: early.Name("DDDBJavaslatAllapota$mainDropDownList"));
+        page = await B.Post(page, button: "BtnNewJavHatIntFelulv");   // accepted: its reviews open
+        page = await B.Post(page, F("DDDBJavHatIntFelulvDontes$mainDropDownList", "1", "TBLblJavHatIntFelulvHatSzam$TBLTextBox", "GY-40/2025",
+            "InputDateJavHatIntFelulvHatszamKelte$InputDateTextBox", "2025.08.01"), "JavHatIntFelulvBPC$BPButtonSave");
+        page = await B.Post(page, button: "BPCJavHatInt$BPButtonSave");
+        await B.Post(page, F("ctl00$MainContent$CheckBoxDBTorzslap$myCheckBox", "on"), "EsetnaploSzBC$SzBCButtonSave");
+
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Cserép Cili");
+        foreach (var saved in new[] { "bántalmazás", "védelembe vétel", "Elfogadva", "Fenntartás" })
+            Assert.Contains(saved, page.Text);
+        page = await B.Post(page, eventTarget: "ctl00$MainContent$JavHatIntGridView", eventArgument: "Select$0");
+        Assert.Equal("GY-12/2025", page["TBLblHatszam$TBLTextBox"]);
+        Assert.Contains("GY-40/2025", page.Text);
+    }
+
+    [Fact]
+    public async Task Attachments_are_uploaded_and_removed_and_a_template_prints_the_case_as_docx()
+    {
+        await Client("Deák", "Dalma");
+        await Save(await NewCase("Deák Dalma"));
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Deák Dalma");
+        page = await Upload(page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "elso_terv.txt", "terv"u8.ToArray(), "text/plain");
+        var refused = await Upload(page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "program.exe", "MZ"u8.ToArray(), "application/x-msdownload");
+        Assert.StartsWith("Nem megfelelő fájlformátum", Error(refused));
+        page = await B.Post(refused, button: "ctl00$ErrorOKButton");
+        page = await Upload(page, "ButtonUploadEsetIntFiles", "AsyncFileUploadEsetInt", "jegyzokonyv.pdf", "%PDF-1.4"u8.ToArray(), "application/pdf");
+        page = await B.Post(page, eventTarget: "ctl00$MainContent$GridViewCselTervFiles", eventArgument: "Delete$0");
+        page = await Upload(page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "masodik_terv.txt", "terv 2"u8.ToArray(), "text/plain");
+        await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
+
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Deák Dalma");
+        Assert.Contains("masodik_terv", page.Text);
+        Assert.Contains("jegyzokonyv", page.Text);
+        Assert.DoesNotContain("elso_terv", page.Text);
+        Assert.Equal("terv 2", Encoding.UTF8.GetString(await Download(page, "ctl00$MainContent$GridViewCselTervFiles", "Select$0")));
+
+        page = await B.Post(page, button: "IratFeltoltButton");
+        page = await Upload(page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "esetlap.docx",
+            Docx("Ellátott: &FVH", "Nyilvántartásba vétel: &NYILV_DATUM", "Családsegítő: &CSALADSEGITO"),
+            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Esetlap Deák"));
+        page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
+        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
+        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Esetlap Deák")) - 1;   // the header row first
+        var docx = await Download(page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
+        Assert.Equal("Ellátott: Deák Dalma Nyilvántartásba vétel: 2025.01.15 Családsegítő: Admin Anna", DocxText(docx));
     }
 
     [Fact]
