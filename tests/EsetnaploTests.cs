@@ -70,9 +70,9 @@ public class EsetnaploTests(SiteFixture site)
     }
 
     /// <summary>Posts the page's form with a file in the named file input and the pressed button, as a browser uploads.</summary>
-    async Task<WebPage> Upload(WebPage page, string button, string input, string fileName, byte[] data, string contentType, Dictionary<string, string> values = null)
+    internal static async Task<WebPage> Upload(WebForms b, WebPage page, string button, string input, string fileName, byte[] data, string contentType, Dictionary<string, string> values = null)
     {
-        using var http = new HttpClient(new HttpClientHandler { CookieContainer = B.Cookies });
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies });
         var form = new MultipartFormDataContent();
         var fields = new Dictionary<string, string>(page.Fields) { [page.Name(button)] = "" };
         foreach (var (k, v) in values ?? new()) fields[page.Name(k)] = v;
@@ -84,16 +84,17 @@ public class EsetnaploTests(SiteFixture site)
         return WebPage.Parse(r, await r.Content.ReadAsStringAsync());
     }
 
-    /// <summary>The file a grid's link sends back (a postback answered with a download).</summary>
-    async Task<byte[]> Download(WebPage page, string grid, string argument)
+    /// <summary>The file a grid's link or a button sends back (a postback answered with a download).</summary>
+    internal static async Task<byte[]> Download(WebForms b, WebPage page, string target, string argument = "", string button = null)
     {
-        using var http = new HttpClient(new HttpClientHandler { CookieContainer = B.Cookies });
-        var fields = new Dictionary<string, string>(page.Fields) { ["__EVENTTARGET"] = grid, ["__EVENTARGUMENT"] = argument };
+        using var http = new HttpClient(new HttpClientHandler { CookieContainer = b.Cookies });
+        var fields = new Dictionary<string, string>(page.Fields) { ["__EVENTTARGET"] = target, ["__EVENTARGUMENT"] = argument };
+        if (button != null) fields[page.Name(button)] = "";
         using var r = await http.PostAsync(page.Url, new FormUrlEncodedContent(fields));
         return await r.Content.ReadAsByteArrayAsync();
     }
 
-    static byte[] Docx(params string[] lines)
+    internal static byte[] Docx(params string[] lines)
     {
         var ms = new MemoryStream();
         using (var zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
@@ -107,7 +108,7 @@ public class EsetnaploTests(SiteFixture site)
     }
 
     /// <summary>The text of a .docx (its paragraphs' runs).</summary>
-    static string DocxText(byte[] docx)
+    internal static string DocxText(byte[] docx)
     {
         using var zip = new ZipArchive(new MemoryStream(docx));
         using var r = new StreamReader(zip.GetEntry("word/document.xml").Open());
@@ -159,7 +160,7 @@ public class EsetnaploTests(SiteFixture site)
         page = await B.Post(page, F("DDDBProbMegnev$mainDropDownList", "1"), eventTarget: page.Name("DDDBProbMegnev$mainDropDownList"));
         page = await B.Post(page, F("InputDateProblemaRange$InputDateTol", "2025.01.20"), "BPCProblema$BPButtonSave");
         page = await B.Post(page, button: "BtnNewCselekvesiTerv");
-        page = await B.Post(page, F("InputDateCselTerv$InputDateTextBox", "2025.01.21", "DDDBCselTervProblema$mainDropDownList", "1",
+        page = await B.Post(page, F("InputDateCselTerv$InputDateTextBox", "2025.01.21", "DDDBCselTervProblema$mainDropDownList", Option(page, "DDDBCselTervProblema"),
             "TBLblElerendoCel$TBLTextBox", "rendezett családi viszonyok"), "BPCCselTerv$BPButtonSave");
         page = await B.Post(page, button: "BtnNewIntezkedes");
         page = await B.Post(page, F("IntezkedesekInputDate$InputDateTextBox", "2025.01.22", "IntezkedesekTextBoxLabel$TBLTextBox", "családlátogatás"), "BPCIntezkedesek$BPButtonSave");
@@ -292,29 +293,29 @@ public class EsetnaploTests(SiteFixture site)
         await Client("Deák", "Dalma");
         await Save(await NewCase("Deák Dalma"));
         var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Deák Dalma");
-        page = await Upload(page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "elso_terv.txt", "terv"u8.ToArray(), "text/plain");
-        var refused = await Upload(page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "program.exe", "MZ"u8.ToArray(), "application/x-msdownload");
+        page = await Upload(B, page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "elso_terv.txt", "terv"u8.ToArray(), "text/plain");
+        var refused = await Upload(B, page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "program.exe", "MZ"u8.ToArray(), "application/x-msdownload");
         Assert.StartsWith("Nem megfelelő fájlformátum", Error(refused));
         page = await B.Post(refused, button: "ctl00$ErrorOKButton");
-        page = await Upload(page, "ButtonUploadEsetIntFiles", "AsyncFileUploadEsetInt", "jegyzokonyv.pdf", "%PDF-1.4"u8.ToArray(), "application/pdf");
+        page = await Upload(B, page, "ButtonUploadEsetIntFiles", "AsyncFileUploadEsetInt", "jegyzokonyv.pdf", "%PDF-1.4"u8.ToArray(), "application/pdf");
         page = await B.Post(page, eventTarget: "ctl00$MainContent$GridViewCselTervFiles", eventArgument: "Delete$0");
-        page = await Upload(page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "masodik_terv.txt", "terv 2"u8.ToArray(), "text/plain");
+        page = await Upload(B, page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "masodik_terv.txt", "terv 2"u8.ToArray(), "text/plain");
         await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
 
         page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Deák Dalma");
         Assert.Contains("masodik_terv", page.Text);
         Assert.Contains("jegyzokonyv", page.Text);
         Assert.DoesNotContain("elso_terv", page.Text);
-        Assert.Equal("terv 2", Encoding.UTF8.GetString(await Download(page, "ctl00$MainContent$GridViewCselTervFiles", "Select$0")));
+        Assert.Equal("terv 2", Encoding.UTF8.GetString(await Download(B, page, "ctl00$MainContent$GridViewCselTervFiles", "Select$0")));
 
         page = await B.Post(page, button: "IratFeltoltButton");
-        page = await Upload(page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "esetlap.docx",
+        page = await Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "esetlap.docx",
             Docx("Ellátott: &FVH", "Nyilvántartásba vétel: &NYILV_DATUM", "Családsegítő: &CSALADSEGITO"),
             "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Esetlap Deák"));
         page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
         var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
         int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Esetlap Deák")) - 1;   // the header row first
-        var docx = await Download(page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
+        var docx = await Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
         Assert.Equal("Ellátott: Deák Dalma Nyilvántartásba vétel: 2025.01.15 Családsegítő: Admin Anna", DocxText(docx));
     }
 
@@ -324,7 +325,7 @@ public class EsetnaploTests(SiteFixture site)
         await Client("Éber", "Endre");
         var page = await B.Post(await B.Get(Plusz), button: "EsetnaploPluszFeladatokSzTC$SzukTablSzBC$SzBCButtonNew");
         page = await B.Post(page, button: "UgyfelPopupButtons$PopupSearchButton");
-        page = await B.Post(page, F("SelectMindenSzTC$TBUgyfelNev", "Éber Endre"), "SelectMindenSzTC$SzukitButtonFind");
+        page = await B.Post(page, F("SelectMindenSzTC$TBTitulusNelkuliNev", "Éber Endre"), "SelectMindenSzTC$SzukitButtonFind");
         page = await Row(page, "SelectMindenSzTC$S", "Éber Endre");
         page = await B.Post(page, button: "BtnNewSzabSertBuncs");
         var empty = await B.Post(page, F("DDDBSzabSertBuncs$mainDropDownList", "1"), "BPCSzabSertBunCsel$BPButtonSave");

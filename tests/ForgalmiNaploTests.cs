@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
+using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Microsoft.Data.Sqlite;
@@ -13,8 +15,14 @@ namespace synoro.Tests;
 public class ForgalmiNaploTests(SiteFixture site)
 {
     const string List = "Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/ForgalmiNaplo_Select.aspx?MODUL=3&Iframe=M1613";
+    const string CentreList = "Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/ForgalmiNaplo_Select.aspx?MODUL=4&Iframe=M1113";
+    const string Cases = "Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/Esetnaplo_Select.aspx?MODUL=3&Iframe=M161410";
+    const string CentreCases = "Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/Esetnaplo_Select.aspx?MODUL=4&Iframe=M111410";
     WebForms B => site.Client;
     static string Today => DateTime.Today.ToString("yyyy.MM.dd");
+
+    static Dictionary<string, string> F(params string[] kv) =>
+        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
     /// <summary>The institution (szolgálat, központ) and a client, as their own pages would have recorded them.</summary>
     void Sql(string sql)
@@ -33,6 +41,7 @@ public class ForgalmiNaploTests(SiteFixture site)
         foreach (var m in new[] { "szolgalat", "kozpont" })
             Sql($"INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'CSGYJ {m}', '{m}', 1, 0, '1' " +
                 $"WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = '{m}')");
+        Sql("INSERT INTO Dolgozo (DolgozoNev, UserName, Aktiv, rontott, SzolgVagyKp, TipusID) SELECT 'Admin Anna', 'admin', 1, 0, 1, 103 WHERE NOT EXISTS (SELECT 1 FROM Dolgozo WHERE UserName = 'admin')");
         Sql($"INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo, AnyjaVezNev, AnyjaUtoNev, TipusID) VALUES ('{vez}', '{uto}', '1980-05-01 00:00:00.000', 'Nagy', 'Mária', 3)");
     }
 
@@ -41,15 +50,15 @@ public class ForgalmiNaploTests(SiteFixture site)
 
     Task<WebPage> Click(WebPage page, string row, string command) // a grid row's button (S = choose, E = edit) in the row showing the text
     {
-        var tr = Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).FirstOrDefault(t => t.Value.Contains(row) && Regex.IsMatch(t.Value, "\\$" + command + "\\d+&#39;"))
+        var tr = Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).FirstOrDefault(t => t.Value.Contains(row) && Regex.IsMatch(t.Value, "\\$" + Regex.Escape(command) + "\\d+&#39;"))
             ?? throw new Exception($"no {command} row with {row}: {page.Text}");
-        return B.Post(page, eventTarget: Regex.Match(tr.Value, "__doPostBack\\(&#39;([^&]*\\$" + command + "\\d+)&#39;").Groups[1].Value);
+        return B.Post(page, eventTarget: Regex.Match(tr.Value, "__doPostBack\\(&#39;([^&]*\\$" + Regex.Escape(command) + "\\d+)&#39;").Groups[1].Value);
     }
 
     /// <summary>New entry from the list: person, client from the picker, one problem, one case handling, date; Save.</summary>
-    async Task<WebPage> Record(string client)
+    async Task<WebPage> Record(string client, string list = List)
     {
-        var page = await B.Post(await B.Get(List), button: "SzBCButtonNew");
+        var page = await B.Post(await B.Get(list), button: "SzBCButtonNew");
         page = await B.Post(page, new Dictionary<string, string> { ["EgyenCsaladDDDB$mainDropDownList"] = "1" }, eventTarget: page.Name("EgyenCsaladDDDB$mainDropDownList"));
         page = await B.Post(page, button: "UgyfelPopupButtons$PopupSearchButton");
         page = await B.Post(page, new Dictionary<string, string> { ["SelectMindenSzTC$TBTitulusNelkuliNev"] = client }, "SelectMindenSzTC$SzukitButtonFind");
@@ -62,6 +71,19 @@ public class ForgalmiNaploTests(SiteFixture site)
         }
         return await B.Post(page, new Dictionary<string, string> { ["InputDateForgBejDatum$InputDateTextBox"] = Today, ["RegiUjUgyfel$mainDropDownList"] = "1", ["TBLblRovidintezkedes$TBLTextBox"] = "Tájékoztatás" }, "SzBCButtonSave");
     }
+
+    /// <summary>A case opened from the client's (first listed) entry, the logged-in user its case worker, both from today.</summary>
+    async Task<WebPage> NewCase(string client, string cases = Cases)
+    {
+        var page = await B.Post(await B.Post(await B.Get(cases), button: "SzBCButtonNew"), button: "AlapForgalomPopupButtons$PopupSearchButton");
+        page = await Click(await B.Post(page, F("SelectMindenSzTC$TBUgyfelNev", client), "SelectMindenSzTC$SzukitButtonFind"), client, "S");
+        page = await B.Post(page, F("InputDateNaploNyitasDatum$InputDateTextBox", Today, "DDDBKapcsolatFelvModja$mainDropDownList", "1"), "BtnNewCsalsegEsetMgr");
+        page = await B.Post(page, F("FoglalkoztatottRange$InputDateTol", Today), "BPCFoglalkoztatott$BPButtonSave");
+        return await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
+    }
+
+    static int Rows(WebPage page, string grid, string text) =>
+        Regex.Matches(Regex.Match(page.Html, "<table[^>]*" + grid + ".*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline).Count(t => WebUtility.HtmlDecode(t.Value).Contains(text));
 
     [Fact]
     public async Task A_contact_is_recorded_for_a_client_then_closed_and_listed()
@@ -78,6 +100,87 @@ public class ForgalmiNaploTests(SiteFixture site)
         await B.Post(page, new Dictionary<string, string> { ["InputDateZarasDatuma$InputDateTextBox"] = Today, ["TBLblMegszuntetesOka$TBLTextBox"] = "lezárva" }, "SzBCButtonSave");
         var row = Regex.Matches((await B.Get(List)).Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(t => t.Value.Contains("Forgács Ferenc")).Value;
         Assert.Equal(2, Regex.Matches(row, Regex.Escape(Today)).Count); // entry date and closing date
+    }
+
+    [Fact]
+    public async Task A_second_entry_is_linked_to_the_clients_case_and_offered_no_more()
+    {
+        await Client("Hajdú", "Hanna");
+        await Record("Hajdú Hanna");
+        await Record("Hajdú Hanna");
+        var list = await NewCase("Hajdú Hanna");
+        var page = await Click(list, "Hajdú Hanna", "E");
+        Assert.Equal(1, Rows(page, "ForgalmakSzTC", "Hajdú Hanna"));
+        page = await B.Post(await B.Post(page, button: "BtnNewForgalom"), button: "ForgalomPopupButtons$PopupSearchButton");
+        Assert.Equal(1, Rows(page, "SelectMindenSzTC", "Hajdú Hanna"));   // the entry already in the case is not offered
+        page = await B.Post(await Click(page, "Hajdú Hanna", "SelectMindenSzTC$S"), button: "BPCForgNaplo$BPButtonSave");
+        await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
+
+        page = await Click(await B.Get(Cases), "Hajdú Hanna", "E");
+        Assert.Equal(2, Rows(page, "ForgalmakSzTC", "Hajdú Hanna"));
+        page = await B.Post(await B.Post(page, button: "BtnNewForgalom"), button: "ForgalomPopupButtons$PopupSearchButton");
+        Assert.Equal(0, Rows(page, "SelectMindenSzTC", "Hajdú Hanna"));
+    }
+
+    [Fact]
+    public async Task A_spoiled_entry_leaves_the_list_is_listed_as_spoiled_and_opens_read_only()
+    {
+        await Client("Iványi", "Imre");
+        await Record("Iványi Imre");
+        var page = await Click(await B.Get(List), "Iványi Imre", "E");
+        page = await B.Post(page, F("ctl00$MainContent$CheckBoxDBRontott$myCheckBox", "on"), eventTarget: "ctl00$MainContent$CheckBoxDBRontott$myCheckBox");
+        var list = await B.Post(page, button: "SzBCButtonSave");
+        Assert.DoesNotContain("Iványi Imre", list.Text);
+
+        var spoiled = await B.Post(list, F("ctl00$MainContent$CheckBoxFnRontott", "on"), eventTarget: "ctl00$MainContent$CheckBoxFnRontott");
+        page = await Click(spoiled, "Iványi Imre", "E");
+        Assert.Matches("LblInfo\"[^>]*>Rontott<", page.Html);
+        Assert.Matches("<input[^>]*BtnNewProblema\"[^>]*disabled", page.Html);
+        Assert.Matches("<input[^>]*CheckBoxDBRontott\\$myCheckBox\"[^>]*disabled", page.Html);
+    }
+
+    [Fact]
+    public async Task The_list_is_filtered_by_name_and_an_entry_prints_its_sheet_and_a_template_as_docx()
+    {
+        await Client("Jakab", "Judit");
+        await Client("Kertész", "Kata");
+        await Record("Jakab Judit");
+        await Record("Kertész Kata");
+        var list = await B.Post(await B.Get(List), F("ForgalmiNaploSzTC$TBUgyfelNev", "Jakab"), "ForgalmiNaploSzTC$SzukitButtonFind");
+        Assert.Contains("Jakab Judit", list.Text);
+        Assert.DoesNotContain("Kertész Kata", list.Text);
+        list = await B.Post(list, button: "ForgalmiNaploSzTC$SzukitButtonFindDelete");
+        Assert.Contains("Kertész Kata", list.Text);
+
+        var page = await Click(list, "Jakab Judit", "E");
+        using (var xlsx = new ZipArchive(new MemoryStream(await EsetnaploTests.Download(B, page, "", button: "SzBCButtonPrint"))))   // one-off contacts sheet
+        using (var strings = new StreamReader(xlsx.GetEntry("xl/sharedStrings.xml").Open()))
+            Assert.Contains("Jakab Judit egyszeri forgalmai", strings.ReadToEnd());
+
+        page = await B.Post(await Click(await B.Get(List), "Jakab Judit", "E"), button: "IratFeltoltButton");
+        page = await EsetnaploTests.Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "forglap.docx", EsetnaploTests.Docx("Ügyfél: &FVH", "Anyja neve: &ANVH"),
+            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Forgalmi lap Jakab"));
+        page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
+        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
+        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Forgalmi lap Jakab")) - 1;   // the header row first
+        var docx = await EsetnaploTests.Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
+        Assert.Equal("Ügyfél: Jakab Judit Anyja neve: Nagy Mária", EsetnaploTests.DocxText(docx));
+    }
+
+    [Fact]
+    public async Task The_centre_records_its_own_entries_and_opens_its_own_cases()
+    {
+        await Client("Lengyel", "Lili");
+        var list = await Record("Lengyel Lili", CentreList);
+        Assert.Contains("ForgalmiNaplo_Select.aspx?MODUL=4", list.Url.PathAndQuery);
+        Assert.Contains("Lengyel Lili", list.Text);
+        Assert.DoesNotContain("Lengyel Lili", (await B.Get(List)).Text);
+
+        var cases = await NewCase("Lengyel Lili", CentreCases);
+        Assert.Contains("Esetnaplo_Select.aspx?MODUL=4", cases.Url.PathAndQuery);
+        Assert.Contains("Lengyel Lili", cases.Text);
+        Assert.Contains("Esetmenedzser hozzárendelése", (await Click(cases, "Lengyel Lili", "E")).Html);
+        Assert.DoesNotContain("Lengyel Lili", (await B.Get(Cases)).Text);
     }
 
     [Fact]
