@@ -2,7 +2,7 @@
 // lacks. Every rule answers a statement of the code: [name] quoting, TOP n, ISNULL, GETDATE()/SYSDATETIME(), NEWID(),
 // CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, string +,
 // SCOPE_IDENTITY(), DECLARE'd variables and table variables (KSH statistics), batches with or without ';',
-// IF EXISTS(...) ... ELSE ... (KSH Osap tables), and the declared type of every result column.
+// IF EXISTS(...) ... ELSE ... (KSH Osap tables), computed columns (HSNYDolgozo.DolgozoNev), and the declared type of every result column.
 using System.Globalization;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -225,9 +225,12 @@ static class TSql
 
     // ---------------------------------------------------------------- rewriting
     /// <summary>Rewrites one level of a statement (and, recursively, its parentheses and CASEs) into SQLite.</summary>
-    public static List<Node> Rewrite(List<Node> items, ISet<string> tableVars)
+    public static List<Node> Rewrite(List<Node> items, ISet<string> tableVars,
+        Func<string, Dictionary<string, string>> columnsOf = null, List<(string, string)> outer = null)
     {
         var o = new List<Node>();
+        int from = items.FindIndex(x => IsWord(x, "FROM"));
+        var scope = columnsOf != null && from >= 0 ? Scope(items, from, columnsOf) : outer;
         for (int i = 0; i < items.Count; i++)
         {
             var n = items[i];
@@ -236,7 +239,7 @@ static class TSql
                 var t = tn.T;
                 if ((t.K is TK.Word or TK.QIdent) && t.S.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 1 < items.Count && IsSym(items[i + 1], ".")) { i++; continue; }
                 if (t.K == TK.Var && tableVars.Contains(t.S)) { o.Add(new TokNode(new Tok(TK.QIdent, t.S))); continue; }
-                if (t.K == TK.Str) { o.Add(Str(Values.NormalizeText(t.S))); continue; }
+                if (t.K == TK.Str) { o.Add(Str(scope != null && ComparedWithText(items, i, scope, columnsOf) ? t.S : Values.NormalizeText(t.S))); continue; }
                 if (t.K == TK.Word && !Keywords.Contains(t.S) && i + 1 < items.Count && items[i + 1] is Group g)
                 {
                     o.AddRange(Function(t.S, g, tableVars));
@@ -245,12 +248,26 @@ static class TSql
                 }
                 o.Add(n);
             }
-            else if (n is Group g) o.Add(new Group(Rewrite(g.Items, tableVars)));
-            else if (n is CaseNode c) o.Add(new CaseNode(Rewrite(c.Items, tableVars)));
+            else if (n is Group g) o.Add(new Group(Rewrite(g.Items, tableVars, columnsOf, scope)));
+            else if (n is CaseNode c) o.Add(new CaseNode(Rewrite(c.Items, tableVars, columnsOf, scope)));
         }
         Top(o);
         Offset(o);
+        OrderByName(o);
         return Plus(o);
+    }
+
+    /// <summary>A literal compared with a text column ("E.KezdS BETWEEN '2024.03.01' AND '2024.03.31'") stays as written:
+    /// SQL Server compares text with text; only against a date column is it a date.</summary>
+    static bool ComparedWithText(List<Node> items, int i, List<(string, string)> scope, Func<string, Dictionary<string, string>> columnsOf)
+    {
+        int j = i - 1;
+        if (j >= 2 && IsWord(items[j], "AND") && items[j - 1] is TokNode { T.K: TK.Str } && IsWord(items[j - 2], "BETWEEN")) j -= 2;
+        if (j < 1 || !(IsWord(items[j], "BETWEEN") || items[j] is TokNode { T.K: TK.Sym, T.S: "=" or "<" or ">" or "<=" or ">=" or "<>" or "!=" })) return false;
+        int k = j - 1;
+        if (items[k] is not TokNode { T.K: TK.Word or TK.QIdent }) return false;
+        if (k >= 2 && IsSym(items[k - 1], ".") && items[k - 2] is TokNode { T.K: TK.Word or TK.QIdent }) k -= 2;
+        return new Infer(scope, columnsOf, _ => null).Item(items.GetRange(k, j - k)) is { IsText: true };
     }
 
     static List<Node> Function(string name, Group g, ISet<string> tv)
@@ -302,6 +319,23 @@ static class TSql
                 o.AddRange(count);
                 return;
             }
+        }
+    }
+
+    /// <summary>ORDER BY Name, where the select list has T.Name: SQL Server sorts by that output column (HSNY's
+    /// ClsHSNYUgyfel: SELECT EUA.UgyfelID ... JOIN ... ORDER BY UgyfelID); SQLite would find Name ambiguous, so it becomes T.Name.</summary>
+    static void OrderByName(List<Node> o)
+    {
+        int ob = o.FindIndex(x => IsWord(x, "ORDER"));
+        if (ob < 0 || o.Any(x => IsWord(x, "UNION"))) return;
+        var items = SelectItems(o, out _);
+        if (items == null) return;
+        for (int i = ob + 2; i < o.Count; i++)
+        {
+            if (!(o[i] is TokNode t && t.T.K is TK.Word or TK.QIdent) || Keywords.Contains(t.T.S)) continue;
+            if (IsSym(o[i - 1], ".") || (i + 1 < o.Count && IsSym(o[i + 1], "."))) continue;
+            var col = items.FirstOrDefault(it => it.Count == 3 && IsSym(it[1], ".") && it[2] is TokNode c && string.Equals(c.T.S, t.T.S, StringComparison.OrdinalIgnoreCase));
+            if (col != null) { o.RemoveAt(i); o.InsertRange(i, col); i += 2; }
         }
     }
 
@@ -387,7 +421,9 @@ static class TSql
     public static List<SqlType> SelectTypes(List<Node> level, Func<string, Dictionary<string, string>> columnsOf, Func<string, SqlType> varType)
     {
         var items = SelectItems(level, out int from);
-        if (items == null) return null;
+        if (items == null)  // SELECT * FROM (SELECT ...) alias: the derived table's select list
+            return from >= 0 && from + 1 < level.Count && level[from + 1] is Group d && d.Items.Count > 0 && IsWord(d.Items[0], "SELECT")
+                ? SelectTypes(d.Items, columnsOf, varType) : null;
         var inf = new Infer(Scope(level, from, columnsOf), columnsOf, varType);
         return items.Select(it => inf.Item(it)).ToList();
     }
@@ -609,6 +645,11 @@ static class TSql
             if (IsWord(p[0], "CONSTRAINT") || IsWord(p[0], "PRIMARY") || IsWord(p[0], "UNIQUE") || IsWord(p[0], "FOREIGN") || IsWord(p[0], "CHECK"))
             {
                 outParts.Add(p);
+                continue;
+            }
+            if (p.Count == 3 && IsWord(p[1], "AS") && p[2] is Group cg)   // computed column: name AS (expression)
+            {
+                outParts.Add(new List<Node> { p[0], W("GENERATED ALWAYS AS"), new Group(Rewrite(cg.Items, tv)) });
                 continue;
             }
             var col = new List<Node> { p[0] };

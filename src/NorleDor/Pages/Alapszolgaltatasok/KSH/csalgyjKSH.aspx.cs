@@ -456,14 +456,309 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             ws.Cells[sor, oszlopindex].Value = mit;
         }
 
-        // The first commit has no calculation of the service's (1.x) and centre's (2.x) tables into CSGYJOsap:
-        // only the F tables are computed (ClsCsGyJCalcFtables); these leave the selected table's rows empty.
+        // A 1.x/2.x tábla a CSGYJOsap-ba, ahonnan a Fill_excel a munkalapra írja (XLSMunkalap: a munkalap sorszáma 1-től, mint az F tábláknál).
         private void calculateSzolg(string tablaNev, SqlConnection con)
         {
+            int ev = Int32.Parse(JelentesEveDDDB.SelectedText);
+            string tol = new DateTime(ev, 1, 1).ToString("yyyy.MM.dd");
+            string ig = new DateTime(ev, 12, 31).ToString("yyyy.MM.dd");
+            string telepulesNev = TelepulesIdDDDB.SelectedValue != "0" ? TelepulesIdDDDB.SelectedText : "";
+            StatCsJClass stat = new StatCsJClass(con);
+            DataTable dt = new DataTable();
+            switch (tablaNev)
+            {
+                case "1.1":
+                    {
+                        //a szolgálat települése az első sorban, utána a gesztor települések; volt-e ellátottja (1) vagy nem (2), az 1.2 tábla igénybe vevői szerint
+                        StringBuilder sb = new StringBuilder();
+                        sb.Append("SELECT CT.TelepulesNev, ISNULL(I.IntTelepAzon, '') AS Azonosito, 0 AS Sorrend FROM Intezmeny AS I");
+                        sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = I.TelepulesID WHERE I.IntezmenyID = " + Akt_Ind());
+                        sb.Append(" UNION SELECT CT.TelepulesNev, ISNULL(G.TelepulesAzonosito, ''), 1 FROM CsGyJGesztorTel AS G");
+                        sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = G.TelepulesID WHERE G.IntezmenyID = " + Akt_Ind());
+                        sb.Append(" AND G.TelepulesID NOT IN (SELECT TelepulesID FROM Intezmeny WHERE IntezmenyID = " + Akt_Ind() + ")");
+                        sb.Append(" ORDER BY Sorrend, TelepulesNev");
+                        int sor = 4;
+                        foreach (DataRow tr in DataBaseFuncClass.RetriveWholeTable(sb.ToString(), con).Rows)
+                        {
+                            if (sor > 20)
+                                break;
+                            DataTable igenybevevok = new DataTable();
+                            stat.CSGYJStatTable2(tol, ig, 1, tr["TelepulesNev"].ToString(), igenybevevok);
+                            stat.Stat_CSGYJBeiroStr(ev, telepulesNev, "1.1", tr["Azonosito"].ToString(), 9, "A", sor, 'S', 1);
+                            stat.Stat_CSGYJBeiroStr(ev, telepulesNev, "1.1", tr["TelepulesNev"].ToString(), 9, "B", sor, 'S', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.1", igenybevevok.Rows.Count > 0 ? 1 : 2, 9, "C", sor, 'I', 1);
+                            sor++;
+                        }
+                        break;
+                    }
+                case "1.2":
+                    {
+                        stat.CSGYJStatTable2(tol, ig, 1, telepulesNev, dt);
+                        var sorok = dt.AsEnumerable();
+                        //01-03: együttműködési megállapodás alapján, 05-07: nem, 04/08-10: ebből
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 7, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 1 && r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 1), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 8, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 1 && r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 9, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 1), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 10, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 1 && Convert.ToBoolean(r["KozpAltTovErkezett"])), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 11, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 1), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 12, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 13, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 14, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && Convert.ToInt32(r["Javas"]) > 0), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 15, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && Convert.ToBoolean(r["KozpAltTovErkezett"])), true);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 16, 1, sorok.Where(r => Convert.ToInt32(r["egyutt"]) == 0 && Convert.ToBoolean(r["EgyszeriAlk"])), false);
+                        Korcsoport_Beiro(stat, ev, telepulesNev, "1.2", 10, 17, 1, sorok, true);
+                        break;
+                    }
+                case "1.3":
+                    {
+                        stat.CSGYJStatTable3(1, tol, ig, telepulesNev, dt);
+                        //01 foglalkoztatott, 02 munkanélküli, 03 inaktív (04 nyugdíjas és 05 15 éves vagy idősebb tanuló is), 06 eltartott 0-14 éves
+                        int[][] kodok = { new[] { 1 }, new[] { 2 }, new[] { 3, 4, 6 }, new[] { 4 }, new[] { 6 }, new[] { 5 }, new[] { 1, 2, 3, 4, 5, 6 } };
+                        int[] sorok = { 5, 6, 7, 8, 9, 10, 11 };
+                        for (int i = 0; i < kodok.Length; i++)
+                        {
+                            var ugyfelek = dt.AsEnumerable().Where(r => r["GazdAktBesorolas"] != DBNull.Value && kodok[i].Contains(Convert.ToInt32(r["GazdAktBesorolas"])));
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.3", ugyfelek.Select(r => r["UgyfelID"]).Distinct().Count(), 11, "C", sorok[i], 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.3", ugyfelek.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2).Select(r => r["UgyfelID"]).Distinct().Count(), 11, "D", sorok[i], 'I', 1);
+                        }
+                        break;
+                    }
+                case "1.4":
+                    {
+                        stat.CSGYJStatTable4(1, tol, ig, telepulesNev, dt);
+                        //a sorok a Szoveg.Vegzettseg sorrendjében (01-07), 99 összesen; b) 0-17 évesek, c) nő/lány
+                        int n = Szoveg.Vegzettseg.GetLength(0);
+                        for (int i = 0; i <= n; i++)
+                        {
+                            var ugyfelek = dt.AsEnumerable().Where(r => i == n || string.Equals(r["Vegzettseg"].ToString().Trim(), Szoveg.Vegzettseg[i, 0], StringComparison.OrdinalIgnoreCase));
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.4", ugyfelek.Select(r => r["UgyfelID"]).Distinct().Count(), 12, "C", 5 + i, 'I', 1);
+                            if (i < 2 || i == n)
+                                stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.4", ugyfelek.Where(r => r["szulev"] != DBNull.Value && ev - Convert.ToInt32(r["szulev"]) <= 17).Select(r => r["UgyfelID"]).Distinct().Count(), 12, "D", 5 + i, 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.4", ugyfelek.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2).Select(r => r["UgyfelID"]).Distinct().Count(), 12, "E", 5 + i, 'I', 1);
+                        }
+                        break;
+                    }
+                case "1.5":
+                    {
+                        stat.CSGYJStatTable5(1, tol, ig, telepulesNev, dt);
+                        //a sorok a ClsCsGyjKshString.tabla_5 sorrendjében (01-07), 99 összesen
+                        ClsCsGyjKshString KshString = new ClsCsGyjKshString();
+                        int n = KshString.tabla_5.GetLength(0);
+                        for (int i = 0; i <= n; i++)
+                        {
+                            int csaladok = dt.AsEnumerable().Where(r => i == n || string.Equals(r["CsaladiOsszetetel"].ToString(), KshString.tabla_5[i, 0], StringComparison.OrdinalIgnoreCase))
+                                .Select(r => r["CsaladID"]).Distinct().Count();
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.5", csaladok, 13, "C", 4 + i, 'I', 1);
+                        }
+                        break;
+                    }
+                case "1.7":
+                    {
+                        DataTable esetkezelesek = new DataTable();
+                        stat.CSGYJStatTable7(1, tol, ig, telepulesNev, dt, esetkezelesek);
+                        //az esetkezelések a bagger (01-06) és a bagger2 (11-29) sorai szerint; a) halmozott szám, b) részesülők; 99 ezek összege
+                        string[] sorNevek = bagger.Concat(bagger2).ToArray();
+                        int tevekenysegek = 0;
+                        var reszesulok = new System.Collections.Generic.HashSet<string>();
+                        for (int i = 0; i < sorNevek.Length; i++)
+                        {
+                            var tevek = dt.AsEnumerable().Where(r => esetkezelesek.AsEnumerable().Any(t => Convert.ToInt32(t["ID"]) == Convert.ToInt32(r["EsetKezelesID"]) &&
+                                string.Equals(t["Megnevezes"].ToString().Trim(), sorNevek[i], StringComparison.OrdinalIgnoreCase))).ToList();
+                            int sor = i < bagger.Length ? 5 + i : 16 + i - bagger.Length;
+                            tevekenysegek += tevek.Count;
+                            foreach (DataRow r in tevek) reszesulok.Add(r["UgyfelId"].ToString());
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.7", tevek.Count, 15, "D", sor, 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.7", tevek.Select(r => r["UgyfelId"]).Distinct().Count(), 15, "E", sor, 'I', 1);
+                        }
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.7", tevekenysegek, 15, "D", 34, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.7", reszesulok.Count, 15, "E", 34, 'I', 1);
+                        break;
+                    }
+                case "1.8":
+                    {
+                        int n1 = 0, n2 = 0, n3 = 0;
+                        stat.CSGYJStatTable8(1, tol, ig, telepulesNev, ref n1, ref n2, ref n3);
+                        //01-03 a Szoveg.SzocSegtev szerint, 99 összesen
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n1, 16, "C", 4, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n2, 16, "C", 5, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n3, 16, "C", 6, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.8", n1 + n2 + n3, 16, "C", 7, 'I', 1);
+                        break;
+                    }
+                case "1.12":
+                    {
+                        stat.CSGYJStatTable12(1, tol, ig, telepulesNev, dt);
+                        //a sorok (01-06) kapcsolatfelvételi módjai a Szoveg.CsGyJKapcsolatfelvetelModja kódjaival: szülő, gyermek kezdeményezte,
+                        //szülővel közösen, más szolgálat/központ, jelzőrendszer, gyámhatóság; 99 a 01-06 sorok összege; b) a törzslapot kitöltötték
+                        int[] modok = { 6, 5, 7, 3, 2, 1 };
+                        int gyermekek = 0, torzslap = 0;
+                        for (int i = 0; i < modok.Length; i++)
+                        {
+                            var mod = dt.AsEnumerable().Where(r => r["KapcsFelvModID"] != DBNull.Value && Convert.ToInt32(r["KapcsFelvModID"]) == modok[i]);
+                            int db = mod.Select(r => r["UgyfelID"]).Distinct().Count();
+                            int dbTorzslap = mod.Where(r => r["TorzslapKitMegt"] != DBNull.Value && Convert.ToBoolean(r["TorzslapKitMegt"])).Select(r => r["UgyfelID"]).Distinct().Count();
+                            gyermekek += db;
+                            torzslap += dbTorzslap;
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", db, 20, "C", 5 + i, 'I', 1);
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", dbTorzslap, 20, "D", 5 + i, 'I', 1);
+                        }
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", gyermekek, 20, "C", 11, 'I', 1);
+                        stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", torzslap, 20, "D", 11, 'I', 1);
+                        break;
+                    }
+                case "1.14":
+                    {
+                        //sorok: családon belül szülő, testvér, egyéb rokon (01-03), 04 összesen, 05 ebből lány; családon kívül gyermek, felnőtt,
+                        //intézmény munkatársa (06-08), 09 összesen, 10 ebből lány; 99 = 04 + 09
+                        //oszlopok: bántalmazott fizikai, lelki, szexuális, mindegyik után ebből hatósági intézkedéssel; elhanyagolt fizikai, lelki, ebből hatósági
+                        string[,] bantalmazok = { { "Szülő", "Testvér", "Egyéb rokon, hozzátartozó" }, { "Gyermek", "Felnőtt", "Intézmény munkatársa" } };
+                        string[,] oszlopok = { { "D", "Fizikai", "1", "0" }, { "E", "Fizikai", "1", "1" }, { "F", "Lelki", "1", "0" }, { "G", "Lelki", "1", "1" },
+                            { "H", "Szexuális", "1", "0" }, { "I", "Szexuális", "1", "1" }, { "J", "Fizikai", "0", "0" }, { "K", "Lelki", "0", "0" }, { "L", "%", "0", "1" } };
+                        for (int o = 0; o < oszlopok.GetLength(0); o++)
+                        {
+                            int bantalmazott = Int32.Parse(oszlopok[o, 2]);
+                            int hatosagi = Int32.Parse(oszlopok[o, 3]);
+                            int mindosszesen = 0;
+                            for (int kivul = 0; kivul < 2; kivul++)
+                            {
+                                int csaladonBelul = kivul == 0 ? 1 : 0;
+                                int elsoSor = kivul == 0 ? 7 : 12;
+                                for (int k = 0; k < 3; k++)
+                                    stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.14", stat.CSGYJStatTable14(1, tol, ig, bantalmazok[kivul, k], oszlopok[o, 1], csaladonBelul, 0, telepulesNev, hatosagi, bantalmazott), 22, oszlopok[o, 0], elsoSor + k, 'I', 1);
+                                int osszesen = stat.CSGYJStatTable14(1, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 0, telepulesNev, hatosagi, bantalmazott);
+                                mindosszesen += osszesen;
+                                stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.14", osszesen, 22, oszlopok[o, 0], elsoSor + 3, 'I', 1);
+                                stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.14", stat.CSGYJStatTable14(1, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 1, telepulesNev, hatosagi, bantalmazott), 22, oszlopok[o, 0], elsoSor + 4, 'I', 1);
+                            }
+                            stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.14", mindosszesen, 22, oszlopok[o, 0], 17, 'I', 1);
+                        }
+                        break;
+                    }
+                default:
+                    break;
+            }
         }
 
         private void calculateKozp(string tablaNev, SqlConnection con)
         {
+            int ev = Int32.Parse(JelentesEveDDDB.SelectedText);
+            string tol = new DateTime(ev, 1, 1).ToString("yyyy.MM.dd");
+            string ig = new DateTime(ev, 12, 31).ToString("yyyy.MM.dd");
+            StatCsJClass stat = new StatCsJClass(con);
+            DataTable dt = new DataTable();
+            switch (tablaNev)
+            {
+                case "2.1":
+                    {
+                        stat.CSGYJStatTableKozp1(tol, ig, 2, dt);
+                        var sorok = dt.AsEnumerable();
+                        //01-03: speciális szolgáltatást igénybe vevők, 04-05: ebből; 06-08: jogerős hatósági intézkedésben érintettek, 09: ebből
+                        var speci = sorok.Where(r => Convert.ToBoolean(r["Speci"]));
+                        var jogeros = sorok.Where(r => Convert.ToBoolean(r["Jogeros"]));
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 5, 2, speci.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 1), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 6, 2, speci.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 7, 2, speci, false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 8, 2, speci.Where(r => Convert.ToBoolean(r["SzolgJott"])), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 9, 2, speci.Where(r => Convert.ToBoolean(r["Jogeros"])), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 10, 2, jogeros.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 1), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 11, 2, jogeros.Where(r => r["Neme"] != DBNull.Value && Convert.ToInt32(r["Neme"]) == 2), false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 12, 2, jogeros, false);
+                        Korcsoport_Beiro(stat, ev, "", "2.1", 9, 13, 2, jogeros.Where(r => Convert.ToBoolean(r["SzolgJott"])), false);
+                        break;
+                    }
+                case "2.2":
+                    {
+                        DataTable speci = new DataTable();
+                        stat.CSGYJStatTableKozp2(2, tol, ig, dt, speci);
+                        //a speciális szolgáltatás esetkezelései a tevekenyseg sorai szerint (06-24, ami nincs köztük: Egyéb), 99 összesen;
+                        //a-d: tevékenységek (ebből jogerős, központban, kihelyezett), e-h: ellátott személyek ugyanígy
+                        var osszes = new System.Collections.Generic.List<DataRow>();
+                        for (int i = 0; i <= tevekenyseg.Length; i++)
+                        {
+                            var tevek = i == tevekenyseg.Length ? osszes : dt.AsEnumerable().Where(r => speci.AsEnumerable().Any(sp =>
+                                Convert.ToInt32(sp["ID"]) == Convert.ToInt32(r["EsetKezelesID"]) &&
+                                (string.Equals(sp["Megnevezes"].ToString().Trim(), tevekenyseg[i], StringComparison.OrdinalIgnoreCase) ||
+                                 (i == tevekenyseg.Length - 1 && !tevekenyseg.Any(t => string.Equals(sp["Megnevezes"].ToString().Trim(), t, StringComparison.OrdinalIgnoreCase)))))).ToList();
+                            if (i < tevekenyseg.Length)
+                                osszes.AddRange(tevek);
+                            int sor = 6 + i;
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Count, 10, "C", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Count(r => Convert.ToInt32(r["Jogeros"]) == 1), 10, "D", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Count(r => !Convert.ToBoolean(r["Kihely"])), 10, "E", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Count(r => Convert.ToBoolean(r["Kihely"])), 10, "F", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Select(r => r["UgyfelId"]).Distinct().Count(), 10, "G", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Where(r => Convert.ToInt32(r["Jogeros"]) == 1).Select(r => r["UgyfelId"]).Distinct().Count(), 10, "H", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Where(r => !Convert.ToBoolean(r["Kihely"])).Select(r => r["UgyfelId"]).Distinct().Count(), 10, "I", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.2", tevek.Where(r => Convert.ToBoolean(r["Kihely"])).Select(r => r["UgyfelId"]).Distinct().Count(), 10, "J", sor, 'I', 2);
+                        }
+                        break;
+                    }
+                case "2.3":
+                    {
+                        DataTable tipusok = new DataTable();
+                        stat.CSGYJStatTableKozp3(2, tol, ig, dt, tipusok);
+                        //a javaslatok a javaslatok sorai szerint (05-13), 99 összesen; a) összes, b) ebből elutasított, c) ebből előző évről áthúzódó,
+                        //d) nemleges javaslatok, e) ebből a hatóság mégis intézkedett
+                        for (int i = 0; i <= javaslatok.Length; i++)
+                        {
+                            var javas = dt.AsEnumerable().Where(r => i == javaslatok.Length || tipusok.AsEnumerable().Any(t =>
+                                Convert.ToInt32(t["JavaslatID"]) == Convert.ToInt32(r["JavaslatID"]) &&
+                                string.Equals(t["Megnevezes"].ToString().Trim(), javaslatok[i], StringComparison.OrdinalIgnoreCase))).ToList();
+                            int sor = 5 + i;
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["aOszlop"]) == 1), 11, "C", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["aOszlop"]) == 1 && Convert.ToInt32(r["bOszlop"]) == 1), 11, "D", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["aOszlop"]) == 1 && Convert.ToInt32(r["cOszlop"]) == 1), 11, "E", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["dOszlop"]) == 1), 11, "F", sor, 'I', 2);
+                            stat.Stat_CSGYJBeiro(ev, "", "2.3", javas.Count(r => Convert.ToInt32(r["eOszlop"]) == 1), 11, "G", sor, 'I', 2);
+                        }
+                        break;
+                    }
+                case "2.7":
+                    {
+                        //sorok: családon belül szülő, testvér, egyéb rokon (01-03), 04 összesen, 05 ebből a szolgálat továbbította, 06 ebből lány;
+                        //családon kívül gyermek, felnőtt, intézmény munkatársa (07-09), 10 összesen, 11-12 ugyanígy; 99 = 04 + 10
+                        //oszlopok: bántalmazott fizikai, lelki, szexuális; elhanyagolt fizikai, lelki
+                        string[,] bantalmazok = { { "Szülő", "Testvér", "Egyéb rokon, hozzátartozó" }, { "Gyermek", "Felnőtt", "Intézmény munkatársa" } };
+                        string[,] oszlopok = { { "D", "Fizikai", "1" }, { "E", "Lelki", "1" }, { "F", "Szexuális", "1" }, { "G", "Fizikai", "0" }, { "H", "Lelki", "0" } };
+                        for (int o = 0; o < oszlopok.GetLength(0); o++)
+                        {
+                            int bantalmazott = Int32.Parse(oszlopok[o, 2]);
+                            int mindosszesen = 0;
+                            for (int kivul = 0; kivul < 2; kivul++)
+                            {
+                                int csaladonBelul = kivul == 0 ? 1 : 0;
+                                int elsoSor = kivul == 0 ? 6 : 12;
+                                for (int k = 0; k < 3; k++)
+                                    stat.Stat_CSGYJBeiro(ev, "", "2.7", stat.CSGYJStatTableKozp7(2, tol, ig, bantalmazok[kivul, k], oszlopok[o, 1], csaladonBelul, 0, 99, bantalmazott), 15, oszlopok[o, 0], elsoSor + k, 'I', 2);
+                                int osszesen = stat.CSGYJStatTableKozp7(2, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 0, 99, bantalmazott);
+                                mindosszesen += osszesen;
+                                stat.Stat_CSGYJBeiro(ev, "", "2.7", osszesen, 15, oszlopok[o, 0], elsoSor + 3, 'I', 2);
+                                stat.Stat_CSGYJBeiro(ev, "", "2.7", stat.CSGYJStatTableKozp7(2, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 0, 1, bantalmazott), 15, oszlopok[o, 0], elsoSor + 4, 'I', 2);
+                                stat.Stat_CSGYJBeiro(ev, "", "2.7", stat.CSGYJStatTableKozp7(2, tol, ig, "%", oszlopok[o, 1], csaladonBelul, 1, 99, bantalmazott), 15, oszlopok[o, 0], elsoSor + 5, 'I', 2);
+                            }
+                            stat.Stat_CSGYJBeiro(ev, "", "2.7", mindosszesen, 15, oszlopok[o, 0], 18, 'I', 2);
+                        }
+                        break;
+                    }
+                default:
+                    break;
+            }
+        }
+
+        // Egy sor a korcsoportok oszlopaiba (D-L: 0-2, 3-5, 6-13, 14-17, 18-24, 25-34, 35-49, 50-61, 62-), M összesen, N a családok száma.
+        private void Korcsoport_Beiro(StatCsJClass stat, int ev, string telepulesNev, string neve, int munkalap, int sor, int szolgalatVagyKozpont, System.Collections.Generic.IEnumerable<DataRow> ugyfelek, bool csaladok)
+        {
+            int[] hatar = { 2, 5, 13, 17, 24, 34, 49, 61, int.MaxValue };
+            var szemelyek = ugyfelek.GroupBy(r => r["UgyfelID"]).Select(g => g.First()).ToList();
+            for (int k = 0; k < hatar.Length; k++)
+            {
+                int also = k == 0 ? 0 : hatar[k - 1] + 1;
+                int db = szemelyek.Count(r => r["szulev"] != DBNull.Value && ev - Convert.ToInt32(r["szulev"]) >= also && ev - Convert.ToInt32(r["szulev"]) <= hatar[k]);
+                stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, db, munkalap, string.Format("{0}", (char)('D' + k)), sor, 'I', szolgalatVagyKozpont);
+            }
+            stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, szemelyek.Count, munkalap, "M", sor, 'I', szolgalatVagyKozpont);
+            if (csaladok)
+                stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, szemelyek.Where(r => Convert.ToInt32(r["csalad"]) > 0).Select(r => r["csalad"]).Distinct().Count(), munkalap, "N", sor, 'I', szolgalatVagyKozpont);
         }
 
     }

@@ -14,6 +14,12 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
 {
     public partial class csalgyjKSH : System.Web.UI.Page
     {
+        // a 2.2 tábla sorai (tevékenységek), a kiírás és a számolás ugyanebben a sorrendben
+        static readonly string[] tevekenyseg = new string[19]{"Kapcsolattartási ügyelet", "Utcai (lakótelepi) szociális munka", "Kórházi szociális munka", "Óvodai és iskolai szociális segítő tevékenység", "Szociális diagnózis felvétele", "Készenléti szolgálat", "Fogyatékosságügyi tanácsadás", "Jogi tanácsadás", "Pszichológiai tanácsadás",
+        "Munkavállalási, pályaválasztási tanácsadás", "Mediáció", "Családkonzultáció", "Család- és párterápia", "Konfliktuskezelés", "Fejlesztőpedagógiai ellátás", "Menekültekkel, oltalmazottakkal végzett tevékenység", "Hátralékkezelési tanácsadás", "Csoportmunka", "Egyéb"};
+        // a 2.3 tábla sorai (hatósági intézkedések), a kiírás és a számolás ugyanebben a sorrendben
+        static readonly string[] javaslatok = new string[9] { "Védelembe vétel", "Megelőző pártfogás", "Ideiglenes hatályú elhelyezés", "Nevelésbe vétel", "Családba fogadás", "Harmadik személynél történő elhelyezés kezdeményezése",
+        "Külön élő szülőnél történő ideiglenes hatályú elhelyezés kezdeményezése", "A gyermek gondozási helyének megváltoztatása", "A gyermek után járó családi pótlék természetbeni formában történő nyújtása"};
         protected void Create_Kozp_Excel(ExcelPackage excel)
         {
             int sorsz = 0;
@@ -660,8 +666,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             t22Sheet.PrinterSettings.TopMargin = 0.12M;
             t22Sheet.HeaderFooter.OddHeader.LeftAlignedText = headerTv;
             t22Sheet.fullborder(25, 10);
-            string[] tevekenyseg = new string[19]{"Kapcsolattartási ügyelet", "Utcai (lakótelepi) szociális munka", "Kórházi szociális munka", "Óvodai és iskolai szociális segítő tevékenység", "Szociális diagnózis felvétele", "Készenléti szolgálat", "Fogyatékosságügyi tanácsadás", "Jogi tanácsadás", "Pszichológiai tanácsadás", 
-            "Munkavállalási, pályaválasztási tanácsadás", "Mediáció", "Családkonzultáció", "Család- és párterápia", "Konfliktuskezelés", "Fejlesztőpedagógiai ellátás", "Menekültekkel, oltalmazottakkal végzett tevékenység", "Hátralékkezelési tanácsadás", "Csoportmunka", "Egyéb"};
             t22Sheet.Row(1).Height = 25;
             t22Sheet.Row(2).Height = 22;
             t22Sheet.Column(1).Width = 5.71;
@@ -744,8 +748,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                 excelText3.Bold = false;
                 excelText3.UnderLine = false;
             }
-            string[] javaslatok = new string[9] { "Védelembe vétel", "Megelőző pártfogás", "Ideiglenes hatályú elhelyezés", "Nevelésbe vétel", "Családba fogadás", "Harmadik személynél történő elhelyezés kezdeményezése",
-            "Külön élő szülőnél történő ideiglenes hatályú elhelyezés kezdeményezése", "A gyermek gondozási helyének megváltoztatása", "A gyermek után járó családi pótlék természetbeni formában történő nyújtása"};
             t23Sheet.cellmerge(1, 1, 1, 7);
             t23Sheet.cellmerge(2, 1, 4, 1);
             t23Sheet.cellmerge(2, 2, 4, 2);
