@@ -223,10 +223,10 @@ public class EsetnaploTests(SiteFixture site)
     [Fact]
     public async Task An_action_plan_is_reviewed_and_a_cooperation_agreement_is_made_and_reviewed()
     {
-        await Client("Bíró", "Benedek");
+        await Client("Ölbei", "Benedek");
         Sql("INSERT INTO CsGsJKapcsTartRendszTipus (Megnevezes) SELECT 'kéthetente' WHERE NOT EXISTS (SELECT 1 FROM CsGsJKapcsTartRendszTipus WHERE Megnevezes = 'kéthetente')");
-        await Save(await NewCase("Bíró Benedek"));
-        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Bíró Benedek");
+        await Save(await NewCase("Ölbei Benedek"));
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ölbei Benedek");
         page = await B.Post(page, button: "BtnNewProblema");
         page = await B.Post(page, F("DDDBProbMegnev$mainDropDownList", "1"), eventTarget: page.Name("DDDBProbMegnev$mainDropDownList"));
         page = await B.Post(page, F("InputDateProblemaRange$InputDateTol", "2025.01.20"), "BPCProblema$BPButtonSave");
@@ -244,10 +244,10 @@ public class EsetnaploTests(SiteFixture site)
         var refused = await B.Post(page, F("InputDateEgyMegallKezdete$InputDateTextBox", "2025.01.16"), "EsetnaploSzBC$SzBCButtonSave");
         Assert.Contains("A szociális segítőtevékenység típusa kötelező", refused.Text);   // required with an agreement
         var list = await B.Post(refused, F("DDDBSzocSegtev$mainDropDownList", "1"), "EsetnaploSzBC$SzBCButtonSave");
-        var row = Regex.Matches(list.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(t => WebUtility.HtmlDecode(t.Value).Contains("Bíró Benedek")).Value;
+        var row = Regex.Matches(list.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(t => WebUtility.HtmlDecode(t.Value).Contains("Ölbei Benedek")).Value;
         Assert.Contains("Igen", row);   // cooperation agreement column
 
-        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Bíró Benedek");
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ölbei Benedek");
         foreach (var saved in new[] { "rendszeres iskolába járás", "részben teljesült", "kéthetente", "2025.02.15" })
             Assert.Contains(saved, page.Text);
         Assert.Equal("2025.09.01", page["InputDateKovFelulvizsgDatuma$InputDateTextBox"]);   // six months after the last review
@@ -257,10 +257,10 @@ public class EsetnaploTests(SiteFixture site)
     [Fact]
     public async Task An_endangered_child_needs_the_record_sheet_and_a_proposal_is_accepted_and_reviewed()
     {
-        await Client("Cserép", "Cili");
+        await Client("Ősze", "Cili");
         Sql("INSERT INTO GYJVeszOka (Megnevezes, Focsoport) SELECT 'bántalmazás', 'A' WHERE NOT EXISTS (SELECT 1 FROM GYJVeszOka WHERE Megnevezes = 'bántalmazás')");
-        await Save(await NewCase("Cserép Cili"));
-        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Cserép Cili");
+        await Save(await NewCase("Ősze Cili"));
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ősze Cili");
         page = await B.Post(page, button: "BtnNewVeszelyeztetettseg");
         page = await Row(await B.Post(page, button: "VeszOkaPopupButtons$PopupSearchButton"), "SelectMindenSzTC$S", "bántalmazás");
         page = await B.Post(page, F("ctl00$MainContent$CheckBoxDBFoOk$myCheckBox", "on", "InputDataVeszelyeztetettsegRange$InputDateTol", "2025.01.20"), "BPCVeszelyezt$BPButtonSave");
@@ -279,7 +279,7 @@ public class EsetnaploTests(SiteFixture site)
         page = await B.Post(page, button: "BPCJavHatInt$BPButtonSave");
         await B.Post(page, F("ctl00$MainContent$CheckBoxDBTorzslap$myCheckBox", "on"), "EsetnaploSzBC$SzBCButtonSave");
 
-        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Cserép Cili");
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ősze Cili");
         foreach (var saved in new[] { "bántalmazás", "védelembe vétel", "Elfogadva", "Fenntartás" })
             Assert.Contains(saved, page.Text);
         page = await B.Post(page, eventTarget: "ctl00$MainContent$JavHatIntGridView", eventArgument: "Select$0");
@@ -290,9 +290,9 @@ public class EsetnaploTests(SiteFixture site)
     [Fact]
     public async Task Attachments_are_uploaded_and_removed_and_a_template_prints_the_case_as_docx()
     {
-        await Client("Deák", "Dalma");
-        await Save(await NewCase("Deák Dalma"));
-        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Deák Dalma");
+        await Client("Órás", "Dalma");
+        await Save(await NewCase("Órás Dalma"));
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Órás Dalma");
         page = await Upload(B, page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "elso_terv.txt", "terv"u8.ToArray(), "text/plain");
         var refused = await Upload(B, page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "program.exe", "MZ"u8.ToArray(), "application/x-msdownload");
         Assert.StartsWith("Nem megfelelő fájlformátum", Error(refused));
@@ -302,7 +302,7 @@ public class EsetnaploTests(SiteFixture site)
         page = await Upload(B, page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "masodik_terv.txt", "terv 2"u8.ToArray(), "text/plain");
         await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
 
-        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Deák Dalma");
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Órás Dalma");
         Assert.Contains("masodik_terv", page.Text);
         Assert.Contains("jegyzokonyv", page.Text);
         Assert.DoesNotContain("elso_terv", page.Text);
@@ -311,12 +311,12 @@ public class EsetnaploTests(SiteFixture site)
         page = await B.Post(page, button: "IratFeltoltButton");
         page = await Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "esetlap.docx",
             Docx("Ellátott: &FVH", "Nyilvántartásba vétel: &NYILV_DATUM", "Családsegítő: &CSALADSEGITO"),
-            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Esetlap Deák"));
+            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Esetlap Órás"));
         page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
         var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
-        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Esetlap Deák")) - 1;   // the header row first
+        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Esetlap Órás")) - 1;   // the header row first
         var docx = await Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
-        Assert.Equal("Ellátott: Deák Dalma Nyilvántartásba vétel: 2025.01.15 Családsegítő: Admin Anna", DocxText(docx));
+        Assert.Equal("Ellátott: Órás Dalma Nyilvántartásba vétel: 2025.01.15 Családsegítő: Admin Anna", DocxText(docx));
     }
 
     [Fact]

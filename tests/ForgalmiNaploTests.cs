@@ -50,7 +50,7 @@ public class ForgalmiNaploTests(SiteFixture site)
 
     Task<WebPage> Click(WebPage page, string row, string command) // a grid row's button (S = choose, E = edit) in the row showing the text
     {
-        var tr = Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).FirstOrDefault(t => t.Value.Contains(row) && Regex.IsMatch(t.Value, "\\$" + Regex.Escape(command) + "\\d+&#39;"))
+        var tr = Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).FirstOrDefault(t => WebUtility.HtmlDecode(t.Value).Contains(row) && Regex.IsMatch(t.Value, "\\$" + Regex.Escape(command) + "\\d+&#39;"))
             ?? throw new Exception($"no {command} row with {row}: {page.Text}");
         return B.Post(page, eventTarget: Regex.Match(tr.Value, "__doPostBack\\(&#39;([^&]*\\$" + Regex.Escape(command) + "\\d+)&#39;").Groups[1].Value);
     }
@@ -105,35 +105,35 @@ public class ForgalmiNaploTests(SiteFixture site)
     [Fact]
     public async Task A_second_entry_is_linked_to_the_clients_case_and_offered_no_more()
     {
-        await Client("Hajdú", "Hanna");
-        await Record("Hajdú Hanna");
-        await Record("Hajdú Hanna");
-        var list = await NewCase("Hajdú Hanna");
-        var page = await Click(list, "Hajdú Hanna", "E");
-        Assert.Equal(1, Rows(page, "ForgalmakSzTC", "Hajdú Hanna"));
+        await Client("Ürményi", "Hanna");
+        await Record("Ürményi Hanna");
+        await Record("Ürményi Hanna");
+        var list = await NewCase("Ürményi Hanna");
+        var page = await Click(list, "Ürményi Hanna", "E");
+        Assert.Equal(1, Rows(page, "ForgalmakSzTC", "Ürményi Hanna"));
         page = await B.Post(await B.Post(page, button: "BtnNewForgalom"), button: "ForgalomPopupButtons$PopupSearchButton");
-        Assert.Equal(1, Rows(page, "SelectMindenSzTC", "Hajdú Hanna"));   // the entry already in the case is not offered
-        page = await B.Post(await Click(page, "Hajdú Hanna", "SelectMindenSzTC$S"), button: "BPCForgNaplo$BPButtonSave");
+        Assert.Equal(1, Rows(page, "SelectMindenSzTC", "Ürményi Hanna"));   // the entry already in the case is not offered
+        page = await B.Post(await Click(page, "Ürményi Hanna", "SelectMindenSzTC$S"), button: "BPCForgNaplo$BPButtonSave");
         await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
 
-        page = await Click(await B.Get(Cases), "Hajdú Hanna", "E");
-        Assert.Equal(2, Rows(page, "ForgalmakSzTC", "Hajdú Hanna"));
+        page = await Click(await B.Get(Cases), "Ürményi Hanna", "E");
+        Assert.Equal(2, Rows(page, "ForgalmakSzTC", "Ürményi Hanna"));
         page = await B.Post(await B.Post(page, button: "BtnNewForgalom"), button: "ForgalomPopupButtons$PopupSearchButton");
-        Assert.Equal(0, Rows(page, "SelectMindenSzTC", "Hajdú Hanna"));
+        Assert.Equal(0, Rows(page, "SelectMindenSzTC", "Ürményi Hanna"));
     }
 
     [Fact]
     public async Task A_spoiled_entry_leaves_the_list_is_listed_as_spoiled_and_opens_read_only()
     {
-        await Client("Iványi", "Imre");
-        await Record("Iványi Imre");
-        var page = await Click(await B.Get(List), "Iványi Imre", "E");
+        await Client("Ügyes", "Imre");
+        await Record("Ügyes Imre");
+        var page = await Click(await B.Get(List), "Ügyes Imre", "E");
         page = await B.Post(page, F("ctl00$MainContent$CheckBoxDBRontott$myCheckBox", "on"), eventTarget: "ctl00$MainContent$CheckBoxDBRontott$myCheckBox");
         var list = await B.Post(page, button: "SzBCButtonSave");
-        Assert.DoesNotContain("Iványi Imre", list.Text);
+        Assert.DoesNotContain("Ügyes Imre", list.Text);
 
         var spoiled = await B.Post(list, F("ctl00$MainContent$CheckBoxFnRontott", "on"), eventTarget: "ctl00$MainContent$CheckBoxFnRontott");
-        page = await Click(spoiled, "Iványi Imre", "E");
+        page = await Click(spoiled, "Ügyes Imre", "E");
         Assert.Matches("LblInfo\"[^>]*>Rontott<", page.Html);
         Assert.Matches("<input[^>]*BtnNewProblema\"[^>]*disabled", page.Html);
         Assert.Matches("<input[^>]*CheckBoxDBRontott\\$myCheckBox\"[^>]*disabled", page.Html);
@@ -142,45 +142,45 @@ public class ForgalmiNaploTests(SiteFixture site)
     [Fact]
     public async Task The_list_is_filtered_by_name_and_an_entry_prints_its_sheet_and_a_template_as_docx()
     {
-        await Client("Jakab", "Judit");
-        await Client("Kertész", "Kata");
-        await Record("Jakab Judit");
-        await Record("Kertész Kata");
-        var list = await B.Post(await B.Get(List), F("ForgalmiNaploSzTC$TBUgyfelNev", "Jakab"), "ForgalmiNaploSzTC$SzukitButtonFind");
-        Assert.Contains("Jakab Judit", list.Text);
-        Assert.DoesNotContain("Kertész Kata", list.Text);
+        await Client("Üveges", "Judit");
+        await Client("Őrsi", "Kata");
+        await Record("Üveges Judit");
+        await Record("Őrsi Kata");
+        var list = await B.Post(await B.Get(List), F("ForgalmiNaploSzTC$TBUgyfelNev", "Üveges"), "ForgalmiNaploSzTC$SzukitButtonFind");
+        Assert.Contains("Üveges Judit", list.Text);
+        Assert.DoesNotContain("Őrsi Kata", list.Text);
         list = await B.Post(list, button: "ForgalmiNaploSzTC$SzukitButtonFindDelete");
-        Assert.Contains("Kertész Kata", list.Text);
+        Assert.Contains("Őrsi Kata", list.Text);
 
-        var page = await Click(list, "Jakab Judit", "E");
+        var page = await Click(list, "Üveges Judit", "E");
         using (var xlsx = new ZipArchive(new MemoryStream(await EsetnaploTests.Download(B, page, "", button: "SzBCButtonPrint"))))   // one-off contacts sheet
         using (var strings = new StreamReader(xlsx.GetEntry("xl/sharedStrings.xml").Open()))
-            Assert.Contains("Jakab Judit egyszeri forgalmai", strings.ReadToEnd());
+            Assert.Contains("Üveges Judit egyszeri forgalmai", strings.ReadToEnd());
 
-        page = await B.Post(await Click(await B.Get(List), "Jakab Judit", "E"), button: "IratFeltoltButton");
+        page = await B.Post(await Click(await B.Get(List), "Üveges Judit", "E"), button: "IratFeltoltButton");
         page = await EsetnaploTests.Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "forglap.docx", EsetnaploTests.Docx("Ügyfél: &FVH", "Anyja neve: &ANVH"),
-            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Forgalmi lap Jakab"));
+            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Forgalmi lap Üveges"));
         page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
         var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
-        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Forgalmi lap Jakab")) - 1;   // the header row first
+        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Forgalmi lap Üveges")) - 1;   // the header row first
         var docx = await EsetnaploTests.Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
-        Assert.Equal("Ügyfél: Jakab Judit Anyja neve: Nagy Mária", EsetnaploTests.DocxText(docx));
+        Assert.Equal("Ügyfél: Üveges Judit Anyja neve: Nagy Mária", EsetnaploTests.DocxText(docx));
     }
 
     [Fact]
     public async Task The_centre_records_its_own_entries_and_opens_its_own_cases()
     {
-        await Client("Lengyel", "Lili");
-        var list = await Record("Lengyel Lili", CentreList);
+        await Client("Óvári", "Lili");
+        var list = await Record("Óvári Lili", CentreList);
         Assert.Contains("ForgalmiNaplo_Select.aspx?MODUL=4", list.Url.PathAndQuery);
-        Assert.Contains("Lengyel Lili", list.Text);
-        Assert.DoesNotContain("Lengyel Lili", (await B.Get(List)).Text);
+        Assert.Contains("Óvári Lili", list.Text);
+        Assert.DoesNotContain("Óvári Lili", (await B.Get(List)).Text);
 
-        var cases = await NewCase("Lengyel Lili", CentreCases);
+        var cases = await NewCase("Óvári Lili", CentreCases);
         Assert.Contains("Esetnaplo_Select.aspx?MODUL=4", cases.Url.PathAndQuery);
-        Assert.Contains("Lengyel Lili", cases.Text);
-        Assert.Contains("Esetmenedzser hozzárendelése", (await Click(cases, "Lengyel Lili", "E")).Html);
-        Assert.DoesNotContain("Lengyel Lili", (await B.Get(Cases)).Text);
+        Assert.Contains("Óvári Lili", cases.Text);
+        Assert.Contains("Esetmenedzser hozzárendelése", (await Click(cases, "Óvári Lili", "E")).Html);
+        Assert.DoesNotContain("Óvári Lili", (await B.Get(Cases)).Text);
     }
 
     [Fact]
