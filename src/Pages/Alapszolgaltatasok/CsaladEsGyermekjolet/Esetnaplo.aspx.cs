@@ -389,7 +389,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                                  EllatottSzulHelyTBLbl.Text + ", " + EllatottSzulidoTBLbl.Text + Environment.NewLine +
                                  " egyéni azonosítója: " + (szolgVKp == 1 ? TBLAzonosito.Text : TBLAzonosito1.Text) +
                                  ", nyílvántartásbavétel dátuma: " + InputDateNaploNyitasDatum.Text;
-            var ws = ExcelExportClass.CselTerv(CselekvesiTervData.DataTable, bevezetoSor, HtmlTextBoxLabelCselTerv.Text);
+            var ws = ExcelExportClass.CselTerv(CselekvesiTervData.DataTable, bevezetoSor);
             using (MemoryStream memoryStream = new MemoryStream())
             {
                 Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";

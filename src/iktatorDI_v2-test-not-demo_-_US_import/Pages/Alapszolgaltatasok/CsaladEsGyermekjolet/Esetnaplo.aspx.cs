@@ -22,37 +22,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             MPEAtadas.Hide();
         }
 
-        // Nem volt a forrásban: az átadás mentése a hívóiból írva (DownloadEsetatadoLap a Session táblákat, DownloadAtadas a tömörített esetet olvassa)
-        private void BPCAtadasSaveButton_Click(object sender, EventArgs e)
-        {
-            int esetID = (int)Session["EsetSzGC" + Request.Params["Iframe"] + "InsUpgIndex"];
-            string ugyfelID = Convert.ToInt32(TBLblUgyfelID.Text).ToString();
-            DataTable atadas = DataBaseFuncClass.RetriveWholeTable("SELECT UgyfelNev,SzulHelyNev+' '+SzulIdoS AS Szulhelyido,TAJSzam,AnyjaNeve,Allampolgarsag,MoTartJogcime FROM UgyfelViewCsGyJ WHERE UgyfelID = " + ugyfelID, con);
-            foreach (string oszlop in new[] { "Idopont", "Oka", "Intezmeny", "foglTipus", "FoglNeve", "AtadottDoksik" })
-                atadas.Columns.Add(oszlop);
-            DataRow sor = atadas.Rows[0];
-            sor["Idopont"] = IDAtadasIdopont.Text;
-            sor["Oka"] = TBLblAtadasOka.Text;
-            sor["Intezmeny"] = DataBaseFuncClass.RetriveOneCell("SELECT IntezmenyNeve FROM Intezmeny WHERE ModulAzon = '" + (szolgVKp == 1 ? "szolgalat" : "kozpont") + "'", "IntezmenyNeve", con);
-            sor["foglTipus"] = szolgVKp == 1 ? "Családsegítő" : "Esetmenedzser";
-            sor["FoglNeve"] = PWAtadoFoglalokztatott.Text;
-            sor["AtadottDoksik"] = TBLblDoksikListaja.Text;
-            Session[UniqCode + "atadasTabla"] = atadas;
-            Session[UniqCode + "atadasUgyfelCimTabla"] = DataBaseFuncClass.RetriveWholeTable("SELECT CimTipus,UgyfelCim FROM UgyfelCimView WHERE UgyfelID = " + ugyfelID + " ORDER BY CimID", con);
-
-            DataSet eset = new DataSet("Esetnaplo");
-            eset.Tables.Add(DataBaseFuncClass.RetriveWholeTable("SELECT * FROM CsGyJEsetnaplo WHERE EsetNaploID = " + esetID, con));
-            eset.Tables.Add(atadas.Copy());
-            System.IO.Directory.CreateDirectory(tempPath);
-            using (var gz = new System.IO.Compression.GZipStream(System.IO.File.Create(tempPath + System.IO.Path.DirectorySeparatorChar + "AtadasCompress.gz"), System.IO.Compression.CompressionMode.Compress))
-                eset.WriteXml(gz, XmlWriteMode.WriteSchema);
-            DataBaseFuncClass.ExecSQL("UPDATE CsGyJEsetnaplo SET AtadottAtvett = 1 WHERE EsetNaploID = " + esetID, con);
-
-            DownloadAtadas.Visible = LinkButtonDownloadEsetatadoLap.Visible = true;
-            atadasVisable = -1;
-            MPEAtadas.Hide();
-        }
-
         private void BtnAtadas_Click(object sender, EventArgs e)
         {
             if (CheckBoxDBRontott.Checked)

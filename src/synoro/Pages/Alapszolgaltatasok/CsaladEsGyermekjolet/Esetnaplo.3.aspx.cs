@@ -516,17 +516,17 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     StringBuilder ChangeLog = new StringBuilder();
                     Log.DDL_naplo += new NewLog.DDL_Delegate(MainTLog_DDL_naplo);
                     ChangeLog.AppendLine("<LogText>");
-                    if (this.EsetSzGC != null) { Log.Write_MainTable_Log(ref ChangeLog, this.EsetSzGC.EditDataRowSzGC, "EN"); }
-                    if (this.FoglalkoztatottData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.FoglalkoztatottData.DataTable, "EN_C"); }
-                    if (this.eggMegallFelulvData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.eggMegallFelulvData.DataTable, "EN_X"); }
-                    if (this.forgalmakData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.forgalmakData.DataTable, "EN_F"); }
-                    if (this.CselekvesiTervData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.CselekvesiTervData.DataTable, "EN_T"); }
-                    if (this.CselekvesiTervFelulvData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.CselekvesiTervFelulvData.DataTable, "EN_Y"); }
-                    if (this.ProblemaData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.ProblemaData.DataTable, "EN_P"); }
-                    if (this.IntezData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.IntezData.Table, "EN_Z"); }
-                    if (this.VeszelyeztetettsegData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.VeszelyeztetettsegData.DataTable, "EN_V"); }
-                    if (this.JavaslattetelFelulvizsgalatData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.JavaslattetelFelulvizsgalatData.DataTable, "EN_J"); }
-                    if (this.JavaslattetelHatIntData != null) { Log.Write_TempTable_Log(ref ChangeLog, this.JavaslattetelHatIntData.DataTable, "EN_I"); }
+                    if (this.EsetSzGC != null) { Log.Write_MainTable_Log(ref ChangeLog, ref this.EsetSzGC.EditDataRowSzGC, "EN"); }
+                    if (this.FoglalkoztatottData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.FoglalkoztatottData.DataTable, "EN_C"); }
+                    if (this.eggMegallFelulvData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.eggMegallFelulvData.DataTable, "EN_X"); }
+                    if (this.forgalmakData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.forgalmakData.DataTable, "EN_F"); }
+                    if (this.CselekvesiTervData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.CselekvesiTervData.DataTable, "EN_T"); }
+                    if (this.CselekvesiTervFelulvData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.CselekvesiTervFelulvData.DataTable, "EN_Y"); }
+                    if (this.ProblemaData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.ProblemaData.DataTable, "EN_P"); }
+                    if (this.IntezData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.IntezData.Table, "EN_Z"); }
+                    if (this.VeszelyeztetettsegData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.VeszelyeztetettsegData.DataTable, "EN_V"); }
+                    if (this.JavaslattetelFelulvizsgalatData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.JavaslattetelFelulvizsgalatData.DataTable, "EN_J"); }
+                    if (this.JavaslattetelHatIntData != null) { Log.Write_TempTable_Log(ref ChangeLog, ref this.JavaslattetelHatIntData.DataTable, "EN_I"); }
                     if (ChangeLog.Length > 15)
                     {
                         ChangeLog.AppendLine("</LogText>");

@@ -64,7 +64,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet {
             }
 
 
-            if (Request.QueryString[PARAM_POPUP] == "1")
+            if (POPUP == "1")
             {
                 EsetSzGC.Kivalaszthato = true;
 

@@ -9,10 +9,13 @@ using System.Data.SqlClient;
 using System.Data.OleDb;
 
 using synoro.Class;
+using synoro.LoginEtc;
 
 using synoro.Pages.UserControls;
 using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 
+using Setting = synoro.Class.DataBaseFuncClass.Setting;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.PopUps;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 {

@@ -7,7 +7,6 @@ using synoro.Class;
 using Xceed.Words.NET;
 using Xceed.Document.NET;
 using synoro.Pages.Alapszolgaltatasok;
-using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 {

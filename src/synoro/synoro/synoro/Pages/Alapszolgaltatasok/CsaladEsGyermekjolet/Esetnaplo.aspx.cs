@@ -43,7 +43,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         private int EgyuttmMFelulvPopupMutato;
 
         // Problémák
-        private Problemak ProblemaData;
+        private synoro.Class.Problemak ProblemaData;
         private DataRow ProblemaTempEditRow;
         private int ProblemaMutato;
         private bool UjProblema;
@@ -67,7 +67,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         private bool UjCselekvesiTervFelulv;
 
         // Jelzések - intézkedések, Javaslat tevés és határozat
-        public JavHatInt JavaslattetelHatIntData;
+        public JavHatInt JavaslattetelHatIntData = new JavHatInt();
         private DataRow JavHatIntTempEditRow;
         private int JavHatIntMutato;
         private int JavHatIntMutato2;
