@@ -2,6 +2,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using Microsoft.Data.Sqlite;
 using Xunit;
+using static synoro.Tests.Forms;
 
 namespace synoro.Tests;
 
@@ -18,8 +19,6 @@ public class AdminTests(SiteFixture site)
     WebForms B => site.Client;
     string Catalog => site.LoginCookies["Catalog"];
 
-    static Dictionary<string, string> F(params string[] kv) =>
-        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
     /// <summary>Clicks a grid row's command (Edit, Select) as the browser does: the row is the one showing the text.</summary>
     Task<WebPage> Row(WebPage page, string grid, string command, string text)
@@ -33,7 +32,6 @@ public class AdminTests(SiteFixture site)
         throw new Exception($"no {command} row with {text} in {grid}: {page.Text}");
     }
 
-    static string Error(WebPage page) => Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value;
 
     async Task<WebPage> NewDataBase(string name, string catalog, string lejar)
     {

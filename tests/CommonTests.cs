@@ -2,7 +2,6 @@ using System.IO.Compression;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace synoro.Tests;
@@ -211,9 +210,7 @@ public class CommonTests(SiteFixture site)
     // Rows the client pages need, written into the client database as the other modules' tests do; returns the last id.
     long Sql(string sql)
     {
-        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
-        con.Open();
-        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
+        using var con = site.OpenDatabase();
         var cmd = con.CreateCommand();
         cmd.CommandText = sql + "; SELECT last_insert_rowid();";
         return (long)cmd.ExecuteScalar();

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net.Http;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace synoro.Tests;
@@ -22,9 +21,7 @@ public class CsGyJPrevListakTests(SiteFixture site)
 
     string Sql(string sql)
     {
-        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
-        con.Open();
-        con.CreateCollation("CI", (a, b) => string.Compare(a, b, System.StringComparison.OrdinalIgnoreCase));   // the stand-in's text collation
+        using var con = site.OpenDatabase();
         var cmd = con.CreateCommand();
         cmd.CommandText = sql;
         return cmd.ExecuteScalar()?.ToString();
@@ -73,9 +70,7 @@ INSERT INTO CsGyJJelzorJelz (NaploID, JelzoRTipusa, JelzoAdatai, Jelzidopontja, 
     async Task Seed()
     {
         await B.Get(Szun);                                                  // the client database comes with the first page
-        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
-        con.Open();
-        con.CreateCollation("CI", (a, b) => string.Compare(a, b, System.StringComparison.OrdinalIgnoreCase));   // the stand-in's text collation
+        using var con = site.OpenDatabase();
         var cmd = con.CreateCommand();
         cmd.CommandText = @"INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Prevfalva', '7999' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Prevfalva');
 INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID) SELECT 'CSGYSZ', 'szolgalat', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Prevfalva')

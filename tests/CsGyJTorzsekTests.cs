@@ -1,6 +1,5 @@
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace synoro.Tests;
@@ -22,9 +21,7 @@ public class CsGyJTorzsekTests(SiteFixture site)
     async Task Sql(string sql)
     {
         await Get(Dir + "CsGyJToltsdKi.aspx");                              // the client database comes with the first page
-        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
-        con.Open();
-        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
+        using var con = site.OpenDatabase();
         var cmd = con.CreateCommand();
         cmd.CommandText = sql;
         cmd.ExecuteNonQuery();

@@ -1,7 +1,7 @@
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using Xunit;
+using static synoro.Tests.Forms;
 
 namespace synoro.Tests;
 
@@ -14,10 +14,7 @@ public class CsGyJUgyfelTests(SiteFixture site)
     const string Csaladok = Dir + "Csalad_Select.aspx?MODUL=3&Iframe=M1612";
     WebForms B => site.Client;
 
-    static Dictionary<string, string> F(params string[] kv) =>
-        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
-    static string Error(WebPage page) => WebUtility.HtmlDecode(Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value);
 
     /// <summary>A TAJ number of a new person: eight digits and the check digit Fuggvenyek.tajSzamEllenoriz wants.</summary>
     static string Taj()
@@ -31,9 +28,7 @@ public class CsGyJUgyfelTests(SiteFixture site)
     async Task Setup()
     {
         await B.Get(Szemelyek);     // the client database is made by the first page that opens it
-        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
-        con.Open();
-        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));   // the stand-in's text columns
+        using var con = site.OpenDatabase();
         var cmd = con.CreateCommand();
         cmd.CommandText = """
             INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Abaliget', '7678' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Abaliget');

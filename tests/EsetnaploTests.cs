@@ -3,8 +3,8 @@ using System.Net;
 using System.Net.Http.Headers;
 using System.Text;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using Xunit;
+using static synoro.Tests.Forms;
 
 namespace synoro.Tests;
 
@@ -17,23 +17,18 @@ public class EsetnaploTests(SiteFixture site)
     const string Plusz = Dir + "EsetnaploPluszFeladatok_Select.aspx?MODUL=3&Iframe=M161411";
     WebForms B => site.Client;
 
-    static Dictionary<string, string> F(params string[] kv) =>
-        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
     /// <summary>The first choice of a drop-down (the empty one skipped).</summary>
     static string Option(WebPage page, string id) =>
         Regex.Matches(Regex.Match(page.Html, "<select[^>]*" + id + ".*?</select>", RegexOptions.Singleline).Value, "value=\"([^\"]+)\"").First(m => m.Groups[1].Value != "0").Groups[1].Value;
 
-    static string Error(WebPage page) => WebUtility.HtmlDecode(Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value);
 
     /// <summary>A client with a traffic-log entry (10 January 2025, one primary problem) in a family of its own (or the previous
     /// client's), as the client, family and traffic-log pages would have recorded them; the service and the logged-in user as a
     /// case worker. The names sort after the other tests' clients, whose name-ordered lists they would push off the first page.</summary>
     void Sql(string sql)
     {
-        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
-        con.Open();
-        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));   // the stand-in's text columns
+        using var con = site.OpenDatabase();
         con.CreateFunction("tsql_getdate", () => DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));   // the entry's recording time default
         var cmd = con.CreateCommand();
         cmd.CommandText = sql;

@@ -6,8 +6,8 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Microsoft.Data.Sqlite;
 using Xunit;
+using static synoro.Tests.Forms;
 
 namespace synoro.Tests;
 
@@ -21,15 +21,11 @@ public class ForgalmiNaploTests(SiteFixture site)
     WebForms B => site.Client;
     static string Today => DateTime.Today.ToString("yyyy.MM.dd");
 
-    static Dictionary<string, string> F(params string[] kv) =>
-        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
     /// <summary>The institution (szolgálat, központ) and a client, as their own pages would have recorded them.</summary>
     void Sql(string sql)
     {
-        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", B.Cookie("Catalog") + ".db")}");
-        con.Open();
-        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase)); // the stand-in's text columns
+        using var con = site.OpenDatabase();
         var cmd = con.CreateCommand();
         cmd.CommandText = sql;
         cmd.ExecuteNonQuery();

@@ -1,8 +1,8 @@
 using System.IO.Compression;
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using Xunit;
+using static synoro.Tests.Forms;
 
 namespace synoro.Tests;
 
@@ -19,16 +19,11 @@ public class SzocEtkTests(SiteFixture site) : IDisposable
     const string Elutindok = E + "kodtarak/EtkezElutindok_Select.aspx?MODUL=6&Iframe=M131013";
     WebForms B => site.Client;
 
-    static Dictionary<string, string> F(params string[] kv) =>
-        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
 
-    static string Error(WebPage page) => WebUtility.HtmlDecode(Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value);
 
     long Sql(string sql)
     {
-        using var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", site.LoginCookies["Catalog"] + ".db")}");
-        con.Open();
-        con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
+        using var con = site.OpenDatabase();
         var cmd = con.CreateCommand();
         cmd.CommandText = sql;
         return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);

@@ -120,3 +120,14 @@ public sealed class WebForms
         Cookies.Add(BaseUri, new Cookie("AktivNode", string.Join("&", Enumerable.Range(1, 7).Select(i => $"Node{i}=1")), "/"));
     }
 }
+
+/// <summary>What the modules' tests post and read on a page.</summary>
+public static class Forms
+{
+    /// <summary>Form values from name, value pairs.</summary>
+    public static Dictionary<string, string> F(params string[] kv) =>
+        Enumerable.Range(0, kv.Length / 2).ToDictionary(i => kv[2 * i], i => kv[2 * i + 1]);
+
+    /// <summary>The text of the site master's error popup.</summary>
+    public static string Error(WebPage page) => WebUtility.HtmlDecode(Regex.Match(page.Html, "id=\"ctl00_ErrorLabel\"[^>]*>([^<]*)<").Groups[1].Value);
+}
