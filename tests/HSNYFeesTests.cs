@@ -10,22 +10,11 @@ namespace synoro.Tests;
 /// in law, paying it, instalments, arrears and writing off, the institution, signalling systems, reasons for ending care and the
 /// fee lists with their Excel exports, from the Házi segítségnyújtás menu.</summary>
 [Collection("Site")]
-public class HSNYFeesTests(SiteFixture site)
+public class HSNYFeesTests(SiteFixture site) : PageTests(site)
 {
     const string H = "Pages/Alapszolgaltatasok/HSNY/";
     const string Csaladi = H + "kodtarak/HSNYJovedelemSavok_Select.aspx?MODUL=5&Iframe=M121113&CSALADOS=1";
     const string Befizetes = H + "Penzugy/HSNYDijFizetes.aspx?MODUL=5&Iframe=M1221";
-    WebForms B => site.Client;
-
-
-
-    long Sql(string sql)
-    {
-        using var con = site.OpenDatabase();
-        var cmd = con.CreateCommand();
-        cmd.CommandText = sql;
-        return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);
-    }
 
     /// <summary>As the HSNY tests record them: the institution, the fee settings (fee from the income band) with the bands for people
     /// living alone (up to 100000 Ft: 300 Ft/hour, above: 600 Ft/hour), then the work site chosen on SetTelephely.</summary>
@@ -53,20 +42,8 @@ public class HSNYFeesTests(SiteFixture site)
         }
     }
 
-    /// <summary>The posted name of a control given by its ID, also for an unchecked box.</summary>
-    static string N(WebPage page, string id)
-    {
-        var m = Regex.Match(page.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"");
-        return m.Success ? m.Groups[1].Value : page.Name(id);
-    }
-
-    Task<WebPage> Post(WebPage page, IDictionary<string, string> values, string button) =>
-        B.Post(page, values.ToDictionary(v => N(page, v.Key), v => v.Value), button);
-
-    Task<WebPage> Change(WebPage page, string control, string value) => B.Post(page, F(N(page, control), value), eventTarget: N(page, control));
-
     /// <summary>Presses the last button named like <paramref name="name"/> (+ row number) before the text (a cell's): the row's own button.</summary>
-    async Task<WebPage> Row(WebPage page, string name, string text)
+    new async Task<WebPage> Row(WebPage page, string name, string text)
     {
         string html = WebUtility.HtmlDecode(page.Html);
         var m = Regex.Matches(html[..html.IndexOf(">" + text, StringComparison.Ordinal)], "name=\"([^\"]*" + Regex.Escape(name) + "\\d+)\"");

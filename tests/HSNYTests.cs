@@ -1,6 +1,5 @@
 using System.Net;
 using System.Text.RegularExpressions;
-using Microsoft.Data.Sqlite;
 using Xunit;
 using static synoro.Tests.Forms;
 
@@ -9,30 +8,13 @@ namespace synoro.Tests;
 /// <summary>Home assistance (HSNY): the work site, requests, care, activity log and its monthly posting, staff, families,
 /// representatives and the lists, from the Házi segítségnyújtás menu.</summary>
 [Collection("Site")]
-public class HSNYTests(SiteFixture site)
+public class HSNYTests(SiteFixture site) : PageTests(site)
 {
     const string H = "Pages/Alapszolgaltatasok/HSNY/";
     const string Kerelmek = H + "HSNYKerelem_Select.aspx?MODUL=5&Iframe=M1217";
     const string Ellatasok = H + "HSNYEllatas_Select.aspx?MODUL=5&Iframe=M1218";
     const string Feladas = H + "Penzugy/CsopHaviTevNaploFelad.aspx?MODUL=5&Iframe=M1219";
     const string FeladTorles = H + "Penzugy/HSNYCsopFeladTorles.aspx?MODUL=5&Iframe=M1220";
-    WebForms B => site.Client;
-
-
-
-    SqliteConnection Db()
-    {
-        var con = site.OpenDatabase();
-        return con;
-    }
-
-    long Sql(string sql)
-    {
-        using var con = Db();
-        var cmd = con.CreateCommand();
-        cmd.CommandText = sql;
-        return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);
-    }
 
     /// <summary>What the institution pages and code tables would have recorded: the HSNY institution (ModulAzon HSNySzoc) with its
     /// address (in ASCII: SetTelephely puts it into the Telephely cookie as it is, and HttpClient sends only ASCII headers), the fee settings (fee from the income band) with two bands, then the work site chosen on SetTelephely.</summary>
@@ -76,34 +58,8 @@ public class HSNYTests(SiteFixture site)
             SELECT MAX(UgyfelID) FROM SzeUgyfel;
             """);
 
-    /// <summary>Clicks the row button named like <paramref name="name"/> (+ row number) in the row showing the text.</summary>
-    async Task<WebPage> Row(WebPage page, string name, string text)
-    {
-        foreach (Match tr in Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline))
-        {
-            if (!WebUtility.HtmlDecode(tr.Value).Contains(text)) continue;
-            var m = Regex.Match(tr.Value, "name=\"([^\"]*" + Regex.Escape(name) + "\\d+)\"");
-            if (m.Success) return await B.Post(page, button: m.Groups[1].Value);
-        }
-        throw new Exception($"no {name} row with {text}: {page.Text}");
-    }
-
-    /// <summary>The posted name of a control given by its ID, also for an unchecked box (the page's Fields leave it out).</summary>
-    static string N(WebPage page, string id)
-    {
-        var m = Regex.Match(page.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"");
-        return m.Success ? m.Groups[1].Value : page.Name(id);
-    }
-
-    /// <summary>Posts the form with the given values (keys: control IDs) and the pressed button.</summary>
-    Task<WebPage> Post(WebPage page, IDictionary<string, string> values, string button) =>
-        B.Post(page, values.ToDictionary(v => N(page, v.Key), v => v.Value), button);
-
     /// <summary>Types into a grid's filter box (it posts back on change).</summary>
     Task<WebPage> Filter(WebPage page, string box, string value) => B.Post(page, F(box, value), eventTarget: page.Name(box));
-
-    /// <summary>Changes an auto-postback control (a drop-down, a check box).</summary>
-    Task<WebPage> Change(WebPage page, string control, string value) => B.Post(page, F(N(page, control), value), eventTarget: N(page, control));
 
     /// <summary>Opens a search popup, narrows it by name and picks the row showing the name.</summary>
     async Task<WebPage> Pick(WebPage page, string popup, string name, IDictionary<string, string> values = null)

@@ -9,7 +9,7 @@ namespace synoro.Tests;
 /// <summary>Social catering (SzocEtk): households, requests and their decision, catering with its fee, monthly plan, reviews,
 /// suspensions, complaints and termination, the group monthly posting, the lists and the code tables, from the menu.</summary>
 [Collection("Site")]
-public class SzocEtkTests(SiteFixture site) : IDisposable
+public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
 {
     const string E = "Pages/Alapszolgaltatasok/SzocEtk/";
     const string Haztartasok = E + "Haztartas_Select.aspx?MODUL=6&Iframe=M1313";
@@ -17,17 +17,6 @@ public class SzocEtkTests(SiteFixture site) : IDisposable
     const string Ellatasok = E + "Etkeztetesek_Select.aspx?MODUL=6&Iframe=M1315";
     const string Feladas = E + "CsopHaviTervFelad.aspx?MODUL=6&Iframe=M1316";
     const string Elutindok = E + "kodtarak/EtkezElutindok_Select.aspx?MODUL=6&Iframe=M131013";
-    WebForms B => site.Client;
-
-
-
-    long Sql(string sql)
-    {
-        using var con = site.OpenDatabase();
-        var cmd = con.CreateCommand();
-        cmd.CommandText = sql;
-        return Convert.ToInt64(cmd.ExecuteScalar() ?? 0L);
-    }
 
     bool seeded;
 
@@ -81,30 +70,6 @@ public class SzocEtkTests(SiteFixture site) : IDisposable
                 VALUES ('{vez}', '{uto}', 2, '1940-03-02 00:00:00.000', 'Nagy', 'Mária', '123456789', 1, 1, 1, 0);
             SELECT MAX(UgyfelID) FROM SzeUgyfel;
             """);
-
-    /// <summary>Clicks the row button named like <paramref name="name"/> (+ row number) in the row showing the text.</summary>
-    async Task<WebPage> Row(WebPage page, string name, string text)
-    {
-        foreach (Match tr in Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline))
-        {
-            if (!WebUtility.HtmlDecode(tr.Value).Contains(text)) continue;
-            var m = Regex.Match(tr.Value, "name=\"([^\"]*" + Regex.Escape(name) + "\\d+)\"");
-            if (m.Success) return await B.Post(page, button: m.Groups[1].Value);
-        }
-        throw new Exception($"no {name} row with {text}: {page.Text}");
-    }
-
-    /// <summary>The posted name of a control given by its ID, also for an unchecked box.</summary>
-    static string N(WebPage page, string id)
-    {
-        var m = Regex.Match(page.Html, "name=\"([^\"]*\\$" + Regex.Escape(id) + ")\"");
-        return m.Success ? m.Groups[1].Value : page.Name(id);
-    }
-
-    Task<WebPage> Post(WebPage page, IDictionary<string, string> values, string button) =>
-        B.Post(page, values.ToDictionary(v => N(page, v.Key), v => v.Value), button);
-
-    Task<WebPage> Change(WebPage page, string control, string value) => B.Post(page, F(N(page, control), value), eventTarget: N(page, control));
 
     Task<WebPage> Filter(WebPage page, string box, string value) => B.Post(page, F(box, value), eventTarget: page.Name(box));
 
