@@ -456,6 +456,19 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             ws.Cells[sor, oszlopindex].Value = mit;
         }
 
+        // a szolgálat (központ) települése, utána a gesztor települések: az 1.1 és a 2.6 tábla sorai
+        private DataTable GesztorTelepulesek(SqlConnection con)
+        {
+            StringBuilder sb = new StringBuilder();
+            sb.Append("SELECT CT.TelepulesNev, ISNULL(I.IntTelepAzon, '') AS Azonosito, 0 AS Sorrend FROM Intezmeny AS I");
+            sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = I.TelepulesID WHERE I.IntezmenyID = " + Akt_Ind());
+            sb.Append(" UNION SELECT CT.TelepulesNev, ISNULL(G.TelepulesAzonosito, ''), 1 FROM CsGyJGesztorTel AS G");
+            sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = G.TelepulesID WHERE G.IntezmenyID = " + Akt_Ind());
+            sb.Append(" AND G.TelepulesID NOT IN (SELECT TelepulesID FROM Intezmeny WHERE IntezmenyID = " + Akt_Ind() + ")");
+            sb.Append(" ORDER BY Sorrend, TelepulesNev");
+            return DataBaseFuncClass.RetriveWholeTable(sb.ToString(), con);
+        }
+
         // A 1.x/2.x tábla a CSGYJOsap-ba, ahonnan a Fill_excel a munkalapra írja (XLSMunkalap: a munkalap sorszáma 1-től, mint az F tábláknál).
         private void calculateSzolg(string tablaNev, SqlConnection con)
         {
@@ -470,15 +483,8 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                 case "1.1":
                     {
                         //a szolgálat települése az első sorban, utána a gesztor települések; volt-e ellátottja (1) vagy nem (2), az 1.2 tábla igénybe vevői szerint
-                        StringBuilder sb = new StringBuilder();
-                        sb.Append("SELECT CT.TelepulesNev, ISNULL(I.IntTelepAzon, '') AS Azonosito, 0 AS Sorrend FROM Intezmeny AS I");
-                        sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = I.TelepulesID WHERE I.IntezmenyID = " + Akt_Ind());
-                        sb.Append(" UNION SELECT CT.TelepulesNev, ISNULL(G.TelepulesAzonosito, ''), 1 FROM CsGyJGesztorTel AS G");
-                        sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = G.TelepulesID WHERE G.IntezmenyID = " + Akt_Ind());
-                        sb.Append(" AND G.TelepulesID NOT IN (SELECT TelepulesID FROM Intezmeny WHERE IntezmenyID = " + Akt_Ind() + ")");
-                        sb.Append(" ORDER BY Sorrend, TelepulesNev");
                         int sor = 4;
-                        foreach (DataRow tr in DataBaseFuncClass.RetriveWholeTable(sb.ToString(), con).Rows)
+                        foreach (DataRow tr in GesztorTelepulesek(con).Rows)
                         {
                             if (sor > 20)
                                 break;
@@ -821,15 +827,8 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         else
                         {
                             //települések szerint (4-15. sor): a központ települése, utána a gesztor települések, mint az 1.1 táblában
-                            StringBuilder sb = new StringBuilder();
-                            sb.Append("SELECT CT.TelepulesNev, ISNULL(I.IntTelepAzon, '') AS Azonosito, 0 AS Sorrend FROM Intezmeny AS I");
-                            sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = I.TelepulesID WHERE I.IntezmenyID = " + Akt_Ind());
-                            sb.Append(" UNION SELECT CT.TelepulesNev, ISNULL(G.TelepulesAzonosito, ''), 1 FROM CsGyJGesztorTel AS G");
-                            sb.Append(" INNER JOIN CimTelepules AS CT ON CT.TelepulesID = G.TelepulesID WHERE G.IntezmenyID = " + Akt_Ind());
-                            sb.Append(" AND G.TelepulesID NOT IN (SELECT TelepulesID FROM Intezmeny WHERE IntezmenyID = " + Akt_Ind() + ")");
-                            sb.Append(" ORDER BY Sorrend, TelepulesNev");
                             int sor = 4;
-                            foreach (DataRow tr in DataBaseFuncClass.RetriveWholeTable(sb.ToString(), con).Rows)
+                            foreach (DataRow tr in GesztorTelepulesek(con).Rows)
                             {
                                 if (sor > 15)
                                     break;
