@@ -17,7 +17,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             SIS.from_string = "FROM SzeUgyfel";
             SIS.where_string = "WHERE 1=1";
             SIS.orderby_string = "";
-            SIS.Insert_string = "TitulusID,Vez_Nev,Uto_Nev,Neme,SzulIdo,SzulHely,AnyjaVezNev,AnyjaUtoNev,TAJSzam,Telefon,Mobil,EMail,Aktiv,SzocTipusID,CselekvokepesID,rontott";
+            SIS.Insert_string = "TitulusID,Vez_Nev,Uto_Nev,Neme,SzulIdo,SzulHely,AnyjaVezNev,AnyjaUtoNev,TAJSzam,Telefon,Mobil,EMail,Aktiv,SzocTipusID,CselekvokepesID,KepviseloID,rontott";
             SIS.table_string = "SzeUgyfel";
             SIS.ID_string = "UgyfelID";
         }
