@@ -288,4 +288,20 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
         page = await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew");
         Assert.Contains("HSNYKerelem_Insert.aspx", page.Url.AbsolutePath);
     }
+
+    // ---- the person card (EtkUgyfel_Insert) from a picker ----
+
+    [Fact]
+    public async Task A_picker_records_a_new_person_of_its_kind_on_the_card_in_its_popup()
+    {
+        await Setup();
+        var page = await B.Post(await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew"), button: "MasFizetPopupButtons$PopupSearchButton");
+        page = await B.Post(page, button: "SelectMindenSzTC$SzukTablSzBC$SzBCButtonNew");
+        var card = await B.Get(WebUtility.HtmlDecode(Regex.Match(page.Html, "<iframe id=\"dynamicframe\" src=\"/([^\"]*)\"").Groups[1].Value));
+        Assert.Equal("3", card["SzocTipusDDDB$mainDropDownList"]);    // a payer, as the payer's picker asks
+        card = await Post(card, F("VezNevTBL$TBLTextBox", "Örkényi", "UtoNevTBL$TBLTextBox", "Ödön"), "SzBCButtonSave");
+        Assert.DoesNotContain("VezNevTBL", card.Html);                // saved: the popup's card is closed
+        page = await Pick(await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew"), "MasFizetPopupButtons", "Örkényi Ödön");
+        Assert.Equal("Örkényi Ödön", page["MasFizetPopupButtons$TargetNameTextBoxLabel$TBLTextBox"]);
+    }
 }

@@ -63,7 +63,7 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
     }
 
-    /// <summary>A person as the client page (EtkUgyfel_Insert, which has no code) would record one; returns the UgyfelID.</summary>
+    /// <summary>A person as the client page (EtkUgyfel_Insert) records one; returns the UgyfelID.</summary>
     long Client(string vez, string uto) =>
         Sql($"""
             INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, Neme, SzulIdo, AnyjaVezNev, AnyjaUtoNev, TAJSzam, Aktiv, SzocTipusID, CselekvokepesID, rontott)
@@ -328,5 +328,22 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         page = await Post(page, F("FozoKonyhaTextBoxLabel$TBLTextBox", "", "okoltsTextBoxLabel$TBLTextBox", "900", "dietokoltsTextBoxLabel$TBLTextBox", "950"), "SzBCButtonSave");
         Assert.Contains("EtkezFozoKonyha_Insert.aspx", page.Url.AbsolutePath);
         Assert.Contains("Központi konyha", (await B.Get(kitchens)).Text);
+    }
+
+    // ---- the person card of SzocEtk and HSNY (EtkUgyfel_Insert) ----
+
+    [Fact]
+    public async Task A_person_is_recorded_on_the_card_with_an_address_and_needs_a_surname()
+    {
+        await Setup();
+        var page = await B.Post(await B.Get(E + "EtkUgyfel_Select.aspx?Iframe=M131210&MODUL=6"), button: "SzBCButtonNew");
+        page = await Post(page, F("CimTipusDDDB$mainDropDownList", "2", "CimTelepulesDDDB$mainDropDownList",
+            Sql("SELECT MIN(TelepulesID) FROM CimTelepules WHERE TelepulesNev = 'Szeged'").ToString(), "HazszamTBL$TBLTextBox", "4"), "CimMentesButton");
+        page = await Post(page, F("UtoNevTBL$TBLTextBox", "Olga", "SzulIdoInputDate$InputDateTextBox", "1938.04.05"), "SzBCButtonSave");
+        Assert.Contains("A 'Vezetéknév' kitöltése kötelező", page.Text);
+        var list = await Post(page, F("VezNevTBL$TBLTextBox", "Ódor"), "SzBCButtonSave");
+        page = await Row(await Filter(list, "EtkUgyfelSzTC$TBUgyfelNev", "Ódor Olga"), "EtkUgyfelSzTC$E", "Ódor Olga");
+        Assert.Contains("6720 Szeged", page.Text);     // the card again, with its address
+        Assert.Contains("Ódor Olga | 1938.04.05", await Excel(await B.Get(E + "Listak/EtkKimutatasok.aspx?MODUL=6&Iframe=M131712"), F("ListTipDDB$mainDropDownList", "0")));
     }
 }
