@@ -723,7 +723,14 @@ CREATE TABLE SzeUgyfel (
     SzolgVKp int NULL,
     NyugSzam nvarchar(20) NULL,
     -- issue 12: the monthly income of the person asking for home assistance (HSNYKerelem_Insert, SzemTerDijTorzslap)
-    Income decimal(18,2) NULL
+    -- issue 18: its parts (the person card's and the request's "Családi jövedelem", ClsHSNYCsaladJovedelem); 0 when not recorded
+    Income decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeWage decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeBusiness decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeSick decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeRetired decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeAutonomy decimal(18,2) NOT NULL DEFAULT 0,
+    IncomeOther decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
 CREATE VIEW EtkUgyfelAdatokCimmel AS
@@ -1929,7 +1936,8 @@ CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
     CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
     ISNULL(ST.Megnevezes + ' ', '') + U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, SzH.TelepulesNev AS SzulHelyNev,
-    U.Telefon, U.Mobil, U.EMail, U.Skype
+    U.Telefon, U.Mobil, U.EMail, U.Skype,
+    U.IncomeWage, U.IncomeBusiness, U.IncomeSick, U.IncomeRetired, U.IncomeAutonomy, U.IncomeOther, U.Income
 FROM SzeUgyfel U LEFT OUTER JOIN SzeTitulus ST ON ST.ID = U.TitulusID
 LEFT OUTER JOIN SzeSzulTelepules SzH ON SzH.TelepulesID = U.SzulHely
 GO
