@@ -288,4 +288,23 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
         page = await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew");
         Assert.Contains("HSNYKerelem_Insert.aspx", page.Url.AbsolutePath);
     }
+
+    // issue 18: what the client database gives the HSNY pages (income parts, addresses, code rows)
+
+    [Fact]
+    public async Task The_family_income_popup_records_a_members_income_parts_and_the_average()
+    {
+        await Setup();
+        long id = Client("Ábel", "Anna", 0);
+        await Request("Ábel Anna", "HSNY-18/2024");
+        var page = await Row(await Filter(await B.Get(Kerelmek), "HSNYKerelemSzTC$TBIktatoszam", "HSNY-18/2024"), "HSNYKerelemSzTC$E", "HSNY-18/2024");
+        page = await B.Post(page, button: "KerelemRendHavJov$ButtonRHJMain");
+        Assert.Contains("Ábel Anna", page.Text);
+        page = await B.Post(page, eventTarget: "ctl00$MainContent$KerelemRendHavJov$CsaladTagokGridView", eventArgument: "Select$0");
+        page = await Post(page, F("TBLIncomeWage$TBLTextBox", "60000", "TBLIncomeRetired$TBLTextBox", "40000"), "KerelemRendHavJov$ButtonSaveReszlet");
+        page = await B.Post(page, button: "KerelemRendHavJov$ButtonSzamol");
+        page = await B.Post(page, button: "KerelemRendHavJov$ButtonSave");
+        Assert.Equal("100000", page["KerelemRendHavJov$TBLIncome$TBLTextBox"]);
+        Assert.Equal(60000, Sql($"SELECT IncomeWage FROM SzeUgyfel WHERE UgyfelID = {id}"));
+    }
 }
