@@ -461,6 +461,20 @@ CREATE TABLE CsGyTJelzorendszer (
     Aktiv bit NOT NULL DEFAULT 1
 )
 GO
+-- issue 18: the members of the signalling system, under the names the legal person pages filter on and the KSH 1696 rows count
+INSERT INTO CsGyTJelzorendszer (Megnevezes) VALUES ('egészségügyi szolgáltató'), ('védőnő'),
+    ('személyes gondoskodást nyújtó szociális szolgáltatók család- és gyermekjóléti szolgálat'),
+    ('személyes gondoskodást nyújtó szociális szolgáltatók család- és gyermekjóléti központ'),
+    ('saját család és gyermekjóléti szolgálat'), ('saját család és gyermekjóléti központ'),
+    ('kisgyermekek napközbeni ellátását nyújtó szolgáltató'), ('átmeneti gondozást biztosító szolgáltató'),
+    ('menekülteket befogadó állomás, menekültek átmeneti szállása'), ('köznevelési intézmény, szakképző intézmény'), ('rendőrség'),
+    ('ügyészség, bíróság'), ('pártfogó felügyelői szolgálat'), ('egyesület, alapítvány, egyházi jogi személy'),
+    ('áldozatsegítés és kárenyhítés feladatait ellátó szervezet'), ('Országos Kríziskezelő és Információs Telefonszolgálat'),
+    ('önkormányzat,jegyző'), ('Járási Hivatal Gyámhivatala'), ('foglalkoztatás-felügyeleti hatóság'), ('katasztrófavédelem'),
+    ('közüzemi szolgáltató'), ('gyermekjogi képviselő'), ('hivatásos gondnok'), ('javítóintézet'),
+    ('gyermekvédelmi és gyámügyi feladatkörében eljáró fővárosi és megyei Kormányhivatal'),
+    ('büntetés-végrehajtási intézet, büntetés-végrehajtási pártfogó felügyelő')
+GO
 CREATE TABLE SzeTitulus (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes nvarchar(50) NULL
@@ -733,23 +747,25 @@ CREATE TABLE SzeUgyfel (
     IncomeOther decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
+-- a person's address: the primary one, else the first recorded (SzeUgyfelCim, as the person pages keep it)
 CREATE VIEW EtkUgyfelAdatokCimmel AS
-SELECT UgyfelID, TitulusID, '' AS TitulusNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, Vez_Nev + ' ' + Uto_Nev AS UgyfelNevTitu,
-    Neme, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, SzulHely, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
-    Mobil, Telefon, EMail, SzocTipusID AS Tipus, TAJSzam, Aktiv, '' AS UgyfelCim, rontott, SzocTipusID, KepviseloID, CselekvokepesID,
-    NyugSzam, TipusID,
-    '' AS SzulHelyNev
-FROM SzeUgyfel
+SELECT U.UgyfelID, U.TitulusID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, ISNULL(ST.Megnevezes + ' ', '') + U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNevTitu,
+    U.Neme, U.SzulIdo, CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.SzulHely, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve,
+    U.Mobil, U.Telefon, U.EMail, U.SzocTipusID AS Tipus, U.TAJSzam, U.Aktiv, (SELECT TOP 1 C.UgyfelCim FROM SzeUgyfelCim C WHERE C.UgyfelID = U.UgyfelID AND C.Rontott = 0 ORDER BY C.Elsodleges DESC, C.CimID) AS UgyfelCim, U.rontott, U.SzocTipusID, U.KepviseloID, U.CselekvokepesID,
+    U.NyugSzam, U.TipusID,
+    SzH.TelepulesNev AS SzulHelyNev
+FROM SzeUgyfel U LEFT OUTER JOIN SzeTitulus ST ON ST.ID = U.TitulusID
+LEFT OUTER JOIN SzeSzulTelepules SzH ON SzH.TelepulesID = U.SzulHely
 GO
 CREATE VIEW EtkUgyfelAdatok AS
-SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, SzulIdo, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve,
-    '' AS UgyfelCim, '' AS SzulHelyNev, TitulusID, CselekvokepesID, KepviseloID, Telefon, EMail
-FROM SzeUgyfel
+SELECT UgyfelID, UgyfelNev, SzulIdo, SzulIdoS, AnyjaNeve,
+    UgyfelCim, SzulHelyNev, TitulusID, CselekvokepesID, KepviseloID, Telefon, EMail
+FROM EtkUgyfelAdatokCimmel
 GO
 CREATE VIEW UgyfelAdatokAll AS
-SELECT UgyfelID, Vez_Nev + ' ' + Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), SzulIdo, 102) AS SzulIdoS, AnyjaVezNev + ' ' + AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim,
+SELECT UgyfelID, UgyfelNev, SzulIdoS, AnyjaNeve, UgyfelCim,
     EMail, Telefon
-FROM SzeUgyfel
+FROM EtkUgyfelAdatokCimmel
 GO
 -- households (Haztartas_Insert, Haztartas_Select, EgyHaztartasClass)
 CREATE TABLE SzeHaztartas (
@@ -768,7 +784,7 @@ CREATE TABLE SzeTag (
 GO
 CREATE VIEW ViewHaztartas AS
 SELECT T.SzeTagID, T.TagID, T.HaztartasID, U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS,
-    U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, '' AS UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
+    U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, (SELECT TOP 1 C.UgyfelCim FROM SzeUgyfelCim C WHERE C.UgyfelID = U.UgyfelID AND C.Rontott = 0 ORDER BY C.Elsodleges DESC, C.CimID) AS UgyfelCim, H.HaztSzama AS HaztSzam, T.rontott
 FROM SzeTag T LEFT OUTER JOIN SzeUgyfel U ON U.UgyfelID = T.TagID LEFT OUTER JOIN SzeHaztartas H ON H.HaztartasID = T.HaztartasID
 GO
 -- the household number counter (DataBaseFuncClass.newid("SzeHaztartas"))
@@ -786,10 +802,19 @@ CREATE TABLE EtkMunkakor (
     EtkMunkakorNev nvarchar(200) NULL
 )
 GO
+-- issue 18: the fixed roles under 100 that the staff cards store (Szoveg.HSNYDolgozo1Tipus, CsGyJDolgozo2/3/5Tipus); the page keeps those from 100
+SET IDENTITY_INSERT EtkMunkakor ON
+INSERT INTO EtkMunkakor (EtkMunkakorID, EtkMunkakorNev) VALUES (1, 'ápoló'), (4, 'gondozó'), (5, 'intézményvezető'),
+    (11, 'Gazdasági, műszaki, ügyviteli'), (12, 'Kisegítő (fizikai)'),
+    (21, 'közfoglalkoztatott'), (22, 'önkéntes'), (23, 'iskolai közösségi szolgálatot teljesítő'), (24, 'nyugdíjas szövetkezet tagja'),
+    (31, 'orvos'), (32, 'pszichiáter'), (33, 'pszichológus/családterapeuta'), (34, 'gyógypedagógus'), (35, 'gazdasági, élelmezési szakember'),
+    (36, 'gyógytornász'), (37, 'konduktor'), (38, 'gyógypedagógiai asszisztens'), (39, 'szociális asszisztens'), (40, 'jogi tanácsadó')
+SET IDENTITY_INSERT EtkMunkakor OFF
+GO
 CREATE TABLE EtkezDijSavok (
     EtkezTerDijSavokID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    MinLove decimal(18,2) NOT NULL DEFAULT 0,
-    MaxLove decimal(18,2) NOT NULL DEFAULT 0,
+    MinLove int NOT NULL DEFAULT 0,
+    MaxLove int NOT NULL DEFAULT 0,
     TerDij decimal(18,2) NOT NULL DEFAULT 0,
     SzallDij decimal(18,2) NOT NULL DEFAULT 0,
     SzallDijSzun decimal(18,2) NOT NULL DEFAULT 0,
@@ -827,8 +852,17 @@ CREATE TABLE EtkezFozoKonyha (
 )
 GO
 CREATE VIEW EtkFozoKonyhaView AS
-SELECT EtkFozoKonyhaID, KonyhaNeve, Aktiv, ISNULL(Hazszam, '') AS KCim
-FROM EtkezFozoKonyha
+SELECT EtkFozoKonyhaID, KonyhaNeve, EFK.Aktiv,
+    CASE EFK.HSZvHRSZ
+    WHEN 0 THEN TRIM(ct.IrSzam) + ' ' + ct.TelepulesNev + ISNULL(' ' + ct.Kerulet, '') + ',' + ISNULL(' ' + cu.KozteruletNev, '') + ISNULL(' ' + ckj.Megnevezes, '') + ISNULL(' ' + EFK.Hazszam + '.', '') +
+    ISNULL(' ' + TRIM(EFK.Epulet) + ' ép.', '') + ISNULL(' ' + TRIM(EFK.LepcsoHaz) + ' lph.', '') + ISNULL(' ' + TRIM(EFK.Emelet) + ' em.', '') + ISNULL(' ' + TRIM(EFK.Ajto) + ' ajtó', '')
+    WHEN 1 THEN TRIM(ct.IrSzam) + ' ' + ct.TelepulesNev + ', Helyrajzi szám: ' + EFK.Helyrajziszam
+    ELSE TRIM(ct.IrSzam) + ' ' + ct.TelepulesNev
+    END AS KCim
+FROM EtkezFozoKonyha EFK
+LEFT OUTER JOIN CimTelepules ct ON EFK.TelepulesID = ct.TelepulesID
+LEFT OUTER JOIN CimKozterulet cu ON cu.KozteruletID = EFK.KozterID
+LEFT OUTER JOIN CimKozterJellege ckj ON ckj.KozJellegID = EFK.KoztJellegeID
 GO
 -- requests (EtkKerelem, EtkKerelem_Insert, EtkKerelem_Select, InsData_EtkKerelem, ListEtkKerelem)
 CREATE TABLE EtkezKerelem (
@@ -964,7 +998,8 @@ CREATE TABLE EtkezFelvetel (
     MegszUgyiratszam nvarchar(50) NULL,
     Megsz_HatKelte datetime NULL,
     Rogzito nvarchar(50) NULL,
-    RogzitesDatuma datetime NULL
+    RogzitesDatuma datetime NULL,
+    LakTamogat bit NOT NULL DEFAULT 0
 )
 GO
 -- reviews (with termination), complaints and suspensions of a catering (EtkFelulvizsgalatClass, EtkezPanaszClass, EtkezSzunetelClass)
@@ -1041,9 +1076,11 @@ SELECT
     EK.Iktatoszam, EK.BeerkezesDatuma, EK.Kerbrivemex_Nev, K.KonyhaNeve,
     (CASE EF.EtkezModja WHEN 1 THEN 'Helybenfogyasztás' WHEN 2 THEN 'Elvitel' WHEN 3 THEN 'Kiszállítás' END) AS EtkezModjaNeve,
     CONVERT(nvarchar(10), EF.JogosultsagKezd, 102) AS JogosultsagKezdS, CONVERT(nvarchar(10), EF.JogosultsagVege, 102) AS JogosultsagVegeS,
-    CONVERT(nvarchar(10), EF.Megsz_HatKelte, 102) AS Megsz_HatKelteS,
+    CONVERT(nvarchar(10), (SELECT MAX(FV.Megsz_HatKelte) FROM EtkezFelulvizsg FV WHERE FV.EtkezFelvetelID = EF.EtkFelvetelID AND FV.Megszunt = 1 AND FV.Rontott = 0), 102) AS Megsz_HatKelteS,
     CONVERT(nvarchar(10), (SELECT MAX(S.Kezdete) FROM EtkezSzunetel S WHERE S.EtkezFelvetelID = EF.EtkFelvetelID), 102) AS SzunetKezdS,
-    CONVERT(nvarchar(10), (SELECT MAX(S.Vege) FROM EtkezSzunetel S WHERE S.EtkezFelvetelID = EF.EtkFelvetelID), 102) AS SzunetVegeS, '' AS URL
+    CONVERT(nvarchar(10), (SELECT MAX(S.Vege) FROM EtkezSzunetel S WHERE S.EtkezFelvetelID = EF.EtkFelvetelID), 102) AS SzunetVegeS,
+    CASE WHEN EF.AktMegszunt = 1 THEN '~/images_elemek/KSZH_TAMOGATAS_MEGSZUNT.png' WHEN EF.JogosultsagVege < GETDATE() THEN '~/images_elemek/KSZH_TAMOGATAS_LEJART.png'
+        ELSE '~/images_elemek/kszh_elfogadvalila_80x33.png' END AS URL
 FROM EtkezFelvetel EF
 LEFT OUTER JOIN EtkUgyfelAdatokCimmel U ON U.UgyfelID = EF.UgyfelID
 LEFT OUTER JOIN EtkUgyfelAdatokCimmel F ON F.UgyfelID = EF.MasFizetDijatID
@@ -2064,8 +2101,9 @@ CREATE TABLE HSNYJelzoRend (
 )
 GO
 CREATE VIEW HSNYJelzoRendView AS
-SELECT JogiSzemelyID, Nev, Adoszam, KontaktSzemelyNeve, KontaktSzemelyTelSzam, KontaktSzemelyEmail, Mobil, '' AS Cim, Aktiv
-FROM HSNYJelzoRend
+SELECT J.JogiSzemelyID, J.Nev, J.Adoszam, J.KontaktSzemelyNeve, J.KontaktSzemelyTelSzam, J.KontaktSzemelyEmail, J.Mobil,
+    (SELECT TOP 1 T.Cim FROM JogiSzemelyTelephelyView T WHERE T.JogiSzemelyID = J.JogiSzemelyID ORDER BY T.TelephelyID) AS Cim, J.Aktiv
+FROM HSNYJelzoRend J
 GO
 -- the person paying the fee, as a review of care picks and lists it (ClsHSNYEllatasFelulvizsgalat, HSNYEllatas_Insert)
 CREATE VIEW EtkUgyHoztartView AS
@@ -2257,8 +2295,8 @@ CREATE TABLE HSNYDolgUtaz (
 GO
 -- a client's addresses (HSNYleirva, HSNYReszletekLista)
 CREATE VIEW EtkUgyfelCimMind AS
-SELECT UgyfelID, '' AS UgyfelCim, 1 AS CimTipusID
-FROM SzeUgyfel
+SELECT UgyfelID, UgyfelCim, CimTipusID, Elsodleges
+FROM SzeUgyfelCim WHERE Rontott = 0
 GO
 
 -- ============================================================ issue 07: CsGyJUgyfel and Csalad (the person register and the families)
@@ -2590,6 +2628,11 @@ CREATE TABLE SzeVegzettseg (
     Aktiv bit NOT NULL DEFAULT 1
 )
 GO
+-- issue 18: the education levels under the ids the person pages store (Szoveg.Vegzettseg); Dolgstat and the KSH class read them
+INSERT INTO SzeVegzettseg (MEGNEVEZES) VALUES ('általános iskola nyolc osztálya'), ('felsőfokú iskola (főiskola, egyetem)'),
+    ('általános iskola nyolc osztályánál kevesebb'), ('érettségire épülő befejezett OKJ iskola'), ('befejezett szakközépiskola'),
+    ('befejezett gimnázium'), ('befejezett szakmunkásképző iskola, szakiskola')
+GO
 CREATE VIEW CsGyJEsetLstView AS
 SELECT E.EsetNaploID, E.EsetNaploID AS EsetnaploID, E.UgyfelId AS UgyfelID, U.UgyfelNev, U.Titulus, U.SzulIdoS, U.SzulIdo, U.Neme, U.TAJSzam,
     U.AnyjaNeve, U.GazdasagiAkt, U.CsaladID,
@@ -2603,15 +2646,16 @@ FROM CsGyJEsetnaplo E
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = E.UgyfelId
 GO
 CREATE VIEW CsGyJForgNaploListView AS
-SELECT N.NaploID, N.NaploDatum AS FNDatum, N.NaploSorszam, N.SzolgalatVagyKozpont, N.EsetRovidLeiras, N.MegszunesDatum,
+SELECT N.NaploID, CONVERT(varchar(10), N.NaploDatum, 102) AS FNDatum, N.NaploSorszam, N.SzolgalatVagyKozpont, N.EsetRovidLeiras, CONVERT(varchar(10), N.MegszunesDatum, 102) AS MegszunesDatum,
     CASE N.RegiUjUgyfel WHEN 1 THEN 'új' WHEN 2 THEN 'régi' ELSE '' END AS RegiUj,
     CASE N.SzolgalatVagyKozpont WHEN 1 THEN U.EgyeniAzonosito ELSE U.EgyeniAzonosito2 END AS EgyeniAzonosito,
-    U.TitulusNelkuliNev, U.SzulIdoS, U.Cim, ISNULL(SU.CsalAllId, 0) AS CsalAllId, ISNULL(SU.GazdAktBesorolas, 0) AS GazdAktBesorolas, SU.VegzettsegID AS IskVegzettseg,
+    U.TitulusNelkuliNev, U.SzulIdoS, U.Cim, ISNULL(SU.CsalAllId, 0) AS CsalAllId, ISNULL(SU.GazdAktBesorolas, 0) AS GazdAktBesorolas, V.MEGNEVEZES AS IskVegzettseg,
     D.DolgozoNev,
     (SELECT TOP 1 PT.Megnevezes FROM CsGyJForgNaploProblemaAdatok PA INNER JOIN CsGyTCssProblemaTipus PT ON PT.ID = PA.ProblemaID WHERE PA.ForgNaploID = N.NaploID AND PA.Elsodleges = 1) AS ProblemaTipus
 FROM CsGyJForgNaplo N
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = N.UgyfelId
 LEFT OUTER JOIN SzeUgyfel SU ON SU.UgyfelID = N.UgyfelId
+LEFT OUTER JOIN SzeVegzettseg V ON V.ID = SU.VegzettsegID
 LEFT OUTER JOIN Dolgozo D ON D.DolgozoID = N.DolgozoId
 WHERE N.Rontott = 0 AND N.EsetnaploID IS NULL
 GO

@@ -65,7 +65,7 @@ CREATE TABLE aspnet_DataBases (
     DataBaseName nvarchar(100) NULL,
     Catalog nvarchar(128) NOT NULL,
     Lejar datetime NULL,
-    ChangePasswd bit NOT NULL DEFAULT 0,
+    ChangePasswd bit NULL DEFAULT 0,
     BinData varbinary(max) NULL
 )
 GO
