@@ -332,4 +332,20 @@ public class EsetnaploTests(SiteFixture site)
         var row = Regex.Matches(list.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(t => WebUtility.HtmlDecode(t.Value).Contains("Éber Endre")).Value;
         Assert.Contains("Van", WebUtility.HtmlDecode(row));   // offence column
     }
+
+    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server (issue 19)
+
+    [Fact]
+    public async Task The_case_worker_picker_offers_staff_with_a_user_name_and_the_chosen_one_is_saved()
+    {
+        await Client("Ürge", "Ödön");
+        Sql("INSERT INTO Dolgozo (DolgozoNev, UserName, Aktiv, rontott, SzolgVagyKp, TipusID) VALUES ('Bíró Béla', 'biro', 1, 0, 1, 4), ('Szóköz Szilvia', '  ', 1, 0, 1, 4)");
+        var page = await B.Post(await NewCase("Ürge Ödön"), button: "FoglalkoztatottPopupButtons$PopupSearchButton");
+        Assert.DoesNotContain("Szóköz Szilvia", page.Text);   // LEN(UserName)>0: trailing blanks do not count
+        page = await Row(page, "SelectMindenSzTC$S", "Bíró Béla");
+        Assert.Equal("Bíró Béla", page["FoglalkoztatottPopupButtons$TargetNameTextBoxLabel$TBLTextBox"]);
+        var list = await Save(page);
+        var row = Regex.Matches(list.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(t => WebUtility.HtmlDecode(t.Value).Contains("Ürge Ödön")).Value;
+        Assert.Contains("Bíró Béla", WebUtility.HtmlDecode(row));
+    }
 }

@@ -1,6 +1,6 @@
 // Stands in for Microsoft SQL Server (stubs/SqlServer): reads the T-SQL that synoro sends and rewrites what SQLite
 // lacks. Every rule answers a statement of the code: [name] quoting, TOP n, ISNULL, GETDATE()/SYSDATETIME(), NEWID(),
-// CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, string +,
+// CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, LEN, string +,
 // SCOPE_IDENTITY(), DECLARE'd variables and table variables (KSH statistics), batches with or without ';',
 // IF EXISTS(...) ... ELSE ... (KSH Osap tables), STRING_SPLIT and scalar functions of one RETURN (KSH's dbo.StrContains), computed columns (HSNYDolgozo.DolgozoNev), and the declared type of every result column.
 using System.Globalization;
@@ -290,6 +290,7 @@ static class TSql
             case "MONTH": return Call("tsql_month", Rw(args[0]));
             case "DAY": return Call("tsql_day", Rw(args[0]));
             case "STRING_AGG": return Call("group_concat", args.Select(Rw).ToArray());
+            case "LEN": return Call("length", Call("rtrim", Rw(args[0]), new List<Node> { Str(" ") }));   // trailing blanks not counted
             case "DATEADD": case "DATEDIFF":
                 return Call("tsql_" + name.ToLowerInvariant(), new List<Node> { Str(Emit(args[0]).Trim().ToLowerInvariant()) }, Rw(args[1]), Rw(args[2]));
             case "CONVERT":
@@ -656,7 +657,7 @@ static class TSql
                     var t = Expr(args[0]);
                     return t != null && name.ToUpperInvariant() == "SUM" && t.Kind is K.Bit or K.TinyInt or K.SmallInt ? SqlType.Int : t;
                 case "GETDATE": case "SYSDATETIME": case "DATEADD": return SqlType.DateTime;
-                case "YEAR": case "MONTH": case "DAY": case "DATEDIFF": return SqlType.Int;
+                case "YEAR": case "MONTH": case "DAY": case "DATEDIFF": case "LEN": return SqlType.Int;
                 case "NEWID": return SqlType.Guid;
                 case "STRING_AGG": return SqlType.NVarChar;
                 case "SCOPE_IDENTITY": return new SqlType(K.Decimal, 38, 0);
