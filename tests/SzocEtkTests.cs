@@ -333,7 +333,7 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
     // ---- the person card of SzocEtk and HSNY (EtkUgyfel_Insert) ----
 
     [Fact]
-    public async Task A_person_is_recorded_on_the_card_with_an_address_and_needs_a_surname()
+    public async Task A_person_is_recorded_on_the_card_with_an_address_and_income_and_needs_a_surname()
     {
         await Setup();
         var page = await B.Post(await B.Get(E + "EtkUgyfel_Select.aspx?Iframe=M131210&MODUL=6"), button: "SzBCButtonNew");
@@ -341,9 +341,12 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
             Sql("SELECT MIN(TelepulesID) FROM CimTelepules WHERE TelepulesNev = 'Szeged'").ToString(), "HazszamTBL$TBLTextBox", "4"), "CimMentesButton");
         page = await Post(page, F("UtoNevTBL$TBLTextBox", "Olga", "SzulIdoInputDate$InputDateTextBox", "1938.04.05"), "SzBCButtonSave");
         Assert.Contains("A 'Vezetéknév' kitöltése kötelező", page.Text);
+        page = await B.Post(page, button: "UgyfelRendHavJov$RHJButton");
+        page = await Post(page, F("UgyfelRendHavJov$IncomeRetiredTextBoxLabel$TBLTextBox", "85000"), "UgyfelRendHavJov$SzamolButton");
         var list = await Post(page, F("VezNevTBL$TBLTextBox", "Ódor"), "SzBCButtonSave");
         page = await Row(await Filter(list, "EtkUgyfelSzTC$TBUgyfelNev", "Ódor Olga"), "EtkUgyfelSzTC$E", "Ódor Olga");
-        Assert.Contains("6720 Szeged", page.Text);     // the card again, with its address
+        Assert.Contains("6720 Szeged", page.Text);     // the card again, with its address and income
+        Assert.Equal("85000", page["UgyfelRendHavJov$IncomeTextBoxLabel$TBLTextBox"]);
         Assert.Contains("Ódor Olga | 1938.04.05", await Excel(await B.Get(E + "Listak/EtkKimutatasok.aspx?MODUL=6&Iframe=M131712"), F("ListTipDDB$mainDropDownList", "0")));
     }
 }

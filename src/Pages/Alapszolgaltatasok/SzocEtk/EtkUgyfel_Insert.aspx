@@ -22,7 +22,7 @@
             <uc:TextBoxLabel ID="EMailTBL" runat="server" Field="EMail" Label="EMail" />
             <uc:DropDownDataBase ID="CselekvokepesDDDB" runat="server" Field="CselekvokepesID" Label="Cselekvőképesség" />
             <uc:DropDownDataBase ID="KepviseloDDDB" runat="server" Field="KepviseloID" Label="Törvényes képviselő" />
-            <ucSzocEtk:HSNYRendHavJov ID="UgyfelRendHavJov" runat="server" Exclude="true" />
+            <ucSzocEtk:HSNYRendHavJov ID="UgyfelRendHavJov" runat="server" />
             <uc:CheckBoxDB ID="AktivCBDB" runat="server" Field="Aktiv" Text="Aktív" />
             <uc:CheckBoxDB ID="RontottCBDB" runat="server" Field="rontott" Text="Rontott" />
         </asp:Panel>

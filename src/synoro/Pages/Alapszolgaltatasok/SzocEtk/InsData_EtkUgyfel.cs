@@ -13,11 +13,11 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
         public override void Set_InsertString()
         {
             SIS = new SzukitoInsertString();
-            SIS.select_string = "SELECT UgyfelID,TitulusID,Vez_Nev,Uto_Nev,Neme,SzulIdo,SzulHely,AnyjaVezNev,AnyjaUtoNev,TAJSzam,Telefon,Mobil,EMail,Aktiv,SzocTipusID,CselekvokepesID,KepviseloID,rontott";
+            SIS.select_string = "SELECT UgyfelID,TitulusID,Vez_Nev,Uto_Nev,Neme,SzulIdo,SzulHely,AnyjaVezNev,AnyjaUtoNev,TAJSzam,Telefon,Mobil,EMail,Aktiv,SzocTipusID,CselekvokepesID,KepviseloID,rontott,IncomeWage,IncomeBusiness,IncomeSick,IncomeRetired,IncomeAutonomy,IncomeOther,Income";
             SIS.from_string = "FROM SzeUgyfel";
             SIS.where_string = "WHERE 1=1";
             SIS.orderby_string = "";
-            SIS.Insert_string = "TitulusID,Vez_Nev,Uto_Nev,Neme,SzulIdo,SzulHely,AnyjaVezNev,AnyjaUtoNev,TAJSzam,Telefon,Mobil,EMail,Aktiv,SzocTipusID,CselekvokepesID,KepviseloID,rontott";
+            SIS.Insert_string = "TitulusID,Vez_Nev,Uto_Nev,Neme,SzulIdo,SzulHely,AnyjaVezNev,AnyjaUtoNev,TAJSzam,Telefon,Mobil,EMail,Aktiv,SzocTipusID,CselekvokepesID,KepviseloID,rontott,IncomeWage,IncomeBusiness,IncomeSick,IncomeRetired,IncomeAutonomy,IncomeOther,Income";
             SIS.table_string = "SzeUgyfel";
             SIS.ID_string = "UgyfelID";
         }
@@ -30,6 +30,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             ujsor["rontott"] = false;
             ujsor["SzocTipusID"] = int.TryParse(POPUPTYPE, out tipus) ? tipus : 1;
             ujsor["CselekvokepesID"] = 1;
+            foreach (string jov in new[] { "IncomeWage", "IncomeBusiness", "IncomeSick", "IncomeRetired", "IncomeAutonomy", "IncomeOther", "Income" })
+                ujsor[jov] = 0;
         }
 
         public override void Init()
