@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Web.UI.HtmlControls;
 using synoro.Class;
 
@@ -103,7 +104,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             sor["KoztJellegeID"] = Convert.ToInt32(CimKozterJellegDDDB.SelectedValue);
             sor["Hazszam"] = HazszamTBL.Text.Trim();
             sor["Rontott"] = CimRontottCBDB.Checked;
-            sor["UgyfelCim"] = string.Join(" ", sor["IrSzam"], CimTelepulesDDDB.SelectedText, CimKozterDDDB.SelectedText, CimKozterJellegDDDB.SelectedText, sor["Hazszam"]).Trim();
+            sor["UgyfelCim"] = string.Join(" ", new[] { sor["IrSzam"].ToString(), CimTelepulesDDDB.SelectedText, CimKozterDDDB.SelectedText,
+                CimKozterJellegDDDB.SelectedText, HazszamTBL.Text.Trim() }.Where(resz => resz != ""));
             if (uj) UgyfelCimData.DTdataTable.Rows.Add(sor);
             Fuggvenyek.ReloadGrid(CimGridView, UgyfelCimData.DTdataTable);
 
