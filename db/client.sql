@@ -611,7 +611,7 @@ CREATE TABLE Dolgozo (
     SzulHely int NULL,
     AlapfokuVegzRend bit NULL,
     Kozfogis bit NULL,
-    EloirtSzakkRend int NULL,
+    EloirtSzakkRend bit NULL,
     Erettsegi bit NULL,
     Reszmunkaidos bit NULL,
     RogzitoUser nvarchar(50) NULL,
