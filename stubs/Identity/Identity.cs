@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.AspNet.Identity (ASP.NET Identity core, a sign-in service not served by any registry):
 // UserManager<TUser> with the synchronous members the Account pages call, IdentityResult, IdentityMessage and the
-// message service, DefaultAuthenticationTypes, User.Identity.GetUserId() and HttpContext.GetOwinContext().
+// message service (SmsService.cs), DefaultAuthenticationTypes, User.Identity.GetUserId() and HttpContext.GetOwinContext().
 // No token provider is registered, so an e-mail confirmation token is never valid.
 using System;
 using System.Security.Claims;
@@ -58,13 +58,29 @@ namespace Microsoft.AspNet.Identity
         // A six-digit code for the user, the phone number and the current three minutes.
         public string GenerateChangePhoneNumberToken(string userId, string phoneNumber)
         {
-            TUser user = FindExisting(userId);
-            long step = DateTime.UtcNow.Ticks / TimeSpan.FromMinutes(3).Ticks;
+            return PhoneToken(FindExisting(userId), phoneNumber, 0);
+        }
+
+        private static string PhoneToken(TUser user, string phoneNumber, int stepsBack)
+        {
+            long step = DateTime.UtcNow.Ticks / TimeSpan.FromMinutes(3).Ticks - stepsBack;
             using (SHA256 sha = SHA256.Create())
             {
                 byte[] hash = sha.ComputeHash(Encoding.UTF8.GetBytes(user.SecurityStamp + "|" + phoneNumber + "|" + step));
                 return (BitConverter.ToUInt32(hash, 0) % 1000000).ToString("D6");
             }
+        }
+
+        // The code is good for its three minutes and the next three; a changed number gets a new security stamp, so a
+        // code is used once. The number is kept where the store keeps the user (for the application's lifetime).
+        public IdentityResult ChangePhoneNumber(string userId, string phoneNumber, string token)
+        {
+            TUser user = FindExisting(userId);
+            if (token != PhoneToken(user, phoneNumber, 0) && token != PhoneToken(user, phoneNumber, 1))
+                return IdentityResult.Failed("Invalid token.");
+            user.PhoneNumber = phoneNumber;
+            user.SecurityStamp = Guid.NewGuid().ToString();
+            return IdentityResult.Success;
         }
 
         public ClaimsIdentity CreateIdentity(TUser user, string authenticationType)

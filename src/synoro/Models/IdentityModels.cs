@@ -9,6 +9,7 @@ namespace synoro.Models
         public ApplicationUserManager(IUserStore<ApplicationUser> store)
             : base(store)
         {
+            SmsService = new SmsService();
         }
     }
 
