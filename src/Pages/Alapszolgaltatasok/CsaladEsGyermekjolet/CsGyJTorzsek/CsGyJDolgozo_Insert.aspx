@@ -59,8 +59,28 @@
             <uc:TextBoxLabel ID="UserNameTextBoxLabel" runat="server" Field="UserName" Label="Felhasználónév" ReadOnly="true" />
             <uc:CheckBoxDB ID="rontottCheckBoxDB" runat="server" Field="rontott" Text="Rontott" />
         </asp:Panel>
+        <asp:Label ID="LabelMunkakor" runat="server" Text="Munkakörök" Font-Bold="true" />
+        <asp:GridView ID="MunkakorGridView" runat="server" AutoGenerateColumns="false" DataKeyNames="ID" CssClass="MindGrid">
+            <Columns>
+                <asp:CommandField ShowSelectButton="true" SelectText="Kiválaszt" />
+                <asp:BoundField DataField="MunkakorNev" HeaderText="Munkakör" />
+                <asp:BoundField DataField="MunkarendNev" HeaderText="Munkarend" />
+                <asp:BoundField DataField="MunkaorakSzama" HeaderText="Munkaórák száma" />
+                <asp:BoundField DataField="TelephelyNev" HeaderText="Telephely" />
+            </Columns>
+        </asp:GridView>
+        <asp:Button ID="BtnNewMunkakor" runat="server" Text="Új munkakör" CssClass="myButton" CausesValidation="false" />
         <uc:SzukitoButtonsControl ID="DolgozoSzBC" runat="server" />
     </asp:Panel>
+    <asp:Panel ID="MunkakorReszletesPanel" runat="server" CssClass="modalPopup">
+        <uc:DropDownDataBase ID="MunkakorDDB" runat="server" Label="Munkakör" Required="true" ValidationGroup="MunkakorAdatok" ErrorMessage="A munkakör kötelező" />
+        <uc:DropDownDataBase ID="MunkarendDDB" runat="server" Label="Munkarend" />
+        <uc:TextBoxLabel ID="TBLblMunkaora" runat="server" Label="Óra" />
+        <uc:DropDownDataBase ID="TelephelyDDB" runat="server" Label="Telephely" />
+        <uc:ButtonPanelControl ID="MunkakorBPC" runat="server" SaveEnable="true" CancelEnable="true" DeleteEnable="true" />
+    </asp:Panel>
+    <asp:Button ID="Kamu1Button" runat="server" Style="display: none" />
+    <ajaxToolkit:ModalPopupExtender ID="MunkakorPopup" runat="server" TargetControlID="Kamu1Button" PopupControlID="MunkakorReszletesPanel" />
     <asp:Panel ID="SelectMindenPanel" runat="server" CssClass="modalPopup">
         <asp:Label ID="SelectMindenLabel" runat="server" />
         <uc:SzukitoTablaControl ID="SelectMindenSzTC" runat="server" />

@@ -1,20 +1,25 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Web.Security;
 using System.Web.UI.HtmlControls;
 using synoro.Class;
+using synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class;
 using synoro.Pages.Common.kodtarak;
 using synoro.Pages.UserControls.SzuroControl;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
     // A CsGyJ foglalkoztatott adatlapja: a Foglalkoztatottak lista (SelData_CsGyJDolgozo) Új és Szerkeszt gombja és az
-    // esetnapló foglalkoztatott-választója nyitja, az InsData_CsGyJDolgozo adataival (Dolgozo tábla).
+    // esetnapló foglalkoztatott-választója nyitja, az InsData_CsGyJDolgozo adataival (Dolgozo tábla), munkaköreit a CsJMunkakorok
+    // (CsGyJDolgozoMunkakorData: a KSH és a Dolgstat ezekből számol).
     public partial class CsGyJDolgozo_Insert : System.Web.UI.Page
     {
         private string UniqCode = "CsGyJDolg";
         System.Data.SqlClient.SqlConnection con;
         int SelMindPopUp;
+        CsJMunkakorok Munkakorok;
+        int MunkakorMutato = -1;     // a szerkesztett munkakör sora (0: új), -1: nincs szerkesztés
 
         private string POPUP { get { return Request.QueryString["POPUP"]; } }
         private string MODUL { get { return Request.QueryString["MODUL"]; } }
@@ -38,11 +43,15 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
             UniqCode += Request.QueryString["Iframe"];
             if (Session[UniqCode + "SelMindPopUp"] != null) SelMindPopUp = (int)Session[UniqCode + "SelMindPopUp"];
+            if (Session[UniqCode + "MunkakorMutato"] != null) MunkakorMutato = (int)Session[UniqCode + "MunkakorMutato"];
+            Munkakorok = (CsJMunkakorok)Session[UniqCode + "Munkakorok"];
         }
 
         protected void Page_Unload(object sender, EventArgs e)
         {
             Session[UniqCode + "SelMindPopUp"] = SelMindPopUp;
+            Session[UniqCode + "MunkakorMutato"] = MunkakorMutato;
+            Session[UniqCode + "Munkakorok"] = Munkakorok;
         }
 
         protected void Page_Load(object sender, EventArgs e)
@@ -59,6 +68,10 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 JogviszonyDDB.FillFromArray(Szoveg.CsDolgAlk, true);
                 TipusDDB.FillFromArray(MODUL == "3" ? Szoveg.DolgozoTipusSz : Szoveg.DolgozoTipusKp, true);
                 VegzettsegDDB.FillFromArray(Szoveg.HSNYVegzets, true);
+                MunkarendDDB.FillFromArray(new string[,] { { "Napi", "1" }, { "Heti", "2" }, { "Havi", "3" } }, true);
+                TelephelyDDB.FillFromDataBase("SELECT IntezmenyNeve AS Nev, 0 AS TelephelyID FROM Intezmeny WHERE ModulAzon = '" + (MODUL == "3" ? "Szolgalat" : "Kozpont") +
+                    "' UNION SELECT T.TelephelyNev, T.TelephelyID FROM IntezmenyTelephely T INNER JOIN Intezmeny I ON I.IntezmenyID = T.IntezmenyID WHERE I.ModulAzon = '" +
+                    (MODUL == "3" ? "Szolgalat" : "Kozpont") + "' AND T.Aktiv = 1 ORDER BY TelephelyID", false);
 
                 DolgozoIFC.myAdatok = (InsData_CsGyJDolgozo)Session[Request.QueryString["LOAD"]];
                 DolgozoIFC.myAdatok.paramok = new Dictionary<string, string> { { "MODUL", MODUL } };
@@ -70,6 +83,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 };
                 DolgozoIFC.Init();
                 CimMegadasa_Changed(null, null);
+                Munkakorok = new CsJMunkakorok(DolgozoIFC.myAdatok.EditID, con, MODUL);
+                Kotes();
             }
 
             for (int i = 0; i < Gombok.Length; i++)
@@ -81,6 +96,13 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             SelectMindenSzTC.Selected_Index_Changed += delegate (int id) { Valaszt(SelMindPopUp, id); };
             SelectMindenCancelButton.Click += delegate { Valaszt(SelMindPopUp, 0); };
             if (SelMindPopUp > 0) SelMinPopUp.Show();
+
+            if (MunkakorMutato > -1) MunkakorPopup.Show();
+            BtnNewMunkakor.Click += delegate { Munkakor_Szerkeszt(0); };
+            MunkakorGridView.SelectedIndexChanged += delegate { Munkakor_Szerkeszt((int)MunkakorGridView.SelectedDataKey.Value); };
+            MunkakorBPC.BtnSave_Click += MunkakorMentes;
+            MunkakorBPC.BtnDelete_Click += delegate { if (MunkakorMutato > 0) Munkakorok.MunkakorokDataTable.Rows.Find(MunkakorMutato).Delete(); MunkakorBezar(); };
+            MunkakorBPC.BtnCancel_Click += delegate { MunkakorBezar(); };
 
             IHSZvHRSZCimMegadasa.SelectedIndexChanged += CimMegadasa_Changed;
             DolgozoSzBC.BtnSave_Click += onSave;
@@ -132,7 +154,67 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             DolgozoNevTextBoxLabel.Text = Vez_NevTextBoxLabel.Text.Trim() + " " + Uto_NevTextBoxLabel.Text.Trim();
             DolgozoSzulNevTextBoxLabel.Text = LeanyKoriVezNevTextBoxLabel.Text.Trim() + " " + LeanykoriUtoNevTextBoxLabel.Text.Trim();
             DolgozoIFC.Save_Main();
+            foreach (DataRow row in Munkakorok.MunkakorokDataTable.Rows)
+                if (row.RowState != DataRowState.Deleted) row["DolgozoID"] = DolgozoIFC.myAdatok.EditID;
+            Munkakorok.MunkakorokSqlDataAdapter.Update(Munkakorok.MunkakorokDataTable);
+            con.Close();
             Vissza();
+        }
+
+        private void Kotes()
+        {
+            MunkakorGridView.DataSource = Munkakorok.MunkakorokDataTable;
+            MunkakorGridView.DataBind();
+        }
+
+        // A munkakörök a jogviszony szerint, ahogy a CsJMunkakorok nevezi meg őket
+        private void Munkakor_Szerkeszt(int id)
+        {
+            string[][,] lista = { null, MODUL == "3" ? Szoveg.DolgozoTipusSz : Szoveg.DolgozoTipusKp, Szoveg.CsGyJDolgozo2Tipus, Szoveg.CsGyJDolgozo3Tipus, null, Szoveg.CsGyJDolgozo5Tipus };
+            if (lista[Convert.ToInt32(JogviszonyDDB.SelectedValue)] == null)
+            {
+                ((IErrorMasterP)Master).SetPopupErrorMessage("Előbb a jogviszonyt válassza ki!");
+                return;
+            }
+            MunkakorDDB.FillFromArray(lista[Convert.ToInt32(JogviszonyDDB.SelectedValue)], true);
+            DataRow row = id == 0 ? null : Munkakorok.MunkakorokDataTable.Rows.Find(id);
+            MunkakorDDB.SelectedValue = row == null ? "0" : row["MunkakorID"].ToString();
+            MunkarendDDB.SelectedValue = row == null ? "0" : row["Munkarend"].ToString();
+            TBLblMunkaora.Text = row == null ? "0" : row["MunkaorakSzama"].ToString();
+            TelephelyDDB.SelectedValue = row == null ? "0" : row["TelephelyID"].ToString();
+            MunkakorMutato = id;
+            MunkakorPopup.Show();
+        }
+
+        private void MunkakorMentes(object sender, EventArgs e)
+        {
+            MunkakorDDB.Set_Show_Errors(true);
+            Page.Validate("MunkakorAdatok");
+            decimal ora;
+            if (!Page.IsValid || !decimal.TryParse(TBLblMunkaora.Text.Replace(',', '.'), System.Globalization.NumberStyles.Number,
+                System.Globalization.CultureInfo.InvariantCulture, out ora)) return;
+            DataRow row = MunkakorMutato > 0 ? Munkakorok.MunkakorokDataTable.Rows.Find(MunkakorMutato) : Munkakorok.MunkakorokDataTable.NewRow();
+            if (MunkakorMutato == 0)
+            {
+                row["ID"] = new Fuggvenyek().Find_Next_Free_Index(Munkakorok.MunkakorokDataTable, "ID");
+                row["DolgozoID"] = DolgozoIFC.myAdatok.EditID;
+                Munkakorok.MunkakorokDataTable.Rows.Add(row);
+            }
+            row["MunkakorID"] = MunkakorDDB.SelectedValue;
+            row["MunkakorNev"] = MunkakorDDB.SelectedText;
+            row["Munkarend"] = MunkarendDDB.SelectedValue;
+            row["MunkarendNev"] = MunkarendDDB.SelectedText;
+            row["MunkaorakSzama"] = ora;
+            row["TelephelyID"] = TelephelyDDB.SelectedValue;
+            row["TelephelyNev"] = TelephelyDDB.SelectedText;
+            MunkakorBezar();
+        }
+
+        private void MunkakorBezar()
+        {
+            MunkakorMutato = -1;
+            MunkakorPopup.Hide();
+            Kotes();
         }
 
         private void Vissza()

@@ -55,6 +55,17 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         protected global::synoro.Pages.UserControls.TextBoxLabel UserNameTextBoxLabel;
         protected global::synoro.Pages.UserControls.CheckBoxDB rontottCheckBoxDB;
         protected global::synoro.Pages.UserControls.SzukitoButtonsControl DolgozoSzBC;
+        protected global::System.Web.UI.WebControls.Label LabelMunkakor;
+        protected global::System.Web.UI.WebControls.GridView MunkakorGridView;
+        protected global::System.Web.UI.WebControls.Button BtnNewMunkakor;
+        protected global::System.Web.UI.WebControls.Panel MunkakorReszletesPanel;
+        protected global::synoro.Pages.UserControls.DropDownDataBase MunkakorDDB;
+        protected global::synoro.Pages.UserControls.DropDownDataBase MunkarendDDB;
+        protected global::synoro.Pages.UserControls.TextBoxLabel TBLblMunkaora;
+        protected global::synoro.Pages.UserControls.DropDownDataBase TelephelyDDB;
+        protected global::synoro.Pages.UserControls.ButtonPanelControl MunkakorBPC;
+        protected global::System.Web.UI.WebControls.Button Kamu1Button;
+        protected global::AjaxControlToolkit.ModalPopupExtender MunkakorPopup;
         protected global::System.Web.UI.WebControls.Panel SelectMindenPanel;
         protected global::System.Web.UI.WebControls.Label SelectMindenLabel;
         protected global::synoro.Pages.UserControls.SzukitoTablaControl SelectMindenSzTC;
