@@ -245,7 +245,7 @@ public class AdminTests(SiteFixture site)
     {
         var page = await B.Get("Account/AddPhoneNumber.aspx");
         page = await B.Post(page, F("PhoneNumber", "+36 30 123 4567"), page.Buttons.Keys.First(k => k.StartsWith("ctl00$MainContent$")));
-        Assert.Equal("/Account/VerifyPhoneNumber?PhoneNumber=%2b36+30+123+4567", page.Url.PathAndQuery);   // a page with no code
+        Assert.Equal("/Account/VerifyPhoneNumber?PhoneNumber=%2b36+30+123+4567", page.Url.PathAndQuery);
 
         page = await B.Get("Account/ForgotPassword.aspx");
         string send = page.Buttons.Keys.First(k => k.StartsWith("ctl00$MainContent$"));
@@ -270,5 +270,57 @@ public class AdminTests(SiteFixture site)
         Assert.Equal("2", page["SzolgVagyKpDDB$mainDropDownList"]);
         page = await B.Post(page, F("UserNameTextBoxLabel$TBLTextBox", "lili"), "SzBCButtonSave");
         Assert.Matches("Abai Kata\\s+Abai Lili lili", page.Text);   // Kata is linked to no one
+    }
+
+    // ---- password change, phone verification, the signed-out Account pages (issue 20) ----
+
+    [Fact]
+    public async Task A_user_changes_his_password_and_logs_in_with_it()
+    {
+        var users = await B.Get("Admin/Users.aspx");
+        string szolgalat = Regex.Match(users.Html, "<td>Szolgalat</td><td><input[^>]*name=\"([^\"]*chkRow)\"").Groups[1].Value;
+        await B.Post(await B.Post(users, F("userNameInput", "jelszavas", "passwordInputPassword", "Jelszo1!", "confirmInputPassword", "Jelszo1!",
+            "emailInputEmail", "jelszavas@example.hu", szolgalat, "on"), "SaveButton"), button: "UpdateUseresButton");
+        using (var con = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", "SynoroMain.db")}"))
+        {
+            con.Open();
+            con.CreateCollation("CI", (a, b) => string.Compare(a, b, StringComparison.OrdinalIgnoreCase));
+            var cmd = con.CreateCommand();   // the user's client database, as Admin/aspnet_Users gives it
+            cmd.CommandText = "INSERT INTO aspnet_UsersInDataBases (UserId, DataBaseID) SELECT UserId, 1 FROM aspnet_Users WHERE UserName = 'jelszavas'";
+            cmd.ExecuteNonQuery();
+        }
+        var user = new WebForms(site.BaseUri);
+        await user.Login("jelszavas", "Jelszo1!");
+        const string X = "ctl00$MainContent$JelszoChangePassword$ChangePasswordContainerID$";
+        var page = await user.Get("Pages/Common/ChangePasswd.aspx?MODUL=2&Iframe=M1012");
+        var values = F(X + "CurrentPassword", "Jelszo1!", X + "NewPassword", "Masik-jelszo2", X + "ConfirmNewPassword", "Masik-jelszo3");
+        Assert.Contains("A két új jelszó nem egyezik.", (await user.Post(page, values, X + "ChangePasswordPushButton")).Text);
+        values[X + "ConfirmNewPassword"] = "Masik-jelszo2";
+        Assert.Contains("A jelszó megváltozott.", (await user.Post(page, values, X + "ChangePasswordPushButton")).Text);
+
+        Assert.Contains("Hibás felhasználónév vagy jelszó!", (await new WebForms(site.BaseUri).Login("jelszavas", "Jelszo1!")).Text);
+        Assert.EndsWith("/Default.aspx", (await new WebForms(site.BaseUri).Login("jelszavas", "Masik-jelszo2")).Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task A_phone_number_is_verified_with_the_code_the_sms_stand_in_logged()
+    {
+        var page = await B.Get("Account/AddPhoneNumber.aspx");
+        page = await B.Post(page, F("PhoneNumber", "+36 70 555 0101"), page.Buttons.Keys.First(k => k.StartsWith("ctl00$MainContent$")));
+        string send = page.Buttons.Keys.First(k => k.StartsWith("ctl00$MainContent$"));
+        Assert.Contains("Hibás kód.", (await B.Post(page, F("Code", "1234567"), send)).Text);
+        string code = Regex.Matches(File.ReadAllText(Path.Combine(site.DataDir, "logs", "mono.log")),
+            "SMS to \\+36 70 555 0101: Your security code is (\\d{6})").Last().Groups[1].Value;
+        Assert.Contains("A telefonszám (+36 70 555 0101) megerősítve.", (await B.Post(page, F("Code", code), send)).Text);
+    }
+
+    [Fact]
+    public async Task The_account_pages_meant_for_a_signed_out_user_open_without_a_login()
+    {
+        var anonymous = new WebForms(site.BaseUri);
+        Assert.Contains("Elfelejtett jelszó E-mail:", (await anonymous.Get("Account/ForgotPassword.aspx")).Text);
+        Assert.Contains("Hiba történt.", (await anonymous.Get("Account/Confirm.aspx?code=1&userId=5e1f0c2a-7d3b-4c11-9a6e-000000000201")).Text);
+        Assert.Contains("Ez a fiók zárolva van", (await anonymous.Get("Account/Lockout.aspx")).Text);
+        Assert.EndsWith("/Login.aspx", (await anonymous.Get("Pages/Common/ChangePasswd.aspx?MODUL=2&Iframe=M1012")).Url.AbsolutePath);
     }
 }

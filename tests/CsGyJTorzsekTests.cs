@@ -250,4 +250,36 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2
             ("InputDatePanaszDatuma$InputDateTextBox", "2026.12.01"));
         Assert.Contains("SzemelyiPanasztetel_Insert.aspx", again.Url.AbsolutePath);
     }
+
+    // ---- the employee card (CsGyJDolgozo_Insert), issue 20 ----
+
+    [Fact]
+    public async Task An_employee_is_recorded_on_the_card_with_a_job_and_edited()
+    {
+        await EnsureInstitution("4");
+        string list = Dir + "CsGyJDolgozo_Select.aspx?TIPUS=1&MODUL=4&Iframe=M111710";
+        var form = await Post(await Get(list), "SzBCButtonNew");
+        form = await Post(form, "BtnNewMunkakor", ("JogviszonyDDB$mainDropDownList", "1"));
+        form = await Post(form, "MunkakorBPC$BPButtonSave", ("MunkakorDDB$mainDropDownList", "5"), ("MunkarendDDB$mainDropDownList", "2"),
+            ("TBLblMunkaora$TBLTextBox", "40"));
+        Assert.Contains("Esetmenedzser Heti 40", form.Text);
+        var back = await Post(form, "DolgozoSzBC$SzBCButtonSave", ("Vez_NevTextBoxLabel$TBLTextBox", "Kártyás"), ("Uto_NevTextBoxLabel$TBLTextBox", "Kornél"),
+            ("TipusDDB$mainDropDownList", "5"), ("MunkaInputDateRange$InputDateTol", "2024.02.01"));
+        Assert.Contains("CsGyJDolgozo_Select.aspx", back.Url.AbsolutePath);
+
+        var edit = await Post(await Filter(list, "TBDolgozoNeveTit", "Kártyás"), "CsGyJDolgozoSzTC$E0");
+        Assert.Contains("Esetmenedzser Heti 40", edit.Text);                 // the job was saved with the new employee
+        await Post(edit, "DolgozoSzBC$SzBCButtonSave", ("Uto_NevTextBoxLabel$TBLTextBox", "Kolos"));
+        Assert.Contains("Kártyás Kolos közalkalmazott Esetmenedzser 2024.02.01 Igen", (await Filter(list, "TBDolgozoNeveTit", "Kártyás")).Text);
+    }
+
+    [Fact]
+    public async Task An_employee_needs_a_name_and_a_legal_relationship_before_a_job()
+    {
+        await EnsureInstitution("3");
+        var form = await Post(await Get(Dir + "CsGyJDolgozo_Select.aspx?TIPUS=1&MODUL=3&Iframe=M161919"), "SzBCButtonNew");
+        Assert.Equal("Előbb a jogviszonyt válassza ki!", Forms.Error(await Post(form, "BtnNewMunkakor")));
+        var again = await Post(form, "DolgozoSzBC$SzBCButtonSave", ("JogviszonyDDB$mainDropDownList", "1"), ("TipusDDB$mainDropDownList", "4"));
+        Assert.Contains("CsGyJDolgozo_Insert.aspx", again.Url.AbsolutePath);   // not saved: the names are required
+    }
 }
