@@ -69,9 +69,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 TipusDDB.FillFromArray(MODUL == "3" ? Szoveg.DolgozoTipusSz : Szoveg.DolgozoTipusKp, true);
                 VegzettsegDDB.FillFromArray(Szoveg.HSNYVegzets, true);
                 MunkarendDDB.FillFromArray(new string[,] { { "Napi", "1" }, { "Heti", "2" }, { "Havi", "3" } }, true);
-                TelephelyDDB.FillFromDataBase("SELECT IntezmenyNeve AS Nev, 0 AS TelephelyID FROM Intezmeny WHERE ModulAzon = '" + (MODUL == "3" ? "Szolgalat" : "Kozpont") +
-                    "' UNION SELECT T.TelephelyNev, T.TelephelyID FROM IntezmenyTelephely T INNER JOIN Intezmeny I ON I.IntezmenyID = T.IntezmenyID WHERE I.ModulAzon = '" +
-                    (MODUL == "3" ? "Szolgalat" : "Kozpont") + "' AND T.Aktiv = 1 ORDER BY TelephelyID", false);
+                TelephelyDDB.FillFromDataBase(string.Format("SELECT IntezmenyNeve AS Nev, 0 AS TelephelyID FROM Intezmeny WHERE ModulAzon = '{0}' UNION SELECT T.TelephelyNev," +
+                    " T.TelephelyID FROM IntezmenyTelephely T INNER JOIN Intezmeny I ON I.IntezmenyID = T.IntezmenyID WHERE I.ModulAzon = '{0}' AND T.Aktiv = 1 ORDER BY TelephelyID",
+                    MODUL == "3" ? "Szolgalat" : "Kozpont"), false);
 
                 DolgozoIFC.myAdatok = (InsData_CsGyJDolgozo)Session[Request.QueryString["LOAD"]];
                 DolgozoIFC.myAdatok.paramok = new Dictionary<string, string> { { "MODUL", MODUL } };
