@@ -1997,7 +1997,7 @@ CREATE TABLE HSNYDolgozoMunkakorData (
     DolgozoID int NULL,
     MunkakorID int NULL,
     Munkarend int NULL,
-    MunkaorakSzama decimal(18,2) NULL,
+    MunkaorakSzama int NULL,
     TelephelyID int NULL
 )
 GO
@@ -2163,15 +2163,15 @@ BEGIN
     RETURN CASE WHEN EXISTS (SELECT 1 FROM STRING_SPLIT(@Patterns, @Separator) AS P WHERE @Text LIKE P.value) THEN 1 ELSE 0 END
 END
 GO
--- KSH 1207 table 5 (szocetkKSH): the home-assistance workers of a kind (HSNYDolgozoMunkakorData.MunkakorID, Szoveg.CsGyJDolgozo4Tipus)
--- at the site during the year, and their hours
+-- KSH 1207 table 5 (szocetkKSH): the home-assistance workers of a kind (Szoveg.CsGyJDolgozo4Tipus) at the site during the year, and
+-- their hours; the staff page records the kinds not employed as 21-24 (CsGyJDolgozo2Tipus), Szoveg.Dolgozo2TipusKSH gives their KSH code
 CREATE PROCEDURE dbo.Osap1207Table5 @EV int, @telephelyID int, @TipusID int, @Fo int OUTPUT, @Ora int OUTPUT
 AS
 BEGIN
     SELECT @Fo = COUNT(DISTINCT MD.DolgozoID), @Ora = ISNULL(SUM(MD.MunkaorakSzama), 0)
     FROM HSNYDolgozoMunkakorData AS MD
     INNER JOIN HSNYDolgozo AS D ON D.DolgozoID = MD.DolgozoID AND D.rontott = 0
-    WHERE MD.TelephelyID = @telephelyID AND MD.MunkakorID = @TipusID
+    WHERE MD.TelephelyID = @telephelyID AND (CASE MD.MunkakorID WHEN 21 THEN 52 WHEN 22 THEN 51 WHEN 23 THEN 54 WHEN 24 THEN 53 ELSE MD.MunkakorID END) = CAST(@TipusID AS int)
     AND YEAR(ISNULL(D.MunkaKezdete, '1900.01.01')) <= @EV AND YEAR(ISNULL(D.MunkaVege, '9999.12.31')) >= @EV
 END
 GO
