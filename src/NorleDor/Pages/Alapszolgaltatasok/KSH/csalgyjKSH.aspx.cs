@@ -669,6 +669,15 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         stat.Stat_CSGYJBeiro(ev, telepulesNev, "1.12", torzslap, 20, "D", 11, 'I', 1);
                         break;
                     }
+                case "1.13":
+                    {
+                        //21-25. sor és a-d oszlop a lekérdezés ta_21 ... td_25 értékei, egy az egyben; az okok sorai a lekérdezés gyermekeiből
+                        int[] t = new int[11];
+                        stat.CSGYJStatTable13_2023(1, tol, ig, telepulesNev, dt, ref t[0], ref t[1], ref t[2], ref t[3], ref t[4], ref t[5], ref t[6], ref t[7], ref t[8], ref t[9], ref t[10]);
+                        if (ev >= 2023)
+                            Veszelyeztetettek_Beiro(stat, ev, telepulesNev, "1.13", 21, 5, 1, dt, t, new[] { 0, 1, 2, 3 }, con);
+                        break;
+                    }
                 case "1.14":
                     {
                         //sorok: családon belül szülő, testvér, egyéb rokon (01-03), 04 összesen, 05 ebből lány; családon kívül gyermek, felnőtt,
@@ -842,6 +851,16 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         }
                         break;
                     }
+                case "2.8":
+                    {
+                        //a 2.8 b) oszlopa védelembe, c) nevelésbe vétel: a lekérdezés c (JavaslatId = 2) és d (JavaslatId = 3) értékei, a jogerős hatósági
+                        //intézkedés (b) itt nem oszlop, a d) oszlop (halmozott) a 20-25. sorban szürke
+                        int[] t = new int[11];
+                        stat.CSGYJStatTableKozp8_2023(2, tol, ig, "", dt, ref t[0], ref t[1], ref t[2], ref t[3], ref t[4], ref t[5], ref t[6], ref t[7], ref t[8], ref t[9], ref t[10]);
+                        if (ev >= 2023)
+                            Veszelyeztetettek_Beiro(stat, ev, "", "2.8", 16, 4, 2, dt, t, new[] { 0, 2, 3 }, con);
+                        break;
+                    }
                 case "2.9":
                     Jelzesek_Beiro(stat, ev, "", "2.9", 17, 4, 2, tol, ig);
                     break;
@@ -909,6 +928,50 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
             {
                 stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, ossz[k], munkalap, ((char)('C' + k)).ToString(), elsoSor + 26, 'I', szolgalatVagyKozpont);
                 stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, us[k], munkalap, ((char)('C' + k)).ToString(), elsoSor + 27, 'I', szolgalatVagyKozpont);
+            }
+        }
+
+        // 1.13 és 2.8 (2023-tól): a veszélyeztetett kiskorúak a lekérdezés 'A' soraiból (gyermekenként a legutóbbi fő ok), a halmozott oszlop a 'C' soraiból
+        // (minden ok, soronként egyszer). Sorok (01 az elsoSor-ban): 03-13, 15-16 és 18 az ok megnevezése szerint (GYJVeszOka, csak a betűket nézve),
+        // a bántalmazás és az elhanyagolás sorai a csoport nevével együtt ("gyermek elhanyagolása - lelki"); 02, 14, 17, 19 a főcsoport (Focsoport
+        // K, M, E, A; ami más, az magatartási, mint a törzs lapján); 01 ezek összege, 20 a családok; 21-25 a lekérdezés értékei (t: ta_21, ta_22, ta_23,
+        // ta_24..td_24, ta_25..td_25). Oszlopok F-től: osz[j] = 0 mind, 1 jogerős hatósági intézkedés (hatint), 2 / 3 ebből JavaslatId = 2 / 3
+        // (mint a lekérdezés b, c, d értékei), utánuk a halmozott; a 01 és a 20-25. sor halmozott cellája szürke.
+        private void Veszelyeztetettek_Beiro(StatCsJClass stat, int ev, string telepulesNev, string neve, int munkalap, int elsoSor, int szolgalatVagyKozpont, DataTable dt, int[] t, int[] osz, SqlConnection con)
+        {
+            string[] okok = { null, null, "lakhatási probléma", "szülő(k) egészségi problémái", "családi szerkezeti", "szülők, család életvitele, életvezetési problémája",
+                "gyermek családon belüli bántalmazása fizikai", "gyermek családon belüli bántalmazása lelki", "gyermek családon belüli bántalmazása szexuális",
+                "gyermek elhanyagolása fizikai", "gyermek elhanyagolása lelki", "iskolai kirekesztés, erőszak", "kortárs csoport negatív hatása", null,
+                "drogfogyasztás", "csavargás", null, "magatartás- vagy tanulási zavar" };
+            Func<object, string> betuk = o => new string(o.ToString().ToLower().Where(char.IsLetter).ToArray());
+            DataTable okTabla = DataBaseFuncClass.RetriveWholeTable("SELECT VeszelyOkID, Megnevezes, Focsoport FROM GYJVeszOka", con);
+            Func<DataRow, int, bool> benne = (r, k) =>
+            {
+                DataRow ok = okTabla.AsEnumerable().FirstOrDefault(o => r["VeszelyeztetettsegOkId"] != DBNull.Value && Convert.ToInt32(o["VeszelyOkID"]) == Convert.ToInt32(r["VeszelyeztetettsegOkId"]));
+                if (ok == null) return false;
+                string f = ok["Focsoport"].ToString().Trim().ToUpper();
+                int fo = f == "K" ? 1 : f == "E" ? 16 : f == "A" ? 18 : 13;
+                return k == 0 || k == 19 || fo == k || (k < okok.Length && okok[k] != null && betuk(okok[k]) == betuk(ok["Megnevezes"]));
+            };
+            Func<DataRow, int, bool> oszlopban = (r, o) => o == 0 || (r["hatint"] != DBNull.Value && Convert.ToInt32(r["hatint"]) == 1 &&
+                (o == 1 || (r["JavaslatId"] != DBNull.Value && Convert.ToInt32(r["JavaslatId"]) == o)));
+            var gyermekek = dt.AsEnumerable().Where(r => r["oszlop"].ToString() == "A").ToList();
+            var okai = dt.AsEnumerable().Where(r => r["oszlop"].ToString() == "C").ToList();
+            int[][] lekerdezes = { new[] { t[0] }, new[] { t[1] }, new[] { t[2] }, new[] { t[3], t[4], t[5], t[6] }, new[] { t[7], t[8], t[9], t[10] } };
+            for (int k = 0; k < 25; k++)
+            {
+                for (int j = 0; j < osz.Length; j++)
+                {
+                    if (k >= 20 && k < 23 && j > 0)
+                        continue;
+                    var sorban = gyermekek.Where(r => benne(r, k) && oszlopban(r, osz[j]));
+                    int db = k >= 20 ? lekerdezes[k - 20][k < 23 ? 0 : osz[j]]
+                        : k == 19 ? sorban.Where(r => Convert.ToInt32(r["CsaladID"]) > 0).Select(r => r["CsaladID"]).Distinct().Count() : sorban.Select(r => r["UgyfelID"]).Distinct().Count();
+                    stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, db, munkalap, ((char)('F' + j)).ToString(), elsoSor + k, 'I', szolgalatVagyKozpont);
+                }
+                if (k > 0 && k < 19)
+                    stat.Stat_CSGYJBeiro(ev, telepulesNev, neve, okai.Where(r => benne(r, k)).Select(r => r["UgyfelID"] + "/" + r["VeszelyeztetettsegOkId"]).Distinct().Count(),
+                        munkalap, ((char)('F' + osz.Length)).ToString(), elsoSor + k, 'I', szolgalatVagyKozpont);
             }
         }
 
