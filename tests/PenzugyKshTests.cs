@@ -328,4 +328,87 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
         Assert.Contains("ToltsdKi.aspx", page.Url.AbsolutePath);
     }
+    // ---- issue 21: KSH 1207 table 5 and F3 on the staff page's kinds, KSH 1696 tables 1.13 and 2.8 ----
+
+    /// <summary>Runs the KSH page with only the tables ticked whose boxes match <paramref name="keep"/>; returns the workbook.</summary>
+    async Task<ZipArchive> Report(string url, string keep, Dictionary<string, string> start, string button)
+    {
+        var page = await B.Get(url);
+        foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLst") && !Regex.IsMatch(k, keep)).ToList()) page.Fields.Remove(n);
+        return await Export(await B.Post(page, start, button), start);
+    }
+
+    [Fact]
+    public async Task Ksh_1207_table_5_counts_volunteers_and_school_community_workers_as_the_staff_page_records_them()
+    {
+        await Seed();
+        bool seeded = Sql("SELECT COUNT(*) FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'") == 0;
+        Sql("""
+            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '12' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'HSNySzoc');
+            INSERT INTO HSNYTerDijSzamMod (SzamolasModja, IntezmenyiTerDij, SzemélyiTerDij, OregsegiNyugMin, FixDij, Mikortol, rontott)
+                SELECT 2, 1200, 0, 28500, 1200, '2024-01-01 00:00:00.000', 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
+            INSERT INTO HSNYDolgozo (DolgozoID, Vez_Nev, Uto_Nev, JogviszonyID, MunkaKezdete, MunkaVege, rontott) VALUES (9711, 'Kshiskolas', 'Ilka', 2, '2020-09-01 00:00:00.000', NULL, 0),
+             (9712, 'Kshonkentes', 'Olga', 2, '2021-01-01 00:00:00.000', NULL, 0), (9713, 'Kshonkentes', 'Oszkár', 2, '2021-02-01 00:00:00.000', '2021-11-30 00:00:00.000', 0),
+             (9714, 'Kshiskolas', 'Imre', 2, '2018-01-01 00:00:00.000', '2020-12-31 00:00:00.000', 0);
+            INSERT INTO HSNYDolgozoMunkakorData (DolgozoID, MunkakorID, Munkarend, MunkaorakSzama, TelephelyID) VALUES (9711, 23, NULL, 0, 0), (9712, 22, NULL, 12, 0), (9713, 22, NULL, 30, 0), (9714, 23, NULL, 0, 0);
+            """);
+        try
+        {
+            var x = await Report(Ksh + "szocetkKSH.aspx?MODUL=5&Iframe=M1280", "KSH\\$4$|KSH_F\\$3$",
+                F("JelentesEveDDDB$mainDropDownList", "1", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva"), "StartButton");
+            // table 5 (6th sheet): two volunteers (02) for 42 hours, the school worker since 2020 (05), not the one gone in 2020; F3 (14th): the same, with the hours
+            Assert.Equal(new[] { "2", "42", "1", "0", "3", "42" }, new[] { "C8", "D8", "C11", "D11", "C13", "D13" }.Select(c => Cell(x, 6, c)));
+            Assert.Equal(new[] { "3", "2", "1", "42" }, new[] { "D5", "D7", "D8", "D10" }.Select(c => Cell(x, 14, c)));
+        }
+        finally
+        {
+            if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
+            Sql("DELETE FROM HSNYDolgozoMunkakorData WHERE DolgozoID BETWEEN 9711 AND 9714; DELETE FROM HSNYDolgozo WHERE DolgozoID BETWEEN 9711 AND 9714;");
+        }
+    }
+
+    [Fact]
+    public async Task Ksh_1696_tables_1_13_and_2_8_count_endangered_children_by_cause_measure_and_year_end()
+    {
+        await Seed();
+        Sql("""
+            INSERT INTO GYJVeszOka (VeszelyOkID, Megnevezes, Focsoport) VALUES (9951, 'lakhatási probléma', 'K'), (9952, 'drogfogyasztás', 'M'), (9953, 'Gyermek elhanyagolása - lelki', 'K'), (9954, 'tartós betegség', 'E');
+            INSERT INTO SzeUgyfel (UgyfelID, Vez_Nev, Uto_Nev, Neme, SzulIdo, rontott) VALUES (9811, 'Kshveszely', 'Bence', 1, '2015-01-01 00:00:00.000', 0),
+             (9812, 'Kshveszely', 'Bella', 2, '2012-01-01 00:00:00.000', 0), (9813, 'Kshveszely', 'Vili', 1, '2010-01-01 00:00:00.000', 0);
+            INSERT INTO SzeCsalad (CsaladID, FakeID, CsaladiOsszID) VALUES (9821, 9821, 5), (9822, 9822, 1);
+            INSERT INTO SzeCsaladTag (UgyfelID, CsaladID, CsaladdalEgyuttEl) VALUES (9811, 9821, 1), (9812, 9821, 1), (9813, 9822, 1);
+            INSERT INTO CsGyJEsetnaplo (EsetNaploID, NyilvTartKezd, SzolgalatVagyKozpont, UgyfelId, Rontott, SzolgTov, HatIntKezdMiatt, KozpSpecSzolg, SulyosVesz) VALUES
+             (9831, '2024-01-15 00:00:00.000', 1, 9811, 0, 0, 1, 0, 0), (9832, '2024-02-15 00:00:00.000', 1, 9812, 0, 0, 0, 1, 1), (9833, '2024-03-15 00:00:00.000', 1, 9813, 0, 0, 0, 0, 0),
+             (9834, '2024-01-15 00:00:00.000', 2, 9811, 0, 0, 1, 0, 1), (9835, '2024-02-15 00:00:00.000', 2, 9813, 0, 0, 0, 1, 0);
+            INSERT INTO CsGyJVeszelyeztetettAdat (EsetnaploID, FoOk, VeszelyeztetettsegOkId, Kezdete, Vege, Rontott) VALUES
+             (9831, 1, 9951, '2024-02-01 00:00:00.000', NULL, 0), (9831, 0, 9952, '2024-02-01 00:00:00.000', NULL, 0), (9832, 1, 9953, '2024-03-01 00:00:00.000', '2024-10-01 00:00:00.000', 0),
+             (9833, 1, 9954, '2024-04-01 00:00:00.000', NULL, 0), (9834, 1, 9953, '2024-02-01 00:00:00.000', NULL, 0), (9835, 1, 9952, '2024-03-01 00:00:00.000', NULL, 0), (9835, 0, 9951, '2024-03-01 00:00:00.000', NULL, 0);
+            INSERT INTO CsGyJJavaslatHatInt (EsetnaploID, JavaslatID, JavaslatAllapota, Rontott) VALUES (9831, 2, 1, 0), (9832, 3, 2, 0), (9834, 2, 1, 0), (9835, 3, 1, 0);
+            """);
+        try
+        {
+            var start = F("JelentesEveDDDB$mainDropDownList", "3", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+            var x = await Report(Ksh + "csalgyjKSH.aspx?TIPUS=1&Iframe=M161817", "KSH\\$12$", start, "BtnStart");
+            // 1.13 (21st sheet), columns a-e = F-J: 01 three children, two with authority action, one each of kind 2 and 3; 03 housing (with action,
+            // kind 2), 11 neglect (with action, kind 3), 15 drugs only cumulated, 17 the health group, 20 two families
+            Assert.Equal(new[] { "3", "2", "1", "1" }, new[] { "F5", "G5", "H5", "I5" }.Select(c => Cell(x, 21, c)));
+            Assert.Equal(new[] { "2", "2", "1", "1", "1", "0", "1", "1", "0", "1", "1", "2", "1" }, new[] { "F6", "J6", "F7", "G7", "H7", "I7", "F15", "I15", "F19", "J19", "F21", "F24", "G24" }.Select(c => Cell(x, 21, c)));
+            // 21-25 as the query gives them: passed to the centre 2 (authority 1, special service 1), serious 1 (kind 3), at 31 December 2 (kind 2 one)
+            Assert.Equal(new[] { "2", "1", "1", "1", "1", "0", "1", "2", "1", "1", "0" }, new[] { "F25", "F26", "F27", "F28", "G28", "H28", "I28", "F29", "G29", "H29", "I29" }.Select(c => Cell(x, 21, c)));
+
+            x = await Report(Ksh + "csalgyjKSH.aspx?TIPUS=2&Iframe=M111614", "KSH\\$7$", start, "BtnStart");
+            // 2.8 (16th sheet), columns a = F, b protection (kind 2) = G, c care (kind 3) = H, d cumulated = I: the neglected boy, the boy on drugs
+            // (housing too), two families; 21-23 from the query, 24 the seriously endangered boy (protection), 25 both at 31 December
+            Assert.Equal(new[] { "2", "1", "1", "1", "2", "1", "1", "1", "1", "2" }, new[] { "F4", "G4", "H4", "F5", "I5", "I6", "F14", "F17", "H17", "F23" }.Select(c => Cell(x, 16, c)));
+            Assert.Equal(new[] { "2", "1", "1", "1", "1", "0", "2", "1", "1", "" }, new[] { "F24", "F25", "F26", "F27", "G27", "H27", "F28", "G28", "H28", "I28" }.Select(c => Cell(x, 16, c)));
+        }
+        finally
+        {
+            Sql("""
+                DELETE FROM CsGyJJavaslatHatInt WHERE EsetnaploID BETWEEN 9831 AND 9835; DELETE FROM CsGyJVeszelyeztetettAdat WHERE EsetnaploID BETWEEN 9831 AND 9835;
+                DELETE FROM CsGyJEsetnaplo WHERE EsetNaploID BETWEEN 9831 AND 9835; DELETE FROM SzeCsaladTag WHERE UgyfelID BETWEEN 9811 AND 9813;
+                DELETE FROM SzeCsalad WHERE CsaladID BETWEEN 9821 AND 9822; DELETE FROM SzeUgyfel WHERE UgyfelID BETWEEN 9811 AND 9813; DELETE FROM GYJVeszOka WHERE VeszelyOkID BETWEEN 9951 AND 9954;
+                """);
+        }
+    }
 }
