@@ -8,7 +8,8 @@ namespace synoro.Pages.UserControls
     /// <summary>
     /// Két lista: felül a választható, alul a kiválasztott tételek.
     /// Insert_New_Items: {mezőnév, szöveg} párok, minden tétel egy bit mező (az InsertFormControl a GetItems/Set_Value-val olvassa, írja);
-    /// Insert_New2_Items: {szöveg, azonosító} párok, a kiválasztott azonosítók a GetSelected.
+    /// Insert_New2_Items: {szöveg, azonosító} párok (a Szoveg tárai), a kiválasztott tételek sorszáma (0-tól, ahogy a Szoveg tárát
+    /// indexelik: ClsHSNYTevNap.Load_EllatReszl) a GetSelected.
     /// </summary>
     public partial class UCDualListBox : ClsMyUserControls
     {
@@ -45,7 +46,7 @@ namespace synoro.Pages.UserControls
             string[] k = new string[db], n = new string[db];
             for (int i = 0; i < db; i++)
             {
-                k[i] = tar[i, kulcs];
+                k[i] = mezok ? tar[i, kulcs] : i.ToString();
                 n[i] = tar[i, nev];
             }
             Kulcsok = k;
