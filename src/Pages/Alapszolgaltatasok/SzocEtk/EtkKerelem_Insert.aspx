@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.SzocEtk.EtkKerelem_Insert" Title="synoro" %>
 <asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
-    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
+    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" Modulbol="6" />
     <uc:InsertFormControl ID="EtkKerelemIFC" runat="server" />
     <uc:ErrorMsgController ID="EKErrorMsgController" runat="server" />
     <asp:Panel ID="EtkKerelemPanel" runat="server" />

@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.SzocEtk.ListEtkKerelem" Title="synoro" %>
 <asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
-    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
+    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" Modulbol="6" />
     <asp:Panel ID="PanelMain" runat="server">
         <asp:Panel ID="KerelemVezPanel" runat="server">
             <asp:Image ID="KerelemImage" runat="server" />

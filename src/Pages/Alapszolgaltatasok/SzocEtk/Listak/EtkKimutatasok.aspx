@@ -1,6 +1,6 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.SzocEtk.Listak.EtkKimutatasok" Title="synoro" %>
 <asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
-    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
+    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" Modulbol="6" />
     <asp:Panel ID="PanelMain" runat="server">
         <uc:DropDownDataBase ID="ListTipDDB" runat="server" Label="A lista tárgya" />
         <uc:LineBreak ID="Ugyfelbol" runat="server" />

@@ -1,7 +1,7 @@
 <%@ Page Language="C#" AutoEventWireup="true" MasterPageFile="~/Site.Master" Inherits="synoro.Pages.Alapszolgaltatasok.SzocEtk.ListHaviTerv" Title="synoro" %>
 <asp:Content ID="MainContentC" ContentPlaceHolderID="MainContent" runat="server">
     <uc:ErrorMsgController ID="ErrorMsgController" runat="server" />
-    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" />
+    <ucSzocEtk:EtkezToltsdKi ID="HsnyKEtkezToltsdKi" runat="server" Modulbol="6" />
     <asp:Panel ID="PanelMain" runat="server">
         <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="Tárgyhó (éééé.hh)" Required="true" ValidationGroup="AlapAdatok" />
         <uc:DropDownDataBase ID="EtkezModjaDDDB" runat="server" Label="Az étkezés módja" />

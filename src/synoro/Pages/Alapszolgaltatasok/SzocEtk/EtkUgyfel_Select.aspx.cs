@@ -32,7 +32,8 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             int saveTable = 0;
             if (DataBaseFuncClass.NumOfOccurence("Intezmeny", "TelepulesID>0 AND ModulAzon='" + IntKod.Ertek + "'", myCatalogConnection) != 1)
                 saveTable++;
-            if (DataBaseFuncClass.NumOfOccurence("HSNYTerDijSzamMod", "SzamolasModja>0", myCatalogConnection) == 0)
+            if (MODUL == "6" ? DataBaseFuncClass.NumOfOccurence("EtkezTerDijSzamMod", "TerDijSzamMod>0", myCatalogConnection) != 1
+                : DataBaseFuncClass.NumOfOccurence("HSNYTerDijSzamMod", "SzamolasModja>0", myCatalogConnection) == 0)
                     saveTable += 2;
 
             if (saveTable > 0)
