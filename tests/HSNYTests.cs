@@ -104,14 +104,14 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
     async Task<WebPage> OpenCare(string client) =>
         await Row(await Filter(await B.Get(Ellatasok), "HSNYEllatasSzTC$TBUgyfelNev", client), "HSNYEllatasSzTC$E", client);
 
-    /// <summary>One activity in the care's activity log tab: month, day, new row, the first activity, from-to, travel, Save.</summary>
-    async Task<WebPage> Activity(string client, string day, string from, string to)
+    /// <summary>One activity in the care's activity log tab: month, day, new row, the activities (by row, the first if none), from-to, travel, Save.</summary>
+    async Task<WebPage> Activity(string client, string day, string from, string to, params string[] items)
     {
         var page = await Tab(await OpenCare(client), 3);
         page = await Post(page, F("SMAktHo$SelMonthTextBox", day[..7]), "BtnRefreshTN");
         page = await Post(page, F("IDpredatumja$InputDateTextBox", day), "HSNYTevNapButton");
         if (string.IsNullOrEmpty(page["TBLSorszam$TBLTextBox"])) page = await B.Post(page, button: "BtnUjSor");
-        page = await Post(page, F("DLBTevekenys$FelsoListBox", "1"), "DLBTevekenys$LeButton");
+        foreach (var item in items.DefaultIfEmpty("1")) page = await Post(page, F("DLBTevekenys$FelsoListBox", item), "DLBTevekenys$LeButton");
         return await Post(page, F("WTPkezd$OraDDL", from, "WTPkezd$PercDDL", "00", "WTPveg$OraDDL", to, "WTPveg$PercDDL", "00",
             "TBLutazido$TBLTextBox", "10"), "BPCTevNaplo$BPButtonSave");
     }
@@ -287,5 +287,35 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
         Assert.StartsWith("TelephelyID=0", SiteCookie.Value);
         page = await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew");
         Assert.Contains("HSNYKerelem_Insert.aspx", page.Url.AbsolutePath);
+    }
+
+    // issue 22: the activity list control and the staff card's required Igen/Nem pair
+
+    [Fact]
+    public async Task Logged_activities_show_their_own_names_and_kiseres_does_not_stop_the_months_export()
+    {
+        await Setup();
+        DecidedRequest(Client("Ürge", "Ulrika", 85000), "HSNY-22/2024", 85000);
+        await StartCare("Ürge Ulrika", "MEG-22/2024");
+        await B.Post(await Change(await OpenCare("Ürge Ulrika"), "HSNYJogcimDDDB$mainDropDownList", "2"), button: "HSNYEllatasSzBC$SzBCButtonSave");  // social help
+        var page = await Activity("Ürge Ulrika", "2024.05.06", "08", "09", "1", "10");
+        Assert.Contains("mosás; kísérés;", page.Text);
+        var export = await B.Post(await B.Get(H + "Listak/HSNYTevNaplo.aspx?MODUL=5&Iframe=M125010"), F("TargyHoSelMonth$SelMonthTextBox", "2024.05"), "ListButton");
+        Assert.StartsWith("PK", export.Html);
+    }
+
+    [Fact]
+    public async Task Staff_with_secondary_education_stays_on_the_card_until_Erettsegi_is_answered()
+    {
+        await Setup();
+        var page = await B.Post(await B.Get(H + "HSNYDolgozo_Select.aspx?MODUL=5&TIPUS=1&Iframe=M121211"), button: "SzBCButtonNew");
+        page = await Change(page, "KozepfokujaVanChkBoxDB$myCheckBox", "on");
+        page = await Post(page, F("Vez_NevTextBoxLabel$TBLTextBox", "Ürge", "Uto_NevTextBoxLabel$TBLTextBox", "Ubul", "IHelyrajziszamTextBoxLabel$TBLTextBox", "1234/5"),
+            "DolgozoSzBC$SzBCButtonSave");
+        Assert.Contains("HSNYDolgozo_Insert.aspx", page.Url.AbsolutePath);
+        Assert.Contains("ErettsegiChkBoxDB_DCBDBCV\" style=\"color:Red;\">Kötelező mező!", page.Html);
+        page = await Post(page, F("ErettsegiChkBoxDB$NemCheckBox", "on"), "DolgozoSzBC$SzBCButtonSave");
+        Assert.Equal("Nincs munkakör!", Error(page));     // the pair answered, the card goes on to its next check
+        await B.Post(page, button: "ErrorOKButton");
     }
 }

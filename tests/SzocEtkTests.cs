@@ -20,9 +20,8 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
 
     bool seeded;
 
-    /// <summary>What no page of the build records: the institution (issue 13's page) and the home-assistance fee setting the
-    /// catering pages check (EtkezToltsdKi), as the HSNY tests record them, and the work site cookie SetTelephely gives; then the
-    /// fee settings (bands, fixed delivery) and a kitchen from their own pages, once.</summary>
+    /// <summary>What no page of the build records: the institution (issue 13's page), as the HSNY tests record it, and the work
+    /// site cookie SetTelephely gives; then the fee settings (bands, fixed delivery) and a kitchen from their own pages, once.</summary>
     async Task Setup()
     {
         await B.Get(Haztartasok);   // the client database is made by the first page that opens it
@@ -35,8 +34,6 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
                 SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT MIN(TelepulesID) FROM CimTelepules WHERE TelepulesNev = 'Szeged'),
                 (SELECT MIN(KozteruletID) FROM CimKozterulet WHERE KozteruletNev = 'Kossuth'), (SELECT MIN(KozJellegID) FROM CimKozterJellege WHERE Megnevezes = 'utca'), '12', 0
                 WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'HSNySzoc');
-            INSERT INTO HSNYTerDijSzamMod (SzamolasModja, IntezmenyiTerDij, SzemélyiTerDij, OregsegiNyugMin, FixDij, Mikortol, rontott)
-                SELECT 2, 1200, 0, 28500, 1200, '2024-01-01 00:00:00.000', 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
             """);
         B.Cookies.Add(B.BaseUri, new Cookie("Telephely", "TelephelyID=0", "/"));
         if (Sql("SELECT COUNT(*) FROM EtkezDijSavok") > 0) return;
@@ -56,11 +53,11 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
             "HazszamTextBoxLabel$TBLTextBox", "1"), "SzBCButtonSave");
     }
 
-    /// <summary>Leaves the site as the other modules' tests expect it: no institution or fee setting they did not record, no work site.</summary>
+    /// <summary>Leaves the site as the other modules' tests expect it: no institution they did not record, no work site.</summary>
     public void Dispose()
     {
         B.Cookies.Add(B.BaseUri, new Cookie("Telephely", "", "/") { Expired = true });
-        if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
+        if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'");
     }
 
     /// <summary>A person as the client page (EtkUgyfel_Insert, which has no code) would record one; returns the UgyfelID.</summary>
@@ -328,5 +325,30 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         page = await Post(page, F("FozoKonyhaTextBoxLabel$TBLTextBox", "", "okoltsTextBoxLabel$TBLTextBox", "900", "dietokoltsTextBoxLabel$TBLTextBox", "950"), "SzBCButtonSave");
         Assert.Contains("EtkezFozoKonyha_Insert.aspx", page.Url.AbsolutePath);
         Assert.Contains("Központi konyha", (await B.Get(kitchens)).Text);
+    }
+
+    // issue 22: the catering pages check the catering fee settings (EtkezToltsdKi Modulbol="6"), not home assistance's
+
+    [Fact]
+    public async Task The_catering_pages_ask_for_their_own_fee_settings_not_home_assistances()
+    {
+        await Setup();
+        Sql("UPDATE HSNYTerDijSzamMod SET SzamolasModja = -SzamolasModja");     // home assistance's fee settings not saved
+        try
+        {
+            foreach (var url in new[] { "EtkUgyfel_Select.aspx?Iframe=M131210&MODUL=6", "CsopHaviTervFelad.aspx?MODUL=6&Iframe=M1316",
+                         "Listak/ListHaviTerv.aspx?MODUL=6&Iframe=M131710", "Listak/EtkTDNy.aspx?MODUL=6&Iframe=M131711", "Listak/EtkKimutatasok.aspx?MODUL=6&Iframe=M131712" })
+                Assert.Equal("/" + E + url.Split('?')[0], (await B.Get(E + url)).Url.AbsolutePath);
+            Assert.Contains("EtkKerelem_Insert.aspx", (await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew")).Url.AbsolutePath);
+
+            Sql("UPDATE EtkezTerDijSzamMod SET TerDijSzamMod = -TerDijSzamMod");    // nor the catering's
+            var page = await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew");
+            Assert.Contains("ToltsdKi.aspx", page.Url.AbsolutePath);
+            Assert.Contains("Kérem töltse ki a térítési díj számítás beállításait!", page.Text);
+        }
+        finally
+        {
+            Sql("UPDATE HSNYTerDijSzamMod SET SzamolasModja = ABS(SzamolasModja); UPDATE EtkezTerDijSzamMod SET TerDijSzamMod = ABS(TerDijSzamMod)");
+        }
     }
 }
