@@ -7,8 +7,7 @@
     <asp:Label ID="DCBLabel" runat="server" />
     <asp:CheckBox ID="IgenCheckBox" runat="server" Text="Igen" AutoPostBack="true" />
     <asp:CheckBox ID="NemCheckBox" runat="server" Text="Nem" AutoPostBack="true" />
-    <asp:CustomValidator ID="DCBDBCV" runat="server" Display="None" Enabled="false" ErrorMessage="Kötelező mező!" OnServerValidate="DCBDBCV_ServerValidate" />
-    <ajaxToolkit:ValidatorCalloutExtender ID="VCEDCBDB" runat="server" TargetControlID="DCBDBCV" Enabled="false" />
+    <asp:CustomValidator ID="DCBDBCV" runat="server" Display="Dynamic" Enabled="false" ErrorMessage="Kötelező mező!" OnServerValidate="DCBDBCV_ServerValidate" />
 </div>
 <asp:UpdatePanel ID="DubCheckBoxUpdatePanel" runat="server">
     <ContentTemplate></ContentTemplate>
