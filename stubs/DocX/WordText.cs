@@ -1,8 +1,10 @@
 // Helper of the stand-ins for Xceed DocX (stubs/DocX) and Word interop (stubs/WordInterop, which links this file):
 // reads and replaces the text of a .docx paragraph by paragraph through DocumentFormat.OpenXml, across the runs Word
-// splits a paragraph's text into.
+// splits a paragraph's text into. A line end in a new text (\v, Word's manual line break, with or without the newline
+// after it, or a newline alone) becomes a line break (w:br), as Word makes it.
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
@@ -36,6 +38,7 @@ namespace WordTextStub
         // the formatting of the run the replaced text begins in.
         public static void Replace(Paragraph paragraph, int start, int length, string newText)
         {
+            string[] lines = Regex.Split(newText, "\v\r?\n?|\r\n?|\n");
             int position = 0;
             bool first = true;
             foreach (Text text in Texts(paragraph))
@@ -49,8 +52,14 @@ namespace WordTextStub
                     break;
                 int from = System.Math.Max(start, textStart) - textStart;
                 int to = System.Math.Min(start + length, position) - textStart;
-                text.Text = value.Substring(0, from) + (first ? newText : "") + value.Substring(to);
+                text.Text = value.Substring(0, from) + (first ? lines[0] : "") + (first && lines.Length > 1 ? "" : value.Substring(to));
                 text.Space = SpaceProcessingModeValues.Preserve;
+                OpenXmlElement after = text;
+                for (int i = 1; first && i < lines.Length; i++)
+                {
+                    after = after.InsertAfterSelf(new Break());
+                    after = after.InsertAfterSelf(new Text(lines[i] + (i == lines.Length - 1 ? value.Substring(to) : "")) { Space = SpaceProcessingModeValues.Preserve });
+                }
                 first = false;
             }
         }

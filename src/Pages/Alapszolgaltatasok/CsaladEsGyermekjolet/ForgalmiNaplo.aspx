@@ -7,7 +7,24 @@
             <uc:LineBreak ID="LineBreak1" runat="server" />
         </asp:Panel>
         <uc:LineBreak ID="SzurokLB" runat="server" />
-        <uc:SzukitoGridControl ID="NaploSzGC" runat="server" />
+        <uc:SzukitoGridControl ID="NaploSzGC" runat="server" Szerkesztheto="true" VanUjGomb="true">
+            <ContentTemplate>
+                <asp:GridView ID="NaploGridView" runat="server" AutoGenerateColumns="false" DataKeyNames="NaploID" AllowPaging="true" AllowSorting="true" CssClass="MindGrid">
+                    <Columns>
+                        <asp:BoundField DataField="FNDatum" HeaderText="Dátum" SortExpression="FNDatum" />
+                        <asp:BoundField DataField="NaploSorszam" HeaderText="Sorszám" SortExpression="NaploSorszam" />
+                        <asp:BoundField DataField="Azonosito" HeaderText="Egyéni azonosító" SortExpression="Azonosito" />
+                        <asp:BoundField DataField="UgyfelNev" HeaderText="Ellátott neve" SortExpression="UgyfelNev" />
+                        <asp:BoundField DataField="SzulIdoS" HeaderText="Születési idő" SortExpression="SzulIdoS" />
+                        <asp:BoundField DataField="AnyjaNeve" HeaderText="Anyja neve" SortExpression="AnyjaNeve" />
+                        <asp:BoundField DataField="TAJSzam" HeaderText="TAJ szám" SortExpression="TAJSzam" />
+                        <asp:BoundField DataField="TelepulesNev" HeaderText="Település" SortExpression="TelepulesNev" />
+                        <asp:BoundField DataField="DolgozoNev" HeaderText="Foglalkoztatott" SortExpression="DolgozoNev" />
+                        <asp:BoundField DataField="EsetRovidLeiras" HeaderText="Rövid intézkedés" SortExpression="EsetRovidLeiras" />
+                    </Columns>
+                </asp:GridView>
+            </ContentTemplate>
+        </uc:SzukitoGridControl>
         <uc:SzinMagyarazo ID="ForgalomSzin" runat="server" />
     </asp:Panel>
     <asp:Panel ID="NaploAdatokPanel" runat="server">

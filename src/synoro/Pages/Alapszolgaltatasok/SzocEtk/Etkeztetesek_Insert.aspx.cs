@@ -1096,7 +1096,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             ClsEtkUgyfelIratMintaSQL azosz = new ClsEtkUgyfelIratMintaSQL();
 
             IratTable.Append(azosz.SQLString(3));
-            IratTable.Append(string.Format(" WHERE EF.EtkFelvetelID = {0}",this.Session["EtkeztetesekSzGC"+ Request.QueryString["Iframe"]+ "InsUpgIndex"]));
+            IratTable.Append(string.Format(" WHERE EF.EtkFelvetelID = {0}",this.EtkFelvetelIDTextBoxLabel.Text));
 
             DataTable DatumokTabla = new DataTable();
             DatumokTabla = DataBaseFuncClass.RetriveWholeTable(IratTable.ToString(), con);
