@@ -45,8 +45,9 @@
             <asp:GridView ID="PuKesFizGridView" runat="server" DataKeyNames="PuKesFizID" AutoGenerateColumns="true" AutoGenerateSelectButton="true" />
         </asp:Panel>
         <asp:Panel ID="PuKesBeFizPanel" runat="server">
-            <uc:TextBoxLabel ID="FizetDijTextBoxLabel" runat="server" Label="Befizetett összeg:" />
-            <uc:InputDate ID="FizetMikorInputDate" runat="server" Label="Befizetés dátuma:" />
+            <uc:TextBoxLabel ID="FizetDijTextBoxLabel" runat="server" Label="Befizetett összeg:" Required="true" ValidationGroup="PuKesFizAdatok" ErrorMessage="A befizetett összeg megadása kötelező!" />
+            <uc:InputDate ID="FizetMikorInputDate" runat="server" Label="Befizetés dátuma:" ValidationGroup="PuKesFizAdatok" />
+            <asp:ValidationSummary ID="PuKesFizValidationSummary" runat="server" ValidationGroup="PuKesFizAdatok" />
             <uc:ButtonPanelControl ID="ReszletesPuKesBeFizBPC" runat="server" SaveEnable="true" CancelEnable="true" />
         </asp:Panel>
         <asp:GridView ID="PuKesFelszGridView" runat="server" DataKeyNames="PuKesFelszID" AutoGenerateColumns="true" AutoGenerateSelectButton="true" />
