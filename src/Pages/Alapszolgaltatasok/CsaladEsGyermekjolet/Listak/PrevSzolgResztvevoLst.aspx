@@ -6,7 +6,7 @@
         <uc:DropDownDataBase ID="PrevSzolgTipusIdDDDB" runat="server" Label="Szolgáltatás típusa" />
         <uc:InputDateRange ID="InputDateRangeSzulDatuma" runat="server" Label="Születési időszak:" />
         <uc:NumberRange ID="NumberRangeKor" runat="server" Label="Kor:" />
-        <uc:PopupWindow ID="TelepulesPopupWindow" runat="server" Label="Település" />
+        <uc:PopupWindow ID="TelepulesPopupWindow" page_url="/Pages/Common/kodtarak/CimTelepules.aspx?POPUP=1" SourceField="TelepulesID" SourceViewField="TelepulesNev" runat="server" Label="Település" />
         <uc:DropDownDataBase ID="DDDBRendezes" runat="server" Label="Rendezés" />
     <asp:Button ID="ListButton" runat="server" Text="Lista" OnClick="ListButton_Click" />
     </asp:Panel>
