@@ -205,4 +205,32 @@ INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp) SELECT 'Prevvarga Júlia', 
         Assert.Single(Regex.Matches(list, "Tlista Bence"));
         Assert.DoesNotContain("Tlista Cecília", list);
     }
+
+    // ---- issue 22: the participants list filtered by the settlement picked in its popup (the settlement picker)
+    [Fact]
+    public async Task Participants_are_listed_for_the_settlement_picked_in_the_popup()
+    {
+        await Seed();
+        Sql(@"INSERT INTO CimTelepules (TelepulesNev, IrSzam) VALUES ('Kézfalva', '7801'), ('Lábfalva', '7802');
+INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo, TipusID, Aktiv) VALUES ('Prevtelep', 'Panna', '2013-01-01', 1, 1), ('Prevtelep', 'Pál', '2011-02-02', 1, 1);
+INSERT INTO CsGyJPrevenciosEsEgyebSzolg (Megnevezes, Kezdete, Vege, SzolgTipusaID, TelepulesID, SzolgVegzi, Rontott) VALUES
+  ('Kézfalvi klub', '2025-03-02', '2025-03-20', 2, (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kézfalva'), 0, 0),
+  ('Lábfalvi csoport', '2025-03-03', '2025-03-25', 4, (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Lábfalva'), 0, 0);
+INSERT INTO CsGyJPrevenciosResztvevok (SzolgaltatasID, UgyfelID, Rontott) SELECT S.SzolgaltatasID, U.UgyfelID, 0 FROM CsGyJPrevenciosEsEgyebSzolg S, SzeUgyfel U
+  WHERE (S.Megnevezes = 'Kézfalvi klub' AND U.Uto_Nev = 'Panna' OR S.Megnevezes = 'Lábfalvi csoport' AND U.Uto_Nev = 'Pál') AND U.Vez_Nev = 'Prevtelep';");
+        const string Page = "PrevSzolgResztvevoLst.aspx?MODUL=3&Iframe=M161816";
+        var form = await B.Post(await B.Get(Lst + Page), button: "TelepulesPopupWindow$PopupButton");
+        var picker = await B.Get(System.Net.WebUtility.HtmlDecode(Regex.Match(form.Html, "<iframe[^>]*src=\"/([^\"]*)\"").Groups[1].Value));
+        picker = await B.Post(picker, new Dictionary<string, string> { ["TelepulesSzGC$SzuroControlTelepulesNev"] = "Kézfalva" }, "TelepulesSzGC$SzCButtonFind");
+        var select = Regex.Match(picker.Html, "__doPostBack\\(&#39;([^&]*TelepulesGridView)&#39;,&#39;(Select\\$\\d+)&#39;\\)");
+        await B.Post(picker, eventTarget: select.Groups[1].Value, eventArgument: select.Groups[2].Value);
+        form = await B.Post(form, button: "TelepulesPopupWindow$OKButton");
+        Assert.Equal("Kézfalva", form["TelepulesPopupWindow$TargetNameTextBoxLabel$TBLTextBox"]);
+
+        var picked = new[] { "TargetIDTextBoxLabel", "TargetNameTextBoxLabel" }.ToDictionary(f => $"TelepulesPopupWindow${f}$TBLTextBox", f => form[$"TelepulesPopupWindow${f}$TBLTextBox"]);
+        var list = await Excel(Page, "IdoszakRange", "2025.03.01", "2025.03.31", picked);
+        Assert.Contains("Kézfalvi klub | Klub | Kézfalva | 2025.03.02-2025.03.20 | Prevtelep Panna", list);
+        Assert.DoesNotContain("Prevtelep Pál", list);
+        Assert.Contains("Prevtelep Pál", await Excel(Page, "IdoszakRange", "2025.03.01", "2025.03.31"));
+    }
 }

@@ -190,4 +190,20 @@ public class ForgalmiNaploTests(SiteFixture site)
         Sql("UPDATE CsGyJForgNaplo SET RogzitesDatuma = datetime('now', '-4 days') WHERE UgyfelId = (SELECT MAX(UgyfelID) FROM SzeUgyfel WHERE Vez_Nev = 'Gál')");
         Assert.True(Disabled(await Click(await B.Get(List), "Gál Gizella", "E")));
     }
+
+    // ---- issue 22: the older single-page traffic log (ForgalmiNaplo.aspx) opens with its list and filters it
+    [Fact]
+    public async Task The_older_traffic_log_page_lists_the_entries_and_filters_them_by_name()
+    {
+        await Client("Öreglap", "Olga");
+        await Client("Öreglap", "Oszkár");
+        await Record("Öreglap Olga");
+        await Record("Öreglap Oszkár");
+        var page = await B.Get("Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/ForgalmiNaplo.aspx?MODUL=3&Iframe=M1613");
+        Assert.Contains("Öreglap Olga", page.Text);
+        Assert.Contains("Öreglap Oszkár", page.Text);
+        page = await B.Post(page, F("NaploSzGC$SzuroControlUgyfelNev", "Öreglap Ol"), "NaploSzGC$SzCButtonFind");
+        Assert.Contains("Öreglap Olga", page.Text);
+        Assert.DoesNotContain("Öreglap Oszkár", page.Text);
+    }
 }

@@ -328,4 +328,35 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
         Assert.Contains("ToltsdKi.aspx", page.Url.AbsolutePath);
     }
+
+    // ---- issue 22: the reminder print (its dues on separate lines) and the late payment's required amount
+    [Fact]
+    public async Task The_reminder_prints_each_due_on_its_own_line()
+    {
+        await Seed();
+        Sql("INSERT INTO TerDijHavi (UgyfelID, MasFizetDijatID, ev, honap, HatarIdo, HaviEtkDij, FizetDij, Hatralek, Elengedett) VALUES (9103, 9103, 2019, 6, '2019-07-10 00:00:00.000', 2800, 2800, 2800, 0)");
+        const string K = Penzugy + "Kesedelmek.aspx?MODUL=7&Iframe=M1411";
+        var page = await B.Post(await RowLink(await B.Get(K), "KesedelmekGridView", "Kshnagy Éva"), button: "IratFeltoltButton");
+        page = await EsetnaploTests.Upload(B, page, "KesedelmekINy$UploadButton", "KesedelmekINy$FileUploadControl", "felszolitas.docx", EsetnaploTests.Docx("Hátralék:", "&IdoHatralek"),
+            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("KesedelmekINy$MegnevezesBoxLabel$TBLTextBox", "Felszólítás"));
+        await B.Post(page, button: "KesedelmekINy$IratmintaVegeButton");
+        page = await B.Post(await RowLink(await B.Get(K), "KesedelmekGridView", "Kshnagy Éva"), button: "PrintFelszButton");
+        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
+        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Felszólítás")) - 1;   // the header row first
+        using var zip = new ZipArchive(new MemoryStream(await EsetnaploTests.Download(B, page, "ctl00$MainContent$KesedelmekINy$IratmintaGridView", "Select$" + index)));
+        var text = Regex.Replace(Regex.Replace(new StreamReader(zip.GetEntry("word/document.xml").Open()).ReadToEnd(), "<w:br ?/>", "\n"), "<[^>]+>", "");
+        Assert.Contains("2019.06.10 5300,00\n2019.07.10 2800,00\n", text);
+    }
+
+    [Fact]
+    public async Task A_late_payment_without_an_amount_stays_in_its_popup_with_the_message()
+    {
+        await Seed();
+        var page = await RowLink(await B.Get(Penzugy + "Kesedelmek.aspx?MODUL=7&Iframe=M1411"), "KesedelmekGridView", "Kshkiss Péter");
+        page = await B.Post(await RowLink(page, "AdossagGridView", "12000,00"), button: "NewPuKesFizButton");
+        page = await B.Post(page, F("FizetDijTextBoxLabel$TBLTextBox", "", "FizetMikorInputDate$InputDateTextBox", "2019.06.01"), "ReszletesPuKesBeFizBPC$BPButtonSave");
+        Assert.Contains("A befizetett összeg megadása kötelező!", page.Text);
+        Assert.Contains("FizetDijTextBoxLabel", page.Html);       // the payment popup is still open
+        Assert.Equal(0, Sql("SELECT COUNT(*) FROM PuKesFiz WHERE PuKesedelmek IN (SELECT TerDijHaviID FROM TerDijHavi WHERE UgyfelID = 9101)"));
+    }
 }

@@ -329,4 +329,22 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         Assert.Contains("EtkezFozoKonyha_Insert.aspx", page.Url.AbsolutePath);
         Assert.Contains("Központi konyha", (await B.Get(kitchens)).Text);
     }
+
+    // ---- issue 22: the catering's print (Nyomtatás on Etkeztetesek_Insert) fills a template with the record's person and start
+    [Fact(Skip = "db/client.sql's EtkUgyfelCimMind has no Elsodleges column, which the print's query (ClsEtkUgyfelIratMintaSQL) reads")]
+    public async Task The_catering_prints_a_template_with_its_person_and_start()
+    {
+        await Setup();
+        Client("Nyomó", "Nelli");
+        await DecidedRequest("Nyomó Nelli", "ETK-22/2026", "90000");
+        await NewCatering("ETK-22/2026", "MEG-22/2026");
+        var page = await B.Post(await OpenCatering("Nyomó Nelli"), button: "IratFeltoltButton");
+        page = await EsetnaploTests.Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "ertesito.docx", EsetnaploTests.Docx("Ellátott: &FVHV &FVHK", "Kezdete: &ELL_KEZD"),
+            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Étkeztetési értesítő"));
+        page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
+        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
+        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Étkeztetési értesítő")) - 1;   // the header row first
+        var docx = await EsetnaploTests.Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
+        Assert.Equal("Ellátott: Nyomó Nelli Kezdete: 2026.03.06", EsetnaploTests.DocxText(docx));
+    }
 }
