@@ -58,7 +58,7 @@
                     <ContentTemplate>
                     <uc:DropDownDataBase ID="RegiUjUgyfel" runat="server" Field="RegiUjUgyfel" Label="Régi/új ellátott" Required="true" ValidationGroup="ForgNaploAlapAdatok" />
                     <uc:DropDownDataBase ID="EgyenCsaladDDDB" runat="server" Field="EgyesCsalad" Label="Egyén/család" AutoPostBack="true" ValidationGroup="ForgNaploAlapAdatok" />
-                    <uc:PopupWindow ID="UgyfelPopoupWindow" runat="server" Field="UgyfelId" ViewField="NaplUgyfelNev" Label="Ellátott" Required="true" ValidationGroup="ForgNaploAlapAdatok" />
+                    <uc:PopupWindow ID="UgyfelPopoupWindow" runat="server" Field="UgyfelId" ViewField="NaplUgyfelNev" SourceField="UgyfelID" SourceViewField="TitulusNelkuliNev" Label="Ellátott" Required="true" ValidationGroup="ForgNaploAlapAdatok" />
                     <uc:TextBoxLabel ID="TBLSzulido" runat="server" Field="SzulIdoS" Label="Születési hely, idő" ReadOnly="true" Update="false" />
                     <uc:TextBoxLabel ID="TBLAnyjaNeve" runat="server" Field="AnyjaNeve" Label="Anyja neve" ReadOnly="true" Update="false" />
                     <asp:Panel ID="CsaladtagokPanel" runat="server" Visible="false">
