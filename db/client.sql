@@ -714,7 +714,7 @@ CREATE TABLE SzeUgyfel (
     GazdAktBesorolas int NULL,
     NincsTaj bit NOT NULL DEFAULT 0,
     Skype nvarchar(100) NULL,
-    VegzettsegID int NULL,
+    VegzettsegID int NULL DEFAULT 0,
     MegnevHozza int NULL,
     KerIdo datetime NULL,
     EllatTol datetime NULL,
