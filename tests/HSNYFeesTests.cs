@@ -116,9 +116,9 @@ public class HSNYFeesTests(SiteFixture site) : PageTests(site)
             "JogosultsagInputDateRange$InputDateTol", "2024.03.10", "ExCBDB1$myCheckBox", "on", "ExCBDB1$TBExtHavi", "10"), "HSNYEllatasSzBC$SzBCButtonSave");
     }
 
-    /// <summary>Care started, one 2-hour activity on the month's 3rd day, then the month posted with its deadline on the 15th: the
-    /// client owes the month's fee.</summary>
-    async Task PostedFee(string client, string month)
+    /// <summary>Care started, one activity on the month's 3rd day from 8:00 (2 hours, or until the time given), then the month posted
+    /// with its deadline on the 15th: the client owes the month's fee.</summary>
+    async Task<WebPage> PostedFee(string client, string month, string until = "10:00")
     {
         await StartCare(client);
         var page = await B.Get(H + "HSNYEllatas_Select.aspx?MODUL=5&Iframe=M1218");
@@ -128,10 +128,11 @@ public class HSNYFeesTests(SiteFixture site) : PageTests(site)
         page = await Post(page, F("IDpredatumja$InputDateTextBox", month + ".03"), "HSNYTevNapButton");
         if (string.IsNullOrEmpty(page["TBLSorszam$TBLTextBox"])) page = await B.Post(page, button: "BtnUjSor");
         page = await Post(page, F("DLBTevekenys$FelsoListBox", "1"), "DLBTevekenys$LeButton");
-        await Post(page, F("WTPkezd$OraDDL", "08", "WTPkezd$PercDDL", "00", "WTPveg$OraDDL", "10", "WTPveg$PercDDL", "00", "TBLutazido$TBLTextBox", "10"), "BPCTevNaplo$BPButtonSave");
+        await Post(page, F("WTPkezd$OraDDL", "08", "WTPkezd$PercDDL", "00", "WTPveg$OraDDL", until[..2], "WTPveg$PercDDL", until[3..], "TBLutazido$TBLTextBox", "0"), "BPCTevNaplo$BPButtonSave");
         page = await B.Post(await B.Get(H + "Penzugy/CsopHaviTevNaploFelad.aspx?MODUL=5&Iframe=M1219"),
             F("TargyHoSelMonth$SelMonthTextBox", month, "FizHatIdoInputDate$InputDateTextBox", month + ".15"), "FeladButton");
         Assert.Contains(client, page.Text);
+        return page;
     }
 
     /// <summary>New income bands for families on their page: the old ones archived first; each band from-to Ft with its % of the
@@ -383,5 +384,16 @@ public class HSNYFeesTests(SiteFixture site) : PageTests(site)
         Assert.Contains("Ábrányi Lőrinc | 1941.05.06 | Kovács Éva | 987654321", await Excel(page, F("ListTipDDB$mainDropDownList", "0"), "ListButton"));
         Assert.Contains($"D-{id} | Ábrányi Lőrinc", await Excel(page, F("ListTipDDB$mainDropDownList", "1"), "ListButton"));
         Assert.Contains("M-Ábrányi Lőrinc | Ábrányi Lőrinc | 1941.05.06", await Excel(page, F("ListTipDDB$mainDropDownList", "2"), "ListButton"));
+    }
+
+    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server (issue 19)
+
+    [Fact]
+    public async Task The_monthly_posting_counts_the_minutes_that_make_no_whole_hour()
+    {
+        await Setup();
+        Client("Őszi", "Ottília", 85000);
+        var page = await PostedFee("Őszi Ottília", "2024.06", "11:25");   // 205 minutes at 300 Ft/hour: SUM(idohossz)/60 on a decimal column
+        Assert.Contains("Őszi Ottília 987654321 2024.06 2024.06.15 3,416666 300,00 1025", page.Text);
     }
 }

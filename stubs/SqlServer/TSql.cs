@@ -1,6 +1,6 @@
 // Stands in for Microsoft SQL Server (stubs/SqlServer): reads the T-SQL that synoro sends and rewrites what SQLite
 // lacks. Every rule answers a statement of the code: [name] quoting, TOP n, ISNULL, GETDATE()/SYSDATETIME(), NEWID(),
-// CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, LEN, string +,
+// CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, LEN, string +, decimal /,
 // SCOPE_IDENTITY(), DECLARE'd variables and table variables (KSH statistics), batches with or without ';',
 // IF EXISTS(...) ... ELSE ... (KSH Osap tables), STRING_SPLIT and scalar functions of one RETURN (KSH's dbo.StrContains), computed columns (HSNYDolgozo.DolgozoNev), and the declared type of every result column.
 using System.Globalization;
@@ -231,6 +231,7 @@ static class TSql
         var o = new List<Node>();
         int from = items.FindIndex(x => IsWord(x, "FROM"));
         var scope = columnsOf != null && from >= 0 ? Scope(items, from, columnsOf) : outer;
+        if (columnsOf != null) items = Divide(items, new Infer(scope ?? new(), columnsOf, _ => null));
         for (int i = 0; i < items.Count; i++)
         {
             var n = items[i];
@@ -384,6 +385,57 @@ static class TSql
         var n = o[i + 1]; var m = o[i + 5];
         o.RemoveRange(i, 8);
         o.InsertRange(i, new[] { W("LIMIT"), m, W("OFFSET"), n });
+    }
+
+    /// <summary>a / b with a decimal side becomes tsql_div(a, b, scale): SQLite keeps whole decimals as integers and would divide
+    /// them as integers (ClsHaviTevnapSum: SUM(idohossz)/60, 205 minutes as 3 hours); SQL Server divides them into the scale
+    /// its rules give. int / int stays SQLite's integer division, as SQL Server's.</summary>
+    static List<Node> Divide(List<Node> o, Infer inf)
+    {
+        var r = new List<Node>();
+        int i = 0;
+        while (i < o.Count)
+        {
+            int j = i;
+            if (!Factor(o, ref j)) { r.Add(o[i]); i++; continue; }
+            var acc = o.GetRange(i, j - i);
+            while (j < o.Count && (IsSym(o[j], "*") || IsSym(o[j], "/") || IsSym(o[j], "%")))
+            {
+                int k = j + 1;
+                if (!Factor(o, ref k)) break;
+                var left = o.GetRange(i, j - i); var right = o.GetRange(j + 1, k - j - 1);
+                if (IsSym(o[j], "/") && DivType(inf.Expr(left), left, inf.Expr(right), right) is { } t)
+                    acc = new List<Node> { W("tsql_div"), new Group(acc.Append(S(",")).Concat(right).Append(S(",")).Append(new TokNode(new Tok(TK.Num, t.Scale.ToString()))).ToList()) };
+                else acc = acc.Append(o[j]).Concat(right).ToList();
+                j = k;
+            }
+            r.AddRange(acc);
+            i = j;
+        }
+        return r;
+    }
+
+    /// <summary>SQL Server's type of a / b with a decimal side (an int as decimal(10,0), a literal by its digits): scale
+    /// max(6, s1 + p2 + 1), precision p1 - s1 + s2 + scale; above 38 the scale gives way to the whole digits, down to 6.</summary>
+    static SqlType DivType(SqlType a, List<Node> an, SqlType b, List<Node> bn)
+    {
+        if (a == null || b == null || !a.IsNumeric || !b.IsNumeric || !(a.Kind == K.Decimal || b.Kind == K.Decimal)
+            || a.Kind is K.Float or K.Real or K.Money || b.Kind is K.Float or K.Real or K.Money) return null;
+        static (int P, int S) Dec(SqlType t, List<Node> n)
+        {
+            if (n.Count == 1 && n[0] is TokNode { T.K: TK.Num } lit)
+            {
+                var d = lit.T.S.Split('.');
+                int sc = d.Length > 1 ? d[1].Length : 0;
+                return (Math.Max(1, d[0].TrimStart('0').Length + sc), sc);
+            }
+            return t.Kind switch { K.Decimal => (t.Prec, t.Scale), K.BigInt => (19, 0), K.SmallInt => (5, 0), K.TinyInt => (3, 0), K.Bit => (1, 0), _ => (10, 0) };
+        }
+        var (p1, s1) = Dec(a, an);
+        var (p2, s2) = Dec(b, bn);
+        int s = Math.Max(6, s1 + p2 + 1), p = p1 - s1 + s2 + s;
+        if (p > 38) { int whole = p - s; s = whole <= 32 ? Math.Min(s, 38 - whole) : Math.Min(s, 6); p = 38; }
+        return new SqlType(K.Decimal, p, s);
     }
 
     /// <summary>a + b becomes tsql_add(a, b), which adds numbers and joins strings as SQL Server's + does.</summary>
@@ -595,6 +647,13 @@ static class TSql
                 }
             }
             if (e.Count == 2 && e[0] is TokNode { T.K: TK.Word } f && e[1] is Group call) return Function(f.T.S, call);
+            // a / b as its last operation, a side decimal: SQL Server's division type
+            int op = e.FindLastIndex(x => x is TokNode { T.K: TK.Sym, T.S: "+" or "-" or "*" or "/" or "%" });
+            if (op > 0 && IsSym(e[op], "/") && !e.Any(x => IsSym(x, "+") || IsSym(x, "-")))
+            {
+                List<Node> a = e.Take(op).ToList(), b = e.Skip(op + 1).ToList();
+                if (DivType(Expr(a), a, Expr(b), b) is { } dt) return dt;
+            }
             // arithmetic: a string under + makes the whole a string, else the widest number
             SqlType best = null;
             bool plus = e.Any(x => IsSym(x, "+"));

@@ -145,6 +145,7 @@ static class Values
         c.CreateFunction("tsql_convert", (string type, object v) => ConvertTo(type, v, null));
         c.CreateFunction("tsql_convert", (string type, object v, object style) => ConvertTo(type, v, style == null ? null : Convert.ToInt32(style)));
         c.CreateFunction("tsql_add", (object a, object b) => Add(a, b));
+        c.CreateFunction("tsql_div", (object a, object b, long scale) => a == null || b == null ? null : (object)(double)Div(Dec(a), Dec(b), (int)scale));
         c.CreateFunction("like", (string p, string v) => Like(v, p));
         c.CreateFunction("like", (string p, string v, string esc) => Like(v, p));
     }
@@ -204,6 +205,12 @@ static class Values
         if (na is long x1 && nb is long y1) return x1 + y1;
         return Convert.ToDouble(na, Inv) + Convert.ToDouble(nb, Inv);
     }
+
+    static decimal Dec(object v) => v switch { long l => l, double d => (decimal)d, string s => decimal.Parse(s.Trim(), NumberStyles.Float, Inv), _ => Convert.ToDecimal(v) };
+
+    /// <summary>Decimal division as SQL Server does it: the quotient cut (not rounded) to the scale of its type.</summary>
+    static decimal Div(decimal a, decimal b, int scale) =>
+        b == 0 ? throw new SqlError(8134, "Divide by zero error encountered.") : Math.Round(a / b, scale, MidpointRounding.ToZero);
 
     static DateTime DateAdd(string part, int n, DateTime d) => part switch
     {
