@@ -328,4 +328,27 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
         Assert.Contains("ToltsdKi.aspx", page.Url.AbsolutePath);
     }
+
+    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server (issue 19)
+
+    [Fact]
+    public async Task Ksh_1696_staff_table_rounds_the_share_of_full_time_as_a_decimal()
+    {
+        await Seed();
+        Sql("""
+            INSERT INTO Dolgozo (DolgozoID, DolgozoNev, Aktiv, rontott, SzolgVagyKp, TipusID, JogviszonyID, VegzettsegID, Neme, SzulIdo, MunkaKezdete,
+                FelsofokuVegzettsegeVan, KozepfokuVegzettsegeVan, AlapfokuVegzRend, Reszmunkaidos) VALUES (9801, 'Kshfiatal Kornél', 1, 0, 1, 4, 1, 1, 1, '2003-02-03 00:00:00.000', '2022-01-01 00:00:00.000', 1, 0, 0, 0);
+            INSERT INTO CsGyJDolgozoMunkakorData (DolgozoID, TelephelyID, MunkakorID, Munkarend, MunkaorakSzama) VALUES (9801, 0, 4, 2, 6);
+            """);
+        try
+        {
+            var page = await B.Get(Ksh + "csalgyjKSH.aspx?TIPUS=1&Iframe=M161817");
+            foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLstCsalgyjKSH_F\\$[02-6]$")).ToList()) page.Fields.Remove(n);   // F1.1.1 only
+            var start = F("JelentesEveDDDB$mainDropDownList", "3", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+            var x = await Export(await B.Post(page, start, "BtnStart"), start);
+            // F1.1.1 (3rd sheet): a man under 25 with a degree, 6 hours a week: ROUND(6 * 1.00 / 40.0, 1) is 0.2 posts, as on a decimal
+            Assert.Equal("0,2", Cell(x, 3, "C4"));
+        }
+        finally { Sql("DELETE FROM CsGyJDolgozoMunkakorData WHERE DolgozoID = 9801; DELETE FROM Dolgozo WHERE DolgozoID = 9801;"); }
+    }
 }

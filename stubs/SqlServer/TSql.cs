@@ -1,6 +1,6 @@
 // Stands in for Microsoft SQL Server (stubs/SqlServer): reads the T-SQL that synoro sends and rewrites what SQLite
 // lacks. Every rule answers a statement of the code: [name] quoting, TOP n, ISNULL, GETDATE()/SYSDATETIME(), NEWID(),
-// CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, LEN, string +, decimal /,
+// CONVERT(type, x, 102|120|0), CAST(x AS type), DATEADD/DATEDIFF/YEAR/MONTH/DAY, STRING_AGG, LEN, ROUND, string +, decimal /,
 // SCOPE_IDENTITY(), DECLARE'd variables and table variables (KSH statistics), batches with or without ';',
 // IF EXISTS(...) ... ELSE ... (KSH Osap tables), STRING_SPLIT and scalar functions of one RETURN (KSH's dbo.StrContains), computed columns (HSNYDolgozo.DolgozoNev), and the declared type of every result column.
 using System.Globalization;
@@ -292,6 +292,7 @@ static class TSql
             case "DAY": return Call("tsql_day", Rw(args[0]));
             case "STRING_AGG": return Call("group_concat", args.Select(Rw).ToArray());
             case "LEN": return Call("length", Call("rtrim", Rw(args[0]), new List<Node> { Str(" ") }));   // trailing blanks not counted
+            case "ROUND": return Call("tsql_round", Rw(args[0]), Rw(args[1]));
             case "DATEADD": case "DATEDIFF":
                 return Call("tsql_" + name.ToLowerInvariant(), new List<Node> { Str(Emit(args[0]).Trim().ToLowerInvariant()) }, Rw(args[1]), Rw(args[2]));
             case "CONVERT":
@@ -708,6 +709,7 @@ static class TSql
             {
                 case "ISNULL": case "COALESCE": return Expr(args[0]) ?? (args.Count > 1 ? Expr(args[1]) : null);
                 case "CONVERT": return SqlType.Parse(Emit(args[0]));
+                case "ROUND": return Expr(args[0]);
                 case "CAST":
                     int asAt = g.Items.FindLastIndex(x => IsWord(x, "AS"));
                     return asAt < 0 ? null : SqlType.Parse(Emit(g.Items.Skip(asAt + 1)));

@@ -145,6 +145,7 @@ static class Values
         c.CreateFunction("tsql_convert", (string type, object v) => ConvertTo(type, v, null));
         c.CreateFunction("tsql_convert", (string type, object v, object style) => ConvertTo(type, v, style == null ? null : Convert.ToInt32(style)));
         c.CreateFunction("tsql_add", (object a, object b) => Add(a, b));
+        c.CreateFunction("tsql_round", (object v, long n) => v is null or long ? v : (double)Math.Round(Dec(v), (int)n, MidpointRounding.AwayFromZero));   // as on a decimal: 0.15 is 0.2
         c.CreateFunction("tsql_div", (object a, object b, long scale) => a == null || b == null ? null : (object)(double)Div(Dec(a), Dec(b), (int)scale));
         c.CreateFunction("like", (string p, string v) => Like(v, p));
         c.CreateFunction("like", (string p, string v, string esc) => Like(v, p));
