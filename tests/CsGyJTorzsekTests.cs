@@ -278,7 +278,9 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2
     {
         await EnsureInstitution("3");
         var form = await Post(await Get(Dir + "CsGyJDolgozo_Select.aspx?TIPUS=1&MODUL=3&Iframe=M161919"), "SzBCButtonNew");
-        Assert.Equal("Előbb a jogviszonyt válassza ki!", Forms.Error(await Post(form, "BtnNewMunkakor")));
+        var hiba = await Post(form, "BtnNewMunkakor");
+        Assert.Equal("Előbb a jogviszonyt válassza ki!", Forms.Error(hiba));
+        await Post(hiba, "ErrorOKButton");
         var again = await Post(form, "DolgozoSzBC$SzBCButtonSave", ("JogviszonyDDB$mainDropDownList", "1"), ("TipusDDB$mainDropDownList", "4"));
         Assert.Contains("CsGyJDolgozo_Insert.aspx", again.Url.AbsolutePath);   // not saved: the names are required
     }
