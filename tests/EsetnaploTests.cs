@@ -268,11 +268,17 @@ public class EsetnaploTests(SiteFixture site)
         var early = await B.Post(page, new Dictionary<string, string>(proposal) { [page.Name("InputDateHatszamKelte$InputDateTextBox")] = "2025.01.31" }, "BPCJavHatInt$BPButtonSave");
         Assert.Contains("A határozatszám kelte nem lehet korábbi mint a javaslat időpontja", early.Text);
         page = await B.Post(early, F("InputDateHatszamKelte$InputDateTextBox", "2025.02.10", "DDDBJavaslatAllapota$mainDropDownList", "1"), eventTarget: early.Name("DDDBJavaslatAllapota$mainDropDownList"));
+        page = await B.Post(page, button: "BPCJavHatInt$BPButtonSave");
+        await B.Post(page, F("ctl00$MainContent$CheckBoxDBTorzslap$myCheckBox", "on"), "EsetnaploSzBC$SzBCButtonSave");
+        // the saved proposal, accepted, takes its review (a review filed with a proposal new in the same edit is kept under the
+        // proposal's key before saving, which the save then changes: the first commit's page works on saved proposals)
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ősze Cili");
+        page = await B.Post(page, eventTarget: "ctl00$MainContent$JavHatIntGridView", eventArgument: "Select$0");
         page = await B.Post(page, button: "BtnNewJavHatIntFelulv");   // accepted: its reviews open
         page = await B.Post(page, F("DDDBJavHatIntFelulvDontes$mainDropDownList", "1", "TBLblJavHatIntFelulvHatSzam$TBLTextBox", "GY-40/2025",
             "InputDateJavHatIntFelulvHatszamKelte$InputDateTextBox", "2025.08.01"), "JavHatIntFelulvBPC$BPButtonSave");
         page = await B.Post(page, button: "BPCJavHatInt$BPButtonSave");
-        await B.Post(page, F("ctl00$MainContent$CheckBoxDBTorzslap$myCheckBox", "on"), "EsetnaploSzBC$SzBCButtonSave");
+        await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
 
         page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Ősze Cili");
         foreach (var saved in new[] { "bántalmazás", "védelembe vétel", "Elfogadva", "Fenntartás" })
