@@ -747,6 +747,40 @@ CREATE TABLE SzeUgyfel (
     IncomeOther decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
+-- issue 18: birth places and addresses come before the views that show them (the stand-in types a view's columns from the tables it reads)
+CREATE TABLE SzeSzulTelepules (
+    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TelepulesNev varchar(100) NULL,
+    Kerulet varchar(10) NULL,
+    OrszagID int NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    hasznalt bit NOT NULL DEFAULT 0,
+    HaszDate datetime NULL
+)
+GO
+-- addresses (UgyfelCimClass)
+CREATE TABLE SzeUgyfelCim (
+    CimID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    CimTipusID int NULL,
+    OttTartMinID int NULL,
+    Elsodleges bit NOT NULL DEFAULT 0,
+    IrSzam nvarchar(10) NULL,
+    Kerulet nvarchar(10) NULL,
+    TelepulesID int NULL,
+    HSZvHRSZ bit NOT NULL DEFAULT 0,
+    KozterID int NULL,
+    KoztJellegeID int NULL,
+    Hazszam nvarchar(20) NULL,
+    Helyrajziszam nvarchar(30) NULL,
+    Epulet nvarchar(10) NULL,
+    LepcsoHaz nvarchar(10) NULL,
+    Emelet nvarchar(10) NULL,
+    Ajto nvarchar(10) NULL,
+    UgyfelCim nvarchar(300) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
 -- a person's address: the primary one, else the first recorded (SzeUgyfelCim, as the person pages keep it)
 CREATE VIEW EtkUgyfelAdatokCimmel AS
 SELECT U.UgyfelID, U.TitulusID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, ISNULL(ST.Megnevezes + ' ', '') + U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNevTitu,
@@ -1959,16 +1993,6 @@ CREATE TABLE HSNYCsaladTag (
     Oka nvarchar(50) NULL
 )
 GO
-CREATE TABLE SzeSzulTelepules (
-    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    TelepulesNev varchar(100) NULL,
-    Kerulet varchar(10) NULL,
-    OrszagID int NULL,
-    Aktiv bit NOT NULL DEFAULT 1,
-    hasznalt bit NOT NULL DEFAULT 0,
-    HaszDate datetime NULL
-)
-GO
 CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
     CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
@@ -2300,29 +2324,6 @@ FROM SzeUgyfelCim WHERE Rontott = 0
 GO
 
 -- ============================================================ issue 07: CsGyJUgyfel and Csalad (the person register and the families)
--- addresses (UgyfelCimClass)
-CREATE TABLE SzeUgyfelCim (
-    CimID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    UgyfelID int NULL,
-    CimTipusID int NULL,
-    OttTartMinID int NULL,
-    Elsodleges bit NOT NULL DEFAULT 0,
-    IrSzam nvarchar(10) NULL,
-    Kerulet nvarchar(10) NULL,
-    TelepulesID int NULL,
-    HSZvHRSZ bit NOT NULL DEFAULT 0,
-    KozterID int NULL,
-    KoztJellegeID int NULL,
-    Hazszam nvarchar(20) NULL,
-    Helyrajziszam nvarchar(30) NULL,
-    Epulet nvarchar(10) NULL,
-    LepcsoHaz nvarchar(10) NULL,
-    Emelet nvarchar(10) NULL,
-    Ajto nvarchar(10) NULL,
-    UgyfelCim nvarchar(300) NULL,
-    Rontott bit NOT NULL DEFAULT 0
-)
-GO
 CREATE VIEW UgyfelCimView AS
 SELECT C.CimID, C.UgyfelID, C.CimTipusID,
     CASE C.CimTipusID WHEN 1 THEN 'értesítési cím' WHEN 2 THEN 'lakóhely' WHEN 3 THEN 'tartózkodási hely'
