@@ -714,7 +714,7 @@ CREATE TABLE SzeUgyfel (
     GazdAktBesorolas int NULL,
     NincsTaj bit NOT NULL DEFAULT 0,
     Skype nvarchar(100) NULL,
-    VegzettsegID int NULL,
+    VegzettsegID int NULL DEFAULT 0,
     MegnevHozza int NULL,
     KerIdo datetime NULL,
     EllatTol datetime NULL,
@@ -2622,6 +2622,12 @@ CREATE TABLE SzeCsaladiOsszetetel (
     OsszetetelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes nvarchar(200) NULL
 )
+GO
+-- issue 18: the family compositions under the ids the family pages store (Szoveg.CsaladiOsszetetel); Dolgstat and the KSH checks read them
+INSERT INTO SzeCsaladiOsszetetel (Megnevezes) VALUES ('egyedül élő'), ('egy szülő/törvényes képviselő 1-2 gyermekkel (eltartott fiatal felnőttel)'),
+    ('egy szülő/törvényes képviselő 3 vagy több gyermekkel (eltartott fiatal felnőttel)'), ('házastársi (élettársi) kapcsolatban együtt élők gyermek nélkül'),
+    ('házastársi (élettársi) kapcsolatban együtt élők 1-2 gyermekkel (eltartott fiatal felnőttel)'),
+    ('házastársi (élettársi) kapcsolatban együtt élők 3 vagy több gyermekkel (eltartott fiatal felnőttel)'), ('egyéb')
 GO
 CREATE TABLE SzeVegzettseg (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,

@@ -205,4 +205,21 @@ INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp) SELECT 'Prevvarga Júlia', 
         Assert.Single(Regex.Matches(list, "Tlista Bence"));
         Assert.DoesNotContain("Tlista Cecília", list);
     }
+
+    // issue 18: the education levels are code rows the lists read by the ids the person pages store
+
+    [Fact]
+    public async Task The_lists_name_the_education_the_client_page_stored_by_id()
+    {
+        await SeedLog();
+        Sql("UPDATE SzeUgyfel SET VegzettsegID = 5 WHERE Vez_Nev = 'Tlista' AND Uto_Nev = 'Cecília'");   // "befejezett szakközépiskola"
+        string log = await Excel("ForgNaploEsetekNelkulLst.aspx?MODUL=3&Iframe=M161814", "IdoszakRange", "2024.03.01", "2024.03.31");
+        Assert.Contains("2024.03.09 | 1 |", log);
+        Assert.Contains("Tlista Cecília\n(1985.01.02) | régi |", log);
+        Assert.Contains("befejezett szakközépiskola", log);
+        var form = await B.Get(Lst + "Dolgstat.aspx?MODUL=3&Iframe=M161810");
+        string id = Regex.Match(form.Html, "value=\"(\\d+)\">Tlista Erika").Groups[1].Value;
+        string xlsx = await Excel("Dolgstat.aspx?MODUL=3&Iframe=M161810", "JelzesIdoszakRange", "2024.01.01", "2024.12.31", new() { ["DolgozoIdDDDB$mainDropDownList"] = id });
+        Assert.Contains("befejezett szakközépiskola | 1", xlsx);
+    }
 }

@@ -329,4 +329,21 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         Assert.Contains("EtkezFozoKonyha_Insert.aspx", page.Url.AbsolutePath);
         Assert.Contains("Központi konyha", (await B.Get(kitchens)).Text);
     }
+
+    // issue 18: the person views give what the person pages recorded (title, addresses), not constants
+
+    [Fact]
+    public async Task The_persons_list_shows_the_title_and_the_primary_address()
+    {
+        await Setup();
+        long id = Client("Ősz", "Ilona");
+        Sql($"""
+            INSERT INTO SzeTitulus (Megnevezes) SELECT 'dr.' WHERE NOT EXISTS (SELECT 1 FROM SzeTitulus WHERE Megnevezes = 'dr.');
+            UPDATE SzeUgyfel SET TitulusID = (SELECT MIN(ID) FROM SzeTitulus WHERE Megnevezes = 'dr.') WHERE UgyfelID = {id};
+            INSERT INTO SzeUgyfelCim (UgyfelID, CimTipusID, Elsodleges, UgyfelCim, Rontott) VALUES ({id}, 1, 0, '6720 Szeged, Kossuth utca 3.', 0),
+                ({id}, 2, 1, '6720 Szeged, Kossuth utca 12.', 0), ({id}, 3, 1, '6720 Szeged, Kossuth utca 40.', 1);
+            """);
+        var page = await Filter(await B.Get(E + "EtkUgyfel_Select.aspx?Iframe=M131210&MODUL=6"), "EtkUgyfelSzTC$TBUgyfelNev", "Ősz Ilona");
+        Assert.Contains("dr. Ősz Ilona 1940.03.02 Nagy Mária 123456789 6720 Szeged, Kossuth utca 12.", page.Text);
+    }
 }
