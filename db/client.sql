@@ -2107,8 +2107,9 @@ CREATE TABLE HSNYJovSavok (
 )
 GO
 -- signalling systems a request may come through (HSNYKerelem_Insert, InsData_JelzoRend, SelData_JelzoRend)
+-- issue 18: its sites are kept in CimTelephely under JogiSzemelyID as JogiSzemely's are, so its keys start apart from those
 CREATE TABLE HSNYJelzoRend (
-    JogiSzemelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    JogiSzemelyID int IDENTITY(1000000,1) NOT NULL PRIMARY KEY,
     Nev nvarchar(200) NULL,
     Adoszam nvarchar(20) NULL,
     Megjegyzes nvarchar(1000) NULL,
