@@ -20,9 +20,8 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
 
     bool seeded;
 
-    /// <summary>What no page of the build records: the institution (issue 13's page) and the home-assistance fee setting the
-    /// catering pages check (EtkezToltsdKi), as the HSNY tests record them, and the work site cookie SetTelephely gives; then the
-    /// fee settings (bands, fixed delivery) and a kitchen from their own pages, once.</summary>
+    /// <summary>What no page of the build records: the institution (issue 13's page), as the HSNY tests record it, and the work
+    /// site cookie SetTelephely gives; then the fee settings (bands, fixed delivery) and a kitchen from their own pages, once.</summary>
     async Task Setup()
     {
         await B.Get(Haztartasok);   // the client database is made by the first page that opens it
@@ -35,8 +34,6 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
                 SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT MIN(TelepulesID) FROM CimTelepules WHERE TelepulesNev = 'Szeged'),
                 (SELECT MIN(KozteruletID) FROM CimKozterulet WHERE KozteruletNev = 'Kossuth'), (SELECT MIN(KozJellegID) FROM CimKozterJellege WHERE Megnevezes = 'utca'), '12', 0
                 WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'HSNySzoc');
-            INSERT INTO HSNYTerDijSzamMod (SzamolasModja, IntezmenyiTerDij, SzemélyiTerDij, OregsegiNyugMin, FixDij, Mikortol, rontott)
-                SELECT 2, 1200, 0, 28500, 1200, '2024-01-01 00:00:00.000', 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
             """);
         B.Cookies.Add(B.BaseUri, new Cookie("Telephely", "TelephelyID=0", "/"));
         if (Sql("SELECT COUNT(*) FROM EtkezDijSavok") > 0) return;
@@ -56,14 +53,14 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
             "HazszamTextBoxLabel$TBLTextBox", "1"), "SzBCButtonSave");
     }
 
-    /// <summary>Leaves the site as the other modules' tests expect it: no institution or fee setting they did not record, no work site.</summary>
+    /// <summary>Leaves the site as the other modules' tests expect it: no institution they did not record, no work site.</summary>
     public void Dispose()
     {
         B.Cookies.Add(B.BaseUri, new Cookie("Telephely", "", "/") { Expired = true });
-        if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
+        if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'");
     }
 
-    /// <summary>A person as the client page (EtkUgyfel_Insert, which has no code) would record one; returns the UgyfelID.</summary>
+    /// <summary>A person as the client page (EtkUgyfel_Insert) records one; returns the UgyfelID.</summary>
     long Client(string vez, string uto) =>
         Sql($"""
             INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, Neme, SzulIdo, AnyjaVezNev, AnyjaUtoNev, TAJSzam, Aktiv, SzocTipusID, CselekvokepesID, rontott)
@@ -328,6 +325,69 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         page = await Post(page, F("FozoKonyhaTextBoxLabel$TBLTextBox", "", "okoltsTextBoxLabel$TBLTextBox", "900", "dietokoltsTextBoxLabel$TBLTextBox", "950"), "SzBCButtonSave");
         Assert.Contains("EtkezFozoKonyha_Insert.aspx", page.Url.AbsolutePath);
         Assert.Contains("Központi konyha", (await B.Get(kitchens)).Text);
+    }
+
+    // ---- the person card of SzocEtk and HSNY (EtkUgyfel_Insert) ----
+
+    [Fact]
+    public async Task A_person_is_recorded_on_the_card_with_an_address_and_income_and_needs_a_surname()
+    {
+        await Setup();
+        var page = await B.Post(await B.Get(E + "EtkUgyfel_Select.aspx?Iframe=M131210&MODUL=6"), button: "SzBCButtonNew");
+        page = await Post(page, F("CimTipusDDDB$mainDropDownList", "2", "CimTelepulesDDDB$mainDropDownList",
+            Sql("SELECT MIN(TelepulesID) FROM CimTelepules WHERE TelepulesNev = 'Szeged'").ToString(), "HazszamTBL$TBLTextBox", "4"), "CimMentesButton");
+        page = await Post(page, F("UtoNevTBL$TBLTextBox", "Olga", "SzulIdoInputDate$InputDateTextBox", "1938.04.05"), "SzBCButtonSave");
+        Assert.Contains("A 'Vezetéknév' kitöltése kötelező", page.Text);
+        page = await B.Post(page, button: "UgyfelRendHavJov$RHJButton");
+        page = await Post(page, F("UgyfelRendHavJov$IncomeRetiredTextBoxLabel$TBLTextBox", "85000"), "UgyfelRendHavJov$SzamolButton");
+        var list = await Post(page, F("VezNevTBL$TBLTextBox", "Ódor"), "SzBCButtonSave");
+        page = await Row(await Filter(list, "EtkUgyfelSzTC$TBUgyfelNev", "Ódor Olga"), "EtkUgyfelSzTC$E", "Ódor Olga");
+        Assert.Contains("6720 Szeged", page.Text);     // the card again, with its address and income
+        Assert.Equal("85000", page["UgyfelRendHavJov$IncomeTextBoxLabel$TBLTextBox"]);
+        Assert.Contains("Ódor Olga | 1938.04.05", await Excel(await B.Get(E + "Listak/EtkKimutatasok.aspx?MODUL=6&Iframe=M131712"), F("ListTipDDB$mainDropDownList", "0")));
+    }
+
+    // issue 22: the catering pages check the catering fee settings (EtkezToltsdKi Modulbol="6"), not home assistance's
+
+    [Fact]
+    public async Task The_catering_pages_ask_for_their_own_fee_settings_not_home_assistances()
+    {
+        await Setup();
+        Sql("UPDATE HSNYTerDijSzamMod SET SzamolasModja = -SzamolasModja");     // home assistance's fee settings not saved
+        try
+        {
+            foreach (var url in new[] { "EtkUgyfel_Select.aspx?Iframe=M131210&MODUL=6", "CsopHaviTervFelad.aspx?MODUL=6&Iframe=M1316",
+                         "Listak/ListHaviTerv.aspx?MODUL=6&Iframe=M131710", "Listak/EtkTDNy.aspx?MODUL=6&Iframe=M131711", "Listak/EtkKimutatasok.aspx?MODUL=6&Iframe=M131712" })
+                Assert.Equal("/" + E + url.Split('?')[0], (await B.Get(E + url)).Url.AbsolutePath);
+            Assert.Contains("EtkKerelem_Insert.aspx", (await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew")).Url.AbsolutePath);
+
+            Sql("UPDATE EtkezTerDijSzamMod SET TerDijSzamMod = -TerDijSzamMod");    // nor the catering's
+            var page = await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew");
+            Assert.Contains("ToltsdKi.aspx", page.Url.AbsolutePath);
+            Assert.Contains("Kérem töltse ki a térítési díj számítás beállításait!", page.Text);
+        }
+        finally
+        {
+            Sql("UPDATE HSNYTerDijSzamMod SET SzamolasModja = ABS(SzamolasModja); UPDATE EtkezTerDijSzamMod SET TerDijSzamMod = ABS(TerDijSzamMod)");
+        }
+    }
+
+    // ---- issue 22: the catering's print (Nyomtatás on Etkeztetesek_Insert) fills a template with the record's person and start
+    [Fact]
+    public async Task The_catering_prints_a_template_with_its_person_and_start()
+    {
+        await Setup();
+        Client("Nyomó", "Nelli");
+        await DecidedRequest("Nyomó Nelli", "ETK-22/2026", "90000");
+        await NewCatering("ETK-22/2026", "MEG-22/2026");
+        var page = await B.Post(await OpenCatering("Nyomó Nelli"), button: "IratFeltoltButton");
+        page = await EsetnaploTests.Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "ertesito.docx", EsetnaploTests.Docx("Ellátott: &FVHV &FVHK", "Kezdete: &ELL_KEZD"),
+            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Étkeztetési értesítő"));
+        page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
+        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
+        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Étkeztetési értesítő")) - 1;   // the header row first
+        var docx = await EsetnaploTests.Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
+        Assert.Equal("Ellátott: Nyomó Nelli Kezdete: 2026.03.06", EsetnaploTests.DocxText(docx));
     }
 
     // issue 18: the person views give what the person pages recorded (title, addresses), not constants
