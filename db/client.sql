@@ -747,6 +747,40 @@ CREATE TABLE SzeUgyfel (
     IncomeOther decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
+-- issue 18: birth places and addresses come before the views that show them (the stand-in types a view's columns from the tables it reads)
+CREATE TABLE SzeSzulTelepules (
+    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    TelepulesNev varchar(100) NULL,
+    Kerulet varchar(10) NULL,
+    OrszagID int NULL,
+    Aktiv bit NOT NULL DEFAULT 1,
+    hasznalt bit NOT NULL DEFAULT 0,
+    HaszDate datetime NULL
+)
+GO
+-- addresses (UgyfelCimClass)
+CREATE TABLE SzeUgyfelCim (
+    CimID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    UgyfelID int NULL,
+    CimTipusID int NULL,
+    OttTartMinID int NULL,
+    Elsodleges bit NOT NULL DEFAULT 0,
+    IrSzam nvarchar(10) NULL,
+    Kerulet nvarchar(10) NULL,
+    TelepulesID int NULL,
+    HSZvHRSZ bit NOT NULL DEFAULT 0,
+    KozterID int NULL,
+    KoztJellegeID int NULL,
+    Hazszam nvarchar(20) NULL,
+    Helyrajziszam nvarchar(30) NULL,
+    Epulet nvarchar(10) NULL,
+    LepcsoHaz nvarchar(10) NULL,
+    Emelet nvarchar(10) NULL,
+    Ajto nvarchar(10) NULL,
+    UgyfelCim nvarchar(300) NULL,
+    Rontott bit NOT NULL DEFAULT 0
+)
+GO
 -- a person's address: the primary one, else the first recorded (SzeUgyfelCim, as the person pages keep it)
 CREATE VIEW EtkUgyfelAdatokCimmel AS
 SELECT U.UgyfelID, U.TitulusID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNev, ISNULL(ST.Megnevezes + ' ', '') + U.Vez_Nev + ' ' + U.Uto_Nev AS UgyfelNevTitu,
@@ -1959,16 +1993,6 @@ CREATE TABLE HSNYCsaladTag (
     Oka nvarchar(50) NULL
 )
 GO
-CREATE TABLE SzeSzulTelepules (
-    TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    TelepulesNev varchar(100) NULL,
-    Kerulet varchar(10) NULL,
-    OrszagID int NULL,
-    Aktiv bit NOT NULL DEFAULT 1,
-    hasznalt bit NOT NULL DEFAULT 0,
-    HaszDate datetime NULL
-)
-GO
 CREATE VIEW HSNYUgyfelAdatok AS
 SELECT U.UgyfelID, ST.Megnevezes AS TitulusNev, U.Vez_Nev + ' ' + U.Uto_Nev AS TitulusNelkuliNev, U.SzulIdo,
     CONVERT(nvarchar(10), U.SzulIdo, 102) AS SzulIdoS, U.AnyjaVezNev + ' ' + U.AnyjaUtoNev AS AnyjaNeve, U.TAJSzam,
@@ -2083,8 +2107,9 @@ CREATE TABLE HSNYJovSavok (
 )
 GO
 -- signalling systems a request may come through (HSNYKerelem_Insert, InsData_JelzoRend, SelData_JelzoRend)
+-- issue 18: its sites are kept in CimTelephely under JogiSzemelyID as JogiSzemely's are, so its keys start apart from those
 CREATE TABLE HSNYJelzoRend (
-    JogiSzemelyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    JogiSzemelyID int IDENTITY(1000000,1) NOT NULL PRIMARY KEY,
     Nev nvarchar(200) NULL,
     Adoszam nvarchar(20) NULL,
     Megjegyzes nvarchar(1000) NULL,
@@ -2300,29 +2325,6 @@ FROM SzeUgyfelCim WHERE Rontott = 0
 GO
 
 -- ============================================================ issue 07: CsGyJUgyfel and Csalad (the person register and the families)
--- addresses (UgyfelCimClass)
-CREATE TABLE SzeUgyfelCim (
-    CimID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    UgyfelID int NULL,
-    CimTipusID int NULL,
-    OttTartMinID int NULL,
-    Elsodleges bit NOT NULL DEFAULT 0,
-    IrSzam nvarchar(10) NULL,
-    Kerulet nvarchar(10) NULL,
-    TelepulesID int NULL,
-    HSZvHRSZ bit NOT NULL DEFAULT 0,
-    KozterID int NULL,
-    KoztJellegeID int NULL,
-    Hazszam nvarchar(20) NULL,
-    Helyrajziszam nvarchar(30) NULL,
-    Epulet nvarchar(10) NULL,
-    LepcsoHaz nvarchar(10) NULL,
-    Emelet nvarchar(10) NULL,
-    Ajto nvarchar(10) NULL,
-    UgyfelCim nvarchar(300) NULL,
-    Rontott bit NOT NULL DEFAULT 0
-)
-GO
 CREATE VIEW UgyfelCimView AS
 SELECT C.CimID, C.UgyfelID, C.CimTipusID,
     CASE C.CimTipusID WHEN 1 THEN 'értesítési cím' WHEN 2 THEN 'lakóhely' WHEN 3 THEN 'tartózkodási hely'
@@ -2621,6 +2623,12 @@ CREATE TABLE SzeCsaladiOsszetetel (
     OsszetetelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes nvarchar(200) NULL
 )
+GO
+-- issue 18: the family compositions under the ids the family pages store (Szoveg.CsaladiOsszetetel); Dolgstat and the KSH checks read them
+INSERT INTO SzeCsaladiOsszetetel (Megnevezes) VALUES ('egyedül élő'), ('egy szülő/törvényes képviselő 1-2 gyermekkel (eltartott fiatal felnőttel)'),
+    ('egy szülő/törvényes képviselő 3 vagy több gyermekkel (eltartott fiatal felnőttel)'), ('házastársi (élettársi) kapcsolatban együtt élők gyermek nélkül'),
+    ('házastársi (élettársi) kapcsolatban együtt élők 1-2 gyermekkel (eltartott fiatal felnőttel)'),
+    ('házastársi (élettársi) kapcsolatban együtt élők 3 vagy több gyermekkel (eltartott fiatal felnőttel)'), ('egyéb')
 GO
 CREATE TABLE SzeVegzettseg (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
