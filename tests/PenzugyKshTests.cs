@@ -289,15 +289,24 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { "C4", "C5", "C30", "C31" }.Select(c => Cell(x, 17, c)));
     }
 
-    [Fact]
-    public async Task Ksh_1207_counts_home_assistance_clients_by_start_sex_age_and_care_need()
+    /// <summary>The home assistance institution and fee settings KSH 1207 asks for first; true when this call made them.</summary>
+    bool HsnySettings()
     {
-        await Seed();
         bool seeded = Sql("SELECT COUNT(*) FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'") == 0;
         Sql("""
             INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '12' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'HSNySzoc');
             INSERT INTO HSNYTerDijSzamMod (SzamolasModja, IntezmenyiTerDij, SzemélyiTerDij, OregsegiNyugMin, FixDij, Mikortol, rontott)
                 SELECT 2, 1200, 0, 28500, 1200, '2024-01-01 00:00:00.000', 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
+            """);
+        return seeded;
+    }
+
+    [Fact]
+    public async Task Ksh_1207_counts_home_assistance_clients_by_start_sex_age_and_care_need()
+    {
+        await Seed();
+        bool seeded = HsnySettings();
+        Sql("""
             INSERT INTO HSNYDolgozo (DolgozoID, Vez_Nev, Uto_Nev, MunkaKezdete, MunkaVege, rontott) VALUES (9701, 'Kshgondozo', 'Ilona', '2019-01-01 00:00:00.000', NULL, 0),
              (9702, 'Kshonkentes', 'Pál', '2021-03-01 00:00:00.000', '2021-06-30 00:00:00.000', 0), (9703, 'Kshregi', 'Ida', '2018-01-01 00:00:00.000', '2020-12-31 00:00:00.000', 0);
             INSERT INTO HSNYDolgozoMunkakorData (DolgozoID, MunkakorID, Munkarend, MunkaorakSzama, TelephelyID) VALUES (9701, 50, 2, 20, 0), (9702, 51, 2, 8, 0), (9703, 50, 2, 40, 0), (9702, 50, 2, 4, 0);
@@ -342,11 +351,8 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     public async Task Ksh_1207_table_5_counts_volunteers_and_school_community_workers_as_the_staff_page_records_them()
     {
         await Seed();
-        bool seeded = Sql("SELECT COUNT(*) FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'") == 0;
+        bool seeded = HsnySettings();
         Sql("""
-            INSERT INTO Intezmeny (IntezmenyNeve, ModulAzon, TelepulesID, HSzVHRSz, Hazszam) SELECT 'Gondozasi Kozpont', 'HSNySzoc', (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Kshfalva'), 0, '12' WHERE NOT EXISTS (SELECT 1 FROM Intezmeny WHERE ModulAzon = 'HSNySzoc');
-            INSERT INTO HSNYTerDijSzamMod (SzamolasModja, IntezmenyiTerDij, SzemélyiTerDij, OregsegiNyugMin, FixDij, Mikortol, rontott)
-                SELECT 2, 1200, 0, 28500, 1200, '2024-01-01 00:00:00.000', 0 WHERE NOT EXISTS (SELECT 1 FROM HSNYTerDijSzamMod);
             INSERT INTO HSNYDolgozo (DolgozoID, Vez_Nev, Uto_Nev, JogviszonyID, MunkaKezdete, MunkaVege, rontott) VALUES (9711, 'Kshiskolas', 'Ilka', 2, '2020-09-01 00:00:00.000', NULL, 0),
              (9712, 'Kshonkentes', 'Olga', 2, '2021-01-01 00:00:00.000', NULL, 0), (9713, 'Kshonkentes', 'Oszkár', 2, '2021-02-01 00:00:00.000', '2021-11-30 00:00:00.000', 0),
              (9714, 'Kshiskolas', 'Imre', 2, '2018-01-01 00:00:00.000', '2020-12-31 00:00:00.000', 0);
