@@ -3,7 +3,7 @@
     <asp:Panel ID="PanelMain" runat="server">
         <asp:UpdatePanel ID="KerelemUpdatePanel" runat="server">
             <ContentTemplate>
-                <uc:PopupWindow ID="UgyfelPopupWindow" runat="server" />
+                <uc:PopupWindow ID="UgyfelPopupWindow" runat="server" Label="Ügyfél:" PopupHeight="400px" PopupWidth="800px" page_url="/Pages/Alapszolgaltatasok/Penzugy/Kesedelmek.aspx?POPUP=1" SourceField="UgyfelID" SourceViewField="UgyfelNev" />
                 <uc:SelMonth ID="TargyHoSelMonth" runat="server" Label="Tárgyhó:" />
                 <uc:InputDate ID="FizetMikorInputDate" runat="server" Label="Befizetés dátuma:" />
                 <uc:TextBoxLabel ID="OsszegTextBoxLabel" runat="server" Label="Összeg:" />

@@ -175,6 +175,8 @@ namespace synoro.Pages.Alapszolgaltatasok.Penzugy
             KesedelmekReszlDS.UpdateCommand = sb.ToString();
             KesedelmekReszlDS.ConnectionString = con.ConnectionString;
 
+            if (Request.QueryString["POPUP"] == "1")
+                this.KesedelmekSGC.Kivalaszthato = true;
             this.KesedelmekSGC.InitSzukitoControl(this.KesedelmekPanel,
                 this.KesedelmekReszletesAdatokPanel,
                 "UgyfelID", "UgyfelNev",
