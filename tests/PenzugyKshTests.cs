@@ -174,15 +174,20 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     public async Task A_fee_is_paid_for_a_month_and_the_arrears_shrink()
     {
         await Seed();
-        var page = await B.Get(Penzugy + "BeFizetDij.aspx?Iframe=M1412");
-        // the client's ID as the popup's OK takes it over (the page gives its popup no picker page)
-        var client = F("UgyfelPopupWindow$TargetIDTextBoxLabel$TBLTextBox", "9101");
-        page = await B.Post(page, client, "UgyfelPopupWindow$OKButton");
+        // the client is chosen in the popup's list of arrears (Kesedelmek), then the popup's OK lists the unpaid months
+        async Task<WebPage> Pick()
+        {
+            var p = await B.Post(await B.Get(Penzugy + "BeFizetDij.aspx?Iframe=M1412"), button: "UgyfelPopupWindow$PopupButton");
+            await RowLink(await B.Get(WebUtility.HtmlDecode(Regex.Match(p.Html, "<iframe[^>]*src=\"/([^\"]*)\"").Groups[1].Value)), "KesedelmekGridView", "Kshkiss Péter");
+            return await B.Post(p, button: "UgyfelPopupWindow$OKButton");
+        }
+        var page = await Pick();
+        Assert.Equal("Kshkiss Péter", page["UgyfelPopupWindow$TargetNameTextBoxLabel$TBLTextBox"]);
         Assert.Contains("2019 3", Arrears(page, "AdossagGridView"));
         var wrong = await B.Post(page, F("TargyHoSelMonth$SelMonthTextBox", "2019.08", "OsszegTextBoxLabel$TBLTextBox", "5000", "FizetMikorInputDate$InputDateTextBox", "2019.04.05"), "ListButton");
         Assert.Contains("Nem találok fizetni valót!", wrong.Text);
         await B.Post(page, F("TargyHoSelMonth$SelMonthTextBox", "2019.03", "OsszegTextBoxLabel$TBLTextBox", "5000", "FizetMikorInputDate$InputDateTextBox", "2019.04.05"), "ListButton");
-        page = await B.Post(await B.Get(Penzugy + "BeFizetDij.aspx?Iframe=M1412"), client, "UgyfelPopupWindow$OKButton");
+        page = await Pick();
         Assert.Contains("12000,00 12000,00 7000,00", Arrears(page, "AdossagGridView"));
     }
 
