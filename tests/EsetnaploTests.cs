@@ -102,6 +102,18 @@ public class EsetnaploTests(SiteFixture site)
         return ms.ToArray();
     }
 
+    /// <summary>Uploads a template of these lines under a name on the page's document-template panel (UgyfelINy, opened with
+    /// IratFeltoltButton), prints the record with it and returns the .docx's text.</summary>
+    internal static async Task<string> PrintTemplate(WebForms b, WebPage page, string name, params string[] lines)
+    {
+        page = await Upload(b, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "minta.docx", Docx(lines),
+            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", new() { ["UgyfelINy$MegnevezesBoxLabel$TBLTextBox"] = name });
+        page = await b.Post(await b.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
+        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
+        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains(name)) - 1;   // the header row first
+        return DocxText(await Download(b, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index));
+    }
+
     /// <summary>The text of a .docx (its paragraphs' runs).</summary>
     internal static string DocxText(byte[] docx)
     {
@@ -310,14 +322,8 @@ public class EsetnaploTests(SiteFixture site)
         Assert.Equal("terv 2", Encoding.UTF8.GetString(await Download(B, page, "ctl00$MainContent$GridViewCselTervFiles", "Select$0")));
 
         page = await B.Post(page, button: "IratFeltoltButton");
-        page = await Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "esetlap.docx",
-            Docx("Ellátott: &FVH", "Nyilvántartásba vétel: &NYILV_DATUM", "Családsegítő: &CSALADSEGITO"),
-            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Esetlap Órás"));
-        page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
-        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
-        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Esetlap Órás")) - 1;   // the header row first
-        var docx = await Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
-        Assert.Equal("Ellátott: Órás Dalma Nyilvántartásba vétel: 2025.01.15 Családsegítő: Admin Anna", DocxText(docx));
+        Assert.Equal("Ellátott: Órás Dalma Nyilvántartásba vétel: 2025.01.15 Családsegítő: Admin Anna",
+            await PrintTemplate(B, page, "Esetlap Órás", "Ellátott: &FVH", "Nyilvántartásba vétel: &NYILV_DATUM", "Családsegítő: &CSALADSEGITO"));
     }
 
     [Fact]

@@ -154,13 +154,7 @@ public class ForgalmiNaploTests(SiteFixture site)
             Assert.Contains("Üveges Judit egyszeri forgalmai", strings.ReadToEnd());
 
         page = await B.Post(await Click(await B.Get(List), "Üveges Judit", "E"), button: "IratFeltoltButton");
-        page = await EsetnaploTests.Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "forglap.docx", EsetnaploTests.Docx("Ügyfél: &FVH", "Anyja neve: &ANVH"),
-            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Forgalmi lap Üveges"));
-        page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
-        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
-        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Forgalmi lap Üveges")) - 1;   // the header row first
-        var docx = await EsetnaploTests.Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
-        Assert.Equal("Ügyfél: Üveges Judit Anyja neve: Nagy Mária", EsetnaploTests.DocxText(docx));
+        Assert.Equal("Ügyfél: Üveges Judit Anyja neve: Nagy Mária", await EsetnaploTests.PrintTemplate(B, page, "Forgalmi lap Üveges", "Ügyfél: &FVH", "Anyja neve: &ANVH"));
     }
 
     [Fact]

@@ -381,13 +381,8 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         await DecidedRequest("Nyomó Nelli", "ETK-22/2026", "90000");
         await NewCatering("ETK-22/2026", "MEG-22/2026");
         var page = await B.Post(await OpenCatering("Nyomó Nelli"), button: "IratFeltoltButton");
-        page = await EsetnaploTests.Upload(B, page, "UgyfelINy$UploadButton", "UgyfelINy$FileUploadControl", "ertesito.docx", EsetnaploTests.Docx("Ellátott: &FVHV &FVHK", "Kezdete: &ELL_KEZD"),
-            "application/vnd.openxmlformats-officedocument.wordprocessingml.document", F("UgyfelINy$MegnevezesBoxLabel$TBLTextBox", "Étkeztetési értesítő"));
-        page = await B.Post(await B.Post(page, button: "UgyfelINy$IratmintaVegeButton"), button: "PrintUgyfelButton");
-        var templates = Regex.Matches(Regex.Match(page.Html, "<table[^>]*IratmintaGridView.*?</table>", RegexOptions.Singleline).Value, "<tr.*?</tr>", RegexOptions.Singleline);
-        int index = templates.ToList().FindIndex(t => WebUtility.HtmlDecode(t.Value).Contains("Étkeztetési értesítő")) - 1;   // the header row first
-        var docx = await EsetnaploTests.Download(B, page, "ctl00$MainContent$UgyfelINy$IratmintaGridView", "Select$" + index);
-        Assert.Equal("Ellátott: Nyomó Nelli Kezdete: 2026.03.06", EsetnaploTests.DocxText(docx));
+        Assert.Equal("Ellátott: Nyomó Nelli Kezdete: 2026.03.06",
+            await EsetnaploTests.PrintTemplate(B, page, "Étkeztetési értesítő", "Ellátott: &FVHV &FVHK", "Kezdete: &ELL_KEZD"));
     }
 
     // issue 18: the person views give what the person pages recorded (title, addresses), not constants
