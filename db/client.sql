@@ -644,7 +644,7 @@ GO
 CREATE VIEW CsGyJDolgozoSelect AS
 SELECT D.DolgozoID, D.DolgozoNev, ISNULL(ST.Megnevezes + ' ', '') + D.DolgozoNev AS DolgozoNeveTit,
     CONVERT(varchar(10), D.SzulIdo, 102) AS SzulIdoS, D.AnyjaVezNev + ' ' + D.AnyjaUtoNev AS AnyjaNeve,
-    CASE D.JogviszonyID WHEN 1 THEN 'közalkalmazott' WHEN 2 THEN 'megbízási szerződéses' WHEN 3 THEN 'önkéntes' WHEN 4 THEN 'egyéb' WHEN 5 THEN 'munkaszerződéses' ELSE '' END AS DolgozoVegzets,
+    CASE D.JogviszonyID WHEN 1 THEN 'Alkalmazásban álló' WHEN 2 THEN 'Egyéb, állományba nem tartozó munkavállalók' WHEN 3 THEN 'Egyéb szakemberek (megbízási és vállalkozási szerződéssel)' WHEN 4 THEN 'egyéb' WHEN 5 THEN 'Egyéb munkakörökben dolgozó személyek' ELSE '' END AS DolgozoVegzets,
     D.TipusID AS DolgozoTipus,
     CASE D.TipusID WHEN 3 THEN 'Intézményvezető' WHEN 4 THEN 'Családsegítő' WHEN 5 THEN 'Esetmenedzser' WHEN 6 THEN 'Fogyatékosságügyi tanácsadó'
         WHEN 7 THEN 'Szociális asszisztens' WHEN 8 THEN 'Tanácsadó' WHEN 9 THEN 'Óvodai és iskolai szociális segítő' ELSE '' END AS DolgozoTipusName,

@@ -191,7 +191,7 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID, rontott) VALUES ('Torzsek
 INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2, 5);");
         string list = Dir + "CsGyJDolgozo_Select.aspx?TIPUS=1&MODUL=3&Iframe=M161919";
         var page = await Filter(list, "TBDolgozoNeveTit", "Torzsek");
-        Assert.Contains("Torzsek Éva közalkalmazott Családsegítő 2020.01.01 Igen", page.Text);
+        Assert.Contains("Torzsek Éva Alkalmazásban álló Családsegítő 2020.01.01 Igen", page.Text);
         Assert.DoesNotContain("Torzsek Ádám", page.Text);
         Assert.DoesNotContain("Torzsek Kata", page.Text);                  // the centre's
         page = await AutoPostBack(page, "ctl00$MainContent$RontSzurCheckBox", "on");
@@ -270,7 +270,12 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2
         var edit = await Post(await Filter(list, "TBDolgozoNeveTit", "Kártyás"), "CsGyJDolgozoSzTC$E0");
         Assert.Contains("Esetmenedzser Heti 40", edit.Text);                 // the job was saved with the new employee
         await Post(edit, "DolgozoSzBC$SzBCButtonSave", ("Uto_NevTextBoxLabel$TBLTextBox", "Kolos"));
-        Assert.Contains("Kártyás Kolos közalkalmazott Esetmenedzser 2024.02.01 Igen", (await Filter(list, "TBDolgozoNeveTit", "Kártyás")).Text);
+        Assert.Contains("Kártyás Kolos Alkalmazásban álló Esetmenedzser 2024.02.01 Igen", (await Filter(list, "TBDolgozoNeveTit", "Kártyás")).Text);
+
+        // another legal relationship, listed under the card's name for it (issue 25)
+        await Post(await Post(await Get(list), "SzBCButtonNew"), "DolgozoSzBC$SzBCButtonSave", ("Vez_NevTextBoxLabel$TBLTextBox", "Kártyás"),
+            ("Uto_NevTextBoxLabel$TBLTextBox", "Klára"), ("JogviszonyDDB$mainDropDownList", "3"), ("TipusDDB$mainDropDownList", "5"));
+        Assert.Contains("Kártyás Klára Egyéb szakemberek (megbízási és vállalkozási szerződéssel) Esetmenedzser", (await Filter(list, "TBDolgozoNeveTit", "Kártyás")).Text);
     }
 
     [Fact]
