@@ -353,4 +353,27 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
         Assert.Equal("Nincs munkakör!", Error(page));     // the pair answered, the card goes on to its next check
         await B.Post(page, button: "ErrorOKButton");
     }
+
+    // issue 26: the SzocEtk menu's staff list (MODUL=6) asks for the catering fee settings, not home assistance's
+
+    [Fact]
+    public async Task The_catering_staff_list_asks_for_the_catering_fee_settings_not_home_assistances()
+    {
+        await Setup();
+        var page = await Change(await B.Get("Pages/Alapszolgaltatasok/SzocEtk/kodtarak/TerDijSzamMod.aspx?MODUL=6&Iframe=M131110"), "TerDijSzamModDDDB$mainDropDownList", "3");
+        await Post(page, F("SzallDijFixArTextBoxLabel$TBLTextBox", "150", "SzallDijSzunFixArTextBoxLabel$TBLTextBox", "75"), "TerDijSzamModBPC$BPButtonSave");
+        Sql("INSERT INTO HSNYDolgozo (Vez_Nev, Uto_Nev, Aktiv, rontott) VALUES ('Étkes', 'Éva', 1, 0), ('Étkes', 'Ödön', 1, 0)");
+        Sql("UPDATE HSNYTerDijSzamMod SET SzamolasModja = -SzamolasModja");     // home assistance's fee settings not saved
+        try
+        {
+            page = await Filter(await B.Get(H + "HSNYDolgozo_Select.aspx?MODUL=6&TIPUS=1&Iframe=M131211"), "HSNYDolgozoSzTC$TBDolgozoNev", "Étkes");
+            Assert.Contains("Étkes Éva", page.Text);
+            Assert.Contains("Étkes Ödön", page.Text);
+            Assert.Contains("ToltsdKi.aspx", (await B.Get(H + "HSNYDolgozo_Select.aspx?MODUL=5&TIPUS=1&Iframe=M121211")).Url.AbsolutePath);
+        }
+        finally
+        {
+            Sql("UPDATE HSNYTerDijSzamMod SET SzamolasModja = ABS(SzamolasModja)");
+        }
+    }
 }

@@ -44,7 +44,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             {
                 sajt++;
             }
-            if (DataBaseFuncClass.NumOfOccurence("HSNYTerDijSzamMod", "SzamolasModja>0", acnEvira) == 0)
+            if (MODUL == "6" ? DataBaseFuncClass.NumOfOccurence("EtkezTerDijSzamMod", "TerDijSzamMod>0", acnEvira) != 1
+                : DataBaseFuncClass.NumOfOccurence("HSNYTerDijSzamMod", "SzamolasModja>0", acnEvira) == 0)
             {
                 sajt = sajt + 2;
             }
