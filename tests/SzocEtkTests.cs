@@ -401,4 +401,26 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         var page = await Filter(await B.Get(E + "EtkUgyfel_Select.aspx?Iframe=M131210&MODUL=6"), "EtkUgyfelSzTC$TBUgyfelNev", "Ősz Ilona");
         Assert.Contains("dr. Ősz Ilona 1940.03.02 Nagy Mária 123456789 6720 Szeged, Kossuth utca 12.", page.Text);
     }
+
+    // issue 26: the older household page (kodtarak/Haztartas.aspx; nothing links to it) picks its members in the person list
+
+    [Fact]
+    public async Task The_older_household_page_adds_two_persons_from_the_picker_and_saves_them()
+    {
+        await Setup();
+        Client("Ülkei", "Ulla"); Client("Ülkei", "Ubul");
+        var page = await B.Post(await B.Get(E + "kodtarak/Haztartas.aspx?MODUL=6&Iframe=M1313"), button: "BPButtonNew");
+        foreach (var name in new[] { "Ülkei Ulla", "Ülkei Ubul" })
+        {
+            page = await B.Post(page, button: "UjHaztartTagPopupWindow$PopupButton");
+            var picker = await Filter(await B.Get(WebUtility.HtmlDecode(Regex.Match(page.Html, "<iframe[^>]*src=\"/([^\"]*)\"").Groups[1].Value)),
+                "UgyfelSSzGC$SzuroControlTitulusNelkuliNev", name);
+            var select = Regex.Match(WebUtility.HtmlDecode(picker.Html), "__doPostBack\\('([^']*UgyfelGridView)','(Select\\$\\d+)'\\)");
+            var chosen = await B.Post(picker, eventTarget: select.Groups[1].Value, eventArgument: select.Groups[2].Value);
+            await B.Post(chosen, button: "ErrorOKButton");  // the picker says "nothing found" after a filter, yet chooses
+            page = await B.Post(await B.Post(page, button: "UjHaztartTagPopupWindow$OKButton"), button: "UjHaztartTagButton");
+        }
+        var list = await B.Post(page, button: "HaztartasSzukButCont$SzBCButtonSave");
+        Assert.Matches("(\\d+) Ülkei Ubul 1940\\.03\\.02 Nagy Mária\\W+\\1 Ülkei Ulla", (await Filter(list, "HaztartasSzGC$SzuroControlUgyfelNev", "Ülkei")).Text);
+    }
 }

@@ -34,7 +34,7 @@
                     <asp:CheckBoxField DataField="rontott" HeaderText="Rontott" />
                 </Columns>
             </asp:GridView>
-            <uc:PopupWindow ID="UjHaztartTagPopupWindow" runat="server" Label="Új tag" Exclude="true" page_url="/Pages/Alapszolgaltatasok/SzocEtk/EtkUgyfel_Select.aspx?POPUP=1" SourceField="UgyfelID" SourceViewField="UgyfelNev" PopupHeight="400px" PopupWidth="800px" />
+            <uc:PopupWindow ID="UjHaztartTagPopupWindow" runat="server" Label="Új tag" Exclude="true" page_url="/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfelAnonim.aspx?POPUP=1" SourceField="UgyfelID" SourceViewField="TitulusNelkuliNev" PopupHeight="400px" PopupWidth="800px" />
             <asp:Button ID="UjHaztartTagButton" runat="server" Text="Hozzáad" CssClass="myButton" CausesValidation="false" />
         </asp:Panel>
         <ajaxToolkit:CollapsiblePanelExtender ID="HaztartasColPanExt" runat="server" TargetControlID="HaztartasCsukiPanel" ExpandControlID="HaztartasVezPanel" CollapseControlID="HaztartasVezPanel" ImageControlID="HaztartasImage" />
