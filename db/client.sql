@@ -455,6 +455,15 @@ CREATE TABLE GYJVeszOka (
     Focsoport char(1) NULL
 )
 GO
+-- issue 25: the causes of endangerment the case and traffic logs pick, under the names KSH 1696 tables 1.13 and 2.8 count by and the
+-- main group (K, M, E, A) whose row counts each; the material group's row names none, so it has one cause of its own
+INSERT INTO GYJVeszOka (Megnevezes, Focsoport) VALUES ('lakhatási probléma', 'K'), ('szülő(k) egészségi problémái', 'K'),
+    ('családi szerkezeti', 'K'), ('szülők, család életvitele, életvezetési problémája', 'K'),
+    ('gyermek családon belüli bántalmazása fizikai', 'K'), ('gyermek családon belüli bántalmazása lelki', 'K'),
+    ('gyermek családon belüli bántalmazása szexuális', 'K'), ('gyermek elhanyagolása fizikai', 'K'), ('gyermek elhanyagolása lelki', 'K'),
+    ('iskolai kirekesztés, erőszak', 'K'), ('kortárs csoport negatív hatása', 'K'), ('drogfogyasztás', 'M'), ('csavargás', 'M'),
+    ('magatartás- vagy tanulási zavar', 'E'), ('anyagi (megélhetési) probléma', 'A')
+GO
 CREATE TABLE CsGyTJelzorendszer (
     ID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes nvarchar(200) NULL,

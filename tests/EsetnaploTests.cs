@@ -123,13 +123,13 @@ public class EsetnaploTests(SiteFixture site)
     }
 
     /// <summary>New case: the client's traffic-log entry from the picker, opening date and how contact was made.</summary>
-    async Task<WebPage> NewCase(string name)
+    async Task<WebPage> NewCase(string name, string date = "2025.01.15")
     {
         var page = await B.Post(await B.Get(List), button: "SzBCButtonNew");
         page = await B.Post(page, button: "AlapForgalomPopupButtons$PopupSearchButton");
         page = await B.Post(page, F("SelectMindenSzTC$TBUgyfelNev", name), "SelectMindenSzTC$SzukitButtonFind");
         page = await Row(page, "SelectMindenSzTC$S", name);
-        return await B.Post(page, F("InputDateNaploNyitasDatum$InputDateTextBox", "2025.01.15", "DDDBKapcsolatFelvModja$mainDropDownList", "1"), "BtnNewCsalsegEsetMgr");
+        return await B.Post(page, F("InputDateNaploNyitasDatum$InputDateTextBox", date, "DDDBKapcsolatFelvModja$mainDropDownList", "1"), "BtnNewCsalsegEsetMgr");
     }
 
     /// <summary>The case worker popup (the logged-in user) saved, then the case: back on the list.</summary>
@@ -359,5 +359,49 @@ public class EsetnaploTests(SiteFixture site)
         var list = await Save(page);
         var row = Regex.Matches(list.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(t => WebUtility.HtmlDecode(t.Value).Contains("Ürge Ödön")).Value;
         Assert.Contains("Bíró Béla", WebUtility.HtmlDecode(row));
+    }
+
+    // ---- issue 25: the causes of endangerment a fresh install has, picked for two children and counted in KSH 1696 table 1.13
+
+    [Fact]
+    public async Task Seeded_causes_of_two_groups_are_picked_for_two_children_and_counted_in_their_rows_of_ksh_1696_table_1_13()
+    {
+        foreach (var (uto, ok) in new[] { ("Kata", "lakhatási probléma"), ("Sanyi", "drogfogyasztás") })
+        {
+            await Client("Űrös", uto);
+            Sql("UPDATE CsGyJForgNaplo SET NaploDatum = '2024-02-10 00:00:00.000' WHERE UgyfelId = (SELECT MAX(UgyfelID) FROM SzeUgyfel)");   // a case of 2024
+            await Save(await NewCase("Űrös " + uto, "2024.02.15"));
+            var page = await B.Post(await Row(await B.Get(List), "EsetnaploSzTC$E", "Űrös " + uto), button: "BtnNewVeszelyeztetettseg");
+            page = await B.Post(await B.Post(page, button: "VeszOkaPopupButtons$PopupSearchButton"), F("SelectMindenSzTC$TBMEGNEVEZES", ok), "SelectMindenSzTC$SzukitButtonFind");
+            page = await B.Post(await Row(page, "SelectMindenSzTC$S", ok), F("ctl00$MainContent$CheckBoxDBFoOk$myCheckBox", "on",
+                "InputDataVeszelyeztetettsegRange$InputDateTol", "2024.03.01"), "BPCVeszelyezt$BPButtonSave");
+            await B.Post(page, F("ctl00$MainContent$CheckBoxDBTorzslap$myCheckBox", "on"), "EsetnaploSzBC$SzBCButtonSave");
+            Assert.Contains(ok, (await Row(await B.Get(List), "EsetnaploSzTC$E", "Űrös " + uto)).Text);
+        }
+        Sql("""
+            INSERT INTO CimTelepules (TelepulesNev, IrSzam) VALUES ('Veszfalva', '6796');
+            INSERT INTO CsGyJGesztorTel (IntezmenyID, TelepulesID) SELECT MIN(IntezmenyID), (SELECT MAX(TelepulesID) FROM CimTelepules) FROM Intezmeny WHERE ModulAzon = 'Szolgalat';
+            """);
+        try
+        {
+            var page = await B.Get("Pages/Alapszolgaltatasok/KSH/csalgyjKSH.aspx?TIPUS=1&Iframe=M161817");
+            foreach (var n in page.Fields.Keys.Where(k => k.Contains("ChkBxLst") && !k.EndsWith("KSH$12")).ToList()) page.Fields.Remove(n);   // table 1.13 only
+            page = await B.Post(page, F("JelentesEveDDDB$mainDropDownList", "3", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Veszfalva"), "BtnStart");
+            using var zip = new ZipArchive(new MemoryStream(await Download(B, page, "", button: "ListButton")));
+            var sheet = new StreamReader(zip.GetEntry("xl/worksheets/sheet21.xml").Open()).ReadToEnd();
+            var strings = Regex.Matches(new StreamReader(zip.GetEntry("xl/sharedStrings.xml").Open()).ReadToEnd(), "<si>(.*?)</si>", RegexOptions.Singleline).Select(m => Regex.Replace(m.Groups[1].Value, "<[^>]+>", "")).ToList();
+            // column a (the cells are shared strings): 01 both children, 02 the environmental group, 03 housing, 14 the behavioural group,
+            // 15 drugs, 17 and 19 none, 20 two families
+            Assert.Equal("2 1 1 1 1 0 0 2", string.Join(" ", new[] { 5, 6, 7, 18, 19, 21, 23, 24 }.Select(r => strings[int.Parse(Regex.Match(sheet, $"<c r=\"F{r}\"[^>]*><v>([^<]*)</v>").Groups[1].Value)])));
+        }
+        finally
+        {
+            Sql("""
+                UPDATE CsGyJEsetnaplo SET Rontott = 1 WHERE UgyfelId IN (SELECT UgyfelID FROM SzeUgyfel WHERE Vez_Nev = 'Űrös');   -- the KSH tests' 2024 counts
+                UPDATE CsGyJForgNaplo SET Rontott = 1 WHERE UgyfelId IN (SELECT UgyfelID FROM SzeUgyfel WHERE Vez_Nev = 'Űrös');
+                DELETE FROM CSGYJOsap WHERE TelepulesNev = 'Veszfalva'; DELETE FROM CsGyJGesztorTel WHERE TelepulesID IN (SELECT TelepulesID FROM CimTelepules WHERE TelepulesNev = 'Veszfalva');
+                DELETE FROM CimTelepules WHERE TelepulesNev = 'Veszfalva';
+                """);
+        }
     }
 }
