@@ -202,10 +202,9 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2
     [Fact]
     public async Task Causes_of_endangerment_are_listed_for_selection_by_main_group()
     {
-        await Sql("INSERT INTO GYJVeszOka (Megnevezes, Focsoport) VALUES ('Lakhatási gondok', 'A'); INSERT INTO GYJVeszOka (Megnevezes, Focsoport) VALUES ('Szenvedélybetegség', 'M');");
-        var page = await Get(Dir + "VeszelyeztetettsegOkai.aspx?POPUP=1&MODUL=3&Iframe=X1");
-        Assert.Contains("Lakhatási gondok Anyagi", page.Text);
-        Assert.Contains("Szenvedélybetegség Magatartási", page.Text);
+        var page = await Get(Dir + "VeszelyeztetettsegOkai.aspx?POPUP=1&MODUL=3&Iframe=X1");   // the seeded causes (db/client.sql)
+        Assert.Contains("anyagi (megélhetési) probléma Anyagi", page.Text);
+        Assert.Contains("csavargás Magatartási", page.Text);
         Assert.Contains("Kiválaszt", page.Buttons.Values);
     }
 
