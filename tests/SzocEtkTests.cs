@@ -417,7 +417,7 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
                 "UgyfelSSzGC$SzuroControlTitulusNelkuliNev", name);
             var select = Regex.Match(WebUtility.HtmlDecode(picker.Html), "__doPostBack\\('([^']*UgyfelGridView)','(Select\\$\\d+)'\\)");
             var chosen = await B.Post(picker, eventTarget: select.Groups[1].Value, eventArgument: select.Groups[2].Value);
-            await B.Post(chosen, button: "ErrorOKButton");  // the picker says "nothing found" after a filter, yet chooses
+            Assert.Equal("", Error(chosen));
             page = await B.Post(await B.Post(page, button: "UjHaztartTagPopupWindow$OKButton"), button: "UjHaztartTagButton");
         }
         var list = await B.Post(page, button: "HaztartasSzukButCont$SzBCButtonSave");

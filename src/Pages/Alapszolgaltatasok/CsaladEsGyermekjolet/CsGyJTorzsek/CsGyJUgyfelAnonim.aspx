@@ -6,6 +6,7 @@
             <ContentTemplate>
                 <asp:GridView ID="UgyfelGridView" runat="server" AutoGenerateColumns="false" DataKeyNames="UgyfelID" AllowPaging="true" AllowSorting="true">
                     <Columns>
+                        <asp:CommandField ShowSelectButton="true" ButtonType="Button" HeaderText="Kiválaszt" SelectText="Kiválaszt" ItemStyle-HorizontalAlign="Center" ItemStyle-Width="100px" />
                         <asp:BoundField DataField="Titulus" HeaderText="Titulus" SortExpression="Titulus" />
                         <asp:BoundField DataField="TitulusNelkuliNev" HeaderText="Személy neve" SortExpression="TitulusNelkuliNev" />
                         <asp:BoundField DataField="SzulIdoS" HeaderText="Születési idő" SortExpression="SzulIdoS" />
