@@ -223,8 +223,11 @@ namespace synoro.Admin
             if (DataBaseFuncClass.NumOfOccurence("aspnet_UsersInRoles", string.Format("RoleId='{0}'", RolesMutato), con) == 0)
             {
                 int HanyadikRows = myRoles.Find(RolesMutato);
-                myRoles.RolesDataTable.Rows[HanyadikRows].Delete();
-                myRoles.Update(con);
+                if (HanyadikRows > -1)
+                {
+                    myRoles.RolesDataTable.Rows[HanyadikRows].Delete();
+                    myRoles.Update(con);
+                }
 
                 RolesGridView.DataSource = myRoles.RolesDataTable.DefaultView;
                 RolesGridView.DataBind();
