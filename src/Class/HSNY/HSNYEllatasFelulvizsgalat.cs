@@ -88,7 +88,7 @@ namespace synoro.Class.HSNY
             ins.Parameters.Add( "@myMegszUgyiratszam", SqlDbType.NVarChar, 30, "MegszUgyiratszam" );
             ins.Parameters.Add( "@myMegsz_HatKelte", SqlDbType.DateTime, 1, "Megsz_HatKelte" );
             ins.Parameters.Add( "@myMegszOkaID", SqlDbType.Int, 0, "MegszOkaID" );
-            ins.Parameters.Add( "@myTerti2megjegy", SqlDbType.Text, 1, "Terti2megjegy" );
+            ins.Parameters.Add( "@myTerti2megjegy", SqlDbType.Text, 0, "Terti2megjegy" );
 
             ins.Parameters.Add( "@myIngyenHSNY", SqlDbType.Bit, 1, "IngyenHSNY" );
             ins.Parameters.Add( "@myMasFizetDijat", SqlDbType.Bit, 1, "MasFizetDijat" );
@@ -133,7 +133,7 @@ namespace synoro.Class.HSNY
             upd.Parameters.Add( "@myMegszUgyiratszam", SqlDbType.NVarChar, 30, "MegszUgyiratszam" );
             upd.Parameters.Add( "@myMegsz_HatKelte", SqlDbType.DateTime, 1, "Megsz_HatKelte" );
             upd.Parameters.Add( "@myMegszOkaID", SqlDbType.Int, 0, "MegszOkaID" );
-            upd.Parameters.Add( "@myTerti2megjegy", SqlDbType.Text, 1, "Terti2megjegy" );
+            upd.Parameters.Add( "@myTerti2megjegy", SqlDbType.Text, 0, "Terti2megjegy" );
 
             upd.Parameters.Add( "@myIngyenHSNY", SqlDbType.Bit, 1, "IngyenHSNY" );
             upd.Parameters.Add( "@myMasFizetDijat", SqlDbType.Bit, 1, "MasFizetDijat" );
@@ -146,6 +146,11 @@ namespace synoro.Class.HSNY
             upd.Parameters[ "@myHSNYFelulvizsgID" ].SourceVersion = DataRowVersion.Original;
 
             FelulvizsgalatSqlDataAdapter.UpdateCommand = upd;
+
+            SqlCommand del = con.CreateCommand();
+            del.CommandText = "DELETE FROM HSNYFelulvizsg WHERE HSNYFelulvizsgID = @myHSNYFelulvizsgID";
+            del.Parameters.Add( "@myHSNYFelulvizsgID", SqlDbType.Int, 0, "HSNYFelulvizsgID" ).SourceVersion = DataRowVersion.Original;
+            FelulvizsgalatSqlDataAdapter.DeleteCommand = del;
 
             FelulvizsgalatDataTable = new DataTable();
             if( con.State != ConnectionState.Open )
