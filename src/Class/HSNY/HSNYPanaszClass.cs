@@ -48,7 +48,7 @@ namespace synoro.Class.HSNY
             ins.Parameters.Add( "@myPanaszkodoID", SqlDbType.Int, 0, "PanaszkodoID" );
             ins.Parameters.Add( "@myDatum", SqlDbType.DateTime, 0, "Datum" );
             ins.Parameters.Add( "@myPanaszTargya", SqlDbType.VarChar, 200, "PanaszTargya" );
-            ins.Parameters.Add( "@myPanaszSzovege", SqlDbType.Text, 200, "PanaszSzovege" );
+            ins.Parameters.Add( "@myPanaszSzovege", SqlDbType.Text, 0, "PanaszSzovege" );
             ins.Parameters.Add( "@myEredmenye", SqlDbType.VarChar, 200, "Eredmenye" );
             ins.Parameters.Add( "@mylezarva", SqlDbType.Bit, 1, "lezarva" );
             ins.Parameters.Add( "@myJogKepvNeve", SqlDbType.VarChar, 100, "JogKepvNeve" );
@@ -72,7 +72,7 @@ namespace synoro.Class.HSNY
             upd.Parameters.Add( "@myPanaszkodoID", SqlDbType.Int, 0, "PanaszkodoID" );
             upd.Parameters.Add( "@myDatum", SqlDbType.DateTime, 0, "Datum" );
             upd.Parameters.Add( "@myPanaszTargya", SqlDbType.VarChar, 200, "PanaszTargya" );
-            upd.Parameters.Add( "@myPanaszSzovege", SqlDbType.Text, 200, "PanaszSzovege" );
+            upd.Parameters.Add( "@myPanaszSzovege", SqlDbType.Text, 0, "PanaszSzovege" );
             upd.Parameters.Add( "@myEredmenye", SqlDbType.VarChar, 200, "Eredmenye" );
             upd.Parameters.Add( "@mylezarva", SqlDbType.Bit, 1, "lezarva" );
             upd.Parameters.Add( "@myJogKepvNeve", SqlDbType.VarChar, 100, "JogKepvNeve" );
