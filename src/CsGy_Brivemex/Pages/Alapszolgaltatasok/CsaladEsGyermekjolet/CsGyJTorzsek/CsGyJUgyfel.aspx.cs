@@ -17,14 +17,15 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
          */
         private bool Ugyfel2H3HTimeIsNotValid(DataRow chack)
         {
-            if (chack["ErvenyessegKezdete"] != DBNull.Value)
+            if (chack["ErvenyessegKezdete"] != DBNull.Value && chack["ErvenyessegVege"] != DBNull.Value)
             {
                 DateTime ce = DateTime.Parse(chack["ErvenyessegKezdete"].ToString());
                 DateTime ec = DateTime.Parse(chack["ErvenyessegVege"].ToString());
 
                 foreach (DataRow row2 in Ugyfel2H3HData.Ugyfel2H3HDataTable.Rows)
                 {
-                    if (!(Boolean)row2["Rontott"] && !(Boolean)chack["rontott"])
+                    if (!(Boolean)row2["Rontott"] && !(Boolean)chack["rontott"]
+                        && row2["ErvenyessegKezdete"] != DBNull.Value && row2["ErvenyessegVege"] != DBNull.Value)
                     {
                         DateTime s = DateTime.Parse(row2["ErvenyessegKezdete"].ToString());
                         DateTime e = DateTime.Parse(row2["ErvenyessegVege"].ToString());
@@ -138,7 +139,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             GridView2H3H.DataSource = Ugyfel2H3HData.Ugyfel2H3HDataTable;
             GridView2H3H.DataBind();
 
-            if (!string.IsNullOrEmpty(HHRange.TolText) && !string.IsNullOrWhiteSpace(HHRange.TolText))
+            DateTime igDatum;
+            if (!string.IsNullOrEmpty(HHRange.TolText) && !string.IsNullOrWhiteSpace(HHRange.TolText) && DateTime.TryParse(HHRange.IgText, out igDatum))
             {
                 if (!string.IsNullOrEmpty(ID2H3HKovFelulv.Text) && !string.IsNullOrWhiteSpace(ID2H3HKovFelulv.Text))
                 {
