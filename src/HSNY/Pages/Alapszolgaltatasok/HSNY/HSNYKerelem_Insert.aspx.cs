@@ -820,20 +820,29 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
         }
         protected void MarVanIlyenIktatoszam(object sender, ServerValidateEventArgs args)
         {
-            SqlCommand cmd1 = con.CreateCommand();
+            using (SqlCommand cmd1 = con.CreateCommand())
+            {
             cmd1.CommandText = "SELECT COUNT(*) FROM HSNYKerelem WHERE Iktatoszam=@Iktatoszam";
             cmd1.Parameters.AddWithValue("@Iktatoszam", IktatoszamTextBoxLabel.Text ?? "");
             if (con.State != ConnectionState.Open) con.Open();
-            int van_e = Convert.ToInt32(cmd1.ExecuteScalar());
+            int van_e;
+            try
+            {
+                van_e = Convert.ToInt32(cmd1.ExecuteScalar());
+            }
+            finally
+            {
+                con.Close();     // Hogy ne legyen thread probléma
+            }
             if (van_e == 0)
             {
                 args.IsValid = true;
             }
             else
             {
-                con.Close();     // Hogy ne legyen thread probléma                
                 args.IsValid = false;
 
+            }
             }
         }
 
