@@ -49,7 +49,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
         {
             if (!IsPostBack)
             {
-                Session.Abandon();
+                Session.Remove("CsGyjInti" + Iframe + "IntJav");
             }
 
             UniqCode = "CsGyjInti" + Iframe;
@@ -77,6 +77,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
 
         private void Load_Telep()
         {
+            if (myGetDBParam == null) return;
             int IntezmenyAzon = Convert.ToInt32(DataBaseFuncClass.RetriveOneCell(new SelectString("SELECT IntezmenyID FROM Intezmeny WHERE ModulAzon = '" + myGetDBParam.Ertek + "' ORDER BY IntezmenyID", "IntezmenyID"), "IntezmenyID", con));
 
             System.Text.StringBuilder stbTelephelyek = new System.Text.StringBuilder();
