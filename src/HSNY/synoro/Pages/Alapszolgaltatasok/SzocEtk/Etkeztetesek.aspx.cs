@@ -1295,7 +1295,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
 
 
 
-            EtkezFelulvizsgIDTextBoxLabel.Text = "0";
+            EtkezFelulvizsgIDTextBoxLabel.Text = EtkezFelulvizsgID.ToString();
             DatumInputDate.Text = FVFizetoInputDateRange.TolText = FVFizetoInputDateRange.IgText = "";
             FelvizsgTipDDDB.Reset();
             EtkezFelulvizsgRendHavJov.Reset();
@@ -1813,6 +1813,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
 
             int UgyfelID = System.Convert.ToInt32(UgyfelIDTextBoxLabel.Text);
 
+            if (!TargyHoSelMonth.VanDatum) return;
             Load_EtkezekHavi(UgyfelID);
             Load_EtkezHavi();
             vanEtkezHavi = true;
