@@ -168,7 +168,7 @@ namespace synoro.Class
             upd.Parameters.Add("@myElsodlegesProblema", System.Data.SqlDbType.Bit, 0, "ElsodlegesProblema");
             upd.Parameters.Add("@myProblemaKezdete", System.Data.SqlDbType.DateTime, 0, "ProblemaKezdete");
             upd.Parameters.Add("@myProblemaVege", System.Data.SqlDbType.DateTime, 0, "ProblemaVege");
-            upd.Parameters.Add("@myEspedig", System.Data.SqlDbType.VarChar, 50, "Espedig");
+            upd.Parameters.Add("@myEspedig", System.Data.SqlDbType.VarChar, 100, "Espedig");
             upd.Parameters.Add("@myRontott", System.Data.SqlDbType.Bit, 0, "Rontott");
 
             upd.Parameters.Add("@myProblemaDataID", System.Data.SqlDbType.Int, 0, "ProblemaDataID");
