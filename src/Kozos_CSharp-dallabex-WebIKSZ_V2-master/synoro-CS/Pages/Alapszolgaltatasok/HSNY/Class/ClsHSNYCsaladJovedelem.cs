@@ -67,7 +67,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
             }
             SDAdataAdapter.Fill(DTdataTable);
             con.Close();
-            DTdataTable.PrimaryKey = new DataColumn[] { DTdataTable.Columns["TagID"] };
+            DTdataTable.PrimaryKey = new DataColumn[] { DTdataTable.Columns[CsaladID > 0 ? "TagID" : "UgyfelID"] };
         }
     }
 }
