@@ -52,7 +52,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
                 idNames.Add(idName);
                 idParameters.Add(new SqlParameter(idName, id.Trim()));
             }
-            sqlSzov.Append(" WHERE EA.NaploID IN(" + String.Join(",", idNames) + ")");
+            sqlSzov.Append(" WHERE EA.NaploID IN(" + (idNames.Count > 0 ? String.Join(",", idNames) : "NULL") + ")");
             if (bantalmazott)
             {
                 sqlSzov.Append(String.Format(" AND EA.CsalBel = {0}", csalbel ? 1 : 0));
