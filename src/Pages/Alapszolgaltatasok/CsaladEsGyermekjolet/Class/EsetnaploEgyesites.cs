@@ -47,7 +47,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
                     if (fromDT.Rows[i][idField].ToString() == toDT.Rows[j][idField].ToString())
                     {
                         isExist = true;
-                    }
                     switch (tableName)
                     {
                         case "CsGyJEsetnaploProblemaData":
@@ -60,21 +59,23 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
                             break;
 
                     }
+                    }
                 }
                 if (!isExist)
-                    updateList += fromDT.Rows[i][idField].ToString()+",";
+                    updateList += "'" + fromDT.Rows[i][idField].ToString().Replace("'", "''") + "',";
             }
-            DataBaseFuncClass.ExecSQL("UPDATE " + tableName + " SET EsetnaploID = " + toID + staticUpdateCondition + " WHERE Rontott = 0 AND ProblemaDataID IN ("+ updateList.TrimEnd(',') + ")", con);
+            if (updateList != "")
+                DataBaseFuncClass.ExecSQL("UPDATE " + tableName + " SET EsetnaploID = " + toID + staticUpdateCondition + " WHERE Rontott = 0 AND EsetnaploID = " + fromID + " AND " + idField + " IN ("+ updateList.TrimEnd(',') + ")", con);
         }
         private void ProblemaPluszfeladat(string dateFrom, string dateTo, string toId)
         {
             if(!String.IsNullOrEmpty(dateFrom)&& String.IsNullOrEmpty(dateTo))
-                DataBaseFuncClass.ExecSQL("UPDATE CsGyJEsetnaploProblemaData SET ProblemaVege = " + dateFrom + " WHERE Rontott = 0 AND ProblemaDataID IN ( " + toId + " )", con);
+                DataBaseFuncClass.ExecSQL("UPDATE CsGyJEsetnaploProblemaData SET ProblemaVege = '" + DateTime.Parse(dateFrom).ToString("s") + "' WHERE Rontott = 0 AND ProblemaDataID IN ( " + toId + " )", con);
         }
         private void VeszhelyzetPluszFeladat(string dateFrom, string dateTo, string toId)
         {
-            if (dateFrom != dateTo)
-                DataBaseFuncClass.ExecSQL("UPDATE CsGyJVeszelyeztetettAdat SET Vege = " + dateFrom + " WHERE Rontott = 0 AND VeszelyeztetettId IN ( " + toId + " )", con);
+            if (!String.IsNullOrEmpty(dateFrom) && dateFrom != dateTo)
+                DataBaseFuncClass.ExecSQL("UPDATE CsGyJVeszelyeztetettAdat SET Vege = '" + DateTime.Parse(dateFrom).ToString("s") + "' WHERE Rontott = 0 AND VeszelyeztetettId IN ( " + toId + " )", con);
         }
     }
 }
