@@ -52,7 +52,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             sqlComm3.Parameters.Add("@myElsodlegesProblema", SqlDbType.Bit, 0, "ElsodlegesProblema");
             sqlComm3.Parameters.Add("@myProblemaKezdete", SqlDbType.DateTime, 0, "ProblemaKezdete");
             sqlComm3.Parameters.Add("@myProblemaVege", SqlDbType.DateTime, 0, "ProblemaVege");
-            sqlComm3.Parameters.Add("@myEspedig", SqlDbType.VarChar, 50, "Espedig");
+            sqlComm3.Parameters.Add("@myEspedig", SqlDbType.VarChar, 100, "Espedig");
             sqlComm3.Parameters.Add("@myRontott", SqlDbType.Bit, 0, "Rontott");
             sqlComm3.Parameters.Add("@myProblemaDataID", SqlDbType.Int, 0, "ProblemaDataID");
             sqlComm3.Parameters["@myProblemaDataID"].SourceVersion = DataRowVersion.Original;
