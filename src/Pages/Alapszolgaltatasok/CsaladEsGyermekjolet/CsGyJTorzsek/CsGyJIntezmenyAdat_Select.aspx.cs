@@ -100,10 +100,15 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         protected void Page_PreInit(object sender, EventArgs e)
         {
-            if (!IsPostBack) Session.Abandon();
             con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
 
             UniqCode = "CsGyjInti" + Iframe;
+            if (!IsPostBack)
+            {
+                Session.Remove(UniqCode + "SelMindPopUp");
+                Session.Remove(UniqCode + "Intezm");
+                Session.Remove(UniqCode + "IntJav");
+            }
             if (IsPostBack && Session[UniqCode + "IntJav"] != null)
             {
                 SelMindPopUp = (int)Session[UniqCode + "SelMindPopUp"];
