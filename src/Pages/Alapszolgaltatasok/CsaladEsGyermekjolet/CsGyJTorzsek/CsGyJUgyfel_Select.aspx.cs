@@ -188,7 +188,13 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
             ID.EditID = indi;
             ID.POPUP = "0";
-            ID.POPUPTYPE = TipusaDDB.SelectedValue == "8" ? Get_tipus(indi) : TipusaDDB.SelectedValue;
+            string tipus = TipusaDDB.SelectedValue;
+            if (tipus == "8")
+            {
+                int t;
+                tipus = int.TryParse(Get_tipus(indi), out t) && t >= 7 && t <= 12 ? (t - 5).ToString() : "1";
+            }
+            ID.POPUPTYPE = tipus;
 
             string Filter = "";
 
