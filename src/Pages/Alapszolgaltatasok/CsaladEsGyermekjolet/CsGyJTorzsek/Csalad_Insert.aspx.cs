@@ -484,6 +484,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             catch (Exception SaveError)
             {
                 MyMasterPage.SetPopupErrorMessage("A mentés közben a következő hiba történt:" + SaveError.ToString());
+                return;
+            }
+            finally
+            {
+                con.Close();
             }
             //session is ki van kapcsolva postback-nél és ha pager-t használunk
             Session.RemoveAll();
