@@ -8,7 +8,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 {
     public partial class JogiSzemelyek_Insert : System.Web.UI.Page
     {
-        private static int cimMutato = -1;
+        private int cimMutato = -1;
 
         private int MenuNumber = 111011;
 
@@ -46,7 +46,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             Session[UniqCode + "cimMutato"] = cimMutato;
         }
 
-        private static bool ujCim = false;
+        private bool ujCim = false;
 
         System.Data.SqlClient.SqlConnection con;
 
@@ -327,7 +327,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
             JogiSzemelyekIFC.Save_Main();
 
-            if (CimKozterPopupButtons.IDErtek.Text != "0")
+            if (CimKozterPopupButtons.IDErtek.Text != "0" || DDDBHSzVHRSz.SelectedValue != "0")
             {
                 if (TelephelyCimData.TelephelyDataTable.Rows.Count > 0)
                 {
@@ -404,10 +404,16 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             SaveRow["Cim"] = IrSzamTextBoxLabel.Text + " " + CimTelPopupButtons.NameErtek.Text + " ";
             if (DDDBHSzVHRSz.SelectedValue == "0") //Ha az elérhetőség HSZ
             {
-                SaveRow["KozterID"] = Convert.ToInt32(CimKozterPopupButtons.IDErtek.Text);
+                if (CimKozterPopupButtons.IDErtek.Text != "")
+                    SaveRow["KozterID"] = Convert.ToInt32(CimKozterPopupButtons.IDErtek.Text);
+                else
+                    SaveRow["KozterID"] = DBNull.Value;
                 SaveRow["KozteruletNev"] = CimKozterPopupButtons.NameErtek.Text.Trim();
                 SaveRow["Cim"] += CimKozterPopupButtons.NameErtek.Text + " ";
-                SaveRow["KoztJellegeID"] = Convert.ToInt32(CimKozterJellegPopupButtons.IDErtek.Text);
+                if (CimKozterJellegPopupButtons.IDErtek.Text != "")
+                    SaveRow["KoztJellegeID"] = Convert.ToInt32(CimKozterJellegPopupButtons.IDErtek.Text);
+                else
+                    SaveRow["KoztJellegeID"] = DBNull.Value;
                 SaveRow["KoztJellegeNev"] = CimKozterJellegPopupButtons.NameErtek.Text.Trim();
                 SaveRow["Cim"] += CimKozterJellegPopupButtons.NameErtek.Text + " ";
 
