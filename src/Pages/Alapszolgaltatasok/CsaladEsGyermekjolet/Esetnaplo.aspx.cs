@@ -580,7 +580,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             }
             MaxID++;
 
-            int fileCount = int.Parse(DataBaseFuncClass.RetriveOneRow("Select Isnull(max(ID),0) as number from dbo.CsGyJCselTervCsatolmanyok", con)["number"].ToString()); //az adatbázis tábla mostani legnagyobb azonosítója
+            int fileCount = int.Parse(DataBaseFuncClass.RetriveOneRow("Select Isnull(max(ID),0) as number from dbo.CsGyJCselTervCsatolmanyok", con)["number"].ToString()) + postedCselTervFiles.Count; //az adatbázis tábla mostani legnagyobb azonosítója, plusz a még nem mentett feltöltések száma
             string FName = "CselTerv" + (fileCount < 9 ? "0" : "") + (fileCount + 1).ToString() + fileExtension;
 
             CselekvesiTervTempEditRow = cselTervUploadData.Table.NewRow();
