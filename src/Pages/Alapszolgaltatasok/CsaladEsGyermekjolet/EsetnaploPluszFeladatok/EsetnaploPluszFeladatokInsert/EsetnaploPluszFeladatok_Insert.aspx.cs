@@ -136,6 +136,10 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         protected void Page_Unload(object sender, EventArgs e)
         {
             save_session();
+            if (con != null)
+            {
+                con.Close();
+            }
         }
         protected void Page_PreInit(object sender, EventArgs e)
         {
@@ -1260,7 +1264,16 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         private void TBLblTorlesztesek_TextChanged(object sender, EventArgs e)
         {
-            TBLblTorlHaviOsszeg.Text = (Convert.ToUInt32(TBLblHatralekMerteke.Text) / Convert.ToInt32(TBLblTorlesztesek.Text)).ToString();
+            uint hatralekOsszeg;
+            int torlesztesekSzama;
+            if (uint.TryParse(TBLblHatralekMerteke.Text, out hatralekOsszeg) && int.TryParse(TBLblTorlesztesek.Text, out torlesztesekSzama) && torlesztesekSzama > 0)
+            {
+                TBLblTorlHaviOsszeg.Text = (hatralekOsszeg / torlesztesekSzama).ToString();
+            }
+            else
+            {
+                TBLblTorlHaviOsszeg.Text = "";
+            }
         }
         private void HatralekShowlejart_CheckedChanged(object sender, EventArgs e)
         {
@@ -1612,9 +1625,14 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     adossagTipusData = adossagTipusDatas[hitelezoSor["HatralekID"].ToString()];
                     foreach (DataRow tipusSor in adossagTipusData.DTdataTable.Rows)
                     {
-                        if (tipusSor["AdTipDataID"].ToString() == DDDBBefizetes.SelectedValue && Convert.ToDouble(tipusSor["JelenlegiAdossag"].ToString()) < Convert.ToDouble(TBLblBefizErtek.Text))
+                        double elozoBefizetes = 0;
+                        if (!UjAdosKezBefiz && AdosKezBefizTempEditRow["AdosTipusID"].ToString() == tipusSor["AdTipDataID"].ToString() && !Convert.ToBoolean(AdosKezBefizTempEditRow[CBDBRontottBefizetes.Field]))
                         {
-                            BefizError.Text = "A befizetés összege nem lehet nagyobb mint a tartozási tétel jelenleg fennálló összege: " + Convert.ToDouble(tipusSor["JelenlegiAdossag"].ToString()).ToString("0 Ft");
+                            elozoBefizetes = Convert.ToDouble(AdosKezBefizTempEditRow["BefizErtek"].ToString());
+                        }
+                        if (tipusSor["AdTipDataID"].ToString() == DDDBBefizetes.SelectedValue && Convert.ToDouble(tipusSor["JelenlegiAdossag"].ToString()) + elozoBefizetes < Convert.ToDouble(TBLblBefizErtek.Text))
+                        {
+                            BefizError.Text = "A befizetés összege nem lehet nagyobb mint a tartozási tétel jelenleg fennálló összege: " + (Convert.ToDouble(tipusSor["JelenlegiAdossag"].ToString()) + elozoBefizetes).ToString("0 Ft");
                             BefizError.Visible = true;
                             return;
                         }
@@ -1647,16 +1665,19 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     adossagTipusData = adossagTipusDatas[hitelezoSor["HatralekID"].ToString()];
                     foreach (DataRow tipusSor in adossagTipusData.DTdataTable.Rows)
                     {
-                        hitelezoOsszeg += Convert.ToDouble(tipusSor["Merteke"].ToString());
+                        bool tipusRontott = Convert.ToBoolean(tipusSor["Rontott"]);
+                        if (!tipusRontott)
+                            hitelezoOsszeg += Convert.ToDouble(tipusSor["Merteke"].ToString());
                         double tipusOsszeg = 0;
                         foreach (DataRow befizetesSor in AdosKezBefizData.DTdataTable.Rows)
                         {
-                            if (tipusSor["AdTipDataID"].ToString() == befizetesSor["AdosTipusID"].ToString())
+                            if (tipusSor["AdTipDataID"].ToString() == befizetesSor["AdosTipusID"].ToString() && !Convert.ToBoolean(befizetesSor[CBDBRontottBefizetes.Field]))
                             {
                                 tipusOsszeg += Convert.ToDouble(befizetesSor["BefizErtek"].ToString());
                             }
                         }
-                        hitelezoOsszeg -= tipusOsszeg;
+                        if (!tipusRontott)
+                            hitelezoOsszeg -= tipusOsszeg;
                         tipusSor["JelenlegiAdossag"] = Convert.ToDouble(tipusSor["Merteke"].ToString()) - tipusOsszeg;
                     }
                     hitelezoSor[TBLblHatralekMerteke.Field] = hitelezoOsszeg;
