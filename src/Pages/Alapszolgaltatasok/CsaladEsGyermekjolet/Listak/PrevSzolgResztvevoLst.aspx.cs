@@ -232,7 +232,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
         {
             if (NumberRangeKor.GetTolBox.Text.Equals(string.Empty))
             {
-                InputDateRangeSzulDatuma.GetIgBox.Text = "1900.01.01";
+                InputDateRangeSzulDatuma.GetIgBox.Text = "2900.12.31";
                 return;
             }
             int years = int.Parse(NumberRangeKor.GetTolBox.Text);
@@ -250,14 +250,14 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
 
             if (NumberRangeKor.GetIgBox.Text.Equals(string.Empty))
             {
-                InputDateRangeSzulDatuma.GetTolBox.Text = "2900.12.31";
+                InputDateRangeSzulDatuma.GetTolBox.Text = "1900.01.01";
                 return;
             }
             int years = int.Parse(NumberRangeKor.GetIgBox.Text);
             DateTime currentDate = DateTime.Now;
 
-            // Kivonunk annyi évet a mai dátumból, amennyit a felhasználó megadott
-            DateTime resultDate = currentDate.AddYears(-years);
+            // Kivonunk eggyel több évet a mai dátumból, mint amennyit a felhasználó megadott, majd hozzáadunk egy napot
+            DateTime resultDate = currentDate.AddYears(-(years + 1)).AddDays(1);
 
             // Eredmény beállítása a szövegdobozba
             InputDateRangeSzulDatuma.GetTolBox.Text = resultDate.ToString("yyyy.MM.dd");
