@@ -108,7 +108,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
         {
             if (NumberRangeKor.TolText.Equals(string.Empty))
             {
-                InputDateRangeSzulDatuma.IgText = "1900.01.01";
+                InputDateRangeSzulDatuma.IgText = "";
                 return;
             }
             int years = int.Parse(NumberRangeKor.TolText);
@@ -126,14 +126,14 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
 
             if (NumberRangeKor.IgText.Equals(string.Empty))
             {
-                InputDateRangeSzulDatuma.TolText = "2900.12.31";
+                InputDateRangeSzulDatuma.TolText = "";
                 return;
             }
             int years = int.Parse(NumberRangeKor.IgText);
             DateTime currentDate = DateTime.Now;
 
-            // Kivonunk annyi évet a mai dátumból, amennyit a felhasználó megadott
-            DateTime resultDate = currentDate.AddYears(-years);
+            // Kivonunk eggyel több évet a mai dátumból, mint amennyit a felhasználó megadott, majd hozzáadunk egy napot
+            DateTime resultDate = currentDate.AddYears(-(years + 1)).AddDays(1);
 
             // Eredmény beállítása a szövegdobozba
             InputDateRangeSzulDatuma.TolText = resultDate.ToString("yyyy.MM.dd");
