@@ -46,7 +46,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
             cmdInsert.Parameters.Add("@myPanaszkodoID", SqlDbType.Int, 0, "PanaszkodoID");
             cmdInsert.Parameters.Add("@myDatum", SqlDbType.DateTime, 0, "Datum");
             cmdInsert.Parameters.Add("@myPanaszTargya", SqlDbType.VarChar, 200, "PanaszTargya");
-            cmdInsert.Parameters.Add("@myPanaszSzovege", SqlDbType.Text, 200, "PanaszSzovege");
+            cmdInsert.Parameters.Add("@myPanaszSzovege", SqlDbType.Text, 0, "PanaszSzovege");
             cmdInsert.Parameters.Add("@myEredmenye", SqlDbType.VarChar, 200, "Eredmenye");
             cmdInsert.Parameters.Add("@mylezarva", SqlDbType.Bit, 1, "lezarva");
             cmdInsert.Parameters.Add("@myJogKepvNeve", SqlDbType.VarChar, 100, "JogKepvNeve");
@@ -70,7 +70,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
             cmdUpdate.Parameters.Add("@myPanaszkodoID", SqlDbType.Int, 0, "PanaszkodoID");
             cmdUpdate.Parameters.Add("@myDatum", SqlDbType.DateTime, 0, "Datum");
             cmdUpdate.Parameters.Add("@myPanaszTargya", SqlDbType.VarChar, 200, "PanaszTargya");
-            cmdUpdate.Parameters.Add("@myPanaszSzovege", SqlDbType.Text, 200, "PanaszSzovege");
+            cmdUpdate.Parameters.Add("@myPanaszSzovege", SqlDbType.Text, 0, "PanaszSzovege");
             cmdUpdate.Parameters.Add("@myEredmenye", SqlDbType.VarChar, 200, "Eredmenye");
             cmdUpdate.Parameters.Add("@mylezarva", SqlDbType.Bit, 1, "lezarva");
             cmdUpdate.Parameters.Add("@myJogKepvNeve", SqlDbType.VarChar, 100, "JogKepvNeve");
