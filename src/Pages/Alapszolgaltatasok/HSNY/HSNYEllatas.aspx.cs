@@ -736,7 +736,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             if (HSNYFelulvizsgalat != null)
             {
                 foreach (DataRow dr in HSNYFelulvizsgalat.FelulvizsgalatDataTable.Rows)
-                    dr["HSNYFelvetelID"] = EllatasokSzGC.InsUpgIndex;
+                    if (dr.RowState != DataRowState.Deleted)
+                        dr["HSNYFelvetelID"] = EllatasokSzGC.InsUpgIndex;
                 if (con.State != ConnectionState.Open) { con.Open(); };
                 HSNYFelulvizsgalat.FelulvizsgalatSqlDataAdapter.Update(HSNYFelulvizsgalat.FelulvizsgalatDataTable);
             }
@@ -745,7 +746,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             if (Panaszka != null)
             {
                 foreach (DataRow dr in Panaszka.HSNYPanaszDataTable.Rows)
-                    dr["HSNYFelvetelID"] = EllatasokSzGC.InsUpgIndex;
+                    if (dr.RowState != DataRowState.Deleted)
+                        dr["HSNYFelvetelID"] = EllatasokSzGC.InsUpgIndex;
                 if (con.State != ConnectionState.Open) { con.Open(); };
                 Panaszka.HSNYPanaszSqlDataAdapter.Update(Panaszka.HSNYPanaszDataTable);
             }
@@ -1535,6 +1537,10 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             PanaszSzovegeTextBoxLabel.Text = ParamRow["PanaszSzovege"].ToString();
             EredmenyeTextBoxLabel.Text = ParamRow["Eredmenye"].ToString();
             lezarvaCheckBoxDB.Checked = (bool)ParamRow["lezarva"];
+            JogKepviNevTextBoxLabel1.Text = ParamRow["JogKepvNeve"].ToString();
+            JogKepvTelTextBoxLabel.Text = ParamRow["JogKepvTel"].ToString();
+            JogKepvEmailTextBoxLabel.Text = ParamRow["JogKepvEmail"].ToString();
+            JogKepvCimeTextBoxLabel.Text = ParamRow["JogKepvCime"].ToString();
         }
 
         /// <summary>
