@@ -37,10 +37,6 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Kesedelmek
         protected void Page_PreInit(object sender, EventArgs e)
         {
             con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
-            if (!IsPostBack)
-            {
-                Session.Abandon();
-            }
             UniqCode = "DijHat" + Request.QueryString["Iframe"];
             if (Session[UniqCode + "intSelMindPopUp"] != null)
             {
@@ -347,6 +343,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Kesedelmek
             {
                 HaviOsszeg = Szumma / Torlesztese;
                 TBLblTorlHaviOsszeg.Text = HaviOsszeg.ToString();
+                BtnMentes.Enabled = true;
             }
             else
             {
