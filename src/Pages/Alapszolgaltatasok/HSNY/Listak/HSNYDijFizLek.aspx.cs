@@ -276,7 +276,13 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Listak
 			ExcelPackage excel = new ExcelPackage();
 
 			Create_TotzsLap_Excel(excel, Szuro);
-			Fill_Excel(fizetesekek.DTdataTable, excel);
+			DataTable szurtAdatok = fizetesekek.DTdataTable.Clone();
+			foreach (DataRow sor in fizetesekek.DTdataTable.Rows)
+			{
+				if (sor["Datum"] != DBNull.Value && (DateTime)sor["Datum"] >= IDRlekerd.GetDateTimeTol.Date && (DateTime)sor["Datum"] < IDRlekerd.GetDateTimeIg.Date.AddDays(1))
+					szurtAdatok.ImportRow(sor);
+			}
+			Fill_Excel(szurtAdatok, excel);
 			
 			using (var memoryStream = new MemoryStream())
 			{
