@@ -325,7 +325,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
             }
             JelzoRendIFC.Save_Main();
 
-            if (CimKozterPopupButtons.IDErtek.Text != "0")
+            if (DDDBHSzVHRSz.SelectedValue != "0" || CimKozterPopupButtons.IDErtek.Text != "0")
             {
                 if (TelephelyCimData.TelephelyDataTable.Rows.Count > 0)
                 {
