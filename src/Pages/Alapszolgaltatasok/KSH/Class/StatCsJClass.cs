@@ -43,7 +43,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sqlBuild.AppendLine(@"LEFT JOIN SzeCsaladTag AS T ON T.UgyfelID = ufi.UgyfelID AND T.CsaladdalEgyuttEl = 1");
             sqlBuild.AppendLine(@"LEFT JOIN SzeCsalad AS Cs ON T.CsaladID = Cs.FakeID");
             sqlBuild.AppendLine(@"");
-            sqlBuild.AppendLine(@"WHERE @telepulesNev like CT.TelepulesNev");
+            sqlBuild.AppendLine(@"WHERE CT.TelepulesNev LIKE @telepulesNev");
             sqlBuild.AppendLine(@"");
 
             sqlBuild.AppendLine(@"SELECT DISTINCT * FROM @eredTable WHERE CsaladID IS NOT NULL");
@@ -318,7 +318,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sqlBuild.AppendLine(@"LEFT JOIN CimTelepules AS CT ON C.TelepulesID = CT.TelepulesID");
             sqlBuild.AppendLine(@"");
             sqlBuild.AppendLine(@"SELECT * FROM @EredTable");
-            sqlBuild.AppendLine(@"WHERE @telepulesNev like TelepulesNev");
+            sqlBuild.AppendLine(@"WHERE TelepulesNev LIKE @telepulesNev");
 
 
             SqlCommand cmd = con.CreateCommand();
