@@ -40,7 +40,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.kodtarak
             
             ((HtmlGenericControl)Master.FindControl("MenuNameHolder")).InnerText = "Szociális Étkeztetés/Étkeztetés törzsadatok/Személyi térítési díj számítás beállításai";
             
-            if (TTerDijSzamMod == null)
+            if (!IsPostBack || TTerDijSzamMod == null)
             {
                 TerDijSzamModDDDB.FillFromArray(Szoveg.TerDijSzamMod, false);
                 SzallDijSzamModDDDB.FillFromArray(Szoveg.SzallDijSzamMod, false);
