@@ -14,16 +14,16 @@ namespace synoro.Pages.Common
     public partial class IntezmenyAdat : System.Web.UI.Page
     {
         readonly string PARAM_MODUL = "MODUL";
-        private static bool ujIntezmeny = false;
-        private static DataTable IntezmenyTable;
-        private static SqlDataAdapter DataAdapter;
+        private static bool ujIntezmeny { get { return (bool?)HttpContext.Current.Session["IntezmenyAdat_ujIntezmeny"] ?? false; } set { HttpContext.Current.Session["IntezmenyAdat_ujIntezmeny"] = value; } }
+        private static DataTable IntezmenyTable { get { return HttpContext.Current.Session["IntezmenyAdat_IntezmenyTable"] as DataTable; } set { HttpContext.Current.Session["IntezmenyAdat_IntezmenyTable"] = value; } }
+        private SqlDataAdapter DataAdapter;
         IErrorMasterP MyMasterPage;
 
 
 
-        private static bool ujCimPopup = false;
-        private static int cimPopupMutato = -1; //-1 = nincs popup nyitva, 0 = új rekordnak, >0 = adatbázis rekord id-ja
-        private static DataRow TempEditRow;
+        private static bool ujCimPopup { get { return (bool?)HttpContext.Current.Session["IntezmenyAdat_ujCimPopup"] ?? false; } set { HttpContext.Current.Session["IntezmenyAdat_ujCimPopup"] = value; } }
+        private static int cimPopupMutato { get { return (int?)HttpContext.Current.Session["IntezmenyAdat_cimPopupMutato"] ?? -1; } set { HttpContext.Current.Session["IntezmenyAdat_cimPopupMutato"] = value; } } //-1 = nincs popup nyitva, 0 = új rekordnak, >0 = adatbázis rekord id-ja
+        private static DataRow TempEditRow { get { return HttpContext.Current.Session["IntezmenyAdat_TempEditRow"] as DataRow; } set { HttpContext.Current.Session["IntezmenyAdat_TempEditRow"] = value; } }
         private bool Szolg;
         SqlConnection con;
         private string MODUL {
@@ -46,8 +46,8 @@ namespace synoro.Pages.Common
             }
             return Convert.ToInt32(DataBaseFuncClass.RetriveOneCell(new SelectString($"SELECT IntezmenyID FROM Intezmeny WHERE ModulAzon = '{(SzoID ?? "").Replace("'", "''")}' ORDER BY IntezmenyID", "IntezmenyID"), "IntezmenyID", con));
         }
-        private static GesztorTelep GesztorData;
-        private static IntezmenyTelephely IntTelephelyData;
+        private static GesztorTelep GesztorData { get { return HttpContext.Current.Session["IntezmenyAdat_GesztorData"] as GesztorTelep; } set { HttpContext.Current.Session["IntezmenyAdat_GesztorData"] = value; } }
+        private static IntezmenyTelephely IntTelephelyData { get { return HttpContext.Current.Session["IntezmenyAdat_IntTelephelyData"] as IntezmenyTelephely; } set { HttpContext.Current.Session["IntezmenyAdat_IntTelephelyData"] = value; } }
 
         protected void Page_Load(object sender, EventArgs e) {
             #region connection
@@ -230,8 +230,8 @@ namespace synoro.Pages.Common
             TBLblGesztorIrSzam.Text = "";
             GesztorTelepulesPopupWindow.reset();
         }
-        private static bool ujGesztorPopup = false;
-        private static int GesztorPopupMutato = -1;
+        private static bool ujGesztorPopup { get { return (bool?)HttpContext.Current.Session["IntezmenyAdat_ujGesztorPopup"] ?? false; } set { HttpContext.Current.Session["IntezmenyAdat_ujGesztorPopup"] = value; } }
+        private static int GesztorPopupMutato { get { return (int?)HttpContext.Current.Session["IntezmenyAdat_GesztorPopupMutato"] ?? -1; } set { HttpContext.Current.Session["IntezmenyAdat_GesztorPopupMutato"] = value; } }
 
         private void GesztorReszletesBPCCancelButton_Click(object sender, EventArgs e) {
             ujGesztorPopup = false;
