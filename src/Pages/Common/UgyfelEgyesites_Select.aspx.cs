@@ -341,9 +341,11 @@ namespace synoro.Pages.Common
                 EsetnaploEgyesites Esegy = new EsetnaploEgyesites(newDataTable1, newDataTable2, con);
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MyMasterPage.SetPopupErrorMessage(ex.ToString());
 
+                return true;
             }
 
             updateSentence = 
