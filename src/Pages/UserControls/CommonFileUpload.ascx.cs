@@ -116,7 +116,9 @@ namespace synoro.Pages.UserControls
                 StatusLabel.Text = StatusLabel.Text + " A fájl mérete túl nagy, a fájl legfeljebb 15 megabyte lehet";
                 return;
             }
-            if (!System.Linq.Enumerable.Contains(fileTypes, FileUploadControl.PostedFile.ContentType))
+            string[] fileExts = new string[] { ".pdf", ".bmp", ".csv", ".gif", ".jpg", ".jpeg", ".xls", ".xlsx", ".doc", ".docx", ".txt", ".rtf", ".rtx", ".html", ".odf", ".odt", ".ods" };
+            if (!System.Linq.Enumerable.Contains(fileTypes, FileUploadControl.PostedFile.ContentType)
+                || !System.Linq.Enumerable.Contains(fileExts, System.IO.Path.GetExtension(FileUploadControl.FileName).ToLowerInvariant()))
             {
                 StatusLabel.Text = StatusLabel.Text + " Nem megfelelő fájlformátum, engedélyezett fájlformátumok: pdf, bmp, csv, gif, jpg, jpeg, xls ,xlsx, doc, docx, txt, rtf, rtx, html, odf, odt, ods";
                 return;
