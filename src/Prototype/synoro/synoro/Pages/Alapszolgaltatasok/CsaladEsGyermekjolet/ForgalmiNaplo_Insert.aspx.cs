@@ -332,6 +332,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     }
                     else
                     {
+                        if (JavHatIntFelulvList == null)
+                        {
+                            JavHatIntFelulvList = new Dictionary<string, ForgJavaslatFelulvizsgalat>();
+                        }
+                        JavHatIntFelulvList[JavHatIntTempEditRow["MegtettJavaslatID"].ToString()] = JavaslattetelFelulvizsgalatData;
                         JavHatIntTempEditRow["UtFelvHatszam"] = "--------------";
                         JavHatIntTempEditRow["UtsoFelulvDontes"] = "--------------";
                         JavHatIntTempEditRow["MegszunesOkNev"] = "------------------------------------------";
@@ -346,6 +351,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             {
                 SaveJavaslattetel(JavHatIntTempEditRow);
                 JavaslattetelHatIntData.DataTable.Rows.Add(JavHatIntTempEditRow);
+                if (JavHatIntFelulvList == null)
+                {
+                    JavHatIntFelulvList = new Dictionary<string, ForgJavaslatFelulvizsgalat>();
+                }
+                JavHatIntFelulvList[JavHatIntTempEditRow["MegtettJavaslatID"].ToString()] = JavaslattetelFelulvizsgalatData;
             }
 
             Fuggvenyek.ReloadGrid(JavHatIntGridView, JavaslattetelHatIntData.DataTable);
@@ -648,9 +658,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 {                                            
                     if(dr["JavaslatNeve"].ToString()=="nevelésbe vétel" || dr["JavaslatNeve"].ToString()=="családba fogadás")
                     {
-                        if (JavHatIntFelulvList != null)
                         {
-                            if (JavHatIntFelulvList.Keys.Contains(dr["MegtettJavaslatID"].ToString()))
+                            if (JavHatIntFelulvList != null && JavHatIntFelulvList.Keys.Contains(dr["MegtettJavaslatID"].ToString()))
                             {
                                 JavaslattetelFelulvizsgalatData = JavHatIntFelulvList[dr["MegtettJavaslatID"].ToString()];
                             }
