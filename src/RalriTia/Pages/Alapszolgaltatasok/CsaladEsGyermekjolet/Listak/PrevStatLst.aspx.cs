@@ -519,7 +519,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
         {
             if (NumberRangeKor.GetTolBox.Text.Equals(string.Empty))
             {
-                InputDateRangeSzulDatuma.GetIgBox.Text = "1900.01.01";
+                InputDateRangeSzulDatuma.GetIgBox.Text = "";
                 return;
             }
             DateTime now = DateTime.Now.AddYears(-int.Parse(NumberRangeKor.GetTolBox.Text));
@@ -530,11 +530,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
         {
             if (NumberRangeKor.GetIgBox.Text.Equals(string.Empty))
             {
-                InputDateRangeSzulDatuma.GetTolBox.Text = "2900.12.31";
+                InputDateRangeSzulDatuma.GetTolBox.Text = "";
                 return;
             }
 
-            DateTime now = DateTime.Now.AddYears(-int.Parse(NumberRangeKor.GetIgBox.Text));
+            DateTime now = DateTime.Now.AddYears(-int.Parse(NumberRangeKor.GetIgBox.Text) - 1).AddDays(1);
             InputDateRangeSzulDatuma.GetTolBox.Text = now.ToString("yyyy.MM.dd");
         }
 
