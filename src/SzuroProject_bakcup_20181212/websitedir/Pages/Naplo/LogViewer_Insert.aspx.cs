@@ -82,8 +82,11 @@ namespace synoro.Pages.Naplo
             {
                 string LOAD = Request.QueryString["LOAD"];
                 LogViewerIFC.myAdatok = (InsData_LogViewer)Session[LOAD];
-                LogViewerIFC.myAdatok.Init();
-                LogViewerIFC.Init();
+                if (LogViewerIFC.myAdatok != null)
+                {
+                    LogViewerIFC.myAdatok.Init();
+                    LogViewerIFC.Init();
+                }
             }
 
             VegeButton.Click += new EventHandler(VegeButton_Click);
