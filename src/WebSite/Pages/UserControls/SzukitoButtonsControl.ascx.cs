@@ -78,9 +78,9 @@ namespace synoro.Pages.UserControls
 
         public void Init_panel( SzukitoGridControl aktSzControl)
         {
-            if (_CancelEnable)
-                SzBCButtonSave.Click += aktSzControl.SaveButton_Click;
             if (_SaveEnable)
+                SzBCButtonSave.Click += aktSzControl.SaveButton_Click;
+            if (_CancelEnable)
                SzBCButtonCancel.Click += aktSzControl.CancelButton_Click;
         }
 
