@@ -66,6 +66,8 @@ namespace synoro.Class
             //Átmásoljuk a temp-be
             Microsoft.Office.Interop.Word.Application wordApp = new Microsoft.Office.Interop.Word.Application();
             Microsoft.Office.Interop.Word.Document doc = null;
+            try
+            {
 
             //if exists , delete it
             if (File.Exists(temppath))
@@ -112,7 +114,7 @@ namespace synoro.Class
 
                     i++;
                     row = datadt.Rows[i];
-                    i = end;
+                    i = end - 1;
 
                     FindAndReplace(wordApp, row["variable"].ToString(), stb);
                 }
@@ -135,8 +137,13 @@ namespace synoro.Class
                 throw;
             }
 
-            //Word-öt kilépjük
-            wordApp.Quit(ref miss, ref miss, ref miss);
+            }
+            finally
+            {
+                //Word-öt kilépjük
+                object quitMiss = System.Reflection.Missing.Value;
+                wordApp.Quit(ref quitMiss, ref quitMiss, ref quitMiss);
+            }
 
 
             filen = "temp" + dr["Filename"].ToString();
