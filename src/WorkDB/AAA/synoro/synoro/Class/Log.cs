@@ -35,8 +35,12 @@ namespace synoro.Class
         }
 
 
+        private static readonly object LogLock = new object();
+
         public static void WriteLog(string CatalogSTR, LogEvent Event, String Content, int Where = 0, string Azon = "")
         {
+            lock (LogLock)
+            {
             FilePath = LogPath + CatalogSTR + @"\" + String.Format("LOG{0}.XML", DateTime.Now.ToString("yyyyMM"));
             XmlWriterSettings xmlWriterSettings = new XmlWriterSettings();
             xmlWriterSettings.NewLineOnAttributes = true;
@@ -94,6 +98,7 @@ namespace synoro.Class
                 LastAddedEmployee.AddAfterSelf(new XElement("Log", elements));
 
                 loaded.Save(FilePath);
+            }
             }
         }
 
@@ -319,9 +324,9 @@ namespace synoro.Class
                     if (sold != snew)
                     {
                         EventSB.AppendLine("<" + FieldName + ">");
-                        EventSB.AppendLine("<caption>" + myrow["FieldCaption"].ToString() + "</caption>");
-                        EventSB.AppendLine("<oldValue>" + sold + "</oldValue>");
-                        EventSB.AppendLine("<newValue>" + snew + "</newValue>");
+                        EventSB.AppendLine("<caption>" + System.Security.SecurityElement.Escape(myrow["FieldCaption"].ToString()) + "</caption>");
+                        EventSB.AppendLine("<oldValue>" + System.Security.SecurityElement.Escape(sold) + "</oldValue>");
+                        EventSB.AppendLine("<newValue>" + System.Security.SecurityElement.Escape(snew) + "</newValue>");
                         EventSB.AppendLine("</" + FieldName + ">");
                     }
                 }
@@ -349,16 +354,16 @@ namespace synoro.Class
                         if ((mostTemp.RowState == DataRowState.Modified) && (sold != snew))
                         {
                             EventSB.AppendLine("<" + FieldName + ">");
-                            EventSB.AppendLine("<caption>" + myrow["FieldCaption"].ToString() + "</caption>");
-                            EventSB.AppendLine("<oldValue>" + sold + "</oldValue>");
-                            EventSB.AppendLine("<newValue>" + snew + "</newValue>");
+                            EventSB.AppendLine("<caption>" + System.Security.SecurityElement.Escape(myrow["FieldCaption"].ToString()) + "</caption>");
+                            EventSB.AppendLine("<oldValue>" + System.Security.SecurityElement.Escape(sold) + "</oldValue>");
+                            EventSB.AppendLine("<newValue>" + System.Security.SecurityElement.Escape(snew) + "</newValue>");
                             EventSB.AppendLine("</" + FieldName + ">");
                         }
                         if (mostTemp.RowState == DataRowState.Deleted)
                         {
                             EventSB.AppendLine("<" + FieldName + ">");
-                            EventSB.AppendLine("<caption>" + myrow["FieldCaption"].ToString() + "</caption>");
-                            EventSB.AppendLine("<oldValue>" + sold + "</oldValue>");
+                            EventSB.AppendLine("<caption>" + System.Security.SecurityElement.Escape(myrow["FieldCaption"].ToString()) + "</caption>");
+                            EventSB.AppendLine("<oldValue>" + System.Security.SecurityElement.Escape(sold) + "</oldValue>");
                             EventSB.AppendLine("<newValue>Törölve</newValue>");
                             EventSB.AppendLine("</" + FieldName + ">");
                         }
