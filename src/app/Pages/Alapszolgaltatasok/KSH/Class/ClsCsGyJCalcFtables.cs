@@ -47,7 +47,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             Query.AppendLine(",ROUND((SELECT ISNULL( SUM(D2MK.MunkaorakSzama*XX.szorzo/40.0) ,0 ) FROM CsGyJDolgozoMunkakorData AS D2MK");
             Query.AppendLine("LEFT OUTER JOIN (SELECT 1 ID, 5.00 szorzo UNION SELECT 2, 1.00 UNION SELECT 3, 0.25) AS XX ON XX.ID = D2MK.Munkarend");
             Query.AppendLine("WHERE D2MK.DolgozoID = D.DolgozoID AND D2MK.TelephelyID=@TelephelyID ),1) AS ido");
-            Query.AppendLine(", ISNULL(DATEDIFF(YEAR, D.SzulIdo, '2024-12-31') - CASE WHEN MONTH(D.SzulIdo) > 12 OR (MONTH(D.SzulIdo) = 12 AND DAY(D.SzulIdo) > 31) THEN 1 ELSE 0 END, 0) AS Kora, D.Neme");
+            Query.AppendLine(", ISNULL(DATEDIFF(YEAR, D.SzulIdo, @IG) - CASE WHEN MONTH(D.SzulIdo) > 12 OR (MONTH(D.SzulIdo) = 12 AND DAY(D.SzulIdo) > 31) THEN 1 ELSE 0 END, 0) AS Kora, D.Neme");
             Query.AppendLine("FROM Dolgozo AS D");
             Query.AppendLine("LEFT OUTER JOIN CsGyJDolgozoMunkakorData AS DMK ON DMK.DolgozoID = D.DolgozoID AND DMK.TelephelyID=@TelephelyID");
             Query.AppendLine("WHERE D.SzolgVagyKp = @SzolgalatVagyKozpont AND MunkaKezdete<@IG AND ISNULL(MunkaVege,'2990.12.31')>@TOL AND DMK.TelephelyID=@TelephelyID");
