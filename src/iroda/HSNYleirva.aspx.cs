@@ -236,7 +236,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
 
                 DataTable tmpTabl = myFeladas.DTdataTable;
                 decimal hatralek = tmpTabl.AsEnumerable()
-                        .Select(r => r.Field<decimal>("HaviDij")).Sum();
+                        .Select(r => Convert.ToDecimal(r["Hatralek"])).Sum();
 
                 this.BtnSave.Visible = this.TBLSzumma.Visible = true;
                 this.TBLSzumma.Text = hatralek.ToString();
