@@ -106,7 +106,7 @@ namespace synoro.Pages.UserControls
                 this.InputNumIg.BackColor = value ? System.Drawing.Color.LightGray : System.Drawing.Color.White;
                 this.InputNumIg.ReadOnly = value;
 
-                this.RFVInputNumIg.Enabled = !value;
+                this.RFVInputNumTol.Enabled = this.RFVInputNumIg.Enabled = !value;
             }
         }
 
