@@ -112,7 +112,7 @@ namespace synoro.Pages.UserControls
                 String selected_modul = "1";
                 if (Request.QueryString["MODUL"] != null)
                 {
-                    selected_modul = Request.QueryString["MODUL"].ToString();
+                    selected_modul = HttpUtility.UrlEncode(Request.QueryString["MODUL"].ToString());
                 }
                 Log.UniqCode++;
                 if (value != "")
