@@ -30,6 +30,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
 
         //MindPopUp
         int intSelMindPopUp = 0;
+        bool mentesMegerositve = false;
         System.Data.SqlClient.SqlConnection con;
         private string POPUP
         {
@@ -911,10 +912,10 @@ MasFizetDijatCheckBoxDB.Visible = false;
             int actcount = Convert.ToInt32(DBCommand.ExecuteScalar());
             con.Close();
 
-            if ((POPUP != "1") && (actcount > 1))
+            if ((POPUP != "1") && !mentesMegerositve && (actcount > (ujKerelem ? 0 : 1)))
             {
                 // a rögzítés idejére figyelmeztetés
-                chcekInfo.Text = "<strong>" + UgyfelPopupButtons.Text + "</strong> jogosult részére már van ilyen állapotú kérelem rögzítve az utolsó 60 napban, biztos menteni akarja?";
+                chcekInfo.Text = "<strong>" + HttpUtility.HtmlEncode(UgyfelPopupButtons.Text) + "</strong> jogosult részére már van ilyen állapotú kérelem rögzítve az utolsó 60 napban, biztos menteni akarja?";
                 PopupControl.PopupControlID = "ConfirmPanel";
                 PopupControl.Show();
                 return;
@@ -1029,6 +1030,9 @@ MasFizetDijatCheckBoxDB.Visible = false;
 
         protected void YesButton_Click(object sender, EventArgs e)
         {
+            PopupControl.Hide();
+            mentesMegerositve = true;
+            SaveButton_Click(sender, e);
 
             AllapotDDDB.FillFromArray(Szoveg.HSNYKerelemAllapota, true);
         }
