@@ -245,7 +245,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             LoadEsetkereles(EsetkezelesTempEditRow);
 
             bool setVisibleORReadonly = EsetkezelesTempEditRow.RowState == DataRowState.Added;
-            DDDBKozpontnalVegzett.ReadOnly = DDDBEsetkezeles.ReadOnly = BPCEsetkezeles.GetDeletButton.Visible = setVisibleORReadonly;
+            DDDBKozpontnalVegzett.ReadOnly = DDDBEsetkezeles.ReadOnly = !setVisibleORReadonly;
+            BPCEsetkezeles.GetDeletButton.Visible = setVisibleORReadonly;
             PopupVisable(EsetkezelesPopup, true);
             CBDBRontott.Visible = !setVisibleORReadonly;
             TBLblEsetkezEspedig.Visible = DDDBEsetkezeles.SelectedText == "egyéb";
@@ -327,6 +328,12 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             int max_file_plus_1 = int.Parse(DataBaseFuncClass.RetriveOneRow("Select Isnull(max(ID),0) as number from dbo.CsGyJForgIntCsatolmanyok", con)["number"].ToString());
             string fileName = "ForgInt" + (max_file_plus_1 < 9 ? "0" : "") + (max_file_plus_1 + 1).ToString()
                 + System.IO.Path.GetExtension(AsyncFileUploadForgInt.FileName);//hogy megmaradjon a fájl kiterjesztése
+            while (File.Exists(ForgIntPath + "\\" + fileName))
+            {
+                max_file_plus_1++;
+                fileName = "ForgInt" + (max_file_plus_1 < 9 ? "0" : "") + (max_file_plus_1 + 1).ToString()
+                    + System.IO.Path.GetExtension(AsyncFileUploadForgInt.FileName);
+            }
             ForgIntezTempEditRow = ForgIntUploadData.Table.NewRow();
             ForgIntezTempEditRow["ID"] = maxId;
             ForgIntezTempEditRow["Path"] = fileName;
