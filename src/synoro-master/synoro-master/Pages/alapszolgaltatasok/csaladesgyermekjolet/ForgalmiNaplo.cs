@@ -478,7 +478,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
 
                 LblRogzitoUser.Text = User.Identity.Name;
-                int sorszam = Convert.ToInt32(DataBaseFuncClass.RetriveOneCell("SELECT ISNULL(" + Sorszam + @",0) AS " + Sorszam + " FROM CSGYEgyeniAzon WHERE Year = " + Ev, Sorszam, con)) + 1;
+                DataBaseFuncClass.ExecSQL("IF NOT EXISTS (SELECT 1 FROM CSGYEgyeniAzon WHERE Year = " + Ev + ") INSERT INTO CSGYEgyeniAzon (Year) VALUES (" + Ev + ")", con);
+                int sorszam = Convert.ToInt32(DataBaseFuncClass.RetriveOneCell("UPDATE CSGYEgyeniAzon SET " + Sorszam + " = ISNULL(" + Sorszam + @",0) + 1 WHERE Year = " + Ev + " SELECT " + Sorszam + " FROM CSGYEgyeniAzon WHERE Year = " + Ev, Sorszam, con));
                 TBLblSorszam.Text = sorszam.ToString();
                 if (sorszam == 1 && Convert.ToInt32(DataBaseFuncClass.RetriveOneCell("SELECT 1 AS " + Sorszam + @" FROM CSGYEgyeniAzon WHERE Year = " + Ev, Sorszam, con)) == 0)
                 {
@@ -587,7 +588,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             if (ujNaplo)
             {
                 DataBaseFuncClass.ExecSQL("UPDATE CSGYEgyeniAzon SET " + Sorszam + " = " + TBLblSorszam.Text +
-                                                         " WHERE Year = " + Ev, con);
+                                                         " WHERE Year = " + Ev + " AND ISNULL(" + Sorszam + ",0) < " + TBLblSorszam.Text, con);
             }
 
             PostSave();
