@@ -42,9 +42,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         protected void Page_PreInit(object sender, EventArgs e)
         {
-            if (!IsPostBack) Session.Abandon();
-
             UniqCode = "CsGyjInti" + Iframe;
+            if (!IsPostBack) foreach (string k in new[] { "Intezm", "IntJav", "IntezmenyMutato", "GesztorMutato", "TelephelyMutato", "myCsGyJDolgozoMunkakor" }) Session.Remove(UniqCode + k);
             if (IsPostBack && Session[UniqCode + "IntJav"] != null)
             {
                 Intezm = (IntezmenyClass)Session[UniqCode + "Intezm"];
