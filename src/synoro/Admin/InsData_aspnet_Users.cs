@@ -16,9 +16,10 @@ namespace synoro.Admin {
             SIS.ID_string = "UserId";
         }
         public override void Get_New_Row(ref DataRow ujsor) {
-            ujsor["AdomanyID"] = 0;
-            ujsor["Megnevezes"] = "";
-            ujsor["Aktiv"] = true;
+            ujsor["UserId"] = Guid.NewGuid();
+            ujsor["UserName"] = "";
+            ujsor["LoweredUserName"] = "";
+            ujsor["LastActivityDate"] = DateTime.Now;
         }
 
         public override void Init() {
