@@ -86,7 +86,9 @@ namespace synoro.Admin {
             if (POPUP != "1") {
                 ((HtmlGenericControl)Master.FindControl("MenuNameHolder")).InnerText = "Admin/Users";
             }
-            myUsers = new AdminUsers("", con);
+            if (!IsPostBack || myUsers == null) {
+                myUsers = new AdminUsers("", con);
+            }
             UsersGridView.DataSource = myUsers.UsersDataTable.DefaultView;
             UsersGridView.DataBind();
 
@@ -148,7 +150,8 @@ namespace synoro.Admin {
         private void UserDeletButton_Click(Object sender, EventArgs e) {
             if (DataBaseFuncClass.NumOfOccurence("aspnet_UsersInRoles", "UserId='" + UsersMutato + "'", con) == 0) {
                 if (DataBaseFuncClass.NumOfOccurence("aspnet_UsersInDataBases", "UserId='" + UsersMutato + "'", con) == 0) {
-                    Membership.DeleteUser(UserNameTextBoxLabel.Text);
+                    if (!ujUsers)
+                        Membership.DeleteUser(UserNameTextBoxLabel.Text);
                     myUsers = new AdminUsers("", con);
                     UsersGridView.DataSource = myUsers.UsersDataTable.DefaultView;
                     UsersGridView.DataBind();
@@ -238,6 +241,7 @@ namespace synoro.Admin {
             myUSerInRoles.Update(con);
             myUserInDB.Update(con);
 
+            myUsers = new AdminUsers("", con);
             UsersGridView.DataSource = myUsers.UsersDataTable.DefaultView;
             UsersGridView.DataBind();
 
@@ -346,7 +350,7 @@ namespace synoro.Admin {
             int TorlendoIndex = Convert.ToInt32(DataBasesGridView.SelectedDataKey.Value);
             foreach (DataRow dr in myUserInDB.DataBasesDataTable.Rows)
             {
-                if (Convert.ToInt32(dr["UsersInDataBasesID"]) == TorlendoIndex)
+                if (dr.RowState != DataRowState.Deleted && Convert.ToInt32(dr["UsersInDataBasesID"]) == TorlendoIndex)
                 {
                     dr.Delete();
                     break;
@@ -429,7 +433,7 @@ namespace synoro.Admin {
             String TorlendoRole = RolesGridView.SelectedRow.Cells[1].Text;
             foreach (DataRow dr in myUSerInRoles.RolesDataTable.Rows)
             {
-                if (dr["RoleName"].ToString() == TorlendoRole)
+                if (dr.RowState != DataRowState.Deleted && dr["RoleName"].ToString() == TorlendoRole)
                 {
                     dr.Delete();
                     break;
@@ -442,7 +446,9 @@ namespace synoro.Admin {
         protected void ResetPasswdButton_Click(object sender, EventArgs e)
         {
             MembershipUser Mu = Membership.GetUser(UserNameTextBoxLabel.Text);
-            OldPasswordTextBoxLabel.Text = Mu.ResetPassword();
+            if (Mu != null) {
+                OldPasswordTextBoxLabel.Text = Mu.ResetPassword();
+            }
         }
     }
 }
