@@ -7,8 +7,12 @@ namespace synoro.Class
 {
     public static class DataBaseFuncClass
     {
+        private static readonly object NewIdLock = new object();
+
         public static int newid(string mitis, SqlConnection con)
         {
+            lock (NewIdLock)
+            {
             int iid = 0;
             SqlCommand cmd1 = con.CreateCommand();
             cmd1.CommandText = "SELECT id FROM AUTO_IDS WHERE tablanev = @tablanev";
@@ -28,6 +32,7 @@ namespace synoro.Class
 
             con.Close();
             return iid;
+            }
         }
         public static int NumOfOccurence(string TableNev, string kulcs, SqlConnection con)
         {
@@ -338,7 +343,7 @@ namespace synoro.Class
 
             if (con.State != System.Data.ConnectionState.Open)
                 con.Open();
-            String value = cmd1.ExecuteScalar().ToString();
+            String value = Convert.ToString(cmd1.ExecuteScalar());
             con.Close();
             return value;
         }
