@@ -79,6 +79,11 @@ namespace synoro.Class
         {
             if (con.State != System.Data.ConnectionState.Open)
                 con.Open();
+            SqlDataAdapter tableAdapter = new SqlDataAdapter("SELECT ID,Munkarend,DolgozoID,MunkakorID,MunkaorakSzama,TelephelyID FROM CsGyJDolgozoMunkakorData", con);
+            SqlCommandBuilder builder = new SqlCommandBuilder(tableAdapter);
+            DataAdapter.InsertCommand = builder.GetInsertCommand();
+            DataAdapter.UpdateCommand = builder.GetUpdateCommand();
+            DataAdapter.DeleteCommand = builder.GetDeleteCommand();
             DataAdapter.Update(DataTable);
             con.Close();
 
