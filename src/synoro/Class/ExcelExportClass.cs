@@ -215,7 +215,8 @@ namespace synoro.Class
         static void addeset(ExcelWorksheet workSheet, int sorszam, System.Data.DataRow dr)
         {
             CellTextCenter(workSheet, sorszam, 1, DateTime.Parse(dr["Nyilvv"].ToString()).ToString("yyyy.MM.dd"), false, 7);
-            CellTextRight(workSheet, sorszam, 2, DateTime.Parse(dr["Probkezd"].ToString()).ToString("yyyy.MM.dd") + "  -", false, 7);
+            if (dr["Probkezd"]!=DBNull.Value)
+                CellTextRight(workSheet, sorszam, 2, DateTime.Parse(dr["Probkezd"].ToString()).ToString("yyyy.MM.dd") + "  -", false, 7);
             if (dr["Probvege"]!=DBNull.Value)
                 CellTextLeft(workSheet, sorszam, 3, DateTime.Parse(dr["Probvege"].ToString()).ToString("yyyy.MM.dd"), false, 7);
             CellTextCenter(workSheet, sorszam, 4, dr["Elsodprob"].ToString(), false, 7);
@@ -782,8 +783,11 @@ namespace synoro.Class
             for (int i = 4; i < 11; i++)
             {
                 cellmerge(workSheet, i, 1, i, 2);
-                cellmerge(workSheet, i, 3, i, 4);
-                cellmerge(workSheet, i, 5, i, 6);
+                if (i != 7)
+                {
+                    cellmerge(workSheet, i, 3, i, 4);
+                    cellmerge(workSheet, i, 5, i, 6);
+                }
             }
             cellmerge(workSheet, 7, 3, 7, 8);
             cellmerge(workSheet, 13, 1, 13, 2);
