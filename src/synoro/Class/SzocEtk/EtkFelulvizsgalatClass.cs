@@ -121,7 +121,7 @@ namespace synoro.Class.SzocEtk
             komInsert.Parameters.Add("@myMegszUgyiratszam", SqlDbType.NVarChar, 30, "MegszUgyiratszam");
             komInsert.Parameters.Add("@myMegsz_HatKelte", SqlDbType.DateTime, 1, "Megsz_HatKelte");
             komInsert.Parameters.Add("@myMegszOkaID", SqlDbType.Int, 0, "MegszOkaID");
-            komInsert.Parameters.Add("@myTerti2megjegy", SqlDbType.Text, 1, "Terti2megjegy");
+            komInsert.Parameters.Add("@myTerti2megjegy", SqlDbType.Text, 0, "Terti2megjegy");
             komInsert.Parameters.Add("@myFizetoKezd", SqlDbType.DateTime, 1, "FizetoKezd");
             komInsert.Parameters.Add("@myFizetoVege", SqlDbType.DateTime, 1, "FizetoVege");
             komInsert.Parameters.Add("@myRontott", SqlDbType.Bit, 1, "Rontott");
@@ -173,7 +173,7 @@ namespace synoro.Class.SzocEtk
             komUpdate.Parameters.Add("@myMegszUgyiratszam", SqlDbType.NVarChar, 30, "MegszUgyiratszam");
             komUpdate.Parameters.Add("@myMegsz_HatKelte", SqlDbType.DateTime, 1, "Megsz_HatKelte");
             komUpdate.Parameters.Add("@myMegszOkaID", SqlDbType.Int, 0, "MegszOkaID");
-            komUpdate.Parameters.Add("@myTerti2megjegy", SqlDbType.Text, 1, "Terti2megjegy");
+            komUpdate.Parameters.Add("@myTerti2megjegy", SqlDbType.Text, 0, "Terti2megjegy");
             komUpdate.Parameters.Add("@myRontott", SqlDbType.Bit, 1, "Rontott");
             komUpdate.Parameters.Add("@myEgyeni", SqlDbType.Bit, 1, "Egyeni");
             komUpdate.Parameters.Add("@myEtkezFelulvizsgID", SqlDbType.Int, 0, "EtkezFelulvizsgID");
