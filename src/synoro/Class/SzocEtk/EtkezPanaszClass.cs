@@ -52,7 +52,7 @@ namespace synoro.Class.SzocEtk
             komInser.Parameters.Add("@myPanaszkodoID", SqlDbType.Int, 0, "PanaszkodoID");
             komInser.Parameters.Add("@myDatum", SqlDbType.DateTime, 0, "Datum");
             komInser.Parameters.Add("@myPanaszTargya", SqlDbType.VarChar, 200, "PanaszTargya");
-            komInser.Parameters.Add("@myPanaszSzovege", SqlDbType.Text, 200, "PanaszSzovege");
+            komInser.Parameters.Add("@myPanaszSzovege", SqlDbType.Text, 0, "PanaszSzovege");
             komInser.Parameters.Add("@myEredmenye", SqlDbType.VarChar, 200, "Eredmenye");
             komInser.Parameters.Add("@mylezarva", SqlDbType.Bit, 1, "lezarva");
             komInser.Parameters.Add("@myJogKepvNeve", SqlDbType.VarChar, 100, "JogKepvNeve");
@@ -78,7 +78,7 @@ namespace synoro.Class.SzocEtk
             komUpda.Parameters.Add("@myPanaszkodoID", SqlDbType.Int, 0, "PanaszkodoID");
             komUpda.Parameters.Add("@myDatum", SqlDbType.DateTime, 0, "Datum");
             komUpda.Parameters.Add("@myPanaszTargya", SqlDbType.VarChar, 200, "PanaszTargya");
-            komUpda.Parameters.Add("@myPanaszSzovege", SqlDbType.Text, 200, "PanaszSzovege");
+            komUpda.Parameters.Add("@myPanaszSzovege", SqlDbType.Text, 0, "PanaszSzovege");
             komUpda.Parameters.Add("@myEredmenye", SqlDbType.VarChar, 200, "Eredmenye");
             komUpda.Parameters.Add("@mylezarva", SqlDbType.Bit, 1, "lezarva");
             komUpda.Parameters.Add("@myJogKepvNeve", SqlDbType.VarChar, 100, "JogKepvNeve");
