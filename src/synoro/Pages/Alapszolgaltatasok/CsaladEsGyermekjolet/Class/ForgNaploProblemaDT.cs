@@ -67,7 +67,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             UpdateCommand.Parameters.Add("@myForgNaploID", SqlDbType.Int, 0, "ForgNaploID");
             UpdateCommand.Parameters.Add("@myProblemaID", SqlDbType.Int, 0, "ProblemaID");
             UpdateCommand.Parameters.Add("@myElsodleges", SqlDbType.Bit, 0, "Elsodleges");
-            UpdateCommand.Parameters.Add("@myEspedig", SqlDbType.VarChar,50, "Espedig");
+            UpdateCommand.Parameters.Add("@myEspedig", SqlDbType.VarChar, 100, "Espedig");
             UpdateCommand.Parameters.Add("@ID", SqlDbType.Int, 0, "ID");
             UpdateCommand.Parameters["@ID"].SourceVersion = DataRowVersion.Original;
             DataAdapter.UpdateCommand = UpdateCommand;
