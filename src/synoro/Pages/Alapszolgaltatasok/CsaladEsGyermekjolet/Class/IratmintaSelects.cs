@@ -26,14 +26,14 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             ",U.Vez_Nev_Mod as MFVHV, U.Uto_Nev_Mod as MFVHU, U.Vez_Nev_Mod + ' ' + U.Uto_Nev_Mod as MFVH, U.NevModDate as MOD_DH, U.JOGALLAS " +
             ", U.SzulIdoS as SZUL_DH , U.SzulHelyNev as SZUL_HH , U.AnyjaVezNev as ANVHV ,U.AnyjaUtonev as ANVHK" +
             ",U.AnyjaNeve AS ANVH , U.Leanykoriveznev as LNVHV , U.LeanykoriUtonev as LNVHK,U.LanykoriNev AS LNVH " +
-            ", (CASE WHEN U.Neme = 1 and (year(getdate())-year(U.SzulIdo)) < 18 THEN 'Fiú' " +
-            "WHEN U.Neme = 1 and (year(getdate())-year(U.SzulIdo)) > 17 then 'Férfi' " +
-            "WHEN U.Neme = 2 and (year(getdate())-year(U.SzulIdo)) < 18 THEN 'Lány' " +
-            "WHEN U.Neme = 2 and (year(getdate())-year(U.SzulIdo)) > 17 then 'Nő' END) as NEME" +
+            ", (CASE WHEN U.Neme = 1 and (DATEDIFF(year, U.SzulIdo, getdate()) - CASE WHEN DATEADD(year, DATEDIFF(year, U.SzulIdo, getdate()), U.SzulIdo) > getdate() THEN 1 ELSE 0 END) < 18 THEN 'Fiú' " +
+            "WHEN U.Neme = 1 and (DATEDIFF(year, U.SzulIdo, getdate()) - CASE WHEN DATEADD(year, DATEDIFF(year, U.SzulIdo, getdate()), U.SzulIdo) > getdate() THEN 1 ELSE 0 END) > 17 then 'Férfi' " +
+            "WHEN U.Neme = 2 and (DATEDIFF(year, U.SzulIdo, getdate()) - CASE WHEN DATEADD(year, DATEDIFF(year, U.SzulIdo, getdate()), U.SzulIdo) > getdate() THEN 1 ELSE 0 END) < 18 THEN 'Lány' " +
+            "WHEN U.Neme = 2 and (DATEDIFF(year, U.SzulIdo, getdate()) - CASE WHEN DATEADD(year, DATEDIFF(year, U.SzulIdo, getdate()), U.SzulIdo) > getdate() THEN 1 ELSE 0 END) > 17 then 'Nő' END) as NEME" +
             ",NagykoruS as NV_DH , U.Allampolgarsag AS ALLAMP ,U.Cselekvokepesseg as CSELKG ,U.SzemIgSzam as SZEMIG_SZAM ,u.TAJSzam as TAJH " +
             ",U.Skype as SKYPE ,U.Telefon as TEL " +
             ",U.EMail as EMAIL ,U.Mobil as MTEL ,U.MoTartJogcime as TARTJOGCIM ,U.Adoszam as ADOSZH ,U.CsaladiAllapot as CSALADI_ALLAPOT " +
-            ",year(getdate())-year(U.SzulIdo) as ELETKOR" +
+            ",DATEDIFF(year, U.SzulIdo, getdate()) - CASE WHEN DATEADD(year, DATEDIFF(year, U.SzulIdo, getdate()), U.SzulIdo) > getdate() THEN 1 ELSE 0 END as ELETKOR" +
             ",U.GazdasagiAkt AS GAZDASAGI_AKTIVITAS ,U.LegmagasabbVegzettseg AS ISKOLAI_VEGZETTSEG" +
             ",(CASE SZHH.HHv3H WHEN 0 THEN 'hátrányos helyzetű' WHEN 1 THEN 'Halmozottan Hátrányos Helyzetű' END) as HHvHHH" +
             ",(CASE U.Hajlektalan WHEN 0 THEN 'Nem hajléktalan' WHEN 1 THEN 'Hajléktalan' END) as HAJLN" +
@@ -96,8 +96,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             "LEFT OUTER JOIn UgyfelCimView as UCVE on(u.UgyfelID = UCVE.UgyfelID and UCVE.Elsodleges = 1 and UCVE.Rontott = 0) " +
             "LEFT OUTER JOIn UgyfelCimView as UCVTT on(u.UgyfelID = UCVTT.UgyfelID and UCVTT.CimTipusID = 5 and UCVTT.Rontott = 0) " +
             "LEFT OUTER JOIN SzulokGyamVagyonkez as SzGyVK on U.ugyfelID = SzGyVK.SzuloID and SzGyVK.TipusID = 1 AND SzGyVK.UgyfelID = " + SqlId(id) + " and SzGyVK.Rontott = 0 and SzGyVK.Aktiv = 1" +
-            "WHERE U.UgyfelID = (SELECT SzGyVK.SzuloID FROM SzulokGyamVagyonkez SzGyVK " +
-                                "WHERE SzGyVK.TipusID = 1 AND SzGyVK.Rontott = 0 AND SzGyVK.UgyfelID = " + SqlId(id) + ") ";
+            "WHERE U.UgyfelID = (SELECT TOP 1 SzGyVK.SzuloID FROM SzulokGyamVagyonkez SzGyVK " +
+                                "WHERE SzGyVK.TipusID = 1 AND SzGyVK.Rontott = 0 AND SzGyVK.UgyfelID = " + SqlId(id) + " ORDER BY SzGyVK.Aktiv DESC) ";
             return strsql;
         }
         public string UgyfelApa(string id)
@@ -121,8 +121,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
             "LEFT OUTER JOIn UgyfelCimView as UCVE on(u.UgyfelID = UCVE.UgyfelID and UCVE.Elsodleges = 1 and UCVE.Rontott = 0) " +
             "LEFT OUTER JOIn UgyfelCimView as UCVTT on(u.UgyfelID = UCVTT.UgyfelID and UCVTT.CimTipusID = 5 and UCVTT.Rontott = 0) " +
             "LEFT OUTER JOIN SzulokGyamVagyonkez as SzGyVK on U.ugyfelID = SzGyVK.SzuloID and SzGyVK.TipusID = 2 AND SzGyVK.UgyfelID = " + SqlId(id) + " and SzGyVK.Rontott = 0 and SzGyVK.Aktiv = 1" +
-            "WHERE U.UgyfelID = (SELECT SzGyVK.SzuloID FROM SzulokGyamVagyonkez SzGyVK " +
-                                "WHERE SzGyVK.TipusID = 2 AND SzGyVK.Rontott = 0 AND SzGyVK.UgyfelID = " + SqlId(id) + ")";
+            "WHERE U.UgyfelID = (SELECT TOP 1 SzGyVK.SzuloID FROM SzulokGyamVagyonkez SzGyVK " +
+                                "WHERE SzGyVK.TipusID = 2 AND SzGyVK.Rontott = 0 AND SzGyVK.UgyfelID = " + SqlId(id) + " ORDER BY SzGyVK.Aktiv DESC)";
         }
         public string UgyfelGyam(string id)
         {
