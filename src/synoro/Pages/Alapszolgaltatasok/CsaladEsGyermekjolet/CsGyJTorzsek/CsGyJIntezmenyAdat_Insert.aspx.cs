@@ -56,11 +56,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         //A Session-bol visszanyerjuk az oldal korabban eltarolt allapotat
         protected void Page_PreInit(object sender, EventArgs e)
         {
+            UniqCode = "CsGyjInti" + Iframe;
             if (!IsPostBack)
             {
-                Session.Abandon();
+                Session.Remove(UniqCode + "Intezm");
             }
-            UniqCode = "CsGyjInti" + Iframe;
             Session.Timeout = 300;  //A session élettartama percekben
             
             if (IsPostBack && Session[UniqCode + "IntJav"] != null)
