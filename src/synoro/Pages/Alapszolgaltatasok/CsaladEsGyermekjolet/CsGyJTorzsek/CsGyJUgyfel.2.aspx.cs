@@ -175,7 +175,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                             old_SQLA.Append(" and Uto_Nev='" + TBLblUtoNev.Text.Replace("'", "''") + "'");
                             old_SQLA.Append(" and AnyjaVezNev='" + TBLblAnyjaVezNev.Text.Replace("'", "''") + "'");
                             old_SQLA.Append(" and AnyjaUtoNev='" + TBLblAnyjaUtoNev.Text.Replace("'", "''") + "'");
-                            old_SQLA.Append(" and SzulHely=" + SzulHelyPopoupWindow.IDErtek.Text);
+                            old_SQLA.Append(" and SzulHely=" + int.Parse(SzulHelyPopoupWindow.IDErtek.Text).ToString());
                             old_SQLA.Append(" and SzulIdo='" + DateTime.Parse(SzulIdoInputDate.Text).ToString("yyyy.MM.dd") + "'");
                             if (DataBaseFuncClass.NumOfOccurence("SzeUgyfel", old_SQLA.ToString(), con) > 0)
                             {
@@ -228,6 +228,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 IDUtsoModositasDatuma.Text = DateTime.Now.ToString("yyyy.MM.dd");
             }
 
+            if (NagykoruvaValasInputDate.Text.Length > 0 && SzulIdoInputDate.Text.CompareTo(NagykoruvaValasInputDate.Text) > 0)
+            {
+                MyMasterPage.SetErrorMessage("A 'Születési idő' nem lehet nagyobb mint a 'Nagykorúvá/önjogúvá válás'!");
+                return;
+            }
             UgyfelSzGC.SaveButton_Main();
             int ugyfelID = Convert.ToInt32(Session["UgyfelSzGC" + Request.Params["Iframe"] + "InsUpgIndex"]);
             if (!ujUgyfel)
@@ -265,11 +270,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             Fuggvenyek.SaveTempTable(GyamData.SzuloGyamSqlDataAdapter, GyamData.SzuloGyamDataTable, "UgyfelID", ugyfelID, con, MenuNumber, Request.Cookies["Catalog"].Value);
             Fuggvenyek.SaveTempTable(GondnokData.SzuloGyamSqlDataAdapter, GondnokData.SzuloGyamDataTable, "UgyfelID", ugyfelID, con, MenuNumber, Request.Cookies["Catalog"].Value);
             Fuggvenyek.SaveTempTable(VagyonkezeloData.SzuloGyamSqlDataAdapter, VagyonkezeloData.SzuloGyamDataTable, "UgyfelID", ugyfelID, con, MenuNumber, Request.Cookies["Catalog"].Value);
-            if (NagykoruvaValasInputDate.Text.Length > 0 && SzulIdoInputDate.Text.CompareTo(NagykoruvaValasInputDate.Text) > 0)
-            {
-                MyMasterPage.SetErrorMessage("A 'Születési idő' nem lehet nagyobb mint a 'Nagykorúvá/önjogúvá válás'!");
-                return;
-            }
             Fuggvenyek.SaveTempTable(munkahelyData.dataAdapter, munkahelyData.DTdataTable, "UgyfelID", ugyfelID, con, MenuNumber, Request.Cookies["Catalog"].Value);
             SaveRendJov(ugyfelID);
             ujUgyfel = false;
