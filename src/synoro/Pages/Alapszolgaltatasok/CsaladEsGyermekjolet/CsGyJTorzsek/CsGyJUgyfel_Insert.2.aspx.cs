@@ -136,7 +136,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                             qsb.Append(" and Uto_Nev='" + TBLblUtoNev.Text.Replace("'", "''") + "'");
                             qsb.Append(" and AnyjaVezNev='" + TBLblAnyjaVezNev.Text.Replace("'", "''") + "'");
                             qsb.Append(" and AnyjaUtoNev='" + TBLblAnyjaUtoNev.Text.Replace("'", "''") + "'");
-                            qsb.Append(" and SzulHely=" + SzulHelyPopupButtons.IDErtek.Text);
+                            int szulHelyID;
+                            qsb.Append(int.TryParse(SzulHelyPopupButtons.IDErtek.Text, out szulHelyID) ? " and SzulHely=" + szulHelyID : " and 1 = 0");
                             qsb.Append(" and SzulIdo='" + DateTime.Parse(SzulIdoInputDate.Text).ToString("yyyy.MM.dd") + "'");
                             if (synoro.Class.DataBaseFuncClass.NumOfOccurence("SzeUgyfel", qsb.ToString(), con) > 0)
                             {
@@ -191,6 +192,12 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 IDUtsoModositasDatuma.Text = DateTime.Now.ToString("yyyy.MM.dd");
             }
 
+            if (NagykoruvaValasInputDate.Text.Length > 0 && string.Compare(SzulIdoInputDate.Text, NagykoruvaValasInputDate.Text) > 0)
+            {
+                MyMasterPage.SetErrorMessage("A 'Születési idő' nem lehet nagyobb mint a 'Nagykorúvá/önjogúvá válás'!");
+                return;
+            }
+
             CsGyJUgyfelIFC.Save_Main();
             int RecordID = CsGyJUgyfelIFC.myAdatok.EditID;
             if (!ujUgyfel)
@@ -228,11 +235,6 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             Fuggvenyek.SaveTempTable(GyamData.SzuloGyamSqlDataAdapter, GyamData.SzuloGyamDataTable, "UgyfelID", RecordID, con, MenuNumber, Request.Cookies["Catalog"].Value);
             Fuggvenyek.SaveTempTable(GondnokData.SzuloGyamSqlDataAdapter, GondnokData.SzuloGyamDataTable, "UgyfelID", RecordID, con, MenuNumber, Request.Cookies["Catalog"].Value);
             Fuggvenyek.SaveTempTable(VagyonkezeloData.SzuloGyamSqlDataAdapter, VagyonkezeloData.SzuloGyamDataTable, "UgyfelID", RecordID, con, MenuNumber, Request.Cookies["Catalog"].Value);
-            if (NagykoruvaValasInputDate.Text.Length > 0 && string.Compare(SzulIdoInputDate.Text, NagykoruvaValasInputDate.Text) > 0)
-            {
-                MyMasterPage.SetErrorMessage("A 'Születési idő' nem lehet nagyobb mint a 'Nagykorúvá/önjogúvá válás'!");
-                return;
-            }
 
             Fuggvenyek.SaveTempTable(munkahelyData.dataAdapter, munkahelyData.DTdataTable, "UgyfelID", RecordID, con, MenuNumber, Request.Cookies["Catalog"].Value);
 
