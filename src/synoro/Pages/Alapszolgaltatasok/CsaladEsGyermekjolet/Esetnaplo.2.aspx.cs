@@ -343,7 +343,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             var id = Convert.ToInt32(GridViewSzocdiagCsatolmanyok.SelectedDataKey.Value.ToString());
 
             var delRow = szocDiagUploadData.Table.Rows.Find(id);
-            deletedFiles.Add(delRow["Filename"].ToString(), (bool) delRow["Mentve"]);
+            deletedFiles.Add(delRow["Path"].ToString(), (bool) delRow["Mentve"]);
             szocDiagUploadData.Table.Rows.Find(id).Delete();
             Fuggvenyek.ReloadGrid(GridViewSzocdiagCsatolmanyok, szocDiagUploadData.Table);
         }
@@ -416,7 +416,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             var actualidgondnumber = int.Parse(tablarow["number"].ToString());
 
 
-            var filename = "SzocDiag" + (actualidgondnumber < 9 ? "0" : "") + (actualidgondnumber + 1) +
+            var filename = "SzocDiag" + (actualidgondnumber < 9 ? "0" : "") + (actualidgondnumber + 1) + "_" + Guid.NewGuid().ToString("N") +
                            Path.GetExtension(FileUploadControl.FileName);
 
             // Calculating uniq ID for saving
