@@ -236,8 +236,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
         }
         protected void JavHatIntElutasitasOka_Edit(ref string mypage_url, out OsInsFormDatas InsData_myMindPopUp)
         {
-            mypage_url = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/JavaslattetelMegszuntetesOk_Insert.aspx";
-            InsData_myMindPopUp = new synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek.InsData_JavaslattetelMegszuntetesOk();
+            mypage_url = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/JavaslattetelElutasitasOk_Insert.aspx";
+            InsData_myMindPopUp = new synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek.InsData_JavaslattetelElutasitasOk();
         }
         protected void JavHatIntElutasitasOkaPopupButtons_BtnDelete_Click(object sender, EventArgs e)
         {
