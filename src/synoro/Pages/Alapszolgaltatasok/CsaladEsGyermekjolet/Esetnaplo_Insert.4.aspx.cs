@@ -174,14 +174,17 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             int biggestID = int.Parse(r["number"].ToString());
 
+            while (File.Exists(cselTervPath + "\\" + "CselTerv" + (biggestID < 9 ? "0" : "") + (biggestID + 1).ToString() + Path.GetExtension(AsyncFileUploadCselTerv.FileName)))
+                biggestID++;
+
             string saveSituTempFileName = "CselTerv" + (biggestID < 9 ? "0" : "") + (biggestID + 1).ToString() + Path.GetExtension(AsyncFileUploadCselTerv.FileName);
 
-            CselekvesiTervTempEditRow = cselTervUploadData.Table.NewRow();
-            CselekvesiTervTempEditRow["ID"] = new Fuggvenyek().Find_Next_Free_Index(cselTervUploadData.Table, "ID");
-            CselekvesiTervTempEditRow["Path"] = saveSituTempFileName;
-            CselekvesiTervTempEditRow["FileName"] = Path.GetFileNameWithoutExtension(AsyncFileUploadCselTerv.FileName);
-            CselekvesiTervTempEditRow["Datum"] = DateTime.Now;
-            CselekvesiTervTempEditRow["Mentve"] = 0;
+            DataRow uploadRow = cselTervUploadData.Table.NewRow();
+            uploadRow["ID"] = new Fuggvenyek().Find_Next_Free_Index(cselTervUploadData.Table, "ID");
+            uploadRow["Path"] = saveSituTempFileName;
+            uploadRow["FileName"] = Path.GetFileNameWithoutExtension(AsyncFileUploadCselTerv.FileName);
+            uploadRow["Datum"] = DateTime.Now;
+            uploadRow["Mentve"] = 0;
 
             //ha minden ok, el lesz mentve a fájl 
             try
@@ -198,7 +201,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 MyMasterPage.SetPopupErrorMessage("Fájl feltöltése sikertelen. Hibakód: " + ex.Message);
                 return;
             }
-            cselTervUploadData.Table.Rows.Add(CselekvesiTervTempEditRow);
+            cselTervUploadData.Table.Rows.Add(uploadRow);
 
             Fuggvenyek.ReloadGrid(GridViewCselTervFiles, cselTervUploadData.Table);
         }
@@ -222,11 +225,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             GridView gv = (GridView)sender;
             int id = Convert.ToInt32(gv.SelectedDataKey.Value.ToString());
 
-            CselekvesiTervTempEditRow = cselTervUploadData.Table.Rows.Find(id);
+            DataRow fileRow = cselTervUploadData.Table.Rows.Find(id);
 
-            string sPath = cselTervPath + "\\" + CselekvesiTervTempEditRow["Path"].ToString();
+            string sPath = cselTervPath + "\\" + fileRow["Path"].ToString();
 
-            string downloadName = "temp" + CselekvesiTervTempEditRow["Path"].ToString();
+            string downloadName = "temp" + fileRow["Path"].ToString();
 
             System.IO.FileInfo toDownload = new System.IO.FileInfo(sPath);
 
