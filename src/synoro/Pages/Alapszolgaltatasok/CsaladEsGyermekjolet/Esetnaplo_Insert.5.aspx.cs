@@ -443,7 +443,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             GridViewSzocdiagCsatolmanyok.SelectedIndex = e.RowIndex;
             int index = Convert.ToInt32(GridViewSzocdiagCsatolmanyok.SelectedDataKey.Value.ToString());
             DataRow selectedrow = szocDiagUploadData.Table.Rows.Find(index);
-            deletedFiles.Add(selectedrow["Filename"].ToString(), (bool)selectedrow["Mentve"]);
+            deletedFiles.Add(selectedrow["Path"].ToString(), (bool)selectedrow["Mentve"]);
 
             // Törlés a táblából
             szocDiagUploadData.Table.Rows.Find(index).Delete();
@@ -483,7 +483,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 MyMasterPage.SetPopupErrorMessage("A fájl mérete túl nagy, a fájl legfeljebb 15 megabyte lehet");
                 return;
             }
-            if (!ValidContentTypes.Contains(FileUploadControl.PostedFile.ContentType))
+            if (!ValidContentTypes.Contains(FileUploadControl.PostedFile.ContentType)
+                || !new[] { ".xls", ".xlsx" }.Contains(Path.GetExtension(FileUploadControl.FileName).ToLowerInvariant()))
             {
                 MyMasterPage.SetPopupErrorMessage("Nem megfelelő fájlformátum, engedélyezett fájlformátumok: xls, xlsx");
                 return;
@@ -499,6 +500,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             }
             int szocDiagIndex = Int32.Parse(DataBaseFuncClass.RetriveOneRow($"Select Isnull(max(ID),0) as number from dbo.CsGyJSzocDiagCsatolmanyok", con)["number"].ToString()); ;
             string szocDiagFilename = $"SzocDiag{((szocDiagIndex < 9) ? "0" : "")}{(szocDiagIndex + 1)}" + Path.GetExtension(FileUploadControl.FileName);
+            while (File.Exists(szocDiagPath + "\\" + szocDiagFilename))
+            {
+                szocDiagIndex++;
+                szocDiagFilename = $"SzocDiag{((szocDiagIndex < 9) ? "0" : "")}{(szocDiagIndex + 1)}" + Path.GetExtension(FileUploadControl.FileName);
+            }
             szocDiagFileUploadTempEditRow = szocDiagUploadData.Table.NewRow();
             szocDiagFileUploadTempEditRow["ID"] = new Fuggvenyek().Find_Next_Free_Index(szocDiagUploadData.Table, "ID");
             szocDiagFileUploadTempEditRow["Path"] = szocDiagFilename;
@@ -573,7 +579,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 MyMasterPage.SetPopupErrorMessage("A fájl mérete túl nagy, a fájl legfeljebb 15 megabyte lehet");
                 return;
             }
-            if (!ValidContentTypes.Contains(AsyncFileUploadEsetInt.PostedFile.ContentType))
+            if (!ValidContentTypes.Contains(AsyncFileUploadEsetInt.PostedFile.ContentType)
+                || !new[] { ".pdf", ".bmp", ".csv", ".gif", ".jpg", ".jpeg", ".xls", ".xlsx", ".doc", ".docx", ".txt", ".rtf", ".rtx", ".odt", ".ods" }
+                    .Contains(Path.GetExtension(AsyncFileUploadEsetInt.FileName).ToLowerInvariant()))
             {
                 MyMasterPage.SetPopupErrorMessage("Nem megfelelő fájlformátum. Elfogadott formátumok: pdf,bmp,csv,gif,jpg,jpeg,xls,xlsx.doc,docx,txt,rtf,rtx,odt,ods");
                 return;
@@ -589,6 +597,11 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             }
             int EsetIntIndex = Int32.Parse(DataBaseFuncClass.RetriveOneRow($"Select Isnull(max(ID),0) as number from dbo.CsGyJForgIntCsatolmanyok", con)["number"].ToString()); ;
             string EsetIntFilename = $"ForgInt{((EsetIntIndex < 9) ? "0" : "")}{(EsetIntIndex + 1)}" + Path.GetExtension(AsyncFileUploadEsetInt.FileName);
+            while (File.Exists(EsetIntPath + "\\" + EsetIntFilename))
+            {
+                EsetIntIndex++;
+                EsetIntFilename = $"ForgInt{((EsetIntIndex < 9) ? "0" : "")}{(EsetIntIndex + 1)}" + Path.GetExtension(AsyncFileUploadEsetInt.FileName);
+            }
             EsetIntezTempEditRow = EsetIntUploadData.Table.NewRow();
             EsetIntezTempEditRow["ID"] = new Fuggvenyek().Find_Next_Free_Index(EsetIntUploadData.Table, "ID");
             EsetIntezTempEditRow["Path"] = EsetIntFilename;
