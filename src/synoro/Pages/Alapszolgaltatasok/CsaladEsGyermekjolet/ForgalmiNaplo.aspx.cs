@@ -105,7 +105,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             {
                 if (Session["PopupEsetUgyfelId"] != null || Session["PopupEsetUgyfelCsaladID"] != null)
                 {
-                    if (Session["PopupEsetUgyfelCsaladID"].ToString() != "")
+                    if (Session["PopupEsetUgyfelCsaladID"] != null && Session["PopupEsetUgyfelCsaladID"].ToString() != "")
                     {
                         SelUgyfelLetre.Append("AND EsetnaploID IS NULL AND (UgyfelId = " + Session["PopupEsetUgyfelId"].ToString() + " OR CsaladID = " + Session["PopupEsetUgyfelCsaladID"].ToString() + ")");
                     }
