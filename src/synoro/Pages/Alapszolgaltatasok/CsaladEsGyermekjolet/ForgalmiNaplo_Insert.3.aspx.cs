@@ -133,8 +133,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     }
                 case 5://Kapcsolattartásra jogosult személy
                     {
-                        myURL = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJDolgozo_Insert.aspx";
-                        myAdatok = new CsGyJTorzsek.InsData_CsGyJDolgozo();
+                        myURL = "/Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Insert.aspx";
+                        myAdatok = new InsData_CsGyJUgyfel();
                         break;
                     }
                 case 6://Résztvevő személy
