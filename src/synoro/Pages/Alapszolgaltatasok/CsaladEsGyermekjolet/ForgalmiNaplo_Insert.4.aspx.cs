@@ -41,7 +41,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             int TableNumber = int.Parse(DataBaseFuncClass.RetriveOneRow("Select Isnull(max(ID),0) as number from dbo.CsGyJForgIntCsatolmanyok", con)["number"].ToString());
 
-            string NewFilename = "ForgInt" + (TableNumber < 9 ? "0" : "") + (TableNumber + 1).ToString() + Path.GetExtension(AsyncFileUploadForgInt.FileName);
+            string NewFilename = "ForgInt" + (TableNumber < 9 ? "0" : "") + (TableNumber + 1).ToString() + "_" + Guid.NewGuid().ToString("N") + Path.GetExtension(AsyncFileUploadForgInt.FileName);
 
             ForgIntezTempEditRow = ForgIntUploadData.Table.NewRow();
             ForgIntezTempEditRow["ID"] = new Fuggvenyek().Find_Next_Free_Index(ForgIntUploadData.Table, "ID");
