@@ -370,17 +370,17 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     {
                         if ((Boolean)drPr["Elsodleges"])
                             mehet = true;
-                        if ((Boolean)drPr["Elsodleges"] && (Int32)drPr["ProblemaID"] == 2 && CsalBelBantData.Table.Rows.Count == 0)
+                        if ((Boolean)drPr["Elsodleges"] && (Int32)drPr["ProblemaID"] == 2 && !CsalBelBantData.Table.Rows.Cast<DataRow>().Any(r => r.RowState != DataRowState.Deleted))
                         {
                             MyMasterPage.SetPopupErrorMessage("Legalább egy 'Családon belüli bántalmazás'-t kötelező rögzíteni!");
                             return;
                         }
-                        if ((Boolean)drPr["Elsodleges"] && (Int32)drPr["ProblemaID"] == 31 && CsalKivBantData.Table.Rows.Count == 0)
+                        if ((Boolean)drPr["Elsodleges"] && (Int32)drPr["ProblemaID"] == 31 && !CsalKivBantData.Table.Rows.Cast<DataRow>().Any(r => r.RowState != DataRowState.Deleted))
                         {
                             MyMasterPage.SetPopupErrorMessage("Legalább egy 'Családon kívüli bántalmazás'-t kötelező rögzíteni!");
                             return;
                         }
-                        if ((Boolean)drPr["Elsodleges"] && (Int32)drPr["ProblemaID"] == 24 && ElhanyagolasData.Table.Rows.Count == 0)
+                        if ((Boolean)drPr["Elsodleges"] && (Int32)drPr["ProblemaID"] == 24 && !ElhanyagolasData.Table.Rows.Cast<DataRow>().Any(r => r.RowState != DataRowState.Deleted))
                         {
                             MyMasterPage.SetPopupErrorMessage("Legalább egy 'Elhanyagolás-t' kötelező rögzíteni!");
                             return;
@@ -392,7 +392,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                     MyMasterPage.SetPopupErrorMessage("Legalább egy elsődleges problémát kötelező rögzíteni!");
                     return;
                 }
-                if (EsetkezelesData.Table.Rows.Count == 0)
+                if (!EsetkezelesData.Table.Rows.Cast<DataRow>().Any(r => r.RowState != DataRowState.Deleted))
                 {
                     MyMasterPage.SetPopupErrorMessage("Legalább egy esetkezelést kötelező rögzíteni!");
                     return;
