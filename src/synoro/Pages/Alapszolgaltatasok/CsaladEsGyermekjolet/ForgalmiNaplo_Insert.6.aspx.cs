@@ -55,10 +55,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             if (this.ujNaplo)
             {
                 LblRogzitoUser.Text = User.Identity.Name;
-                int sor_sz = Convert.ToInt32(DataBaseFuncClass.RetriveOneCell("SELECT ISNULL(" + FejID + ",0) AS " + FejID + " FROM CSGYEgyeniAzon WHERE Year = " + yy, FejID, con)) + 1;
+                DataBaseFuncClass.ExecSQL("IF NOT EXISTS (SELECT 1 FROM CSGYEgyeniAzon WHERE Year = " + yy + ") INSERT INTO CSGYEgyeniAzon (Year) VALUES (" + yy + ")", con);
+                int sor_sz = Convert.ToInt32(DataBaseFuncClass.RetriveOneCell("UPDATE CSGYEgyeniAzon SET " + FejID + " = ISNULL(" + FejID + ",0) + 1 WHERE Year = " + yy + " SELECT " + FejID + " FROM CSGYEgyeniAzon WHERE Year = " + yy, FejID, con));
                 TBLblSorszam.Text = sor_sz.ToString();
-                if (sor_sz == 1 && Convert.ToInt32(DataBaseFuncClass.RetriveOneCell("SELECT 1 AS " + FejID + " FROM CSGYEgyeniAzon WHERE Year = " + yy, FejID, con)) == 0)
-                    DataBaseFuncClass.ExecSQL("INSERT INTO CSGYEgyeniAzon (Year) VALUES (" + yy + ")", con);
             }
 
             ForgalmiNaploIFC.Save_Main();
@@ -131,7 +130,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             }
             if (this.ujNaplo)
             {
-                DataBaseFuncClass.ExecSQL("UPDATE CSGYEgyeniAzon SET " + FejID + " = " + TBLblSorszam.Text + " WHERE Year = " + yy, con);
+                DataBaseFuncClass.ExecSQL("UPDATE CSGYEgyeniAzon SET " + FejID + " = " + TBLblSorszam.Text + " WHERE Year = " + yy + " AND ISNULL(" + FejID + ",0) < " + TBLblSorszam.Text, con);
             }
         }
 
