@@ -265,7 +265,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Listak
                 return;
             }
 
-            mainSelect = $@"SELECT DISTINCT E.Azonosito,CASE E.Titulus WHEN '' THEN E.UgyfelNev WHEN NULL THEN E.UgyfelNev ELSE E.Titulus + ' ' + E.UgyfelNev END AS UgyfelNev
+            mainSelect = $@"SELECT DISTINCT E.Azonosito,CASE ISNULL(E.Titulus,'') WHEN '' THEN E.UgyfelNev WHEN NULL THEN E.UgyfelNev ELSE E.Titulus + ' ' + E.UgyfelNev END AS UgyfelNev
                 , E.SzulIdoS, E.TAJSzam, E.NyilvTartKezdS, E.DolgozoNev 
                 , E.GazdasagiAkt
                 , (SELECT TOP 1 T.Megnevezes FROM CsGyJEsetnaploProblemaData D INNER JOIN CsGyTCssProblemaTipus T ON T.ID = D.ProblemaID WHERE D.EsetnaploID = E.EsetnaploID AND D.ElsodlegesProblema = 1 ) AS Problema
