@@ -1021,7 +1021,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             int UgyfelID = Convert.ToInt32(TBLUgyfelID.Text);
             int ResztvevoID;
 
-            ResztvevoID = Convert.ToInt32(ResztvevoPopupButtons.IDErtek.Text);
+            ResztvevoID = Convert.ToInt32(ResztvevoPopupButtons.IDErtek.Text.Length > 0 ? ResztvevoPopupButtons.IDErtek.Text : "0");
 
             foreach (DataRow item in ResztvevoData.Table.Rows)
             {
