@@ -479,7 +479,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 
             Command.Parameters.Add("@mySzunEtkDatum", SqlDbType.DateTime, 1).Value = DateTime.Now.ToString("yyyy.MM.dd");
             Command.Parameters.Add("@myRogzitesDatuma", SqlDbType.DateTime, 1).Value = DateTime.Now.ToString("yyyy.MM.dd");
-            Command.Parameters.Add("@myUgyintezoID", SqlDbType.VarChar, 50).Value = Membership.GetUser().UserName;
+            Command.Parameters.Add("@myUgyintezoID", SqlDbType.VarChar, 50).Value = Membership.GetUser().ProviderUserKey.ToString();
             Command.Parameters.Add("@myUgyfelId", SqlDbType.Int, 1).Value = ugyfelID;
             Command.Parameters.Add("@myDolgozoID", SqlDbType.Int, 1).Value = DolgozoPopupButtons.selected_value;
             Command.Parameters.Add("@myRontott", SqlDbType.Bit, 1).Value = 0;
