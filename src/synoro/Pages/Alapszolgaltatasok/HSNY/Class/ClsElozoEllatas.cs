@@ -28,12 +28,19 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
                 {
                     DateTime Vege;
                     DataRow Sor = myTable.Rows[0];
+                    object VegeErtek;
                     if (Convert.ToInt32(Sor["HSNYIdotartamID"]) == 1)
-                        Vege = Convert.ToDateTime(Sor["JogosultsagVege"]);
+                        VegeErtek = Sor["JogosultsagVege"];
                     else
-                        Vege = Convert.ToDateTime(Sor["Megsz_HatKelte"]);
-                    if (Vege > miutan)
+                        VegeErtek = Sor["Megsz_HatKelte"];
+                    if (VegeErtek == DBNull.Value)
                         _VanFriss = true;
+                    else
+                    {
+                        Vege = Convert.ToDateTime(VegeErtek);
+                        if (Vege > miutan)
+                            _VanFriss = true;
+                    }
                 }
 
             }
