@@ -108,7 +108,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
             EllatDate =_EllatDate;
             Load_table(true);
             Talalt = false;
-            if (DTdataTable.Rows.Count == 1)
+            if (DTdataTable.Rows.Count >= 1)
             {
                 Talalt = true;
                 DataRow sor = DTdataTable.Rows[0];
