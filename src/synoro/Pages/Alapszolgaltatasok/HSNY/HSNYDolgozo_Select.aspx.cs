@@ -37,7 +37,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
         {
             
             SqlConnection acnEvira = synoro.Class.Log.Get_Connection(Request.Cookies["Catalog"].Value);
-            ClsGetDBParam getDBParam = new ClsGetDBParam("HSNyIntkod");
+            ClsGetDBParam getDBParam = new ClsGetDBParam(MODUL == "6" ? "SzocEtkeztetesIntkod" : "HSNyIntkod");
 
             int sajt = 0;
             if (DataBaseFuncClass.NumOfOccurence("Intezmeny", "TelepulesID>0 AND ModulAzon='" + (getDBParam.Ertek + "").Replace("'", "''") + "'", acnEvira) != 1)
