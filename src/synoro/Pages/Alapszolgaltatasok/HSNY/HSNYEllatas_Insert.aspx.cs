@@ -2081,6 +2081,10 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             PanaszSzovegeTextBoxLabel.Text = ParamRow["PanaszSzovege"].ToString();
             EredmenyeTextBoxLabel.Text = ParamRow["Eredmenye"].ToString();
             lezarvaCheckBoxDB.Checked = (bool)ParamRow["lezarva"];
+            JogKepviNevTextBoxLabel1.Text = ParamRow["JogKepvNeve"].ToString();
+            JogKepvTelTextBoxLabel.Text = ParamRow["JogKepvTel"].ToString();
+            JogKepvEmailTextBoxLabel.Text = ParamRow["JogKepvEmail"].ToString();
+            JogKepvCimeTextBoxLabel.Text = ParamRow["JogKepvCime"].ToString();
             CBDBPanaszRont.Checked = (bool)ParamRow["Rontott"];
         }
 
@@ -2549,7 +2553,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
                     {
                         foreach (System.Data.DataRow ssor in HSNYFelulvizsgalat.DTdataTable.Rows)
                         {
-                            ssor["HSNYFelvetelID"] = HSNYEllatasIFC.myAdatok.EditID;
+                            if (ssor.RowState != System.Data.DataRowState.Deleted)
+                                ssor["HSNYFelvetelID"] = HSNYEllatasIFC.myAdatok.EditID;
                         }
                         if (con.State != System.Data.ConnectionState.Open)
                         {
@@ -2561,7 +2566,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
                     {
                         foreach (System.Data.DataRow ssor in Panaszka.DTdataTable.Rows)
                         {
-                            ssor["HSNYFelvetelID"] = HSNYEllatasIFC.myAdatok.EditID;
+                            if (ssor.RowState != System.Data.DataRowState.Deleted)
+                                ssor["HSNYFelvetelID"] = HSNYEllatasIFC.myAdatok.EditID;
                         }
                         if (con.State != System.Data.ConnectionState.Open)
                         {
