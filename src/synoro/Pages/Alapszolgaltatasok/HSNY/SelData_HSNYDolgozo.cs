@@ -68,7 +68,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
 
             StringBuilder MyWhere = new StringBuilder();
             MyWhere.Append(string.Format("WHERE ModulID={0}", getDBParam.Tipus));
-            SSS.where_string = @"WHERE 1=1";
+            SSS.where_string = (paramok["TIPUS"] == "5" || paramok["TIPUS"] == "6") ? MyWhere.ToString() : @"WHERE 1=1";
 
             SSS.orderby_string = "ORDER BY DolgozoNev";
         }
