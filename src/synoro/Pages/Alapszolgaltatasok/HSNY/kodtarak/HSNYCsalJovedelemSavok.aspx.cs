@@ -46,10 +46,10 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
 
         protected void Page_PreInit(object sender , EventArgs e)
         {
-            if (!IsPostBack)
-                Session.Abandon();
-
             UniqCode = "Savok" + Request.Params["Iframe"];
+            if (!IsPostBack)
+                Session.Remove(UniqCode + "ujelem");
+
             if (Session[UniqCode + "ujelem"] != null)
                 ujelem = (bool)Session[UniqCode + "ujelem"];
         }
@@ -134,7 +134,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
             Page.Validate("AlapAdatok");
             if (!Page.IsValid) return;
             csaladosCheckBoxDB.Checked = true;
-            CalacDij();
+            if (!CalacDij()) return;
            
             int _min = int.Parse(MinLoveTextBoxLabel.GetTextBox.Text);
             int _max = int.Parse(MaxLoveTextBoxLabel.GetTextBox.Text);
