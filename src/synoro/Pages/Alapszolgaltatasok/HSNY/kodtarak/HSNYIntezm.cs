@@ -69,7 +69,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
             updateCommand.Parameters.Add("@myStatFotev", SqlDbType.Int, 0, "StatFotev");
             updateCommand.Parameters.Add("@myMegyeKod", SqlDbType.Int, 0, "MegyeKod");
             updateCommand.Parameters.Add("@myIntTelepAzon", SqlDbType.VarChar, 10, "IntTelepAzon");
-            updateCommand.Parameters.Add("@myIntTelephelyAzon", SqlDbType.VarChar, 12, "IntTelephelyAzon");
+            updateCommand.Parameters.Add("@myIntTelephelyAzon", SqlDbType.VarChar, 20, "IntTelephelyAzon");
             updateCommand.Parameters.Add("@myTelefon", SqlDbType.VarChar, 20, "Telefon");
             updateCommand.Parameters.Add("@myEmail", SqlDbType.VarChar, 50, "Email");
             updateCommand.Parameters.Add("@myHonlapCim", SqlDbType.VarChar, 100, "HonlapCim");
