@@ -47,7 +47,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
         {
             if (!IsPostBack)
             {
-                Session.Abandon();
+                Session.Remove("HSNyInti" + Iframe + "IntJav");
             }
                         
             UniqCode = "HSNyInti" + Iframe;
