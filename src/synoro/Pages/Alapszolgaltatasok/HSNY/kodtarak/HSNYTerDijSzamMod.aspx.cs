@@ -60,7 +60,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
             }
 
 
-            if (TerDijSzamMod == null)
+            if (!IsPostBack || TerDijSzamMod == null)
             {
                 TerDijSzamMod = new ClsHSNYTerDijSzamMod(con, true);
                 Load_data();
