@@ -307,9 +307,9 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
 
             ExcelExportClass.CellTextCenter(workSheet, 2, 1, "Sorszám", false, 8);
             ExcelExportClass.CellTextCenter(workSheet, 2, 2, "Megnevezés", false, 8);
-            ExcelExportClass.CellTextCenter(workSheet, 2, 3, "Összes teljes\nmunkaidőben\nalkalamazásban\nállóból: felsőfokú\nvégzettségűek közül", false, 8);
-            ExcelExportClass.CellTextCenter(workSheet, 2, 4, "Összes teljes\nmunkaidőben\nalkalmazásban\nállóból: középfokú\nvégzettségűek közül", false, 8);
-            ExcelExportClass.CellTextCenter(workSheet, 2, 5, "Összes teljes\nmunkaidőben\nalkalmazásban\nállóból: alapfokú\nvégzettséggel rendelkezők közül", false, 8);
+            ExcelExportClass.CellTextCenter(workSheet, 2, 3, "Összes\nrészmunkaidőben\nalkalamazásban\nállóból: felsőfokú\nvégzettségűek közül", false, 8);
+            ExcelExportClass.CellTextCenter(workSheet, 2, 4, "Összes\nrészmunkaidőben\nalkalmazásban\nállóból: középfokú\nvégzettségűek közül", false, 8);
+            ExcelExportClass.CellTextCenter(workSheet, 2, 5, "Összes\nrészmunkaidőben\nalkalmazásban\nállóból: alapfokú\nvégzettséggel rendelkezők közül", false, 8);
 
             ExcelExportClass.CellTextCenter(workSheet, 3, 2, "a", false, 8);
             ExcelExportClass.CellTextCenter(workSheet, 3, 3, "b", false, 8);
