@@ -55,7 +55,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
       cmd.Parameters.AddWithValue("@XLSMunkalap", XLSMunkalap);
       cmd.Parameters.AddWithValue("@XLSOszlop", XLSOszlop);
       cmd.Parameters.AddWithValue("@XLSSor", XLSSor);
-      cmd.Parameters.AddWithValue("@Formatum", Formatum);
+      cmd.Parameters.AddWithValue("@Formatum", Formatum.ToString());
 
       if (con.State != System.Data.ConnectionState.Open)
       {
@@ -195,8 +195,8 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
       StringBuilder s = new StringBuilder();
       s.AppendLine("SELECT ROUND((");
       s.AppendLine("SELECT ISNULL(SUM(DMK.MunkaorakSzama*XX.szorzo / 40.0),0)");
-      s.AppendLine("FROM Dolgozo AS D");
-      s.AppendLine("LEFT OUTER JOIN CsGyJDolgozoMunkakorData AS DMK ON DMK.DolgozoID = D.DolgozoID");
+      s.AppendLine("FROM HSNYDolgozo AS D");
+      s.AppendLine("LEFT OUTER JOIN HSNYDolgozoMunkakorData AS DMK ON DMK.DolgozoID = D.DolgozoID");
       s.AppendLine("LEFT OUTER JOIN(");
       s.AppendLine("SELECT 1 ID, 'felsőfokú szociális' Megnevezes");
       s.AppendLine("UNION SELECT 2, 'mentálhigiénés'");
