@@ -138,6 +138,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("AND ((@FOKSZ = 0) OR(D.FOKSZ = 1))");
             sb.AppendLine("AND ((@KOP = 0) OR(D.KOP = 1))");
             sb.AppendLine("AND (D.ReszMunkaidos = 1)");
+            sb.AppendLine("AND (D.rontott = 0)");
             sb.AppendLine("AND ((@EloirtSzakkepesites = 0) OR(D.EloirtSzakkRend = 1))");
 
             sb.AppendLine("),1) AS CC");
@@ -290,10 +291,10 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("LEFT JOIN CimTelepules AS CT ON C.TelepulesID = CT.TelepulesID");
             sb.AppendLine("LEFT JOIN SzeCsaladTag CsT ON CsT.UgyfelID = U.UgyfelID AND CsT.CsaladdalEgyuttEl = 1");
 
-            sb.AppendLine("WHERE @telepulesNev like CT.TelepulesNev");
+            sb.AppendLine("WHERE CT.TelepulesNev LIKE @telepulesNev");
 
             sb.AppendLine("SELECT *,ISNULL(");
-            sb.AppendLine("(SELECT JH.JavaslatAllapota FROM CsGyJForgJavaslat AS JH");
+            sb.AppendLine("(SELECT TOP 1 JH.JavaslatAllapota FROM CsGyJForgJavaslat AS JH");
             sb.AppendLine("LEFT JOIN CsGyJForgNaplo AS F2 ON JH.ForgnaploID=F2.NaploID");
             sb.AppendLine("WHERE JH.JavaslatAllapota=1 AND F2.UgyfelID=ere.UgyfelId");
             sb.AppendLine("),0) AS Javas");
@@ -350,7 +351,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("LEFT JOIN SzeUgyfel AS U ON U.UgyfelID = ufi.UgyfelID AND U.Rontott = 0");
             sb.AppendLine("LEFT JOIN SzeUgyfelCim AS C ON C.UgyfelID = U.UgyfelID AND C.Elsodleges = 1 AND C.Rontott = 0");
             sb.AppendLine("LEFT JOIN CimTelepules AS CT ON C.TelepulesID = CT.TelepulesID");
-            sb.AppendLine("WHERE @telepulesNev like CT.TelepulesNev");
+            sb.AppendLine("WHERE CT.TelepulesNev LIKE @telepulesNev");
 
             sb.AppendLine("SELECT * FROM @eredTable");
 
@@ -409,7 +410,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("LEFT JOIN SzeUgyfelCim AS C ON C.UgyfelID = U.UgyfelID AND C.Elsodleges = 1 AND C.Rontott = 0");
             sb.AppendLine("LEFT JOIN CimTelepules AS CT ON C.TelepulesID = CT.TelepulesID");
             sb.AppendLine("LEFT JOIN SzeVegzettseg V ON (U.VegzettsegID=V.ID)");
-            sb.AppendLine("WHERE @telepulesNev like CT.TelepulesNev AND U.VegzettsegID>0");
+            sb.AppendLine("WHERE CT.TelepulesNev LIKE @telepulesNev AND U.VegzettsegID>0");
             sb.AppendLine("");
             sb.AppendLine("SELECT * FROM @eredTable");
 
