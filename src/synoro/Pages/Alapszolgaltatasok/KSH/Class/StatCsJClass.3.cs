@@ -197,7 +197,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             stbTabla.AppendLine(@"LEFT JOIN CsGyJForgNaplo AS FN ON FN.NaploID = FJ.ForgnaploID");
             stbTabla.AppendLine(@"LEFT JOIN CsGyJForgNaploEsetKezAdatok AS FNE ON (FNE.ForgNaploID = FN.NaploID) AND FNE.Rontott = 0");
             stbTabla.AppendLine(@"LEFT JOIN CsGyTCssEsetkezeles AS esetTip ON FNE.EsetKezelesID = esetTip.ID");
-            stbTabla.AppendLine(@"WHERE FJ.ForgnaploID=FN.NaploID AND FJ.JavaslatIdopontja BETWEEN @TOL AND @IG");
+            stbTabla.AppendLine(@"WHERE FJ.ForgnaploID=FN.NaploID");
             stbTabla.AppendLine(@"AND (FJ.JavaslatIdopontja BETWEEN @TOL AND @IG");
             stbTabla.AppendLine(@"OR (YEAR(FJ.JavaslatIdopontja) = YEAR(@TOL)-1 AND ISNULL(FJ.VeglegesseValas, '2200.01.01') BETWEEN @TOL AND @IG))");
             stbTabla.AppendLine(@"AND (FJ.JavaslatAllapota=1 OR FJ.JavaslatAllapota=2)");
@@ -276,7 +276,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             stbTabla.AppendLine(@"LEFT JOIN CsGyJForgNaplo AS FN ON FN.NaploID = FJ.ForgnaploID");
             stbTabla.AppendLine(@"LEFT JOIN CsGyJForgNaploEsetKezAdatok AS FNE ON (FNE.ForgNaploID = FN.NaploID) AND FNE.Rontott = 0");
             stbTabla.AppendLine(@"LEFT JOIN CsGyTCssEsetkezeles AS esetTip ON FNE.EsetKezelesID = esetTip.ID");
-            stbTabla.AppendLine(@"WHERE FJ.ForgnaploID=FN.NaploID AND FJ.JavaslatIdopontja BETWEEN @TOL AND @IG");
+            stbTabla.AppendLine(@"WHERE FJ.ForgnaploID=FN.NaploID");
             stbTabla.AppendLine(@"AND (FJ.JavaslatIdopontja BETWEEN @TOL AND @IG");
             stbTabla.AppendLine(@"OR (YEAR(FJ.JavaslatIdopontja) = YEAR(@TOL)-1 AND ISNULL(FJ.VeglegesseValas, '2200.01.01') BETWEEN @TOL AND @IG))");
             stbTabla.AppendLine(@"AND (FJ.JavaslatAllapota=1 OR FJ.JavaslatAllapota=2)");
