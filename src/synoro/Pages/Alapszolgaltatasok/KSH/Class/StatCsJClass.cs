@@ -190,7 +190,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             strSQL.AppendLine("(SELECT EN.UgyfelID");
             strSQL.AppendLine("FROM CsGyJVeszelyeztetettAdat V");
             strSQL.AppendLine("LEFT JOIN CsGyJEsetnaplo AS EN ON EN.EsetnaploID = V.EsetNaploID AND EN.Rontott = 0 AND EN.SzolgTov = 0");
-            strSQL.AppendLine("WHERE ISNULL(V.FoOk, 0) = 1 AND ISNULL(V.Vege,'2099.12.31')>@IG");
+            strSQL.AppendLine("WHERE V.Rontott=0 AND ISNULL(V.FoOk, 0) = 1 AND ISNULL(V.Vege,'2099.12.31')>@IG");
             strSQL.AppendLine("UNION");
             strSQL.AppendLine("SELECT FN.UgyfelId");
             strSQL.AppendLine("FROM CsGyJForgVeszelyez FVA");
@@ -204,7 +204,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             strSQL.AppendLine("(SELECT EN.UgyfelID");
             strSQL.AppendLine("FROM CsGyJVeszelyeztetettAdat V");
             strSQL.AppendLine("LEFT JOIN CsGyJEsetnaplo AS EN ON EN.EsetnaploID = V.EsetNaploID AND EN.Rontott = 0 AND EN.SzolgTov = 0");
-            strSQL.AppendLine("WHERE ISNULL(V.FoOk, 0) = 1 AND ISNULL(V.Vege,'2099.12.31')>@IG");
+            strSQL.AppendLine("WHERE V.Rontott=0 AND ISNULL(V.FoOk, 0) = 1 AND ISNULL(V.Vege,'2099.12.31')>@IG");
             strSQL.AppendLine("UNION");
             strSQL.AppendLine("SELECT FN.UgyfelId");
             strSQL.AppendLine("FROM CsGyJForgVeszelyez FVA");
@@ -218,7 +218,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             strSQL.AppendLine("(SELECT EN.UgyfelID");
             strSQL.AppendLine("FROM CsGyJVeszelyeztetettAdat V");
             strSQL.AppendLine("LEFT JOIN CsGyJEsetnaplo AS EN ON EN.EsetnaploID = V.EsetNaploID AND EN.Rontott = 0 AND EN.SzolgTov = 0");
-            strSQL.AppendLine("WHERE ISNULL(V.FoOk, 0) = 1 AND ISNULL(V.Vege,'2099.12.31')>@IG");
+            strSQL.AppendLine("WHERE V.Rontott=0 AND ISNULL(V.FoOk, 0) = 1 AND ISNULL(V.Vege,'2099.12.31')>@IG");
             strSQL.AppendLine("UNION");
             strSQL.AppendLine("SELECT FN.UgyfelId");
             strSQL.AppendLine("FROM CsGyJForgVeszelyez FVA");
@@ -232,7 +232,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             strSQL.AppendLine("(SELECT EN.UgyfelID");
             strSQL.AppendLine("FROM CsGyJVeszelyeztetettAdat V");
             strSQL.AppendLine("LEFT JOIN CsGyJEsetnaplo AS EN ON EN.EsetnaploID = V.EsetNaploID AND EN.Rontott = 0 AND EN.SzolgTov = 0");
-            strSQL.AppendLine("WHERE ISNULL(V.FoOk, 0) = 1 AND ISNULL(V.Vege,'2099.12.31')>@IG");
+            strSQL.AppendLine("WHERE V.Rontott=0 AND ISNULL(V.FoOk, 0) = 1 AND ISNULL(V.Vege,'2099.12.31')>@IG");
             strSQL.AppendLine("UNION");
             strSQL.AppendLine("SELECT FN.UgyfelId");
             strSQL.AppendLine("FROM CsGyJForgVeszelyez FVA");
