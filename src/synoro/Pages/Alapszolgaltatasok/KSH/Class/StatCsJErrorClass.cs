@@ -42,6 +42,8 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("INSERT INTO @Ugyfelek");
             sb.AppendLine("SELECT DISTINCT TE.CsalTagID AS UgyfelID");
             sb.AppendLine("FROM CsGyJEsetNaploCsalTagokAdat TE");
+            sb.AppendLine("WHERE TE.EsetNaploID IN (SELECT EN.EsetnaploID FROM CsGyJEsetnaplo EN WHERE EN.Rontott = 0 AND (EN.SzolgalatVagyKozpont = @SzolgalatVagyKozpont OR EN.SzolgalatVagyKozpont = 3)");
+            sb.AppendLine("AND ISNULL(EN.NyilvTartKezd, '2100.01.01') <= @IG AND ISNULL(EN.ZarasDatuma, '9000.01.01') >= @TOL)");
             sb.AppendLine("INSERT INTO @Ugyfelek");
             sb.AppendLine("SELECT DISTINCT UgyfelID");
             sb.AppendLine("FROM CsGyJForgNaplo FN");
@@ -116,7 +118,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("LEFT OUTER JOIN SzeUgyfelCim AS C ON C.UgyfelID = U2.UgyfelID AND C.Elsodleges = 1 AND C.Rontott=0");
             sb.AppendLine("LEFT OUTER JOIN CimTelepules AS CT ON C.TelepulesID = CT.TelepulesID");
             sb.AppendLine("LEFT OUTER JOIN SzeCsaladTag CsT ON CsT.UgyfelID = U2.UgyfelID AND CsT.CsaladdalEgyuttEl = 1");
-            sb.AppendLine("WHERE @telepulesNev like CT.TelepulesNev");
+            sb.AppendLine("WHERE CT.TelepulesNev LIKE @telepulesNev");
             SqlCommand cmd = con.CreateCommand();
             cmd.CommandText = sb.ToString();
             cmd.Parameters.AddWithValue("@TOL", TOL);
@@ -163,7 +165,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("LEFT OUTER JOIN SzeUgyfelCim AS C ON C.UgyfelID = U2.UgyfelID AND C.Elsodleges = 1 AND C.Rontott=0");
             sb.AppendLine("LEFT OUTER JOIN CimTelepules AS CT ON C.TelepulesID = CT.TelepulesID");
             sb.AppendLine("LEFT OUTER JOIN SzeCsaladTag CsT ON CsT.UgyfelID = U2.UgyfelID AND CsT.CsaladdalEgyuttEl = 1");
-            sb.AppendLine("WHERE @telepulesNev like CT.TelepulesNev AND ISNULL(U.GazdAktBesorolas,0)>0");
+            sb.AppendLine("WHERE CT.TelepulesNev LIKE @telepulesNev AND ISNULL(U.GazdAktBesorolas,0)>0");
             SqlCommand cmd = con.CreateCommand();
             cmd.CommandText = sb.ToString();
             cmd.Parameters.AddWithValue("@SzolgalatVagyKozpont", SzolgalatVagyKozpont);
@@ -211,7 +213,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("LEFT OUTER JOIN SzeUgyfelCim AS C ON C.UgyfelID = U2.UgyfelID AND C.Elsodleges = 1 AND C.Rontott=0");
             sb.AppendLine("LEFT OUTER JOIN CimTelepules AS CT ON C.TelepulesID = CT.TelepulesID");
             sb.AppendLine("LEFT OUTER JOIN SzeCsaladTag CsT ON CsT.UgyfelID = U2.UgyfelID AND CsT.CsaladdalEgyuttEl = 1");
-            sb.AppendLine("WHERE @telepulesNev like CT.TelepulesNev AND ISNULL(U.VegzettsegID,0)>0");
+            sb.AppendLine("WHERE CT.TelepulesNev LIKE @telepulesNev AND ISNULL(U.VegzettsegID,0)>0");
             SqlCommand cmd = con.CreateCommand();
             cmd.CommandText = sb.ToString();
             cmd.Parameters.AddWithValue("@SzolgalatVagyKozpont", SzolgalatVagyKozpont);
@@ -260,7 +262,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("LEFT OUTER JOIN SzeCsaladTag CsT ON CsT.UgyfelID = U2.UgyfelID AND CsT.CsaladdalEgyuttEl = 1");
             sb.AppendLine("LEFT OUTER JOIN SzeCsalad AS Cs ON CsT.CsaladID = Cs.FakeID");
             sb.AppendLine("LEFT OUTER JOIN SzeCsaladiOsszetetel AS O ON (O.OsszetetelID = Cs.CsaladiOsszID)");
-            sb.AppendLine("WHERE @telepulesNev like CT.TelepulesNev AND CsT.CsaladID IS NOT NULL AND Cs.CsaladiOsszID IS NOT NULL");
+            sb.AppendLine("WHERE CT.TelepulesNev LIKE @telepulesNev AND CsT.CsaladID IS NOT NULL AND Cs.CsaladiOsszID IS NOT NULL");
 
             SqlCommand cmd = con.CreateCommand();
             cmd.CommandText = sb.ToString();
@@ -365,7 +367,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
             sb.AppendLine("LEFT OUTER JOIN SzeUgyfelCim AS C ON C.UgyfelID = U2.UgyfelID AND C.Elsodleges = 1 AND C.Rontott=0");
             sb.AppendLine("LEFT OUTER JOIN CimTelepules AS CT ON C.TelepulesID = CT.TelepulesID");
             sb.AppendLine("LEFT OUTER JOIN SzeCsaladTag CsT ON CsT.UgyfelID = U2.UgyfelID AND CsT.CsaladdalEgyuttEl = 1");
-            sb.AppendLine("WHERE @telepulesNev like CT.TelepulesNev");
+            sb.AppendLine("WHERE CT.TelepulesNev LIKE @telepulesNev");
             SqlCommand cmd = con.CreateCommand();
             cmd.CommandText = sb.ToString();
 
