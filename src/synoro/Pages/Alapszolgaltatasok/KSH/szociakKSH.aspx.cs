@@ -373,7 +373,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                     //m.
                     vissza =
                         dt.AsEnumerable()
-                            .Where(row => row.Field<int>("MunkakorID") == tipus && row.Field<int>("JogviszonyID") == 1 && row.Field<bool>("EloirtSzakkRend") && row.Field<bool>("Kozfogis") && row.Field<bool>("ReszMunkaidos"))
+                            .Where(row => row.Field<int>("MunkakorID") == tipus && row.Field<int>("JogviszonyID") == 1 && row.Field<bool>("EloirtSzakkRend") && row.Field<bool>("KOP") && row.Field<bool>("ReszMunkaidos"))
                             .Select(row => row.Field<int>("DolgozoID"))
                             .Count();
 
