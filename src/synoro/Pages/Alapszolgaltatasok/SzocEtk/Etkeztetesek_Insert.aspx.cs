@@ -1303,7 +1303,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                 this.FVSzallDijSzabTextBoxLabel.Text = "0";
             }
 
-            EtkezFelulvizsgIDTextBoxLabel.Text = "0";
+            EtkezFelulvizsgIDTextBoxLabel.Text = max_ind.ToString();
             DatumInputDate.Text = "";
             FVFizetoInputDateRange.TolText = "";
             FVFizetoInputDateRange.IgText = "";
@@ -1838,6 +1838,10 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
         protected void INaploButton_Click(object sender, EventArgs e)
         {
             int kisugyfel = Convert.ToInt32(this.UgyfelIDTextBoxLabel.Text);
+            if (!this.TargyHoInputDate.VanDatum)
+            {
+                return;
+            }
             this.Load_EtkezekHavi(kisugyfel);
             this.Load_EtkezHavi();
             this.vanEtkezHavi = true;
