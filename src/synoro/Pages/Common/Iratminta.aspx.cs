@@ -249,7 +249,9 @@ namespace synoro.Pages.Common
                 MyMasterPage.SetPopupErrorMessage("A fájl mérete túl nagy, a fájl legfeljebb 15 megabyte lehet");
                 return;
             }
-            if (!validFileTypes.Contains(this.FileUploadControl.PostedFile.ContentType))
+            string[] validExtensions = { ".doc", ".docx", ".rtf", ".txt", ".odf", ".odt", ".html", ".htm" };
+            if (!validFileTypes.Contains(this.FileUploadControl.PostedFile.ContentType)
+                || !validExtensions.Contains(Path.GetExtension(this.FileUploadControl.FileName).ToLowerInvariant()))
             {
                 MyMasterPage.SetPopupErrorMessage("Nem megfelelő fájlformátum, engedélyezett fájlformátumok: doc, docx, rtf, txt, odf, html");
                 return;
