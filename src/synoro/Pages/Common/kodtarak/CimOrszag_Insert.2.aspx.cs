@@ -26,7 +26,7 @@ namespace synoro.Pages.Common.kodtarak
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (POPUP == "1")
+            if (POPUP != "1")
             {
                 HtmlGenericControl menunameholder = (HtmlGenericControl)Master.FindControl("MenuNameHolder");
                 menunameholder.InnerText = "Törzsadatok/Cím/Ország";
