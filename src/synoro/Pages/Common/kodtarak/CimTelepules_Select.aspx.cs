@@ -21,7 +21,7 @@ namespace synoro.Pages.Common.kodtarak
             if (!IsPostBack)
             {
                 // ha nem postbackkal jovunk, ki kell urinteni a sessiont
-                Session.Clear();
+                Session.Remove("d0rhr943h8wi");
 
             }
 
@@ -48,7 +48,7 @@ namespace synoro.Pages.Common.kodtarak
 
         private void CsakAktivCheckBox_CheckedChanged(object sender, EventArgs e)
         {            
-            CimTelepulesSzTC.extFilter = String.Format(" AND Aktiv= {0}", CsakAktivCheckBox.Checked ? 1 : 0); 
+            CimTelepulesSzTC.extFilter = CsakAktivCheckBox.Checked ? String.Format(" AND Aktiv= {0}", 1) : String.Empty; 
         }
 
         protected void Edit_Event(int indi, string hova)
