@@ -267,7 +267,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk.UserControls
             }
             catch
             {
-                return;
+                throw;
             }
         }
         private void ButtonCancelReszlet_Click(object sender, EventArgs e)
