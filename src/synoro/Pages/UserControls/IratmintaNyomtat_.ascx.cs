@@ -256,7 +256,7 @@ namespace synoro.Pages.UserControls
                 using (Xceed.Words.NET.DocX doc1 = Xceed.Words.NET.DocX.Load(pathTT))
                 {
                     IratDBF = (DataTable)Session[UniqCode + "IratDBF"];
-                    for (int i = 0; i < IratDBF.Columns.Count; i++)
+                    for (int i = 0; IratDBF != null && i < IratDBF.Columns.Count; i++)
                     {
                         string mit = IratDBF.Columns[i].ColumnName;
                         string mire = IratDBF.Rows[0][mit].ToString();
@@ -358,7 +358,7 @@ namespace synoro.Pages.UserControls
             ws.Column(1).Width = 100;
             ws.Column(2).Width = 100;
 
-            for (int i = 0; i < IratDBF.Columns.Count; i++)
+            for (int i = 0; IratDBF != null && i < IratDBF.Columns.Count; i++)
             {
                 string mit = IratDBF.Columns[i].ColumnName;
                 string mire = IratDBF.Rows[0][mit].ToString();
@@ -417,7 +417,7 @@ namespace synoro.Pages.UserControls
             {
                 if (FileUploadControl.PostedFile.ContentLength <= 15120000)
                 {
-                    if (fileTypes.Contains(FileUploadControl.PostedFile.ContentType))
+                    if (fileTypes.Contains(FileUploadControl.PostedFile.ContentType) && Path.GetExtension(FileUploadControl.FileName).Equals(".docx", StringComparison.OrdinalIgnoreCase))
                     {
                         if (!megnev.Equals(""))
                         {
