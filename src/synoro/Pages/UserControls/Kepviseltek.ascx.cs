@@ -9,7 +9,7 @@ namespace synoro.Pages.UserControls
 {
     public partial class Kepviseltek : System.Web.UI.UserControl
     {
-        private static KepviseltekClass CsaladtagokData;
+        private KepviseltekClass CsaladtagokData;
 
         public override bool Visible
         {
@@ -39,7 +39,7 @@ namespace synoro.Pages.UserControls
             get
             {
                 if (CsaladtagokData == null)
-                    return 0;
+                    return KepviseltekGridView.Rows.Count;
                 return CsaladtagokData.KepviseltekDataTable.Rows.Count;
             }
         }
