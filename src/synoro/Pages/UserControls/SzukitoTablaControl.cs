@@ -382,7 +382,7 @@ namespace synoro.Pages.UserControls
                     if (x2.Szuro == SzuroType.Logikai || x2.Szuro == SzuroType.LogikaiNemSzur) tc.Text = ((bool)x[x2.DataField]) ? "Igen" : "Nem";
                     if (x2.Szuro == SzuroType.LogikaiX) tc.Text = ((bool)x[x2.DataField]) ? "X" : " ";
 
-                    if ((x2.Szuro == SzuroType.Szoveg || x2.Szuro == SzuroType.Nincs)) tc.Text = x[x2.DataField].ToString();
+                    if ((x2.Szuro == SzuroType.Szoveg || x2.Szuro == SzuroType.Nincs)) tc.Text = HttpUtility.HtmlAttributeEncode(x[x2.DataField].ToString());
                     if (x2.Szuro == SzuroType.Penz) tc.Text = Convert.ToDecimal(x[x2.DataField]).ToString("C0");
 
                     tc.HorizontalAlign = x2.HorAlign;
@@ -583,7 +583,7 @@ namespace synoro.Pages.UserControls
                                 if (tc.Controls[0] is TextBox)
                                 {
                                     TextBox tb = (TextBox)tc.Controls[0];
-                                    tb.Text = HttpUtility.UrlDecode(CookieO["FiCo" + x.DataField].ToString());
+                                    tb.Text = HttpUtility.UrlDecode(CookieO["FiCo" + x.DataField] ?? "");
                                 }
                             }
                             else
@@ -703,6 +703,7 @@ namespace synoro.Pages.UserControls
                     }
                 }
             }
+            Delete_Find_Cookies();
             myAdatok.orderNev = "";
             myAdatok.ASC_DESC = true;
             foreach (TableCell tca in MainTable.Rows[0].Cells)
