@@ -654,7 +654,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 
         private bool Ugyfel2H3HTimeIsNotValid(DataRow chack)
         {
-            if (chack["ErvenyessegKezdete"] != DBNull.Value)
+            if (chack["ErvenyessegKezdete"] != DBNull.Value && chack["ErvenyessegVege"] != DBNull.Value)
             {
                 DateTime a = DateTime.Parse(chack["ErvenyessegKezdete"].ToString());
                 DateTime b = DateTime.Parse(chack["ErvenyessegVege"].ToString());
@@ -662,7 +662,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                 DateTime d;
                 foreach (DataRow sor in Ugyfel2H3HData.Ugyfel2H3HDataTable.Rows)
                 {
-                    if (!(bool)sor["Rontott"] && !(bool)chack["rontott"])
+                    if (!(bool)sor["Rontott"] && !(bool)chack["rontott"]
+                        && sor["ErvenyessegKezdete"] != DBNull.Value && sor["ErvenyessegVege"] != DBNull.Value)
                     {
                         c = DateTime.Parse(sor["ErvenyessegKezdete"].ToString());
                         d = DateTime.Parse(sor["ErvenyessegVege"].ToString());
