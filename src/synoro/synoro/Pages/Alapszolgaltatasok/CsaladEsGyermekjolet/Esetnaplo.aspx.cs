@@ -313,7 +313,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             LoadForgalmak(ForgNaploEditRow);
       
             ForgNaploPopup.Show();
-            CheckBoxDBRontottForgalom.Visible = ForgNaploEditRow.RowState == DataRowState.Modified;
+            CheckBoxDBRontottForgalom.Visible = ForgNaploEditRow.RowState != DataRowState.Added;
             BPCForgNaplo.GetDeletButton.Visible = ForgNaploEditRow.RowState == DataRowState.Added;
         }
 
