@@ -682,6 +682,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             List<string[]> list = new List<string[]>();
             for (int i = 0; i < ProblemaData.DataTable.Rows.Count; i++)
             {
+                if (ProblemaData.DataTable.Rows[i].RowState == DataRowState.Deleted) continue;
                 string prefix = "";
                 string value = "";
                 if ((bool)ProblemaData.DataTable.Rows[i]["ElsodlegesProblema"])
