@@ -94,6 +94,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
                 }
             }
             myFeladas.Update();
+            if (sb.Length > 0) MyMasterPage.SetPopupErrorMessage(sb.ToString());
             {
                 TargyHoSelMonth.Enabled = 
                 FizHatIdoInputDate.Enabled = 
