@@ -23,8 +23,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
 
         protected void Page_PreInit(object sender, EventArgs e)
         {   // minden oldalon meghívott fv (legfelul)
-            if (!IsPostBack) Session.Abandon();
             UniqCode = "GT" + Request.QueryString["Iframe"];
+            if (!IsPostBack) Session.Remove(UniqCode + "EllatasokDT");
             if (Session[UniqCode + "EllatasokDT"] != null) EllatasokDT = (DataTable)Session[UniqCode + "EllatasokDT"];
         }
 
@@ -124,6 +124,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
 
         protected void MindJel1Button_Click(object sender, EventArgs e)
         {
+            TMikor = TargyHoSelMonth.GetDateTime;
             int lastDayOfThisMonth = DateTime.DaysInMonth(TMikor.Year, TMikor.Month);
             for (int i = 1; i < 32; i++)
             {
