@@ -73,17 +73,19 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                 {
                     DateTime ket_felvD = new DateTime(ev, honap, 1, 0, 0, 0);
                     DateTime ket_veged = new DateTime(ev, honap, ho_napja, 23, 59, 0);
-                    if (ket_felvD >= KedvTerDijParam.FizetoKezd && ket_veged <= KedvTerDijParam.FizetoKezd)
+                    if (ket_veged >= KedvTerDijParam.FizetoKezd)
                     {
                         PSSB.Append(string.Format(",FizetoID={0}", KedvTerDijParam.MasFizetDijatID));
+                        KiszRow["FizetoID"] = KedvTerDijParam.MasFizetDijatID;
                     }
                     else
                     {
                         PSSB.Append(",FizetoID=UgyfelID");
+                        KiszRow["FizetoID"] = KiszRow["UgyfelID"];
                     }
                 }
                 synoro.Class.DataBaseFuncClass.UpdateMoreCell("EtkezHavi", PSSB.ToString(), string.Format("EtkezHaviID={0}", KiszRow["EtkezHaviID"]), con);
-                KiszRow["FizetoID"] = KedvTerDijParam.MasFizetDijat ? KedvTerDijParam.MasFizetDijatID : KiszRow["UgyfelID"];
+                if (!KedvTerDijParam.MasFizetDijat) { KiszRow["FizetoID"] = KiszRow["UgyfelID"]; }
                 int ter_dij_kezd_id = -1;
                 synoro.Class.DataBaseFuncClass.RetriveOneCellTypedS<int>(string.Format("SELECT TerDijHaviID FROM TerDijHavi WHERE MasFizetDijatID={0} AND UgyfelID={1} AND ev={2} AND honap={3}", KiszRow["FizetoID"], KiszRow["UgyfelID"], KiszRow["ev"], KiszRow["honap"]), "TerDijHaviID", ref ter_dij_kezd_id, con);
                 if (ter_dij_kezd_id == -1)
@@ -91,6 +93,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                     if (KedvTerDijParam.Income > 0 && HaviTerDij > 100 * KedvTerDijParam.Income / 30)
                     {
                         HaviTerDij = (100 * KedvTerDijParam.Income / 30);
+                        OsszFizetendo = HaviTerDij + SzalltatasDij;
                     }
                     sb = new StringBuilder();
                     sb.Append("INSERT INTO TerDijHavi (MasFizetDijatID,UgyfelID,ev,honap,Mikor,HatarIdo,HaviEtkDij,SzallDij,FizetDij,Hatralek,HSNYDij)");
@@ -117,9 +120,10 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
                     decimal akt_jovedelem = 0;
                     synoro.Class.DataBaseFuncClass.RetriveOneCellTypedS<decimal>(string.Format("SELECT HSNYDij FROM TerDijHavi WHERE TerDijHaviID={0}", ter_dij_kezd_id), "HSNYDij", ref regiHaviDij, con);
                     OsszFizetendo = regiHaviDij + HaviTerDij;
-                    if (KedvTerDijParam.Income > 0 && akt_jovedelem > 100 * KedvTerDijParam.Income / 30)
+                    if (KedvTerDijParam.Income > 0 && HaviTerDij > 100 * KedvTerDijParam.Income / 30)
                     {
-                        akt_jovedelem = (100 * KedvTerDijParam.Income / 30);
+                        HaviTerDij = (100 * KedvTerDijParam.Income / 30);
+                        OsszFizetendo = regiHaviDij + HaviTerDij;
                     }
                     OsszFizetendo += SzalltatasDij;
                     sb = new StringBuilder();
