@@ -63,7 +63,7 @@ namespace synoro.Pages.UserControls.SzuroControl
                 if (value != "")
                 {
                     string s = "<iframe id=\"dynamicframe\" src=\"" + value +
-                               "&Iframe=popu" + synoro.Class.Log.UniqCode.ToString() + "&MODUL=" + A3 +
+                               "&Iframe=popu" + synoro.Class.Log.UniqCode.ToString() + "&MODUL=" + HttpUtility.UrlEncode(A3) +
                                "\" runat=\"server\" style=\"width:100%;height:100%;\" ></iframe>";
                     Session["" + ID + "page_url"] = s;
                     PopupLiteral.Text = s;
