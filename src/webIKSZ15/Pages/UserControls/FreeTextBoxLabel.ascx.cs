@@ -37,12 +37,12 @@ namespace synoro.Pages.UserControls
         {
             get
             {
-                return FTBLFreeTextBox.ReadOnly;
+                return !FTBLFreeTextBox.ReadOnly;
             }
             set
             {
-                FTBLFreeTextBox.BackColor = value ? System.Drawing.Color.LightGray : System.Drawing.Color.White;
-                FTBLFreeTextBox.ReadOnly = value;
+                FTBLFreeTextBox.BackColor = value ? System.Drawing.Color.White : System.Drawing.Color.LightGray;
+                FTBLFreeTextBox.ReadOnly = !value;
             }
         }
 
