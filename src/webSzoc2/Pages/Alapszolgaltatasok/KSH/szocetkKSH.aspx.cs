@@ -93,7 +93,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                 hsny.Stat_HSNYBeiro(jel, vtelepules, actFentId, "1.", tempDarab, fokero, "F", 14, 'I');
 
                 tempDarab = dt.AsEnumerable()
-                .Where(row => row.Field<DateTime>("JogosultsagKezd") > actYearStart)
+                .Where(row => row.Field<DateTime>("JogosultsagKezd") >= actYearStart)
                 .Select(row => row.Field<int>("UgyfelID"))
                 .Distinct()
                 .Count();
@@ -130,7 +130,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                         tempDarab = dt.AsEnumerable()
                             .Where(row => row.Field<int>("Neme") == neme && row.Field<DateTime>("JogosultsagVege") >= actYearEnd &&
                             (row.Field<DateTime>("Megsz_HatKelte") >= actYearEnd || !row.Field<bool>("Megszunt")) &&
-                            (row.Field<DateTime>("SzulIdo") >= DTkortol && row.Field<DateTime>("SzulIdo") < DTkorig))
+                            (row.Field<DateTime>("SzulIdo") >= DTkortol && row.Field<DateTime>("SzulIdo") <= DTkorig))
                             .Select(row => row.Field<int>("UgyfelID"))
                             .Distinct()
                             .Count();
@@ -227,7 +227,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                             .Where(row => row.Field<int>("Neme") == neme && row.Field<int>("HSNYJogcimID") == 2 &&
                             row.Field<DateTime>("JogosultsagVege") >= actYearEnd &&
                             row.Field<DateTime>("Megsz_HatKelte") >= actYearEnd &&
-                            (row.Field<DateTime>("SzulIdo") >= DTkortol && row.Field<DateTime>("SzulIdo") < DTkorig))
+                            (row.Field<DateTime>("SzulIdo") >= DTkortol && row.Field<DateTime>("SzulIdo") <= DTkorig))
                             .Select(row => row.Field<int>("UgyfelID")).Distinct().Count();
 
                         hsny.Stat_HSNYBeiro(jel, vtelepules, actFentId, "2.", katSzolgAllo, fokero, "H", korhatarI1 + i, 'I');
@@ -240,7 +240,7 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH
                             .Where(row => row.Field<int>("Neme") == neme && row.Field<int>("HSNYJogcimID") == 1 &&
                             row.Field<DateTime>("JogosultsagVege") >= actYearEnd &&
                             row.Field<DateTime>("Megsz_HatKelte") >= actYearEnd &&
-                            (row.Field<DateTime>("SzulIdo") >= DTkortol && row.Field<DateTime>("SzulIdo") < DTkorig))
+                            (row.Field<DateTime>("SzulIdo") >= DTkortol && row.Field<DateTime>("SzulIdo") <= DTkorig))
                             .Select(row => row.Field<int>("UgyfelID")).Distinct().Count();
 
                         hsny.Stat_HSNYBeiro(jel, vtelepules, actFentId, "2.", katSzolgAllo, fokero, "I", korhatarI1 + i, 'I');
