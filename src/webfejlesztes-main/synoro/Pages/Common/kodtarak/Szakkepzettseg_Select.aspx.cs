@@ -18,7 +18,7 @@ namespace synoro.Pages.Common.kodtarak
         {
             if (!IsPostBack)
             {
-                Session.Clear();
+                Session.Remove("de93erjk348r");
             }
         }
         protected void Page_Load(object sender, EventArgs e)
@@ -40,7 +40,7 @@ namespace synoro.Pages.Common.kodtarak
 
         private void CsakAktivCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            SzakkepzettsegSzTC.extFilter = string.Format(" AND Aktiv= {0}", CsakAktivCheckBox.Checked ? 1 : 0);
+            SzakkepzettsegSzTC.extFilter = CsakAktivCheckBox.Checked ? string.Format(" AND Aktiv= {0}", 1) : string.Empty;
         }
         protected void Edit_Event(int indi, string hova)
         {
