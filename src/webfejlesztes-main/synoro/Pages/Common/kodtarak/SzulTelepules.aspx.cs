@@ -95,7 +95,7 @@ namespace synoro.Pages.Common.kodtarak
                 return;
             }
 
-            if (DataBaseFuncClass.NumOfOccurence("CimTelepules", "TelepulesNev='" + TelepulesNevTextBoxLabel.Text.Replace("'", "''") + "' and TelepulesID<>" + Session["TelepulesSzGC" + Request.QueryString["Iframe"] + "InsUpgIndex"].ToString(), con) > 0)
+            if (DataBaseFuncClass.NumOfOccurence("SzeSzulTelepules", "TelepulesNev='" + TelepulesNevTextBoxLabel.Text.Replace("'", "''") + "' and TelepulesID<>" + Session["TelepulesSzGC" + Request.QueryString["Iframe"] + "InsUpgIndex"].ToString(), con) > 0)
             {
                 MyMasterPage.SetErrorMessage("Település ismétlődés!");
                 return;
