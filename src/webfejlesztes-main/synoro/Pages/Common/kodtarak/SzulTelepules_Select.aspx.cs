@@ -11,7 +11,7 @@ namespace synoro.Pages.Common.kodtarak
         {
             if (!IsPostBack)
             {
-                Session.Clear();
+                Session.Remove("r34tzu6766");
             }
         }
         protected void Page_Load(object sender, EventArgs e)
@@ -33,7 +33,7 @@ namespace synoro.Pages.Common.kodtarak
 
         private void CsakAktivCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            SzulTelepulesSzTC.extFilter = string.Format(" AND Aktiv= {0}", CsakAktivCheckBox.Checked ? 1 : 0);
+            SzulTelepulesSzTC.extFilter = CsakAktivCheckBox.Checked ? string.Format(" AND Aktiv= {0}", 1) : string.Empty;
         }
 
         protected void Edit_Event(int indi, string hova)
