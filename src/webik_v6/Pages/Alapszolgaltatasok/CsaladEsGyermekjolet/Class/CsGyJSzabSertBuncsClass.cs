@@ -284,15 +284,17 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
                 yearDT = DataBaseFuncClass.RetriveWholeTable(SQl, con);
             }
 
-            if(szolgVKp==1)
-            { sorszam = Convert.ToInt32(yearDT.Rows[0]["SzolgSorszam"]) + 1; }
-            else
-            { sorszam = Convert.ToInt32(yearDT.Rows[0]["KozpSorszam"]) + 1; }
+            SqlCommand sorszamCmd = con.CreateCommand();
+            sorszamCmd.CommandText = string.Format("UPDATE CSGYEgyeniAzon SET {0} = ISNULL({0},0) + 1 WHERE Year = {1} SELECT {0} FROM CSGYEgyeniAzon WHERE Year = {1}", szolgvkpsoS, yearDT.Rows[0]["Year"]);
+            bool sorszamOpen = con.State == ConnectionState.Open;
+            if (!sorszamOpen)
+            { con.Open(); }
+            sorszam = Convert.ToInt32(sorszamCmd.ExecuteScalar());
+            if (!sorszamOpen)
+            { con.Close(); }
 
                         
             azonosito = neme+"-"+yearDT.Rows[0]["Year"].ToString() + "-" + SorszamNulla(sorszam) +sorszam.ToString();
-
-            DataBaseFuncClass.ExecSQL(string.Format("UPDATE CSGYEgyeniAzon SET {0} = {1} WHERE Year = {2}", szolgvkpsoS, sorszam, yearDT.Rows[0]["Year"]), con);
 
             SqlCommand updateCmd = con.CreateCommand();
             updateCmd.CommandText = "UPDATE SzeUgyfel SET " + nyomth + " = @Azonosito WHERE UgyfelID = @UgyfelID";
