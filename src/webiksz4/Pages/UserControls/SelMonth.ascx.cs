@@ -96,7 +96,7 @@ namespace synoro.Pages.UserControls
             SelMonthTextBox.Text = SelMonthTextBox.Text.Trim();
             try
             {
-                ParamRow[this.Field] = System.Convert.ToDateTime(SelMonthTextBox.Text);
+                ParamRow[this.Field] = VanDatum ? GetDateTime : System.Convert.ToDateTime(SelMonthTextBox.Text);
             }
             catch
             {
