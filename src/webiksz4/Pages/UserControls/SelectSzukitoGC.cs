@@ -346,7 +346,7 @@ namespace synoro.Pages.UserControls
             if (Posted && this.ViewState["szuroke"] == null)
             {
                 this.ViewState["szuroke"] = "igen";
-                Session.Abandon();
+                Session.Remove(SUniqCode + "_OrderString");
                 betoltve = false;
                 szuroke = "";
                 Session[SUniqCode + "szuroke"] = szuroke;
