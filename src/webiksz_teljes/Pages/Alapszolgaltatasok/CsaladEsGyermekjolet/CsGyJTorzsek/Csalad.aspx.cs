@@ -221,6 +221,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 		{
 			this.CsaladSzin.Visible = false;
 			this.ujCsalad = true;
+			this.csalad = 0;
 			LoadCsaladTag(0);
 			this.popupMutato = -1;
 		}
@@ -267,6 +268,10 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 			catch (Exception E)
 			{
 				this.MyMasterPage.SetPopupErrorMessage("A mentés közben a következő hiba történt:" + E.ToString());
+			}
+			finally
+			{
+				con.Close();
 			}
 
 			this.ujCsalad = false;
