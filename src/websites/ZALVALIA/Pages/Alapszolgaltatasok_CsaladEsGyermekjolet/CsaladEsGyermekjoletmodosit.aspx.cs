@@ -157,9 +157,9 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             // Beszúró parancs összeállítása
 
             StringBuilder insertstr = new StringBuilder();
-            insertstr.Append("INSERT INTO CsGyJEgyuttmMegallFelulvizsg (EsetnaploID,KapcsTartRendID,FenntartIndID,Rontott)");
+            insertstr.Append("INSERT INTO CsGyJEgyuttmMegallFelulvizsg (EsetnaploID,KapcsTartRendID,FenntartIndID,Datum,Rontott)");
 
-            insertstr.Append("VALUES (@myEsetnaploID,@myKapcsTartRendID,@myFenntartIndID,@myRontott)");
+            insertstr.Append("VALUES (@myEsetnaploID,@myKapcsTartRendID,@myFenntartIndID,@myDatum,@myRontott)");
             insertstr.Append(" SELECT @myFelulvizsgID = SCOPE_IDENTITY();");
 
             SqlCommand insertparancs = con.CreateCommand();
