@@ -151,6 +151,11 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.Class
             cmdUp.Parameters["@myHSNYFelulvizsgID"].SourceVersion = DataRowVersion.Original;
             SDAdataAdapter.UpdateCommand = cmdUp;
 
+            SqlCommand cmdDel = con.CreateCommand();
+            cmdDel.CommandText = "DELETE FROM HSNYFelulvizsg WHERE HSNYFelulvizsgID = @myHSNYFelulvizsgID";
+            cmdDel.Parameters.Add("@myHSNYFelulvizsgID", SqlDbType.Int, 0, "HSNYFelulvizsgID").SourceVersion = DataRowVersion.Original;
+            SDAdataAdapter.DeleteCommand = cmdDel;
+
             //az adatfeltöltés
             DTdataTable = new DataTable();
             if (con.State != ConnectionState.Open)
