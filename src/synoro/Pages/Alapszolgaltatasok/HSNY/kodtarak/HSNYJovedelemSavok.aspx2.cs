@@ -21,7 +21,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
         protected void Page_PreInit(object sender, EventArgs e)
         {
             if (!IsPostBack)
-                this.Session.Abandon();
+                this.Session.Remove("Savok" + Request.Params["Iframe"] + "ujelem");
 
             UniqCode = "Savok" + Request.Params["Iframe"];
             if (this.Session[UniqCode + "ujelem"] != null)
