@@ -46,7 +46,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY.kodtarak
         protected void Page_PreInit(object sender , EventArgs e)
         {
             if (!IsPostBack)
-                Session.Abandon();
+                Session.Remove("Savok" + Request.Params["Iframe"] + "ujelem");
 
             UniqCode = "Savok" + Request.Params["Iframe"];
             if (Session[UniqCode + "ujelem"] != null)
