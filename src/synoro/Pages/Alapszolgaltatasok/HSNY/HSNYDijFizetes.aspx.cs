@@ -30,7 +30,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
 	        con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
             if (!IsPostBack)
             {
-                Session.Abandon();
+                Session.Remove("DijFizetes" + Request.QueryString["Iframe"] + "intSelMindPopUp");
             }
             UniqCode = "DijFizetes" + Request.QueryString["Iframe"];
 
