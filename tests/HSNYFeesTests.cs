@@ -118,9 +118,9 @@ public class HSNYFeesTests(SiteFixture site) : PageTests(site)
 
     /// <summary>Care started, one activity on the month's 3rd day from 8:00 (2 hours, or until the time given), then the month posted
     /// with its deadline on the 15th: the client owes the month's fee.</summary>
-    async Task<WebPage> PostedFee(string client, string month, string until = "10:00")
+    async Task<WebPage> PostedFee(string client, string month, string until = "10:00", bool started = false)
     {
-        await StartCare(client);
+        if (!started) await StartCare(client);
         var page = await B.Get(H + "HSNYEllatas_Select.aspx?MODUL=5&Iframe=M1218");
         page = await B.Post(page, F("HSNYEllatasSzTC$TBUgyfelNev", client), eventTarget: page.Name("HSNYEllatasSzTC$TBUgyfelNev"));
         page = await B.Post(await Row(page, "HSNYEllatasSzTC$E", client), eventTarget: "ctl00$MainContent$TCmain", eventArgument: "3");
@@ -384,6 +384,43 @@ public class HSNYFeesTests(SiteFixture site) : PageTests(site)
         Assert.Contains("Ábrányi Lőrinc | 1941.05.06 | Kovács Éva | 987654321", await Excel(page, F("ListTipDDB$mainDropDownList", "0"), "ListButton"));
         Assert.Contains($"D-{id} | Ábrányi Lőrinc", await Excel(page, F("ListTipDDB$mainDropDownList", "1"), "ListButton"));
         Assert.Contains("M-Ábrányi Lőrinc | Ábrányi Lőrinc | 1941.05.06", await Excel(page, F("ListTipDDB$mainDropDownList", "2"), "ListButton"));
+    }
+
+    [Fact]
+    public async Task A_month_is_posted_with_the_newest_personal_fee_begun_by_then()
+    {
+        await Setup();
+        long id = Client("Ökrös", "Piroska", 85000);      // 300 Ft/hour from the start of care in March
+        await StartCare("Ökrös Piroska");
+        Sql($"""
+            INSERT INTO HSNYSzemTerDij (HSNYFelvetelID, Mikor, SzemTerDijDatum, SzemTerDij, IngyenHSNY, FulltFizet)
+                SELECT MAX(HSNYFelvetelID), '2024-06-20 00:00:00.000', '2024-07-01 00:00:00.000', 450, 0, 0 FROM HSNYFelvetel WHERE UgyfelID = {id}
+            """);                                           // 450 Ft/hour from July, as the fee recomputation records it
+        var page = await PostedFee("Ökrös Piroska", "2024.08", started: true);
+        Assert.Matches("Ökrös Piroska 987654321 2024.08 2024.08.15 \\S+ 450,00 900", page.Text);
+    }
+
+    [Fact]
+    public async Task The_payment_list_holds_only_the_payments_of_the_period_asked()
+    {
+        await Setup();
+        long id = Client("Ódry", "Olivér", 85000);
+        Sql($"INSERT INTO HSNYFizetes (FeladTevNapID, UgyfelID, Datum, Osszeg) VALUES (0, {id}, '2024-10-10 00:00:00.000', 250), (0, {id}, '2024-11-05 00:00:00.000', 170)");
+        string list = await Excel(await B.Get(H + "Listak/HSNYDijFizLek.aspx?MODUL=5&Iframe=M121613"),
+            F("IDRlekerd$InputDateTol", "2024.10.01", "IDRlekerd$InputDateIg", "2024.10.31"), "ListButton");
+        Assert.Contains("Ódry Olivér | 2024. 10. 10. | 250,00", list);
+        Assert.DoesNotContain("Ódry Olivér | 2024. 11. 05.", list);
+    }
+
+    [Fact]
+    public async Task A_signalling_system_given_by_parcel_number_keeps_its_address()
+    {
+        await Setup();
+        var page = await B.Post(await B.Get(H + "kodtarak/JelzoRend_Select.aspx?Iframe=M1213&MODUL=5"), button: "JelzoRendSzTC$SzukTablSzBC$SzBCButtonNew");
+        page = await Change(page, "DDDBHSzVHRSz$mainDropDownList", "1");
+        await Post(page, F("TBLblNev$TBLTextBox", "Tanya Jelzőrendszer", "TBLblAdoszam$TBLTextBox", "44444444-4-06", "HelyrajziszamTextBoxLabel$TBLTextBox", "0712/3"),
+            "JelzoRendSzBC$SzBCButtonSave");
+        Assert.Equal(1, Sql("SELECT COUNT(*) FROM CimTelephely WHERE Helyrajziszam = '0712/3' AND JogiSzemelyID = (SELECT MAX(JogiSzemelyID) FROM HSNYJelzoRend WHERE Nev = 'Tanya Jelzőrendszer')"));
     }
 
     // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server (issue 19)
