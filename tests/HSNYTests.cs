@@ -376,4 +376,51 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
             Sql("UPDATE HSNYTerDijSzamMod SET SzamolasModja = ABS(SzamolasModja)");
         }
     }
+
+    // a complaint on the care's page
+
+    [Fact]
+    public async Task A_complaint_keeps_its_text_and_representative_and_a_deleted_one_is_gone_after_the_save()
+    {
+        await Setup();
+        DecidedRequest(Client("Ősi", "Panna", 85000), "HSNY-29/2024", 85000);
+        await StartCare("Ősi Panna", "MEG-29/2024");
+        string szoveg = string.Concat(Enumerable.Repeat("A gondozó a megbeszélt napon nem érkezett meg. ", 6));
+        var page = await B.Post(await Tab(await OpenCare("Ősi Panna"), 5), button: "HSNYPanaszButton");
+        page = await Post(page, F("PanDatumInputDate$InputDateTextBox", "2024.04.02", "PanaszTargyaTextBoxLabel$TBLTextBox", "Elmaradt látogatás",
+            "PanaszSzovegeTextBoxLabel$TBLTextBox", szoveg, "JogKepviNevTextBoxLabel1$TBLTextBox", "Ősi Péter"), "HSNYPanaszReszlBPC$BPButtonSave");
+        await B.Post(page, button: "HSNYEllatasSzBC$SzBCButtonSave");
+        Assert.Equal(1, Sql($"SELECT COUNT(*) FROM HSNYPanasz WHERE PanaszSzovege = '{szoveg}' AND JogKepvNeve = 'Ősi Péter'"));
+
+        page = await Tab(await OpenCare("Ősi Panna"), 5);
+        string grid = Regex.Match(WebUtility.HtmlDecode(page.Html), "__doPostBack\\('([^']*HSNYPanaszGridView)','Select\\$0'\\)").Groups[1].Value;
+        page = await B.Post(page, eventTarget: grid, eventArgument: "Select$0");
+        Assert.Equal("Ősi Péter", page["JogKepviNevTextBoxLabel1$TBLTextBox"]);
+        page = await B.Post(page, button: "HSNYPanaszReszlBPC$BPButtonDelete");
+        var list = await B.Post(page, button: "HSNYEllatasSzBC$SzBCButtonSave");
+        Assert.True(list.Url.AbsolutePath.Contains("HSNYEllatas_Select.aspx"), Error(list) + list.Text);
+        Assert.Equal(0, Sql("SELECT COUNT(*) FROM HSNYPanasz WHERE PanaszTargya = 'Elmaradt látogatás'"));
+    }
+
+    [Fact]
+    public async Task A_review_deleted_from_a_care_is_gone_after_the_save()
+    {
+        await Setup();
+        long id = Client("Ömböli", "Rózsa", 85000);
+        DecidedRequest(id, "HSNY-30/2024", 85000);
+        await StartCare("Ömböli Rózsa", "MEG-30/2024");
+        var page = await B.Post(await Tab(await OpenCare("Ömböli Rózsa"), 4), button: "NewFelulvizsgButton");
+        page = await Post(page, F("FVDatumInputDate$InputDateTextBox", "2024.06.01", "FelvizsgTipDDDB$mainDropDownList", "1", "EredmenyTextBoxLabel$TBLTextBox", "Rendben"),
+            "ReszletesFelulvizsgBPC$BPButtonSave");
+        await B.Post(page, button: "HSNYEllatasSzBC$SzBCButtonSave");
+        string review = $"FROM HSNYFelulvizsg WHERE HSNYFelvetelID = (SELECT MAX(HSNYFelvetelID) FROM HSNYFelvetel WHERE UgyfelID = {id})";
+        Assert.Equal(1, Sql("SELECT COUNT(*) " + review));
+
+        page = await Tab(await OpenCare("Ömböli Rózsa"), 4);
+        string grid = Regex.Match(WebUtility.HtmlDecode(page.Html), "__doPostBack\\('([^']*FelulvizsgGridView)','Select\\$0'\\)").Groups[1].Value;
+        page = await B.Post(await B.Post(page, eventTarget: grid, eventArgument: "Select$0"), button: "ReszletesFelulvizsgBPC$BPButtonDelete");
+        var list = await B.Post(page, button: "HSNYEllatasSzBC$SzBCButtonSave");
+        Assert.True(list.Url.AbsolutePath.Contains("HSNYEllatas_Select.aspx"), Error(list) + list.Text);
+        Assert.Equal(0, Sql("SELECT COUNT(*) " + review));
+    }
 }
