@@ -423,6 +423,22 @@ public class HSNYFeesTests(SiteFixture site) : PageTests(site)
         Assert.Equal(1, Sql("SELECT COUNT(*) FROM CimTelephely WHERE Helyrajziszam = '0712/3' AND JogiSzemelyID = (SELECT MAX(JogiSzemelyID) FROM HSNYJelzoRend WHERE Nev = 'Tanya Jelzőrendszer')"));
     }
 
+    [Fact]
+    public async Task Instalments_are_saved_after_a_wrong_count_is_corrected()
+    {
+        await Setup();
+        long id = Client("Ötvösi", "Róza", 85000);
+        await PostedFee("Ötvösi Róza", "2024.12");
+        var page = await Pick(await B.Get(H + "Kesedelmek/HSNYDijhatralek.aspx?MODUL=5&Iframe=M124012"), "UgyfelPopupButtons", "Ötvösi Róza");
+        string box = Regex.Match(page.Html, "name=\"([^\"]*CBReszlet)\"").Groups[1].Value;
+        page = await B.Post(await B.Post(page, F(box, "on"), eventTarget: box), button: "BtnUtemez");
+        page = await Change(page, "TBLblTorlesztesek$TBLTextBox", "0");
+        Assert.DoesNotContain(page.Buttons.Keys, k => k.EndsWith("$BtnMentes"));
+        page = await Change(page, "TBLblTorlesztesek$TBLTextBox", "2");
+        await Post(page, F("IDHatralek$InputDateTextBox", "2025.02.01", "TBLblTorlesztesek$TBLTextBox", "2"), "BtnMentes");
+        Assert.Equal(2, Sql($"SELECT COUNT(*) FROM HSNYReszletFizetes WHERE UgyfelID = {id} AND ReszDij = 300"));
+    }
+
     // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server (issue 19)
 
     [Fact]
