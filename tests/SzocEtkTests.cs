@@ -101,12 +101,12 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
     }
 
     /// <summary>A new request from the list: the client, arrival, filing number, state "in progress", then the income.</summary>
-    async Task<WebPage> NewRequest(string client, string iktatoszam, string income)
+    async Task<WebPage> NewRequest(string client, string iktatoszam, string income, string arrived = "2026.03.01")
     {
         var page = await Pick(await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew"), "UgyfelPopupButtons", client);
         page = await B.Post(page, button: "KerelemRendHavJov$RHJButton");
         page = await Post(page, F("KerelemRendHavJov$IncomeRetiredTextBoxLabel$TBLTextBox", income), "KerelemRendHavJov$SzamolButton");
-        return await Post(page, F("BeerkezesDatumaInputDate$InputDateTextBox", "2026.03.01", "IktatoszamTextBoxLabel$TBLTextBox", iktatoszam,
+        return await Post(page, F("BeerkezesDatumaInputDate$InputDateTextBox", arrived, "IktatoszamTextBoxLabel$TBLTextBox", iktatoszam,
             "AllapotDDDB$mainDropDownList", "3", "KerelmezesModjaDDDB$mainDropDownList", "2"), "SzBCButtonSave");
     }
 
@@ -191,6 +191,22 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         Assert.Contains("EtkKerelem_Select.aspx", list.Url.AbsolutePath);
         Assert.Contains("ETK-2/2026", (await Change(list, "AllapotSzuroDDDB$mainDropDownList", "2")).Text);
         Assert.DoesNotContain("ETK-2/2026", (await Change(list, "AllapotSzuroDDDB$mainDropDownList", "1")).Text);
+    }
+
+    [Fact]
+    public async Task A_second_request_of_the_same_state_within_60_days_is_saved_once_the_warning_is_confirmed()
+    {
+        await Setup();
+        Client("Örsi", "Olga");
+        string today = DateTime.Now.ToString("yyyy.MM.dd");
+        Assert.Contains("EtkKerelem_Select.aspx", (await NewRequest("Örsi Olga", "ETK-11/2026", "90000", today)).Url.AbsolutePath);
+
+        // one request in progress already: the warning asks, and "yes" saves the second one
+        var page = await NewRequest("Örsi Olga", "ETK-12/2026", "90000", today);
+        Assert.Contains("már van ilyen állapotú kérelem rögzítve az utolsó 60 napban", page.Text);
+        var list = await B.Post(page, button: "YesButton");
+        Assert.Contains("EtkKerelem_Select.aspx", list.Url.AbsolutePath);
+        Assert.Equal(2, Sql("SELECT COUNT(*) FROM EtkezKerelem WHERE Iktatoszam IN ('ETK-11/2026', 'ETK-12/2026')"));
     }
 
     [Fact]
