@@ -277,6 +277,33 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
     }
 
     [Fact]
+    public async Task Two_reviews_of_one_visit_the_termination_note_and_a_long_complaint_are_stored_whole()
+    {
+        await Setup();
+        Client("Ónodi", "Ottó");
+        await DecidedRequest("Ónodi Ottó", "ETK-13/2026", "90000");
+        await NewCatering("ETK-13/2026", "MEG-13/2026");
+        const string Felvetel = "(SELECT EtkFelvetelID FROM EtkezFelvetel WHERE FelvUgyiratszam = 'MEG-13/2026')";
+        string panasz = string.Join(" ", Enumerable.Repeat("Az ebéd többször langyosan érkezett meg a lakásra.", 5));   // over 200 characters
+        var page = await Pick(await B.Post(await OpenCatering("Ónodi Ottó"), button: "EtkezPanaszButton"), "PopupButtonsPanasztevo", "Ónodi Ottó", "SzTCSelectMinden");
+        page = await AutoPostBack(await Post(page, F("PanDatumInputDate$InputDateTextBox", "2026.03.22", "PanaszTargyaTextBoxLabel$TBLTextBox", "Langyos ebéd",
+            "PanaszSzovegeTextBoxLabel$TBLTextBox", panasz), "EtkezPanaszReszlBPC$BPButtonSave"), "PanaszUpdatePanel");
+
+        // a review, then in the same visit the termination with its note on the returned receipt
+        page = await Post(await B.Post(page, button: "NewFelulvizsgButton"), F("DatumInputDate$InputDateTextBox", "2026.03.20", "FelvizsgTipDDDB$mainDropDownList", "1"),
+            "ReszletesFelulvizsgBPC$BPButtonSave");
+        page = await Change(await B.Post(page, button: "NewFelulvizsgButton"), "MegszuntCheckBoxDB$myCheckBox", "on");
+        page = await Post(page, F("DatumInputDate$InputDateTextBox", "2026.03.30", "FelvizsgTipDDDB$mainDropDownList", "1", "MegszuntCheckBoxDB$myCheckBox", "on",
+            "Megsz_HatKelteInputDate$InputDateTextBox", "2026.03.31", "MegszOkaIDDDB$mainDropDownList", "4", "Terti2megjegyTextBoxLabel$TBLTextBox", "A lánya vette át"),
+            "ReszletesFelulvizsgBPC$BPButtonSave");
+        var list = await B.Post(page, button: "SzBCButtonSave");
+        Assert.True(list.Url.AbsolutePath.Contains("Etkeztetesek_Select.aspx"), Error(list) + list.Text);
+        Assert.Equal(2, Sql($"SELECT COUNT(*) FROM EtkezFelulvizsg WHERE EtkezFelvetelID = {Felvetel}"));
+        Assert.Equal(1, Sql($"SELECT COUNT(*) FROM EtkezFelulvizsg WHERE EtkezFelvetelID = {Felvetel} AND Terti2megjegy = 'A lánya vette át'"));
+        Assert.Equal(panasz.Length, Sql($"SELECT LENGTH(PanaszSzovege) FROM EtkezPanasz WHERE EtkFelvetelID = {Felvetel}"));
+    }
+
+    [Fact]
     public async Task The_month_is_posted_with_the_days_eaten_times_the_fee_and_listed()
     {
         await Setup();
