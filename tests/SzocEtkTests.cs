@@ -341,6 +341,17 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
     }
 
     [Fact]
+    public async Task The_fee_settings_show_the_stored_values_when_the_page_is_opened_again()
+    {
+        await Setup();
+        const string Beallitas = E + "kodtarak/TerDijSzamMod.aspx?MODUL=6&Iframe=M131110";
+        await B.Get(Beallitas);     // opened and left without saving
+        var page = await B.Get(Beallitas);
+        Assert.Equal("3", page["TerDijSzamModDDDB$mainDropDownList"]);
+        Assert.Equal("75", Fee(page, "SzallDijSzunFixArTextBoxLabel$TBLTextBox"));
+    }
+
+    [Fact]
     public async Task Rejection_reasons_are_recorded_from_the_code_table_and_listed()
     {
         foreach (var ok in new[] { "Jövedelem túl magas", "Nem illetékes" })
