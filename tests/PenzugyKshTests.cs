@@ -478,4 +478,25 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         }
         finally { Sql("DELETE FROM CsGyJDolgozoMunkakorData WHERE DolgozoID = 9801; DELETE FROM Dolgozo WHERE DolgozoID = 9801;"); }
     }
+
+    [Fact]
+    public async Task Ksh_1696_staff_ages_are_taken_at_the_end_of_the_reported_year()
+    {
+        await Seed();
+        Sql("""
+            INSERT INTO Dolgozo (DolgozoID, DolgozoNev, Aktiv, rontott, SzolgVagyKp, TipusID, JogviszonyID, VegzettsegID, Neme, SzulIdo, MunkaKezdete,
+                FelsofokuVegzettsegeVan, KozepfokuVegzettsegeVan, AlapfokuVegzRend, Reszmunkaidos) VALUES (9802, 'Kshhuszonnegy Kornél', 1, 0, 1, 4, 1, 1, 1, '1999-06-01 00:00:00.000', '2022-01-01 00:00:00.000', 1, 0, 0, 0);
+            INSERT INTO CsGyJDolgozoMunkakorData (DolgozoID, TelephelyID, MunkakorID, Munkarend, MunkaorakSzama) VALUES (9802, 0, 4, 2, 6);
+            """);
+        try
+        {
+            var page = await B.Get(Ksh + "csalgyjKSH.aspx?TIPUS=1&Iframe=M161817");
+            foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLstCsalgyjKSH_F\\$[02-6]$")).ToList()) page.Fields.Remove(n);   // F1.1.1 only
+            var start = F("JelentesEveDDDB$mainDropDownList", "2", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+            var x = await Export(await B.Post(page, start, "BtnStart"), start);
+            // F1.1.1 for 2023: the man born in 1999 is 24 on 31 December 2023, so under 25
+            Assert.Equal("0,2", Cell(x, 3, "C4"));
+        }
+        finally { Sql("DELETE FROM CsGyJDolgozoMunkakorData WHERE DolgozoID = 9802; DELETE FROM Dolgozo WHERE DolgozoID = 9802;"); }
+    }
 }
