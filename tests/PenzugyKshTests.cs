@@ -337,6 +337,30 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     }
 
     [Fact]
+    public async Task Ksh_1207_counts_a_start_on_January_1_as_new_and_a_birthday_on_December_31_in_its_age_band()
+    {
+        await Seed();
+        bool seeded = HsnySettings();
+        Sql("UPDATE HSNYFelvetel SET JogosultsagKezd = '2021-01-01 00:00:00.000' WHERE UgyfelID = 9101; UPDATE SzeUgyfel SET SzulIdo = '1961-12-31 00:00:00.000' WHERE UgyfelID = 9103;");
+        try
+        {
+            var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
+            var start = F("JelentesEveDDDB$mainDropDownList", "1", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+            foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLstSzocEtkKSH\\$[235-8]$")).ToList()) page.Fields.Remove(n);
+            var x = await Export(await B.Post(page, start, "StartButton"), start);
+            // table 1: the man who started on 1 January 2021 is new in the year; the woman who turned 60 on 31 December is 60-64
+            Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "1", "1" }, new[] { "F14", "F15", "F16", "F17", "F39", "F46", "F48", "F51" }.Select(c => Cell(x, 2, c)));
+            // table 2: her care need and her psychiatric care in the same age band
+            Assert.Equal(new[] { "1", "1", "1" }, new[] { "D25", "G25", "H25" }.Select(c => Cell(x, 3, c)));
+        }
+        finally
+        {
+            if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
+            Sql("UPDATE HSNYFelvetel SET JogosultsagKezd = '2021-03-01 00:00:00.000' WHERE UgyfelID = 9101; UPDATE SzeUgyfel SET SzulIdo = '1960-01-10 00:00:00.000' WHERE UgyfelID = 9103;");
+        }
+    }
+
+    [Fact]
     public async Task Ksh_1207_sends_to_the_settings_first_when_they_are_missing()
     {
         var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
