@@ -56,7 +56,6 @@ namespace synoro.Class
                     if (dt1.Rows[i][idField].ToString() == dt2.Rows[j][idField].ToString())
                     {
                         newID = true;
-                    }
                     #region PLUSZFELADATOK
                     if (tableName == "CsGyJEsetnaploProblemaData")
                     {
@@ -67,6 +66,7 @@ namespace synoro.Class
                         VeszhelyzetPluszFeladat(dt1.Rows[i][vegeField].ToString(), dt2.Rows[j][vegeField].ToString(), dt2.Rows[j]["VeszelyeztetettId"].ToString());
                     }
                     #endregion
+                    }
                 }
                 if (!newID)
                 {
