@@ -327,6 +327,23 @@ public class EsetnaploTests(SiteFixture site)
     }
 
     [Fact]
+    public async Task Two_action_plan_files_attached_before_saving_keep_their_own_contents()
+    {
+        await Client("Őszi", "Kálmán");
+        await Save(await NewCase("Őszi Kálmán", "2025.01.10"));   // listed after the other tests' cases
+        var page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Őszi Kálmán");
+        page = await Upload(B, page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "elso_terv.txt", "terv 1"u8.ToArray(), "text/plain");
+        page = await Upload(B, page, "ButtonUploadCselTervFiles", "AsyncFileUploadCselTerv", "masodik_terv.txt", "terv 2"u8.ToArray(), "text/plain");
+        await B.Post(page, button: "EsetnaploSzBC$SzBCButtonSave");
+
+        page = await Row(await B.Get(List), "EsetnaploSzTC$E", "Őszi Kálmán");
+        var contents = new List<string>();
+        foreach (var row in new[] { "Select$0", "Select$1" })
+            contents.Add(Encoding.UTF8.GetString(await Download(B, page, "ctl00$MainContent$GridViewCselTervFiles", row)));
+        Assert.Equal(new[] { "terv 1", "terv 2" }, contents.Order());
+    }
+
+    [Fact]
     public async Task Other_tasks_record_an_offence_for_a_client_and_list_it()
     {
         await Client("Éber", "Endre");
