@@ -185,6 +185,18 @@ public class ForgalmiNaploTests(SiteFixture site)
         Assert.True(Disabled(await Click(await B.Get(List), "Gál Gizella", "E")));
     }
 
+    [Fact]
+    public async Task An_entry_whose_only_case_handling_is_deleted_is_not_saved()
+    {
+        await Client("Törlő", "Tamás");
+        await Record("Törlő Tamás");
+        var page = await Click(await B.Get(List), "Törlő Tamás", "E");
+        page = await B.Post(page, eventTarget: "ctl00$MainContent$GridViewEsetkezeles", eventArgument: "Select$0");
+        page = await B.Post(await B.Post(page, button: "BPCEsetkezeles$BPButtonDelete"), button: "SzBCButtonSave");
+        Assert.Equal("Legalább egy esetkezelést kötelező rögzíteni!", Error(page));
+        await B.Post(page, button: "ErrorOKButton");                         // the user closes the message
+    }
+
     // ---- issue 22: the older single-page traffic log (ForgalmiNaplo.aspx) opens with its list and filters it
     [Fact]
     public async Task The_older_traffic_log_page_lists_the_entries_and_filters_them_by_name()
