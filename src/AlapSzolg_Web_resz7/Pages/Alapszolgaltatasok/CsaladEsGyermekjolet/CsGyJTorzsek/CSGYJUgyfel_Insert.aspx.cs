@@ -78,7 +78,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             GridView2H3H.DataSource = Ugyfel2H3HData.Ugyfel2H3HDataTable;
             GridView2H3H.DataBind();
 
-            if (!string.IsNullOrEmpty(HHRange.TolText) && !string.IsNullOrWhiteSpace(HHRange.TolText))
+            DateTime igDatum;
+            if (!string.IsNullOrEmpty(HHRange.TolText) && !string.IsNullOrWhiteSpace(HHRange.TolText) && DateTime.TryParse(HHRange.IgText, out igDatum))
             {
                 if (!string.IsNullOrEmpty(ID2H3HKovFelulv.Text) && !string.IsNullOrWhiteSpace(ID2H3HKovFelulv.Text))
                 {
