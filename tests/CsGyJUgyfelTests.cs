@@ -193,4 +193,19 @@ public class CsGyJUgyfelTests(SiteFixture site)
         page = await B.Post(page, button: "ReszletesCsaladtagBPC$BPButtonSave");
         Assert.Contains("Ez a személy már szerepel egy családban", page.Text);
     }
+
+    [Fact]
+    public async Task A_disadvantage_in_progress_without_dates_leaves_room_for_an_accepted_one()
+    {
+        await Setup();
+        var page = await ClientForm("Bakó", "Bence", "2014.04.05", "1", Taj());
+        page = await Filter(await B.Post(page, button: "BtnNew2H3H"), "DDDB2H3HAllapot$mainDropDownList", "2");
+        page = await B.Post(page, button: "Reszletes2H3HBPC$BPButtonSave");
+        page = await Filter(await B.Post(page, button: "BtnNew2H3H"), "DDDB2H3HAllapot$mainDropDownList", "1");
+        page = await B.Post(page, F("HHRange$InputDateTol", "2024.01.01", "HHRange$InputDateIg", "2024.12.31"), "Reszletes2H3HBPC$BPButtonSave");
+        Assert.Equal(HttpStatusCode.OK, page.Status);
+        Assert.Contains("folyamatban", page.Text);
+        Assert.Contains("elfogadva 2024.01.01 2024.12.31", page.Text);
+        Assert.Equal("2025.01.01", page["ID2H3HKovFelulv$InputDateTextBox"]);
+    }
 }
