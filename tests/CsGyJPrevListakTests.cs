@@ -206,6 +206,20 @@ INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp) SELECT 'Prevvarga Júlia', 
         Assert.DoesNotContain("Tlista Cecília", list);
     }
 
+    [Fact]
+    public async Task Holiday_meals_of_a_group_admission_are_among_the_user_s_own_items()
+    {
+        await SeedLog();
+        Sql("INSERT INTO SzeUgyfelHHH (UgyfelID, ErvenyessegKezdete, ErvenyessegVege) SELECT UgyfelID, '2024-01-01 00:00:00.000', '2024-12-31 00:00:00.000' FROM SzeUgyfel U WHERE Vez_Nev = 'Tlista' AND TipusID = 1 AND NOT EXISTS (SELECT 1 FROM SzeUgyfelHHH H WHERE H.UgyfelID = U.UgyfelID)");
+        var form = await Pick(await B.Post(await B.Get(Szun), button: "SzBCButtonNew"), "CsGyJUgyfelPopupButtons", "TBTitulusNelkuliNev", "Tlista Anna");
+        form = await Pick(await Pick(form, "TelepulesPopupButtons", "TBTelepulesNev", "Prevfalva"), "DolgozoPopupButtons", "TBDolgozoNeveTit", "Prevvarga");
+        var list = await B.Post(form, new Dictionary<string, string> { ["SzunetTipusDDDB$mainDropDownList"] = "1", ["SzunIdoRange$InputDateTol"] = "2024.10.28", ["SzunIdoRange$InputDateIg"] = "2024.10.31" }, "BtnCsoportosFelvetel");
+        list.Fields["ctl00$MainContent$SajatCheckBox"] = "on";                // own items only
+        list = await B.Post(list, eventTarget: "ctl00$MainContent$SajatCheckBox");
+        Assert.Contains("Tlista Bence", list.Text);
+        Assert.Contains("2024.10.28 2024.10.31", list.Text);
+    }
+
     // ---- issue 22: the participants list filtered by the settlement picked in its popup (the settlement picker)
     [Fact]
     public async Task Participants_are_listed_for_the_settlement_picked_in_the_popup()
