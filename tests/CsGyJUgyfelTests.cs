@@ -208,4 +208,17 @@ public class CsGyJUgyfelTests(SiteFixture site)
         Assert.Contains("elfogadva 2024.01.01 2024.12.31", page.Text);
         Assert.Equal("2025.01.01", page["ID2H3HKovFelulv$InputDateTextBox"]);
     }
+
+    [Fact]
+    public async Task A_client_coming_of_age_before_birth_is_not_saved()
+    {
+        await Setup();
+        string taj = Taj();
+        var page = await Address(await ClientForm("Bárány", "Csilla", DateTime.Now.AddYears(-17).ToString("yyyy.MM.dd"), "1", taj));
+        page = await B.Post(page, F("NagykoruvaValasInputDate$InputDateTextBox", DateTime.Now.AddYears(-18).ToString("yyyy.MM.dd")), "CsGyJUgyfelSzBC$SzBCButtonSave");
+        Assert.Equal("A 'Születési idő' nem lehet nagyobb mint a 'Nagykorúvá/önjogúvá válás'!", Error(page));
+        await B.Post(page, button: "ErrorOKButton");
+        page = await Filter(await B.Get(Szemelyek), "CsGyJUgyfelSzTC$TBTAJSzam", taj);
+        Assert.DoesNotContain("Bárány Csilla", page.Text);
+    }
 }
