@@ -183,6 +183,19 @@ INSERT INTO CimKozterJellege (Megnevezes) SELECT 'utca' WHERE NOT EXISTS (SELECT
     }
 
     [Fact]
+    public async Task A_legal_person_s_address_given_by_lot_number_is_saved()
+    {
+        await EnsureInstitution("3");
+        await EnsureAddressParts();
+        string list = Dir + "JogiSzemelyek_Select.aspx?MODUL=3&Iframe=M1611";
+        var form = await Choose(await Post(await Get(list), "SzBCButtonNew"), "CimTelPopupButtons", "TBTelepulesNev", "Szentes");
+        form = await AutoPostBack(form, "DDDBHSzVHRSz$mainDropDownList", "1");
+        await Post(form, "JogiSzemelyekSzBC$SzBCButtonSave", ("TBLblNev$TBLTextBox", "Tanyasi Tanoda"), ("TBLblAdoszam$TBLTextBox", "17777777-1-06"),
+            ("HelyrajziszamTextBoxLabel$TBLTextBox", "0123/4"));
+        Assert.Contains("0123/4", (await Filter(list, "TBNev", "Tanyasi Tanoda")).Text);
+    }
+
+    [Fact]
     public async Task Employees_of_the_service_are_listed_and_the_struck_off_ones_apart()
     {
         await EnsureInstitution("3");
