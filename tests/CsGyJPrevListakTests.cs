@@ -220,6 +220,19 @@ INSERT INTO Dolgozo (DolgozoNev, Aktiv, SzolgVagyKp) SELECT 'Prevvarga Júlia', 
         Assert.Contains("2024.10.28 2024.10.31", list.Text);
     }
 
+    [Fact]
+    public async Task The_holiday_meal_list_up_to_an_age_takes_a_child_of_that_age_after_the_birthday()
+    {
+        await Seed();
+        string szul = DateTime.Today.AddYears(-10).AddDays(-1).ToString("yyyy-MM-dd");      // ten since yesterday
+        Sql($@"INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, SzulIdo, TipusID, Aktiv, AnyjaVezNev, AnyjaUtoNev) SELECT 'Korhatár', 'Kinga', '{szul} 00:00:00.000', 1, 1, 'Nagy', 'Éva'
+  WHERE NOT EXISTS (SELECT 1 FROM SzeUgyfel WHERE Vez_Nev = 'Korhatár');
+INSERT INTO CsGyJSzunEtk (UgyfelID, SzunKezdete, SzunVege, SzunetTipus, Rontott) SELECT UgyfelID, '2025-04-14 00:00:00.000', '2025-04-18 00:00:00.000', 2, 0
+  FROM SzeUgyfel U WHERE Vez_Nev = 'Korhatár' AND NOT EXISTS (SELECT 1 FROM CsGyJSzunEtk S WHERE S.UgyfelID = U.UgyfelID);");
+        string list = await Excel("SzunideiEtkLst.aspx?MODUL=3&Iframe=M161813", "IdoszakRange", "2025.04.01", "2025.04.30", new() { ["NumberRangeKor$InputNumIg"] = "10" });
+        Assert.Contains("Korhatár Kinga", list);
+    }
+
     // ---- issue 22: the participants list filtered by the settlement picked in its popup (the settlement picker)
     [Fact]
     public async Task Participants_are_listed_for_the_settlement_picked_in_the_popup()
