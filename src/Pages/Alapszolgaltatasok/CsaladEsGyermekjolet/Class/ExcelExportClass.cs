@@ -338,7 +338,10 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
         private static void addeset(ExcelWorksheet workSheet, int sorszam, DataRow dr)
         {
             CellTextCenter(workSheet, sorszam, 1, DateTime.Parse(dr["Nyilvv"].ToString()).ToString("yyyy.MM.dd"), false, 7);
-            CellTextRight(workSheet, sorszam, 2, DateTime.Parse(dr["Probkezd"].ToString()).ToString("yyyy.MM.dd") + "  -", false, 7);
+            if (dr["Probkezd"] != DBNull.Value)
+            {
+                CellTextRight(workSheet, sorszam, 2, DateTime.Parse(dr["Probkezd"].ToString()).ToString("yyyy.MM.dd") + "  -", false, 7);
+            }
             if (dr["Probvege"] != DBNull.Value)
             {
                 CellTextLeft(workSheet, sorszam, 3, DateTime.Parse(dr["Probvege"].ToString()).ToString("yyyy.MM.dd"), false, 7);
