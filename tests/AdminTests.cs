@@ -147,6 +147,25 @@ public class AdminTests(SiteFixture site)
     }
 
     [Fact]
+    public async Task Two_roles_are_taken_from_a_user_one_after_the_other_and_he_is_deleted()
+    {
+        var page = await B.Post(await B.Get(UsersPage), button: "BPButtonNew");
+        foreach (var role in new[] { "HSNY", "Naplo" })
+            page = await Row(await B.Post(page, button: "NewRoleButton"), "RolesReszlGridView", "Select", role);
+        await B.Post(page, F("UserNameTextBoxLabel$TBLTextBox", "kettes", "PasswordTextBoxLabel$TBLTextBox", "Jelszo1!",
+            "Password2TextBoxLabel$TBLTextBox", "Jelszo1!", "EmailTextBoxLabel$TBLTextBox", "kettes@example.hu"), "SzBCButtonSave");
+
+        page = await Row(await B.Get(UsersPage), "UsersGridView", "Select", ">kettes<");
+        page = await Row(page, "RolesGridView", "Select", "HSNY");
+        page = await Row(page, "RolesGridView", "Select", "Naplo");
+        Assert.Equal(HttpStatusCode.OK, page.Status);
+        await B.Post(page, button: "SzBCButtonSave");
+        page = await Row(await B.Get(UsersPage), "UsersGridView", "Select", ">kettes<");
+        page = await B.Post(page, button: "SzBCButtonDelete");
+        Assert.DoesNotContain(">kettes<", page.Html);
+    }
+
+    [Fact]
     public async Task The_membership_users_page_creates_a_user_in_roles_and_refuses_a_taken_name()
     {
         var page = await B.Get("Admin/Users.aspx");
