@@ -251,6 +251,31 @@ public class AdminTests(SiteFixture site)
     }
 
     [Fact]
+    public async Task A_kitchens_new_name_with_an_ampersand_is_logged_and_shown_in_the_log_viewer()
+    {
+        const string kitchens = "Pages/Alapszolgaltatasok/SzocEtk/kodtarak/EtkezFozoKonyha_Select.aspx?MODUL=6&Iframe=M131012";
+        const string viewer = "Pages/Naplo/LogViewer.aspx?Iframe=M1319&MODUL=6";
+        await B.Get(viewer);   // the client database is made on first use
+        using (var con = site.OpenDatabase())
+        {
+            var cmd = con.CreateCommand();   // the kitchen's name logged, as Log settings record it; a kitchen to rename
+            cmd.CommandText = "INSERT INTO LogForms (MenuID, FormCaption, ToLog, RekordAzonosito) VALUES (131012, 'Fozokonyha', 1, 'KonyhaNeve');" +
+                "INSERT INTO LogField (MenuID, TableName, FieldName, FieldCaption, ToLog, FieldType) VALUES (131012, 'Main', 'KonyhaNeve', 'Konyha neve', 1, 'S');" +
+                "INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Szeged', '6720' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Szeged');" +
+                "INSERT INTO EtkezFozoKonyha (KonyhaNeve, TelepulesID, Hazszam, HSzVHRSz, Aktiv, okolts, dietokolts)" +
+                " SELECT 'Zold es Tarsa konyha', MIN(TelepulesID), '2', 0, 0, 800, 900 FROM CimTelepules WHERE TelepulesNev = 'Szeged'";
+            cmd.ExecuteNonQuery();
+        }
+        var page = await B.Get(kitchens);
+        var row = Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains("Zold es Tarsa konyha")).Value;
+        page = await B.Post(page, button: Regex.Match(row, "name=\"([^\"]*\\$E\\d+)\"").Groups[1].Value);
+        await B.Post(page, F("FozoKonyhaTextBoxLabel$TBLTextBox", "Zold & Tarsa konyha"), "SzBCButtonSave");
+
+        page = await Row(await B.Get(viewer), "LogViewerGridView", "Edit", "Konyha neve: Zold & Tarsa konyha");
+        Assert.Contains("Konyha neve Régi érték: Zold es Tarsa konyha Új érték: Zold & Tarsa konyha", page.Text);
+    }
+
+    [Fact]
     public async Task Informs_decodes_the_databases_activation_and_stops_where_there_is_none()
     {
         // the page decodes BinData as it stands: a database with no activation record (no key is made) gives no page
