@@ -34,10 +34,13 @@ namespace synoro.Pages.Common.kodtarak
                 //Paraméterek betöltése
                 String LOAD = Request.QueryString["LOAD"];
                 SzulTelepulesIFC.myAdatok = (InsData_SzulTelepules)Session[LOAD];
-                SzulTelepulesIFC.myAdatok.POPUP = POPUP;
-                SzulTelepulesIFC.myAdatok.Init();
+                if (SzulTelepulesIFC.myAdatok != null)
+                {
+                    SzulTelepulesIFC.myAdatok.POPUP = POPUP;
+                    SzulTelepulesIFC.myAdatok.Init();
 
-                SzulTelepulesIFC.Init();
+                    SzulTelepulesIFC.Init();
+                }
             }
             SzulTelSzBC.BtnSave_Click += SaveButton_Click;
             SzulTelSzBC.BtnCancel_Click += CancelButton_Click;
