@@ -32,7 +32,10 @@ namespace synoro.Pages.Common.kodtarak
                 String LOAD = Request.QueryString["LOAD"];
                 SzakkepzettsegIFC.myAdatok = (InsData_Szakkepzettseg)Session[LOAD];
 
-                SzakkepzettsegIFC.Init();
+                if (SzakkepzettsegIFC.myAdatok != null)
+                {
+                    SzakkepzettsegIFC.Init();
+                }
             }
             SzakkepzettsegSzBC.BtnSave_Click += SaveButton_Click;
             SzakkepzettsegSzBC.BtnCancel_Click += CancelButton_Click;
