@@ -51,7 +51,7 @@ namespace synoro.Pages.Common.kodtarak
             // Clear the session
             if (!IsPostBack)
             {
-                Session.Clear();
+                Session.Remove("de93erjk348r");
             }
         }
 
@@ -79,7 +79,7 @@ namespace synoro.Pages.Common.kodtarak
 
         private void CsakAktivCheckBox_CheckedChanged(object sender, EventArgs e)
         {
-            AllampolgarsagSzTC.extFilter = string.Format(" AND Aktiv= {0}", ((bool)CsakAktivCheckBox.Checked) ? 1 : 0);
+            AllampolgarsagSzTC.extFilter = ((bool)CsakAktivCheckBox.Checked) ? string.Format(" AND Aktiv= {0}", 1) : string.Empty;
         }
 
         protected void Edit_Event(int indi, string hova)
