@@ -60,7 +60,7 @@ namespace synoro.Pages.Common.kodtarak
         {
             if (!IsPostBack)
             {
-                Session.Clear();
+                Session.Remove("sg5o9k5zt8i4j");
             }
         }
 
@@ -93,7 +93,7 @@ namespace synoro.Pages.Common.kodtarak
             }
             else
             {
-                CimKozterSzTC.extFilter = " AND Aktiv= 0";
+                CimKozterSzTC.extFilter = "";
             }
         }
 
