@@ -61,7 +61,7 @@ namespace synoro.Pages.Common.kodtarak
         {
             if (!IsPostBack)
             {
-                Session.Clear();
+                Session.Remove("ekl4o3j4h45");
             }
         }
 
@@ -95,7 +95,7 @@ namespace synoro.Pages.Common.kodtarak
             }
             else
             {
-                CimKozterJellegSzTC.extFilter = " AND Aktiv= 0";
+                CimKozterJellegSzTC.extFilter = "";
             }
         }
 
