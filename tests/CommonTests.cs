@@ -98,6 +98,22 @@ public class CommonTests(SiteFixture site)
         Assert.DoesNotContain("Régiország", inactive.Text);
     }
 
+    [Fact]
+    public async Task Without_only_active_the_list_shows_the_active_entries_too()
+    {
+        await Record(Orszag, "OrszagNevTextBoxLabel", "Mindenország");
+        Assert.Contains("Mindenország Igen", (await Filter(Orszag, "OrszagNev", "Mindenország", csakAktiv: false)).Text);
+    }
+
+    [Fact]
+    public async Task An_entry_being_edited_is_saved_after_another_list_is_opened_meanwhile()
+    {
+        var form = await site.Client.Post(await site.Client.Get(K + Orszag), button: "SzBCButtonNew");
+        await site.Client.Get(K + "SzulTelepules_Select.aspx?MODUL=2&Iframe=M101112");
+        await site.Client.Post(form, new Dictionary<string, string> { ["OrszagNevTextBoxLabel$TBLTextBox"] = "Másikfülország" }, "SzBCButtonSave");
+        Assert.Contains("Másikfülország", (await Filter(Orszag, "OrszagNev", "Másikfülország")).Text);
+    }
+
     // The code table's selection popup (its own page, POPUP=1) chooses the row; the caller's OK takes it over.
     async Task<WebPage> Choose(WebPage page, string popup, string row, string popupWindow)
     {
