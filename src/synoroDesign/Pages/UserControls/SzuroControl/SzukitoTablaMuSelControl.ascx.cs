@@ -375,7 +375,7 @@ namespace synoro.Pages.UserControls.SzuroControl
                         ujallapotsor.Text = ((bool)dr[toszlop.DataField] == true) ? "Igen" : "Nem";
 
                     if (toszlop.Szuro == SzuroType.Szoveg || toszlop.Szuro == SzuroType.Nincs)
-                        ujallapotsor.Text = dr[toszlop.DataField].ToString();
+                        ujallapotsor.Text = HttpUtility.HtmlEncode(dr[toszlop.DataField].ToString());
 
                     ujallapotsor.HorizontalAlign = toszlop.HorAlign;
                     ujallapotsor.Width = toszlop.Width;
