@@ -460,7 +460,7 @@ static class TSql
                 {
                     var inner = new List<Node>(acc) { S(",") };
                     inner.AddRange(next);
-                    acc = new List<Node> { W("tsql_add"), new Group(inner) };
+                    acc = new List<Node> { W("tsql_add"), new Group(inner), W("COLLATE CI") };   // a joined text keeps its columns' collation
                     any = true;
                 }
                 else { acc = new List<Node>(acc) { o[j] }; acc.AddRange(next); }
