@@ -147,6 +147,25 @@ public class AdminTests(SiteFixture site)
     }
 
     [Fact]
+    public async Task Two_roles_are_taken_from_a_user_one_after_the_other_and_he_is_deleted()
+    {
+        var page = await B.Post(await B.Get(UsersPage), button: "BPButtonNew");
+        foreach (var role in new[] { "HSNY", "Naplo" })
+            page = await Row(await B.Post(page, button: "NewRoleButton"), "RolesReszlGridView", "Select", role);
+        await B.Post(page, F("UserNameTextBoxLabel$TBLTextBox", "kettes", "PasswordTextBoxLabel$TBLTextBox", "Jelszo1!",
+            "Password2TextBoxLabel$TBLTextBox", "Jelszo1!", "EmailTextBoxLabel$TBLTextBox", "kettes@example.hu"), "SzBCButtonSave");
+
+        page = await Row(await B.Get(UsersPage), "UsersGridView", "Select", ">kettes<");
+        page = await Row(page, "RolesGridView", "Select", "HSNY");
+        page = await Row(page, "RolesGridView", "Select", "Naplo");
+        Assert.Equal(HttpStatusCode.OK, page.Status);
+        await B.Post(page, button: "SzBCButtonSave");
+        page = await Row(await B.Get(UsersPage), "UsersGridView", "Select", ">kettes<");
+        page = await B.Post(page, button: "SzBCButtonDelete");
+        Assert.DoesNotContain(">kettes<", page.Html);
+    }
+
+    [Fact]
     public async Task The_membership_users_page_creates_a_user_in_roles_and_refuses_a_taken_name()
     {
         var page = await B.Get("Admin/Users.aspx");
@@ -229,6 +248,31 @@ public class AdminTests(SiteFixture site)
         Assert.Contains("Ugyfel Régi érték: Teszt Elek Új érték: Torolve", page.Text);
         page = await B.Post(page, button: "VegeButton");
         Assert.Contains("LogViewer_Select.aspx", page.Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task A_kitchens_new_name_with_an_ampersand_is_logged_and_shown_in_the_log_viewer()
+    {
+        const string kitchens = "Pages/Alapszolgaltatasok/SzocEtk/kodtarak/EtkezFozoKonyha_Select.aspx?MODUL=6&Iframe=M131012";
+        const string viewer = "Pages/Naplo/LogViewer.aspx?Iframe=M1319&MODUL=6";
+        await B.Get(viewer);   // the client database is made on first use
+        using (var con = site.OpenDatabase())
+        {
+            var cmd = con.CreateCommand();   // the kitchen's name logged, as Log settings record it; a kitchen to rename
+            cmd.CommandText = "INSERT INTO LogForms (MenuID, FormCaption, ToLog, RekordAzonosito) VALUES (131012, 'Fozokonyha', 1, 'KonyhaNeve');" +
+                "INSERT INTO LogField (MenuID, TableName, FieldName, FieldCaption, ToLog, FieldType) VALUES (131012, 'Main', 'KonyhaNeve', 'Konyha neve', 1, 'S');" +
+                "INSERT INTO CimTelepules (TelepulesNev, IrSzam) SELECT 'Szeged', '6720' WHERE NOT EXISTS (SELECT 1 FROM CimTelepules WHERE TelepulesNev = 'Szeged');" +
+                "INSERT INTO EtkezFozoKonyha (KonyhaNeve, TelepulesID, Hazszam, HSzVHRSz, Aktiv, okolts, dietokolts)" +
+                " SELECT 'Zold es Tarsa konyha', MIN(TelepulesID), '2', 0, 0, 800, 900 FROM CimTelepules WHERE TelepulesNev = 'Szeged'";
+            cmd.ExecuteNonQuery();
+        }
+        var page = await B.Get(kitchens);
+        var row = Regex.Matches(page.Html, "<tr[^>]*>.*?</tr>", RegexOptions.Singleline).First(m => m.Value.Contains("Zold es Tarsa konyha")).Value;
+        page = await B.Post(page, button: Regex.Match(row, "name=\"([^\"]*\\$E\\d+)\"").Groups[1].Value);
+        await B.Post(page, F("FozoKonyhaTextBoxLabel$TBLTextBox", "Zold & Tarsa konyha"), "SzBCButtonSave");
+
+        page = await Row(await B.Get(viewer), "LogViewerGridView", "Edit", "Konyha neve: Zold & Tarsa konyha");
+        Assert.Contains("Konyha neve Régi érték: Zold es Tarsa konyha Új érték: Zold & Tarsa konyha", page.Text);
     }
 
     [Fact]

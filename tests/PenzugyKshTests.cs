@@ -337,6 +337,30 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     }
 
     [Fact]
+    public async Task Ksh_1207_counts_a_start_on_January_1_as_new_and_a_birthday_on_December_31_in_its_age_band()
+    {
+        await Seed();
+        bool seeded = HsnySettings();
+        Sql("UPDATE HSNYFelvetel SET JogosultsagKezd = '2021-01-01 00:00:00.000' WHERE UgyfelID = 9101; UPDATE SzeUgyfel SET SzulIdo = '1961-12-31 00:00:00.000' WHERE UgyfelID = 9103;");
+        try
+        {
+            var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
+            var start = F("JelentesEveDDDB$mainDropDownList", "1", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+            foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLstSzocEtkKSH\\$[235-8]$")).ToList()) page.Fields.Remove(n);
+            var x = await Export(await B.Post(page, start, "StartButton"), start);
+            // table 1: the man who started on 1 January 2021 is new in the year; the woman who turned 60 on 31 December is 60-64
+            Assert.Equal(new[] { "1", "1", "1", "1", "1", "1", "1", "1" }, new[] { "F14", "F15", "F16", "F17", "F39", "F46", "F48", "F51" }.Select(c => Cell(x, 2, c)));
+            // table 2: her care need and her psychiatric care in the same age band
+            Assert.Equal(new[] { "1", "1", "1" }, new[] { "D25", "G25", "H25" }.Select(c => Cell(x, 3, c)));
+        }
+        finally
+        {
+            if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
+            Sql("UPDATE HSNYFelvetel SET JogosultsagKezd = '2021-03-01 00:00:00.000' WHERE UgyfelID = 9101; UPDATE SzeUgyfel SET SzulIdo = '1960-01-10 00:00:00.000' WHERE UgyfelID = 9103;");
+        }
+    }
+
+    [Fact]
     public async Task Ksh_1207_sends_to_the_settings_first_when_they_are_missing()
     {
         var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
@@ -477,5 +501,26 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
             Assert.Equal("0,2", Cell(x, 3, "C4"));
         }
         finally { Sql("DELETE FROM CsGyJDolgozoMunkakorData WHERE DolgozoID = 9801; DELETE FROM Dolgozo WHERE DolgozoID = 9801;"); }
+    }
+
+    [Fact]
+    public async Task Ksh_1696_staff_ages_are_taken_at_the_end_of_the_reported_year()
+    {
+        await Seed();
+        Sql("""
+            INSERT INTO Dolgozo (DolgozoID, DolgozoNev, Aktiv, rontott, SzolgVagyKp, TipusID, JogviszonyID, VegzettsegID, Neme, SzulIdo, MunkaKezdete,
+                FelsofokuVegzettsegeVan, KozepfokuVegzettsegeVan, AlapfokuVegzRend, Reszmunkaidos) VALUES (9802, 'Kshhuszonnegy Kornél', 1, 0, 1, 4, 1, 1, 1, '1999-06-01 00:00:00.000', '2022-01-01 00:00:00.000', 1, 0, 0, 0);
+            INSERT INTO CsGyJDolgozoMunkakorData (DolgozoID, TelephelyID, MunkakorID, Munkarend, MunkaorakSzama) VALUES (9802, 0, 4, 2, 6);
+            """);
+        try
+        {
+            var page = await B.Get(Ksh + "csalgyjKSH.aspx?TIPUS=1&Iframe=M161817");
+            foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLstCsalgyjKSH_F\\$[02-6]$")).ToList()) page.Fields.Remove(n);   // F1.1.1 only
+            var start = F("JelentesEveDDDB$mainDropDownList", "2", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+            var x = await Export(await B.Post(page, start, "BtnStart"), start);
+            // F1.1.1 for 2023: the man born in 1999 is 24 on 31 December 2023, so under 25
+            Assert.Equal("0,2", Cell(x, 3, "C4"));
+        }
+        finally { Sql("DELETE FROM CsGyJDolgozoMunkakorData WHERE DolgozoID = 9802; DELETE FROM Dolgozo WHERE DolgozoID = 9802;"); }
     }
 }

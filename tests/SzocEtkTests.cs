@@ -101,12 +101,12 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
     }
 
     /// <summary>A new request from the list: the client, arrival, filing number, state "in progress", then the income.</summary>
-    async Task<WebPage> NewRequest(string client, string iktatoszam, string income)
+    async Task<WebPage> NewRequest(string client, string iktatoszam, string income, string arrived = "2026.03.01")
     {
         var page = await Pick(await B.Post(await B.Get(Kerelmek), button: "SzBCButtonNew"), "UgyfelPopupButtons", client);
         page = await B.Post(page, button: "KerelemRendHavJov$RHJButton");
         page = await Post(page, F("KerelemRendHavJov$IncomeRetiredTextBoxLabel$TBLTextBox", income), "KerelemRendHavJov$SzamolButton");
-        return await Post(page, F("BeerkezesDatumaInputDate$InputDateTextBox", "2026.03.01", "IktatoszamTextBoxLabel$TBLTextBox", iktatoszam,
+        return await Post(page, F("BeerkezesDatumaInputDate$InputDateTextBox", arrived, "IktatoszamTextBoxLabel$TBLTextBox", iktatoszam,
             "AllapotDDDB$mainDropDownList", "3", "KerelmezesModjaDDDB$mainDropDownList", "2"), "SzBCButtonSave");
     }
 
@@ -194,6 +194,22 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
     }
 
     [Fact]
+    public async Task A_second_request_of_the_same_state_within_60_days_is_saved_once_the_warning_is_confirmed()
+    {
+        await Setup();
+        Client("Örsi", "Olga");
+        string today = DateTime.Now.ToString("yyyy.MM.dd");
+        Assert.Contains("EtkKerelem_Select.aspx", (await NewRequest("Örsi Olga", "ETK-11/2026", "90000", today)).Url.AbsolutePath);
+
+        // one request in progress already: the warning asks, and "yes" saves the second one
+        var page = await NewRequest("Örsi Olga", "ETK-12/2026", "90000", today);
+        Assert.Contains("már van ilyen állapotú kérelem rögzítve az utolsó 60 napban", page.Text);
+        var list = await B.Post(page, button: "YesButton");
+        Assert.Contains("EtkKerelem_Select.aspx", list.Url.AbsolutePath);
+        Assert.Equal(2, Sql("SELECT COUNT(*) FROM EtkezKerelem WHERE Iktatoszam IN ('ETK-11/2026', 'ETK-12/2026')"));
+    }
+
+    [Fact]
     public async Task The_fee_comes_from_the_band_of_the_income_for_people_alone_or_in_a_household()
     {
         await Setup();
@@ -261,6 +277,33 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
     }
 
     [Fact]
+    public async Task Two_reviews_of_one_visit_the_termination_note_and_a_long_complaint_are_stored_whole()
+    {
+        await Setup();
+        Client("Ónodi", "Ottó");
+        await DecidedRequest("Ónodi Ottó", "ETK-13/2026", "90000");
+        await NewCatering("ETK-13/2026", "MEG-13/2026");
+        const string Felvetel = "(SELECT EtkFelvetelID FROM EtkezFelvetel WHERE FelvUgyiratszam = 'MEG-13/2026')";
+        string panasz = string.Join(" ", Enumerable.Repeat("Az ebéd többször langyosan érkezett meg a lakásra.", 5));   // over 200 characters
+        var page = await Pick(await B.Post(await OpenCatering("Ónodi Ottó"), button: "EtkezPanaszButton"), "PopupButtonsPanasztevo", "Ónodi Ottó", "SzTCSelectMinden");
+        page = await AutoPostBack(await Post(page, F("PanDatumInputDate$InputDateTextBox", "2026.03.22", "PanaszTargyaTextBoxLabel$TBLTextBox", "Langyos ebéd",
+            "PanaszSzovegeTextBoxLabel$TBLTextBox", panasz), "EtkezPanaszReszlBPC$BPButtonSave"), "PanaszUpdatePanel");
+
+        // a review, then in the same visit the termination with its note on the returned receipt
+        page = await Post(await B.Post(page, button: "NewFelulvizsgButton"), F("DatumInputDate$InputDateTextBox", "2026.03.20", "FelvizsgTipDDDB$mainDropDownList", "1"),
+            "ReszletesFelulvizsgBPC$BPButtonSave");
+        page = await Change(await B.Post(page, button: "NewFelulvizsgButton"), "MegszuntCheckBoxDB$myCheckBox", "on");
+        page = await Post(page, F("DatumInputDate$InputDateTextBox", "2026.03.30", "FelvizsgTipDDDB$mainDropDownList", "1", "MegszuntCheckBoxDB$myCheckBox", "on",
+            "Megsz_HatKelteInputDate$InputDateTextBox", "2026.03.31", "MegszOkaIDDDB$mainDropDownList", "4", "Terti2megjegyTextBoxLabel$TBLTextBox", "A lánya vette át"),
+            "ReszletesFelulvizsgBPC$BPButtonSave");
+        var list = await B.Post(page, button: "SzBCButtonSave");
+        Assert.True(list.Url.AbsolutePath.Contains("Etkeztetesek_Select.aspx"), Error(list) + list.Text);
+        Assert.Equal(2, Sql($"SELECT COUNT(*) FROM EtkezFelulvizsg WHERE EtkezFelvetelID = {Felvetel}"));
+        Assert.Equal(1, Sql($"SELECT COUNT(*) FROM EtkezFelulvizsg WHERE EtkezFelvetelID = {Felvetel} AND Terti2megjegy = 'A lánya vette át'"));
+        Assert.Equal(panasz.Length, Sql($"SELECT LENGTH(PanaszSzovege) FROM EtkezPanasz WHERE EtkFelvetelID = {Felvetel}"));
+    }
+
+    [Fact]
     public async Task The_month_is_posted_with_the_days_eaten_times_the_fee_and_listed()
     {
         await Setup();
@@ -295,6 +338,17 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         Assert.Equal("/Pages/Default", page.Url.AbsolutePath);
         Assert.Contains("Főoldal", page.Text);
         Assert.Equal("150", Fee(await B.Get(Beallitas), "SzallDijFixArTextBoxLabel$TBLTextBox"));
+    }
+
+    [Fact]
+    public async Task The_fee_settings_show_the_stored_values_when_the_page_is_opened_again()
+    {
+        await Setup();
+        const string Beallitas = E + "kodtarak/TerDijSzamMod.aspx?MODUL=6&Iframe=M131110";
+        await B.Get(Beallitas);     // opened and left without saving
+        var page = await B.Get(Beallitas);
+        Assert.Equal("3", page["TerDijSzamModDDDB$mainDropDownList"]);
+        Assert.Equal("75", Fee(page, "SzallDijSzunFixArTextBoxLabel$TBLTextBox"));
     }
 
     [Fact]
