@@ -55,7 +55,7 @@ CREATE TABLE SzeugyfelLog (
 )
 GO
 
--- ============================================================ issue 08: Esetnaplo (case log) and EsetnaploPluszFeladatok (other tasks)
+-- ============================================================ Esetnaplo (case log) and EsetnaploPluszFeladatok (other tasks)
 -- The case and its parts (Esetnaplo_Insert, Esetnaplo; InsData_Esetnaplo, Problemak, CselekvesiTerv, CselTervFelulv, JavHatInt,
 -- JavaslattetelFelulvizsgalat, Veszelyeztetettseg, CsalsegEsetm, EggMegallFelulv, the upload classes, EsetCsaladTag).
 CREATE TABLE CsGyJEsetnaplo (
@@ -170,7 +170,7 @@ CREATE TABLE CsGyJJavaslatHatInt (
     HatosagKozvetlenErt bit NULL,
     KozpontAltalTettNemlegesJavaslat bit NULL,
     NemlJavbolHatInt bit NULL,
-    NeveloszuloID int NULL, -- issue 04: the foster parent (a client), which the client merge moves
+    NeveloszuloID int NULL, -- the foster parent (a client), which the client merge moves
     Rontott bit NOT NULL DEFAULT 0
 )
 GO
@@ -392,7 +392,7 @@ CREATE TABLE CsGyJAdosKezTanBefizetes (
     Rontott bit NOT NULL DEFAULT 0
 )
 GO
--- ============================================================ issue 06: CsGyJTorzsek (CsGyJ registers and code tables)
+-- ============================================================ CsGyJTorzsek (CsGyJ registers and code tables)
 CREATE TABLE AdomanyTipusok (
     AdomanyID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     Megnevezes nvarchar(200) NULL,
@@ -455,7 +455,7 @@ CREATE TABLE GYJVeszOka (
     Focsoport char(1) NULL
 )
 GO
--- issue 25: the causes of endangerment the case and traffic logs pick, under the names KSH 1696 tables 1.13 and 2.8 count by and the
+-- the causes of endangerment the case and traffic logs pick, under the names KSH 1696 tables 1.13 and 2.8 count by and the
 -- main group (K, M, E, A) whose row counts each; the material group's row names none, so it has one cause of its own
 INSERT INTO GYJVeszOka (Megnevezes, Focsoport) VALUES ('lakhatási probléma', 'K'), ('szülő(k) egészségi problémái', 'K'),
     ('családi szerkezeti', 'K'), ('szülők, család életvitele, életvezetési problémája', 'K'),
@@ -470,7 +470,7 @@ CREATE TABLE CsGyTJelzorendszer (
     Aktiv bit NOT NULL DEFAULT 1
 )
 GO
--- issue 18: the members of the signalling system, under the names the legal person pages filter on and the KSH 1696 rows count
+-- the members of the signalling system, under the names the legal person pages filter on and the KSH 1696 rows count
 INSERT INTO CsGyTJelzorendszer (Megnevezes) VALUES ('egészségügyi szolgáltató'), ('védőnő'),
     ('személyes gondoskodást nyújtó szociális szolgáltatók család- és gyermekjóléti szolgálat'),
     ('személyes gondoskodást nyújtó szociális szolgáltatók család- és gyermekjóléti központ'),
@@ -555,7 +555,7 @@ CREATE TABLE Intezmeny (
     TelepulesID int NULL,
     KozterID int NULL,
     KoztJellegeID int NULL,
-    HSzVHRSz bit NULL DEFAULT 0, -- issue 04: an institution saved on Pages/Common/IntezmenyAdat (no address) reads as a street address
+    HSzVHRSz bit NULL DEFAULT 0, -- an institution saved on Pages/Common/IntezmenyAdat (no address) reads as a street address
     Hazszam varchar(20) NULL,
     Helyrajziszam varchar(30) NULL,
     Epulet varchar(10) NULL,
@@ -680,9 +680,9 @@ SELECT P.PanaszID, P.UgyfelId, P.Datum, P.Targy, P.Eredmeny, U.UgyfelNev, U.Szul
 FROM CsGyJPanasztetel P
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = P.UgyfelId
 GO
--- end of issue 06: CsGyJTorzsek
+-- end of CsGyJTorzsek
 
--- ============================================================ issue 11: SzocEtk social catering
+-- ============================================================ SzocEtk social catering
 -- persons of catering and home assistance (EtkUgyfel_Select, InsData_EtkUgyfel); also read by the CsGyJ client pages
 CREATE TABLE SzeUgyfel (
     UgyfelID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -703,7 +703,7 @@ CREATE TABLE SzeUgyfel (
     CselekvokepesID int NULL,
     KepviseloID int NULL,
     rontott bit NOT NULL DEFAULT 0,
-    -- issue 07: the CsGyJ person register (InsData_CsGyJUgyfel, CsGyJUgyfel)
+    -- the CsGyJ person register (InsData_CsGyJUgyfel, CsGyJUgyfel)
     AllampolgarsagID int NULL,
     Magyar bit NOT NULL DEFAULT 1,
     EgyeniAzonosito nvarchar(30) NULL,
@@ -745,8 +745,8 @@ CREATE TABLE SzeUgyfel (
     NincsEgyuttM bit NOT NULL DEFAULT 0,
     SzolgVKp int NULL,
     NyugSzam nvarchar(20) NULL,
-    -- issue 12: the monthly income of the person asking for home assistance (HSNYKerelem_Insert, SzemTerDijTorzslap)
-    -- issue 18: its parts (the person card's and the request's "Családi jövedelem", ClsHSNYCsaladJovedelem); 0 when not recorded
+    -- the monthly income of the person asking for home assistance (HSNYKerelem_Insert, SzemTerDijTorzslap)
+    -- its parts (the person card's and the request's "Családi jövedelem", ClsHSNYCsaladJovedelem); 0 when not recorded
     Income decimal(18,2) NOT NULL DEFAULT 0,
     IncomeWage decimal(18,2) NOT NULL DEFAULT 0,
     IncomeBusiness decimal(18,2) NOT NULL DEFAULT 0,
@@ -756,7 +756,7 @@ CREATE TABLE SzeUgyfel (
     IncomeOther decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
--- issue 18: birth places and addresses come before the views that show them (the stand-in types a view's columns from the tables it reads)
+-- birth places and addresses come before the views that show them (the stand-in types a view's columns from the tables it reads)
 CREATE TABLE SzeSzulTelepules (
     TelepulesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     TelepulesNev varchar(100) NULL,
@@ -845,7 +845,7 @@ CREATE TABLE EtkMunkakor (
     EtkMunkakorNev nvarchar(200) NULL
 )
 GO
--- issue 18: the fixed roles under 100 that the staff cards store (Szoveg.HSNYDolgozo1Tipus, CsGyJDolgozo2/3/5Tipus); the page keeps those from 100
+-- the fixed roles under 100 that the staff cards store (Szoveg.HSNYDolgozo1Tipus, CsGyJDolgozo2/3/5Tipus); the page keeps those from 100
 SET IDENTITY_INSERT EtkMunkakor ON
 INSERT INTO EtkMunkakor (EtkMunkakorID, EtkMunkakorNev) VALUES (1, 'ápoló'), (4, 'gondozó'), (5, 'intézményvezető'),
     (11, 'Gazdasági, műszaki, ügyviteli'), (12, 'Kisegítő (fizikai)'),
@@ -1294,7 +1294,7 @@ CREATE TABLE TerDijHavi (
     HSNYDij decimal(18,2) NOT NULL DEFAULT 0
 )
 GO
--- ============================================================ issue 09: ForgalmiNaplo traffic log
+-- ============================================================ ForgalmiNaplo traffic log
 -- the traffic-log entry (ForgalmiNaplo_Insert, InsData_ForgalmiNaplo); RogzitesDatuma is the recording time the 72-hour rule reads
 CREATE TABLE CsGyJForgNaplo (
     NaploID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -1511,7 +1511,7 @@ CREATE VIEW CsGyJForgNaploKpView AS
 SELECT * FROM CsGyJForgNaploSelectView WHERE SzolgalatVagyKozpont IN (2,3)
 GO
 
--- ============================================================ issue 12: HSNY home assistance, care
+-- ============================================================ HSNY home assistance, care
 -- requests (HSNYKerelem_Select, HSNYKerelem_Insert, InsData_HSNYKerelem, HSNYElletVar)
 CREATE TABLE HSNYKerelem (
     HSNYKerelemID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -2090,7 +2090,7 @@ SELECT D.DolgozoID, D.Vez_Nev + ' ' + D.Uto_Nev AS DolgozoNev, D.SzulIdo, CONVER
     D.Aktiv, D.rontott, D.ModulID
 FROM HSNYDolgozo D
 GO
--- fee settings and income bands the fee is computed from (ClsHSNYTerDijSzamMod, ClsHSNYJovSavok, ClsCalcTeritesiDij; set on the pages of issue 13)
+-- fee settings and income bands the fee is computed from (ClsHSNYTerDijSzamMod, ClsHSNYJovSavok, ClsCalcTeritesiDij; set on the HSNY fee pages)
 CREATE TABLE HSNYTerDijSzamMod (
     TerDijSzamModID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     SzamolasModja int NULL,
@@ -2116,7 +2116,7 @@ CREATE TABLE HSNYJovSavok (
 )
 GO
 -- signalling systems a request may come through (HSNYKerelem_Insert, InsData_JelzoRend, SelData_JelzoRend)
--- issue 18: its sites are kept in CimTelephely under JogiSzemelyID as JogiSzemely's are, so its keys start apart from those
+-- its sites are kept in CimTelephely under JogiSzemelyID as JogiSzemely's are, so its keys start apart from those
 CREATE TABLE HSNYJelzoRend (
     JogiSzemelyID int IDENTITY(1000000,1) NOT NULL PRIMARY KEY,
     Nev nvarchar(200) NULL,
@@ -2144,7 +2144,7 @@ CREATE VIEW EtkUgyHoztartView AS
 SELECT UgyfelID, UgyfelNev, EMail, Telefon, UgyfelCim FROM EtkUgyfelAdatokCimmel
 GO
 
--- ============================================================ issue 04: Common (address and person code tables, institution data, document templates)
+-- ============================================================ Common (address and person code tables, institution data, document templates)
 CREATE TABLE CimOrszag (
     OrszagID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
     OrszagNev varchar(100) NULL,
@@ -2197,7 +2197,7 @@ CREATE TABLE Iratminta (
     Tipusa int NULL
 )
 GO
--- issue 14: Penzugy and KSH
+-- Penzugy and KSH
 -- TerDijHavi (social catering) holds the payment date and the arrears flags the finance pages read and write
 ALTER TABLE TerDijHavi ADD FizetMikor datetime NULL
 GO
@@ -2268,7 +2268,7 @@ CREATE TABLE Osap1207 (
     Formatum char(1) NULL
 )
 GO
--- issue 13: HSNY fees, arrears, code tables, lists
+-- HSNY fees, arrears, code tables, lists
 -- payments of a fee (ClsHSNYFizetes: HSNYDijFizetes, HSNYDijFizLek)
 CREATE TABLE HSNYFizetes (
     HSNYFizetesID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -2333,7 +2333,7 @@ SELECT UgyfelID, UgyfelCim, CimTipusID, Elsodleges
 FROM SzeUgyfelCim WHERE Rontott = 0
 GO
 
--- ============================================================ issue 07: CsGyJUgyfel and Csalad (the person register and the families)
+-- ============================================================ CsGyJUgyfel and Csalad (the person register and the families)
 CREATE VIEW UgyfelCimView AS
 SELECT C.CimID, C.UgyfelID, C.CimTipusID,
     CASE C.CimTipusID WHEN 1 THEN 'értesítési cím' WHEN 2 THEN 'lakóhely' WHEN 3 THEN 'tartózkodási hely'
@@ -2514,7 +2514,7 @@ FROM SzeCsaladTag CsT
 LEFT OUTER JOIN UgyfelViewCsGyJ U ON U.UgyfelID = CsT.UgyfelID
 LEFT OUTER JOIN SzeRokoniAg RA ON RA.RokoniAgID = CsT.RokoniAgID
 GO
--- issue 10: CsGyJ prevention, holiday meals, lists
+-- CsGyJ prevention, holiday meals, lists
 -- prevention and other services, their staff and participants (PrevenciosEsEgyebSzolg_Insert, Felelos, Resztvevo)
 CREATE TABLE CsGyJPrevenciosEsEgyebSzolg (
     SzolgaltatasID int IDENTITY(1,1) NOT NULL PRIMARY KEY,
@@ -2633,7 +2633,7 @@ CREATE TABLE SzeCsaladiOsszetetel (
     Megnevezes nvarchar(200) NULL
 )
 GO
--- issue 18: the family compositions under the ids the family pages store (Szoveg.CsaladiOsszetetel); Dolgstat and the KSH checks read them
+-- the family compositions under the ids the family pages store (Szoveg.CsaladiOsszetetel); Dolgstat and the KSH checks read them
 INSERT INTO SzeCsaladiOsszetetel (Megnevezes) VALUES ('egyedül élő'), ('egy szülő/törvényes képviselő 1-2 gyermekkel (eltartott fiatal felnőttel)'),
     ('egy szülő/törvényes képviselő 3 vagy több gyermekkel (eltartott fiatal felnőttel)'), ('házastársi (élettársi) kapcsolatban együtt élők gyermek nélkül'),
     ('házastársi (élettársi) kapcsolatban együtt élők 1-2 gyermekkel (eltartott fiatal felnőttel)'),
@@ -2645,7 +2645,7 @@ CREATE TABLE SzeVegzettseg (
     Aktiv bit NOT NULL DEFAULT 1
 )
 GO
--- issue 18: the education levels under the ids the person pages store (Szoveg.Vegzettseg); Dolgstat and the KSH class read them
+-- the education levels under the ids the person pages store (Szoveg.Vegzettseg); Dolgstat and the KSH class read them
 INSERT INTO SzeVegzettseg (MEGNEVEZES) VALUES ('általános iskola nyolc osztálya'), ('felsőfokú iskola (főiskola, egyetem)'),
     ('általános iskola nyolc osztályánál kevesebb'), ('érettségire épülő befejezett OKJ iskola'), ('befejezett szakközépiskola'),
     ('befejezett gimnázium'), ('befejezett szakmunkásképző iskola, szakiskola')

@@ -1,6 +1,6 @@
 -- synoro main database (connection string SynoroMain, catalog SynoroMain): the ASP.NET membership and role tables
 -- and the list of client databases. Plain T-SQL; the SQL Server stand-in (stubs/SqlServer) builds it on first use.
--- Later issues add their tables at the end, each group under a comment naming its module.
+-- Each group of tables stands under a comment naming its module.
 
 -- ============================================================ ASP.NET membership and roles (Membership, Roles, Admin)
 CREATE TABLE aspnet_Applications (
@@ -102,7 +102,7 @@ INSERT INTO aspnet_DataBases (DataBaseName, Catalog, Lejar, ChangePasswd, BinDat
 INSERT INTO aspnet_UsersInDataBases (UserId, DataBaseID) VALUES ('5e1f0c2a-7d3b-4c11-9a6e-000000000201', 1)
 GO
 
--- ============================================================ issue 05: Admin (Admin/aspnet_Users_Select: SelData_aspnet_Users)
+-- ============================================================ Admin (Admin/aspnet_Users_Select: SelData_aspnet_Users)
 CREATE VIEW Users_View AS
 SELECT AU.UserId, AU.UserName, AU.LastActivityDate,
     (SELECT STRING_AGG(AR.RoleName, ',') FROM aspnet_Roles AS AR
