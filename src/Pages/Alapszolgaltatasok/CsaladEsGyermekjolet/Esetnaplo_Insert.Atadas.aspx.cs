@@ -22,7 +22,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
             AtadasPopup.Hide();
         }
 
-        // Nem volt a forrásban: az átadás mentése a hívóiból írva (DownloadEsetatadoLap a Session táblákat, DownloadAtadas a tömörített esetet olvassa)
+        // Az átadás mentése (DownloadEsetatadoLap a Session táblákat, DownloadAtadas a tömörített esetet olvassa)
         private void BPCAtadasSaveButton_Click(object sender, EventArgs e)
         {
             int esetID = EsetnaploIFC.myAdatok.EditID;

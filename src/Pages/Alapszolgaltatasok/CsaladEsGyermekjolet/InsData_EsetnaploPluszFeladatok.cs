@@ -4,7 +4,7 @@ using synoro.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
 {
-    // Nem volt a forrásban: az Egyéb feladatok (EsetnaploPluszFeladatok_Select/_Insert) hívásaiból írva,
+    // Az Egyéb feladatok (EsetnaploPluszFeladatok_Select/_Insert) adatai,
     // a CsGyJEgyebFeladatok tábla mezőivel, amelyeket az űrlap vezérlői (Field) mentenek.
     public class InsData_EsetnaploPluszFeladatok : OsInsFormDatas
     {

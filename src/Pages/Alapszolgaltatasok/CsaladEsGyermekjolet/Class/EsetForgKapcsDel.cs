@@ -3,8 +3,8 @@ using synoro.Class;
 
 namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.Class
 {
-    // Nem volt a forrásban: az Esetnapló mentéséből (Esetnaplo.onSave) írva. A törlésre jelölt forgalmi napló
-    // kapcsolatát (CsGyJForgDataEsethez sor) bontja az esettől, és a forgalmi naplóból is törli az esetnapló azonosítóját.
+    // Az Esetnapló mentése (Esetnaplo.onSave) hívja: a törlésre jelölt forgalmi napló kapcsolatát (CsGyJForgDataEsethez sor)
+    // bontja az esettől, és a forgalmi naplóból is törli az esetnapló azonosítóját.
     public class EsetForgKapcsDel
     {
         public EsetForgKapcsDel(int ForgEsethezID, SqlConnection con)
