@@ -316,7 +316,7 @@ public class AdminTests(SiteFixture site)
         Assert.Matches("Abai Kata\\s+Abai Lili lili", page.Text);   // Kata is linked to no one
     }
 
-    // ---- password change, phone verification, the signed-out Account pages (issue 20) ----
+    // ---- password change, phone verification, the signed-out Account pages ----
 
     [Fact]
     public async Task A_user_changes_his_password_and_logs_in_with_it()

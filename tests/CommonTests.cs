@@ -6,7 +6,7 @@ using Xunit;
 
 namespace synoro.Tests;
 
-/// <summary>Common (issue 04): the address and person code tables of the Törzsadatok menu, institution data with its sites,
+/// <summary>Common: the address and person code tables of the Törzsadatok menu, institution data with its sites,
 /// document templates.</summary>
 [Collection("Site")]
 public class CommonTests(SiteFixture site)

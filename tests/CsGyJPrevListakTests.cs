@@ -9,7 +9,7 @@ using Xunit;
 
 namespace synoro.Tests;
 
-/// <summary>CsGyJ prevention services, holiday meals and their lists (issue 10).</summary>
+/// <summary>CsGyJ prevention services, holiday meals and their lists.</summary>
 [Collection("Site")]
 public class CsGyJPrevListakTests(SiteFixture site)
 {
@@ -233,7 +233,7 @@ INSERT INTO CsGyJSzunEtk (UgyfelID, SzunKezdete, SzunVege, SzunetTipus, Rontott)
         Assert.Contains("Korhatár Kinga", list);
     }
 
-    // ---- issue 22: the participants list filtered by the settlement picked in its popup (the settlement picker)
+    // ---- the participants list filtered by the settlement picked in its popup (the settlement picker)
     [Fact]
     public async Task Participants_are_listed_for_the_settlement_picked_in_the_popup()
     {
@@ -261,7 +261,7 @@ INSERT INTO CsGyJPrevenciosResztvevok (SzolgaltatasID, UgyfelID, Rontott) SELECT
         Assert.Contains("Prevtelep Pál", await Excel(Page, "IdoszakRange", "2025.03.01", "2025.03.31"));
     }
 
-    // issue 18: the education levels are code rows the lists read by the ids the person pages store
+    // the education levels are code rows the lists read by the ids the person pages store
 
     [Fact]
     public async Task The_lists_name_the_education_the_client_page_stored_by_id()

@@ -263,7 +263,7 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2
         Assert.Contains("SzemelyiPanasztetel_Insert.aspx", again.Url.AbsolutePath);
     }
 
-    // ---- the employee card (CsGyJDolgozo_Insert), issue 20 ----
+    // ---- the employee card (CsGyJDolgozo_Insert) ----
 
     [Fact]
     public async Task An_employee_is_recorded_on_the_card_with_a_job_and_edited()
@@ -284,7 +284,7 @@ INSERT INTO Dolgozo (DolgozoNev, SzolgVagyKp, TipusID) VALUES ('Torzsek Kata', 2
         await Post(edit, "DolgozoSzBC$SzBCButtonSave", ("Uto_NevTextBoxLabel$TBLTextBox", "Kolos"));
         Assert.Contains("Kártyás Kolos Alkalmazásban álló Esetmenedzser 2024.02.01 Igen", (await Filter(list, "TBDolgozoNeveTit", "Kártyás")).Text);
 
-        // another legal relationship, listed under the card's name for it (issue 25)
+        // another legal relationship, listed under the card's name for it
         await Post(await Post(await Get(list), "SzBCButtonNew"), "DolgozoSzBC$SzBCButtonSave", ("Vez_NevTextBoxLabel$TBLTextBox", "Kártyás"),
             ("Uto_NevTextBoxLabel$TBLTextBox", "Klára"), ("JogviszonyDDB$mainDropDownList", "3"), ("TipusDDB$mainDropDownList", "5"));
         Assert.Contains("Kártyás Klára Egyéb szakemberek (megbízási és vállalkozási szerződéssel) Esetmenedzser", (await Filter(list, "TBDolgozoNeveTit", "Kártyás")).Text);

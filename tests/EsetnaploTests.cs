@@ -362,7 +362,7 @@ public class EsetnaploTests(SiteFixture site)
         Assert.Contains("Van", WebUtility.HtmlDecode(row));   // offence column
     }
 
-    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server (issue 19)
+    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server
 
     [Fact]
     public async Task The_case_worker_picker_offers_staff_with_a_user_name_and_the_chosen_one_is_saved()
@@ -378,7 +378,7 @@ public class EsetnaploTests(SiteFixture site)
         Assert.Contains("Bíró Béla", WebUtility.HtmlDecode(row));
     }
 
-    // ---- issue 25: the causes of endangerment a fresh install has, picked for two children and counted in KSH 1696 table 1.13
+    // ---- the causes of endangerment a fresh install has, picked for two children and counted in KSH 1696 table 1.13
 
     [Fact]
     public async Task Seeded_causes_of_two_groups_are_picked_for_two_children_and_counted_in_their_rows_of_ksh_1696_table_1_13()

@@ -197,7 +197,7 @@ public class ForgalmiNaploTests(SiteFixture site)
         await B.Post(page, button: "ErrorOKButton");                         // the user closes the message
     }
 
-    // ---- issue 22: the older single-page traffic log (ForgalmiNaplo.aspx) opens with its list and filters it
+    // ---- the older single-page traffic log (ForgalmiNaplo.aspx) opens with its list and filters it
     [Fact]
     public async Task The_older_traffic_log_page_lists_the_entries_and_filters_them_by_name()
     {

@@ -439,7 +439,7 @@ public class HSNYFeesTests(SiteFixture site) : PageTests(site)
         Assert.Equal(2, Sql($"SELECT COUNT(*) FROM HSNYReszletFizetes WHERE UgyfelID = {id} AND ReszDij = 300"));
     }
 
-    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server (issue 19)
+    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server
 
     [Fact]
     public async Task The_monthly_posting_counts_the_minutes_that_make_no_whole_hour()

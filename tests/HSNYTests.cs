@@ -289,7 +289,7 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
         Assert.Contains("HSNYKerelem_Insert.aspx", page.Url.AbsolutePath);
     }
 
-    // issue 18: what the client database gives the HSNY pages (income parts, addresses, code rows)
+    // what the client database gives the HSNY pages (income parts, addresses, code rows)
 
     [Fact]
     public async Task The_family_income_popup_records_a_members_income_parts_and_the_average()
@@ -324,7 +324,7 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
         Assert.Equal("Örkényi Ödön", page["MasFizetPopupButtons$TargetNameTextBoxLabel$TBLTextBox"]);
     }
 
-    // issue 22: the activity list control and the staff card's required Igen/Nem pair
+    // the activity list control and the staff card's required Igen/Nem pair
 
     [Fact]
     public async Task Logged_activities_show_their_own_names_and_kiseres_does_not_stop_the_months_export()
@@ -354,7 +354,7 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
         await B.Post(page, button: "ErrorOKButton");
     }
 
-    // issue 26: the SzocEtk menu's staff list (MODUL=6) asks for the catering fee settings, not home assistance's
+    // the SzocEtk menu's staff list (MODUL=6) asks for the catering fee settings, not home assistance's
 
     [Fact]
     public async Task The_catering_staff_list_asks_for_the_catering_fee_settings_not_home_assistances()

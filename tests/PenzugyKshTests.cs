@@ -366,7 +366,7 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
         Assert.Contains("ToltsdKi.aspx", page.Url.AbsolutePath);
     }
-    // ---- issue 21: KSH 1207 table 5 and F3 on the staff page's kinds, KSH 1696 tables 1.13 and 2.8 ----
+    // ---- KSH 1207 table 5 and F3 on the staff page's kinds, KSH 1696 tables 1.13 and 2.8 ----
 
     /// <summary>Runs the KSH page with only the tables ticked whose boxes match <paramref name="keep"/>; returns the workbook.</summary>
     async Task<ZipArchive> Report(string url, string keep, Dictionary<string, string> start, string button)
@@ -448,7 +448,7 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     }
 
 
-    // ---- issue 22: the reminder print (its dues on separate lines) and the late payment's required amount
+    // ---- the reminder print (its dues on separate lines) and the late payment's required amount
     [Fact]
     public async Task The_reminder_prints_each_due_on_its_own_line()
     {
@@ -480,7 +480,7 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     }
 
 
-    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server (issue 19)
+    // ---------------------------------------------------------------- T-SQL the stand-in answers as SQL Server
 
     [Fact]
     public async Task Ksh_1696_staff_table_rounds_the_share_of_full_time_as_a_decimal()

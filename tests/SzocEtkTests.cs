@@ -20,7 +20,7 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
 
     bool seeded;
 
-    /// <summary>What no page of the build records: the institution (issue 13's page), as the HSNY tests record it, and the work
+    /// <summary>What no page of the build records: the institution (the HSNY institution page), as the HSNY tests record it, and the work
     /// site cookie SetTelephely gives; then the fee settings (bands, fixed delivery) and a kitchen from their own pages, once.</summary>
     async Task Setup()
     {
@@ -401,7 +401,7 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         Assert.Contains("Ódor Olga | 1938.04.05", await Excel(await B.Get(E + "Listak/EtkKimutatasok.aspx?MODUL=6&Iframe=M131712"), F("ListTipDDB$mainDropDownList", "0")));
     }
 
-    // issue 22: the catering pages check the catering fee settings (EtkezToltsdKi Modulbol="6"), not home assistance's
+    // the catering pages check the catering fee settings (EtkezToltsdKi Modulbol="6"), not home assistance's
 
     [Fact]
     public async Task The_catering_pages_ask_for_their_own_fee_settings_not_home_assistances()
@@ -426,7 +426,7 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         }
     }
 
-    // ---- issue 22: the catering's print (Nyomtatás on Etkeztetesek_Insert) fills a template with the record's person and start
+    // ---- the catering's print (Nyomtatás on Etkeztetesek_Insert) fills a template with the record's person and start
     [Fact]
     public async Task The_catering_prints_a_template_with_its_person_and_start()
     {
@@ -439,7 +439,7 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
             await EsetnaploTests.PrintTemplate(B, page, "Étkeztetési értesítő", "Ellátott: &FVHV &FVHK", "Kezdete: &ELL_KEZD"));
     }
 
-    // issue 18: the person views give what the person pages recorded (title, addresses), not constants
+    // the person views give what the person pages recorded (title, addresses), not constants
 
     [Fact]
     public async Task The_persons_list_shows_the_title_and_the_primary_address()
@@ -456,7 +456,7 @@ public class SzocEtkTests(SiteFixture site) : PageTests(site), IDisposable
         Assert.Contains("dr. Ősz Ilona 1940.03.02 Nagy Mária 123456789 6720 Szeged, Kossuth utca 12.", page.Text);
     }
 
-    // issue 26: the older household page (kodtarak/Haztartas.aspx; nothing links to it) picks its members in the person list
+    // the older household page (kodtarak/Haztartas.aspx; nothing links to it) picks its members in the person list
 
     [Fact]
     public async Task The_older_household_page_adds_two_persons_from_the_picker_and_saves_them()
