@@ -49,8 +49,7 @@ public class HSNYTests(SiteFixture site) : PageTests(site)
         await Post(page, F("TelephelyIdDDDB$mainDropDownList", "0"), "SetTelephelyButton");
     }
 
-    /// <summary>A client (as the SzocEtk client pages record one) with a monthly income; returns the UgyfelID. The tests' clients'
-    /// names begin with accented letters: the stand-in sorts them after the other modules' clients (CsGyJUgyfelAnonim shows one page).</summary>
+    /// <summary>A client (as the SzocEtk client pages record one) with a monthly income; returns the UgyfelID.</summary>
     long Client(string vez, string uto, int income) =>
         Sql($"""
             INSERT INTO SzeUgyfel (Vez_Nev, Uto_Nev, Neme, SzulIdo, AnyjaVezNev, AnyjaUtoNev, TAJSzam, Aktiv, SzocTipusID, CselekvokepesID, rontott, Income, Magyar)
