@@ -22,6 +22,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
         private SqlDataSource KerelemDS;
         private SqlDataSource KerelemReszlDS;
         private bool ujKerelem;
+        bool mentesMegerositve = false;
         private bool ujIndokoltsag = false;
         private int IndokoltsagMutato = -1;
 
@@ -881,7 +882,7 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
             }
             int talalat = Convert.ToInt32(VanHovaCommand.ExecuteScalar());
             con.Close();
-            if (POPUP != "1"  && talalat > (ujKerelem ? 0 : 1))
+            if (POPUP != "1"  && !mentesMegerositve && talalat > (ujKerelem ? 0 : 1))
             {
                 chcekInfo.Text = "<strong>" + HttpUtility.HtmlEncode(UgyfelPopupWindow.Text) + "</strong> jogosult részére már van ilyen állapotú kérelem rögzítve az utolsó 60 napban, biztos menteni akarja?";
                 PopupControl.PopupControlID = "ConfirmPanel";
@@ -943,43 +944,10 @@ namespace synoro.Pages.Alapszolgaltatasok.SzocEtk
         }
         protected void YesButton_Click(object sender, EventArgs e)
         {
-            KerelemSzGC.SaveButton_Click(null, null);
-            AllapotDDDB.FillFromArray(Szoveg.HSNYKerelemAllapota, true);
-            if (!ujKerelem)
-            {
-                NewLog mentes = new NewLog(6, MenuNumber, con);
-                if (mentes.ErrorCode == 0)
-                {
-                    mentes.DDL_naplo += Kerelem_DDL_naplo;
-                    StringBuilder logStr = new StringBuilder();
-                    logStr.AppendLine("<LogText>");
-                    mentes.Write_MainTable_Log(ref logStr, KerelemSzGC.EditDataRowSzGC, "Main");
-                    mentes.Write_TempTable_Log(ref logStr, Indokoltsag.EtkIndokDataTable, "Indok");
-                    if (logStr.Length > 15)
-                    {
-                        logStr.AppendLine("</LogText>");
-                        mentes.Event = logStr.ToString();
-                        mentes.EventType = 0;
-                        mentes.Write_Log();
-                    }
-                }
-            }
-            ujKerelem = false;
-
-            if (Indokoltsag != null)
-            {
-                foreach (DataRow row in Indokoltsag.EtkIndokDataTable.Rows)
-                {
-                    row["EtkKerelemID"] = KerelemSzGC.InsUpgIndex;
-                }
-                if (con.State != ConnectionState.Open)
-                {
-                    con.Open();
-                }
-                Indokoltsag.EtkIndokSqlDataAdapter.Update(Indokoltsag.EtkIndokDataTable);
-            }
-            con.Close();
             PopupControl.Hide();
+            mentesMegerositve = true;
+            OnSave(sender, e);
+            AllapotDDDB.FillFromArray(Szoveg.HSNYKerelemAllapota, true);
         }
         protected void NoButton_Click(object sender, EventArgs e)
         {
