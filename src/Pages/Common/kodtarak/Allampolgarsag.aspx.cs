@@ -30,10 +30,8 @@ namespace synoro.Pages.Common.kodtarak
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            HttpCookie AdminVagy_cookie = Request.Cookies["AdminVagy"];
-            if (AdminVagy_cookie != null)
-                if (AdminVagy_cookie.Value == "True")
-                    AllampolgarsagSzGC.VanUjGomb = AllampolgarsagSzGC.Szerkesztheto = true;
+            if (User.IsInRole("Admin"))
+                AllampolgarsagSzGC.VanUjGomb = AllampolgarsagSzGC.Szerkesztheto = true;
 
             con = Log.Get_Connection(Request.Cookies["Catalog"].Value);
 

@@ -36,9 +36,7 @@ namespace synoro.Pages.Common.kodtarak
         protected void Page_Load(object sender, EventArgs e)
         {
             //jogosultsag a szerkesztesre
-            HttpCookie myC;
-            myC = Request.Cookies["AdminVagy"];
-            if ((myC != null) && (myC.Value == "True"))
+            if (User.IsInRole("Admin"))
             {
                 CimKozterSzGC.VanUjGomb = true;
                 CimKozterSzGC.Szerkesztheto = true;

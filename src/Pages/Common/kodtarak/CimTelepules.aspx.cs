@@ -30,8 +30,7 @@ namespace synoro.Pages.Common.kodtarak
         }
         protected void Page_Load(object sender, EventArgs e)
         {
-            HttpCookie vanjoga = Request.Cookies["AdminVagy"];
-            if (vanjoga != null && vanjoga.Value == "True")
+            if (User.IsInRole("Admin"))
             {
                 TelepulesSzGC.VanUjGomb = TelepulesSzGC.Szerkesztheto = true;
             }
