@@ -114,6 +114,27 @@ public class CommonTests(SiteFixture site)
         Assert.Contains("Másikfülország", (await Filter(Orszag, "OrszagNev", "Másikfülország")).Text);
     }
 
+    [Fact]
+    public async Task A_user_not_in_the_Admin_role_gets_no_New_on_a_code_table_whatever_his_AdminVagy_cookie_says()
+    {
+        // a user with the admin's client database and no role, made on the Users page
+        string catalog = site.LoginCookies["Catalog"];
+        var page = await site.Client.Post(await site.Client.Get("Admin/aspnet_Users.aspx?MODUL=0&Iframe=M9012"), button: "BPButtonNew");
+        page = await site.Client.Post(await site.Client.Post(page, button: "NewDataBaseButton"), button: "DatabasesPopupWindow$PopupButton");
+        await Row(await site.Client.Get("Admin/" + System.Net.WebUtility.HtmlDecode(Regex.Match(page.Html, "<iframe[^>]*src=\"([^\"]*)\"").Groups[1].Value)),
+            "DataBasesGridView", catalog);
+        page = await site.Client.Post(await site.Client.Post(page, button: "DatabasesPopupWindow$OKButton"), button: "DatabasesReszlBPC$BPButtonSave");
+        await site.Client.Post(page, new Dictionary<string, string> { ["UserNameTextBoxLabel$TBLTextBox"] = "olvaso", ["PasswordTextBoxLabel$TBLTextBox"] = "Jelszo1!",
+            ["Password2TextBoxLabel$TBLTextBox"] = "Jelszo1!", ["EmailTextBoxLabel$TBLTextBox"] = "olvaso@example.hu" }, "SzBCButtonSave");
+
+        var user = new WebForms(site.BaseUri);
+        Assert.EndsWith("/Default.aspx", (await user.Login("olvaso", "Jelszo1!")).Url.AbsolutePath);
+        user.SetLicenceCookies(catalog);
+        user.Cookies.Add(site.BaseUri, new System.Net.Cookie("AdminVagy", "True", "/"));
+        Assert.Contains("BPButtonNew", (await site.Client.Get(K + "CimOrszag.aspx?MODUL=2")).Html);
+        Assert.DoesNotContain("BPButtonNew", (await user.Get(K + "CimOrszag.aspx?MODUL=2")).Html);
+    }
+
     // The code table's selection popup (its own page, POPUP=1) chooses the row; the caller's OK takes it over.
     async Task<WebPage> Choose(WebPage page, string popup, string row, string popupWindow)
     {
