@@ -653,13 +653,9 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             IHSZvHRSZCimMegadasa_SelectedIndexChanged(null, null);
 
             this.UserNameTextBoxLabel.ReadOnly = true;
-            HttpCookie aHC = Request.Cookies["AdminVagy"];
-            if (aHC != null)
+            if (User.IsInRole("Admin"))
             {
-                if (aHC.Value.ToString() == "True")
-                {
-                    this.UserNameTextBoxLabel.ReadOnly = false;
-                }
+                this.UserNameTextBoxLabel.ReadOnly = false;
             }
         }
 
