@@ -242,6 +242,16 @@ public class CommonTests(SiteFixture site)
         Assert.Contains("ÜGYFÉL EMAIL CÍME &EMAIL", page.Text);
     }
 
+    [Fact]
+    public async Task Template_editor_of_the_family_service_lists_each_client_variable_with_its_own_placeholder()
+    {
+        var page = await site.Client.Get("Pages/Common/Iratminta.aspx?WMODUL=16&MODUL=3&Iframe=M1610");
+        Assert.Contains("ÜGYFÉL ANYJA VEZETÉKNEVE &ANVHV", page.Text);
+        Assert.Contains("ÜGYFÉL SZÜLETÉSI VEZETÉKNEVE &LNVHV", page.Text);
+        Assert.Contains("ÜGYFÉL SZÜLETÉSI UTÓNEVE &LNVHK", page.Text);
+        Assert.Contains("&SKYPE", page.Text);
+    }
+
     const string Ugyfelek = "Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/CsGyJTorzsek/CsGyJUgyfel_Select.aspx?MODUL=3&Iframe=M161010";
 
     // Rows the client pages need, written into the client database as the other modules' tests do; returns the last id.
