@@ -22,8 +22,8 @@ namespace synoro.Pages.Common.kodtarak
                 + "                UNION SELECT 2, 'ÜGYFÉL UTÓNEVE', '&FVHK', 'Általános', ''\r\n"
                 + "                UNION SELECT 3, 'ÜGYFÉL SZÜLETÉSI IDEJE', '&SZUL_DH', 'Általános', ''\r\n"
                 + "                UNION SELECT 4, 'ÜGYFÉL SZÜLETÉSI HELYE', '&SZUL_HH', 'Általános', ''\r\n"
-                + "                UNION SELECT 5, 'ÜGYFÉL ANYJA VEZETÉKNEVE', '&LNVHV', 'Általános', ''\r\n"
-                + "                UNION SELECT 6, 'ÜGYFÉL ANYJA UTÓNEVE', '&LNVHK', 'Általános', ''\r\n"
+                + "                UNION SELECT 5, 'ÜGYFÉL ANYJA VEZETÉKNEVE', '&ANVHV', 'Általános', ''\r\n"
+                + "                UNION SELECT 6, 'ÜGYFÉL ANYJA UTÓNEVE', '&ANVHK', 'Általános', ''\r\n"
                 + "                UNION SELECT 7, 'ÜGYFÉL TAJSZÁMA', '&TAJH', 'Általános', ''\r\n"
                 + "                UNION SELECT 8, 'ÜGYFÉL ÁLLAMPOLGÁRSÁGA', '&ALLAMP', 'Általános', ''\r\n"
                 + "                UNION SELECT 9, 'ÜGYFÉL EMAIL CÍME', '&EMAIL', 'Általános', ''";
