@@ -212,4 +212,13 @@ public class ForgalmiNaploTests(SiteFixture site)
         Assert.Contains("Öreglap Olga", page.Text);
         Assert.DoesNotContain("Öreglap Oszkár", page.Text);
     }
+
+    [Fact]
+    public async Task The_older_traffic_log_page_keeps_the_person_or_family_chosen_for_a_new_entry()
+    {
+        await Client("Öreglap", "Ödön");
+        var page = await B.Post(await B.Get("Pages/Alapszolgaltatasok/CsaladEsGyermekjolet/ForgalmiNaplo.aspx?MODUL=3&Iframe=M1613"), button: "NaploSzGC$SzukButtonPC$BPButtonNew");
+        page = await B.Post(page, F("EgyenCsaladDDDB$mainDropDownList", "1"), eventTarget: page.Name("EgyenCsaladDDDB$mainDropDownList"));
+        Assert.Equal("1", page["EgyenCsaladDDDB$mainDropDownList"]);   // Személy, as chosen
+    }
 }

@@ -187,10 +187,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet
                 DDDBEsetkezeles.FillFromDataBase(ss, true);
 
                 DDDBKozpontnalVegzett.FillFromArray(new string[,] { { "központnál végzett", "1" }, { "szolgálazhoz kihelyezett", "2"} }, false);
-                
+                EgyenCsaladDDDB.GetDropDownList.SelectedValue = "2";
             }
-
-            EgyenCsaladDDDB.GetDropDownList.SelectedValue = "2";
 
             if (AdomanyozasPopupMutato > -1)
             {
