@@ -33,6 +33,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         int SelMindPopUp;
         private string UniqCode = "CsCs";
         SqlConnection con;
+        private static readonly object CsaladIdLock = new object();
 
         //adatok
         private string MODUL { get { return Request.QueryString["MODUL"]; } }
@@ -462,6 +463,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
             }
             try
             {
+                lock (CsaladIdLock)
+                {
                 if (ujCsalad)
                 {
                     TBLblCsaladId.Text = (Convert.ToInt32(DataBaseFuncClass.RetriveOneCell("SELECT ISNULL(MAX(CsT.CsaladID),0) AS Counter FROM SzeCsaladTag CsT\r\n                    WHERE 1 =1", "Counter", con)) + 1).ToString();
@@ -480,6 +483,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
                     con.Open();
 
                 EgyCsalad.CsaladTagSqlDataAdapter.Update(EgyCsalad.CsaladTagDataTable);
+                }
             }
             catch (Exception SaveError)
             {
