@@ -383,27 +383,17 @@ namespace synoro.Class
 
             System.Data.DataTable eazonTable =
                 DataBaseFuncClass.RetriveWholeTable("SELECT Year,ISNULL(SzolgSorszam,0) AS SzolgSorszam,ISNULL(KozpSorszam,0) AS KozpSorszam FROM CSGYEgyeniAzon WHERE Year = " + System.DateTime.Now.ToString("yy"),con);
-            if (eazonTable.Rows.Count > 0)
-            {
-                if (szolgVKp == 1)
-                {
-                    sorszam = Convert.ToInt32(eazonTable.Rows[0]["SzolgSorszam"]) + 1;
-                }
-                else
-                {
-                    sorszam = Convert.ToInt32(eazonTable.Rows[0]["KozpSorszam"]) + 1;
-                }
-            }
-            else
+            if (eazonTable.Rows.Count == 0)
             {
                 DataBaseFuncClass.ExecSQL("INSERT INTO CSGYEgyeniAzon(Year) VALUES(" + System.DateTime.Now.ToString("yy") + ")",con);
                 eazonTable =
                     DataBaseFuncClass.RetriveWholeTable("SELECT Year,ISNULL(SzolgSorszam,0) AS SzolgSorszam,ISNULL(KozpSorszam,0) AS KozpSorszam FROM CSGYEgyeniAzon WHERE Year = " + System.DateTime.Now.ToString("yy"),con);
             }
 
+            sorszam = Convert.ToInt32(DataBaseFuncClass.ExecScalarSQL(String.Format("UPDATE CSGYEgyeniAzon SET {0} = ISNULL({0},0) + 1 WHERE Year = {1} SELECT {0} FROM CSGYEgyeniAzon WHERE Year = {1}",sorszamCol,eazonTable.Rows[0]["Year"]),con));
+
             uzonosito = neme + "-" + eazonTable.Rows[0]["Year"]?.ToString() + "-" + SorszamNulla(sorszam) + sorszam.ToString();
 
-            DataBaseFuncClass.ExecSQL(String.Format("UPDATE CSGYEgyeniAzon SET {0} = {1} WHERE Year = {2}",sorszamCol,sorszam,eazonTable.Rows[0]["Year"]),con);
             DataBaseFuncClass.ExecSQL("UPDATE SzeUgyfel SET " + azonositoCol +" = '" + uzonosito.Replace("'", "''") + "' WHERE UgyfelID = " + id,con);
             return uzonosito;
         }
