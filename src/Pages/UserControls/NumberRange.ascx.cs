@@ -154,9 +154,11 @@ namespace synoro.Pages.UserControls
         {
             get {
                 string kif = "";
-                if (!string.IsNullOrEmpty(this.InputNumTol.Text) && !string.IsNullOrEmpty(InputNumIg.Text))
+                int tol, ig;
+                if (!string.IsNullOrEmpty(this.InputNumTol.Text) && !string.IsNullOrEmpty(InputNumIg.Text)
+                    && int.TryParse(this.InputNumTol.Text.Trim(), out tol) && int.TryParse(this.InputNumIg.Text.Trim(), out ig))
                 {
-                    kif = "BETWEEN '" + this.InputNumTol.Text.Replace("'", "''") + "' AND '" + this.InputNumIg.Text.Replace("'", "''") + "'";
+                    kif = "BETWEEN " + tol + " AND " + ig;
                 }
                 return kif; }
         }
