@@ -26,6 +26,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
         int popupMutato = -1;
         int MenuNumber;
         SqlConnection con;
+        private static readonly object CsaladIdLock = new object();
         
 
         
@@ -280,6 +281,8 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
             }
 
 
+            lock (CsaladIdLock)
+            {
             if (ujCsalad)
             {
                 TBLblCsaladId.Text = (Convert.ToInt32(DataBaseFuncClass.RetriveOneCell(@"SELECT ISNULL(MAX(CsT.CsaladID),0) AS Counter FROM HSNYCsaladTag CsT
@@ -299,6 +302,7 @@ namespace synoro.Pages.Alapszolgaltatasok.HSNY
                 con.Open();
             }
             EgyCsalad.Update();            
+            }
             Response.Redirect(CsaladIFC.myAdatok.ReturnURL);
             
         }

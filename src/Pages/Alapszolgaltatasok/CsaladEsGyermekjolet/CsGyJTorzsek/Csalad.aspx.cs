@@ -247,6 +247,8 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 			}
 			try
 			{
+				lock (Csalad_Insert.CsaladIdLock)
+				{
 				//ha új csaladrl van szó, akkor visszakeressük új ID-t.
 				if (ujCsalad)
 				{
@@ -264,6 +266,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
 				}
 				if (con.State != System.Data.ConnectionState.Open) { con.Open(); }
 				this.EgyCsalad.CsaladTagSqlDataAdapter.Update(EgyCsalad.CsaladTagDataTable);
+				}
 			}
 			catch (Exception E)
 			{

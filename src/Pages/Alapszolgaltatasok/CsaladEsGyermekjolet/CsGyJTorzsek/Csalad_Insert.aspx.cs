@@ -33,7 +33,7 @@ namespace synoro.Pages.Alapszolgaltatasok.CsaladEsGyermekjolet.CsGyJTorzsek
         int SelMindPopUp;
         private string UniqCode = "CsCs";
         SqlConnection con;
-        private static readonly object CsaladIdLock = new object();
+        internal static readonly object CsaladIdLock = new object();
 
         //adatok
         private string MODUL { get { return Request.QueryString["MODUL"]; } }
