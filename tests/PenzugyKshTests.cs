@@ -361,6 +361,41 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
     }
 
     [Fact]
+    public async Task Ksh_1207_keeps_the_tables_of_two_sites_in_the_same_settlement_apart()
+    {
+        await Seed();
+        bool seeded = HsnySettings();
+        Sql("""
+            INSERT INTO IntezmenyTelephely (IntezmenyID, TelepulesID, HSzVHRSz, Hazszam, TelephelyNev) SELECT IntezmenyID, TelepulesID, 0, '14', 'Kshtelephely' FROM Intezmeny WHERE ModulAzon = 'HSNySzoc';
+            INSERT INTO HSNYFelvetel (UgyfelID, TelephelyID, JogosultsagKezd, JogosultsagVege, AktGondozasiSzuks, AktIngyenHSNY, AktVarBentlak, HSNYJogcimID, Megszunt, rontott)
+             SELECT 9107, MAX(TelephelyID), '2021-04-01 00:00:00.000', NULL, 1, 0, 0, 0, 0, 0 FROM IntezmenyTelephely WHERE TelephelyNev = 'Kshtelephely';
+            """);
+        string site = Sql("SELECT MAX(TelephelyID) FROM IntezmenyTelephely WHERE TelephelyNev = 'Kshtelephely'").ToString();
+        try
+        {
+            // the user picks the site first (its settlements are listed then), then the settlement, and starts table 1
+            async Task<WebPage> AtSite(string id)
+            {
+                var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");
+                foreach (var n in page.Fields.Keys.Where(k => Regex.IsMatch(k, "ChkBxLst") && !Regex.IsMatch(k, "KSH\\$0$")).ToList()) page.Fields.Remove(n);
+                return await B.Post(page, F("TelephelyIdDDDB$mainDropDownList", id), eventTarget: page.Name("TelephelyIdDDDB$mainDropDownList"));
+            }
+            Dictionary<string, string> Start(string id) => F("JelentesEveDDDB$mainDropDownList", "1", "TelephelyIdDDDB$mainDropDownList", id, "TelepulesIdDDDB$mainDropDownList", "Kshfalva");
+            await B.Post(await AtSite("-1"), Start("-1"), "StartButton");
+            var other = await Export(await B.Post(await AtSite(site), Start(site), "StartButton"), Start(site));
+            var main = await Export(await AtSite("-1"), Start("-1"));
+            // table 1 (2nd sheet): the site's one client, new in 2021; the main site keeps its own: one from before the year, one new, one ended
+            Assert.Equal(new[] { "0", "1", "0", "1" }, new[] { "F14", "F15", "F16", "F17" }.Select(c => Cell(other, 2, c)));
+            Assert.Equal(new[] { "1", "1", "1", "1" }, new[] { "F14", "F15", "F16", "F17" }.Select(c => Cell(main, 2, c)));
+        }
+        finally
+        {
+            if (seeded) Sql("DELETE FROM Intezmeny WHERE ModulAzon = 'HSNySzoc'; DELETE FROM HSNYTerDijSzamMod;");
+            Sql("DELETE FROM HSNYFelvetel WHERE UgyfelID = 9107; DELETE FROM IntezmenyTelephely WHERE TelephelyNev = 'Kshtelephely';");
+        }
+    }
+
+    [Fact]
     public async Task Ksh_1207_sends_to_the_settings_first_when_they_are_missing()
     {
         var page = await B.Get(Ksh + "szocetkKSH.aspx?Iframe=M1318");

@@ -36,11 +36,11 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
     public void Stat_HSNYBeiroStr(int Ev, string TelepulesNev, int TelephelyID, string Neve, string Ertek, int XLSMunkalap, string XLSOszlop, int XLSSor, char Formatum)
     {
       StringBuilder s = new StringBuilder();
-      s.AppendLine("IF EXISTS( SELECT * FROM Osap1207 WHERE [Ev]=@Ev AND [TelepulesNev] LIKE @TelepulesNev AND [Neve]=@Neve AND [XLSMunkalap]=@XLSMunkalap");
+      s.AppendLine("IF EXISTS( SELECT * FROM Osap1207 WHERE [Ev]=@Ev AND [TelepulesNev] LIKE @TelepulesNev AND [TelephelyID]=@TelephelyID AND [Neve]=@Neve AND [XLSMunkalap]=@XLSMunkalap");
       s.AppendLine("AND[XLSOszlop] = @XLSOszlop AND[XLSSor] = @XLSSor)");
       s.AppendLine("UPDATE Osap1207");
       s.AppendLine("SET Ertek = @Ertek, XLSMunkalap = @XLSMunkalap, XLSOszlop = @XLSOszlop, XLSSor = @XLSSor, Formatum = @Formatum");
-      s.AppendLine("WHERE [Ev] = @Ev AND[TelepulesNev] LIKE @TelepulesNev AND [Neve] = @Neve AND [XLSMunkalap] = @XLSMunkalap");
+      s.AppendLine("WHERE [Ev] = @Ev AND[TelepulesNev] LIKE @TelepulesNev AND [TelephelyID] = @TelephelyID AND [Neve] = @Neve AND [XLSMunkalap] = @XLSMunkalap");
       s.AppendLine("AND [XLSOszlop] = @XLSOszlop AND[XLSSor] = @XLSSor");
       s.AppendLine("ELSE");
       s.AppendLine("INSERT INTO Osap1207(Ev, TelepulesNev, TelephelyID, Neve, Ertek, XLSMunkalap, XLSOszlop, XLSSor, Formatum)");
