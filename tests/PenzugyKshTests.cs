@@ -558,4 +558,24 @@ public class PenzugyKshTests(SiteFixture site) : IDisposable
         }
         finally { Sql("DELETE FROM CsGyJDolgozoMunkakorData WHERE DolgozoID = 9802; DELETE FROM Dolgozo WHERE DolgozoID = 9802;"); }
     }
+
+    [Fact]
+    public async Task Ksh_1696_part_time_table_counts_public_workers_without_the_prescribed_qualification()
+    {
+        await Seed();
+        Sql("""
+            INSERT INTO Dolgozo (DolgozoID, DolgozoNev, Aktiv, rontott, SzolgVagyKp, TipusID, JogviszonyID, VegzettsegID, Neme, SzulIdo, MunkaKezdete, FelsofokuVegzettsegeVan,
+                KozepfokuVegzettsegeVan, AlapfokuVegzRend, EloirtSzakkRend, Erettsegi, OKJ, FOKSZ, KOP, Kozfogis, Reszmunkaidos) VALUES
+                (9803, 'Kshkozfoglalkoztatott Kelemen', 1, 0, 1, 4, 1, 1, 1, '1980-02-03 00:00:00.000', '2022-01-01 00:00:00.000', 0, 0, 0, 0, 0, 0, 0, 0, 1, 1);
+            INSERT INTO CsGyJDolgozoMunkakorData (DolgozoID, TelephelyID, MunkakorID, Munkarend, MunkaorakSzama) VALUES (9803, 0, 4, 2, 20);
+            """);
+        try
+        {
+            var x = await Report(Ksh + "csalgyjKSH.aspx?TIPUS=1&Iframe=M161817", "KSH_F\\$2$",
+                F("JelentesEveDDDB$mainDropDownList", "3", "TelephelyIdDDDB$mainDropDownList", "-1", "TelepulesIdDDDB$mainDropDownList", "Kshfalva"), "BtnStart");
+            // F1.2 (4th sheet): the part-time family helper in public work, with no prescribed qualification, in the public-work column, as in F1.1
+            Assert.Equal("1", Cell(x, 4, "S7"));
+        }
+        finally { Sql("DELETE FROM CsGyJDolgozoMunkakorData WHERE DolgozoID = 9803; DELETE FROM Dolgozo WHERE DolgozoID = 9803;"); }
+    }
 }

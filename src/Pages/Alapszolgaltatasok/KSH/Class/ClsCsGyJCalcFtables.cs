@@ -795,7 +795,6 @@ namespace synoro.Pages.Alapszolgaltatasok.KSH.Class
                   .AsEnumerable()
                   .Where(row => row.Field<int>("MunkakorID") == tipus &&
                           row.Field<int>("JogviszonyID") == 1 &&
-                          row.Field<bool>("EloirtSzakkRend") &&
                           row.Field<bool>("Kozfogis") &&
                           row.Field<bool>("ReszMunkaidos"))
                           .Select(row => row.Field<int>("DolgozoID"))
