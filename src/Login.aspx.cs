@@ -78,7 +78,12 @@ namespace synoro
             // egy felhasználó egy munkamenetben: a Site.Master kilépteti a korábbi munkamenetét
             HttpContext.Current.Cache.Insert(Membership.GetUser(userName).UserName, Session.SessionID);
 
-            FormsAuthentication.RedirectFromLoginPage(userName, false);
+            // az adatbázis a jegyben is: a Global.asax ezt teszi minden kérés Catalog sütijébe
+            HttpCookie authCookie = FormsAuthentication.GetAuthCookie(userName, false);
+            FormsAuthenticationTicket ticket = FormsAuthentication.Decrypt(authCookie.Value);
+            authCookie.Value = FormsAuthentication.Encrypt(new FormsAuthenticationTicket(ticket.Version, ticket.Name, ticket.IssueDate, ticket.Expiration, ticket.IsPersistent, catalog, ticket.CookiePath));
+            Response.Cookies.Add(authCookie);
+            Response.Redirect(FormsAuthentication.GetRedirectUrl(userName, false));
         }
     }
 }
