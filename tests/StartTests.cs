@@ -1,4 +1,6 @@
+using System.Net;
 using System.Text.RegularExpressions;
+using Microsoft.Data.Sqlite;
 using Xunit;
 
 namespace synoro.Tests;
@@ -46,5 +48,34 @@ public class StartTests(SiteFixture site)
 
         var home = await browser.Get("Default.aspx");
         Assert.EndsWith("/Login.aspx", home.Url.AbsolutePath);
+    }
+
+    [Fact]
+    public async Task A_Catalog_cookie_naming_another_database_still_opens_the_users_own()
+    {
+        const string list = "Pages/Common/kodtarak/Allampolgarsag_Select.aspx?MODUL=2&Iframe=M101110";
+        string own = site.LoginCookies["Catalog"];
+        await site.Client.Get(list);   // the client database is made on first use
+        // another office's database: a copy of the user's own with a citizenship of its own
+        using (var con = site.OpenDatabase())
+        using (var other = new SqliteConnection($"Data Source={Path.Combine(site.DataDir, "db", "masik_ugyfel.db")}"))
+        {
+            other.Open();
+            con.BackupDatabase(other);
+            var cmd = other.CreateCommand();
+            cmd.CommandText = "DELETE FROM SzeAllampolgarsag; INSERT INTO SzeAllampolgarsag (Megnevezes, Aktiv) VALUES ('norvég', 1)";
+            cmd.ExecuteNonQuery();
+        }
+        site.Client.Cookies.Add(site.BaseUri, new Cookie("Catalog", "masik_ugyfel", "/"));
+        try
+        {
+            var page = await site.Client.Get(list);
+            Assert.Contains(own, page.Text);
+            Assert.DoesNotContain("norvég", page.Text);
+        }
+        finally
+        {
+            site.Client.SetLicenceCookies(own);
+        }
     }
 }
